@@ -1,0 +1,117 @@
+using SoldeVik.GPOAdmin.BEL;
+using SoldeVik.GPOAdmin.Common;
+using SoldeVik.GPOAdmin.Common.Entities;
+using SoldeVik.GPOAdmin.DAL;
+using SoldeVik.GPOAdmin.Utils;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+
+namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
+{
+    /// <summary>
+    /// Fills the grid for the linked GPO views and the views that list GPOs with a part of their
+    /// settings disabled, depending on the form type.
+    /// </summary>
+    class FilterFormBehaviour : CommonFormBehaviour, IFormBehaviour
+    {
+        AppConstants.FormType formType;
+       
+        public string FormTitle
+        {
+            get
+            {
+                return "UnLinked Group Policy Objects";
+            }
+            set
+            {
+            }
+        }
+        public FilterFormBehaviour(AppConstants.FormType _formType)
+        {
+            formType = _formType;
+        }
+
+        public List<ContextMenuItem> ContextMenuSource
+        {
+            get
+            {
+                // Every form type uses the menu for linked GPOs, even the settings-flag views.
+                return AppConstants.ContextMenutItems[AppConstants.wfRequestStatuses.Linked.ToString()];
+            }
+            set
+            {
+            }
+        }
+
+        public DataTable GetFormData()
+        {
+            dtAllGpos = Table_Schemas.getShowAllGPO_Schema("1");
+
+           // Custom methods invoking
+           if (formType == AppConstants.FormType.dlg )
+           {
+               return AdObjectsDL.getDomainLinkedGPO(objAdDomain, dtAllGpos);    
+           }
+           else if (formType ==AppConstants.FormType.slg)
+           {
+               return AdObjectsDL.getSiteLinkedGPO(objAdDomain, dtAllGpos);
+           }
+           else if (formType == AppConstants.FormType.olg)
+           {
+               return AdObjectsDL.getOULinkedGPO(objAdDomain, dtAllGpos);
+           }
+           else if (formType == AppConstants.FormType.dpgwislusd)
+           {
+               // A Settings column is added here because only the settings-flag queries fill it.
+               dtAllGpos.Columns.Add("Settings");
+               // This filter matches flags 2 or 3.
+               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=2)))");
+           }
+           else if (formType == AppConstants.FormType.dpgwislcsd)
+           {
+               dtAllGpos.Columns.Add("Settings");
+               // This filter matches flags 1 or 3.
+               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=1)))");
+           }
+           else
+           return dtAllGpos;
+        }
+
+        public void CustomGridColumns(System.Windows.Forms.DataGridView dgv)
+        {
+            try
+            {
+                //Column Names
+                List<GridColumn> colFieldNames = new List<GridColumn>()
+                                {
+                                    new GridColumn("GPO_ID","ID",false,-1),
+                                    new GridColumn("Gpo Name","Gpo Name",true ,1),
+                                    new GridColumn("Locked","Locked",true,2),
+                                    new GridColumn("Created On","Created Date",true,3),
+                                    new GridColumn("Last Modified On","Modified Date",true,4),
+                                    new GridColumn("PATH","Path",false,-1)
+                                };
+
+
+                PrepareGridColumns(colFieldNames, dgv);
+            }
+            catch (Exception exc)
+            {Logger.LogError.Publish(exc);
+            }
+        }
+
+
+        public AppConstants.ScopeNodesTypesEnum FormID
+        {
+            get
+            {
+                return AppConstants.ScopeNodesTypesEnum.UnlinkedGPOs;
+            }
+            set
+            {
+            }
+        }
+    }
+}

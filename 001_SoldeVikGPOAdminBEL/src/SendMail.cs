@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using SoldeVik.GPOAdmin.Common;
+using SoldeVik.Logger;
+using SoldeVik.GPOAdmin.DAL;
+using System.ComponentModel;
+namespace SoldeVik.GPOAdmin.BEL
+{
+    /// <summary>
+    /// Sends workflow notification mail on a background thread, with the request details passed
+    /// through static fields.
+    /// </summary>
+    public class SendMail
+    {
+        public static AD_Domain objAdDomain;
+        public static AppConstants.TemplateName TemplateName;
+        public static AppConstants.WorkFlowStatus request;
+        public static string GPOName;
+        public static string requesterName;
+        
+        /// <summary>
+        /// The static fields are overwritten on every call, so two sends close together can make
+        /// the first worker read the second call's values.
+        /// </summary>
+        public static void send(AD_Domain _objAdDomain, AppConstants.TemplateName _TemplateName, AppConstants.WorkFlowStatus _request, string _GPOName, string _requesterName)
+        {
+            try
+            {
+                objAdDomain = _objAdDomain;
+                TemplateName = _TemplateName;
+                request = _request;
+                GPOName = _GPOName;
+                requesterName = _requesterName;
+                
+                BackgroundWorker bgSendMail = new BackgroundWorker();
+                bgSendMail.DoWork += new DoWorkEventHandler(bgWorker_DoWork);
+                bgSendMail.RunWorkerAsync();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        // Run the heavy task in a second thread
+        static void bgWorker_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                
+                
+                DataTable dt = WFConfig_XML.getWFConfigXML(objAdDomain);
+                // Mail goes out only when the first workflow config row has Notifications equal to
+                // Bit_1; a config table with no rows throws and is logged.
+                if (dt != null && dt.Rows != null && dt.Rows[0]["Notifications"].ToString().ToUpper() != AppConstants.Email_Notifications_Enum.Bit_1.ToString().ToUpper())
+                    return;
+                // No rows in SMTPsettings.xml means no mail, but the cleanup below still runs.
+                DataTable dstSmtpStings = XmlHelper.ReadXml(objAdDomain.GlobalPath + "\\SMTPsettings.xml", "");
+
+                if (dstSmtpStings != null && dstSmtpStings.Rows != null && dstSmtpStings.Rows.Count > 0)
+                {
+                    Scheduler.MailTemplateParams tmpParam = new Scheduler.MailTemplateParams(TemplateName.ToString(), objAdDomain);
+                    tmpParam["REQUEST_TYPE"] = request.ToString();
+                    tmpParam["GPO_NAME"] = GPOName;
+                    tmpParam["CREATED_BY"] = objAdDomain.UserName;
+                    WFConfiguration configData = new WFConfiguration(objAdDomain.UserName, objAdDomain);
+                    // Executors are mailed when the current user may execute or approve and an
+                    // executor exists; otherwise, if the approver group is empty, executors stand
+                    // in as approvers.
+                    if ((SoldeVik.GPOAdmin.Utils.WFConfiguration.Execute || SoldeVik.GPOAdmin.Utils.WFConfiguration.Approve) && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
+                    {
+                        Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors(objAdDomain, requesterName), objAdDomain, tmpParam);
+                    }
+                    else if (!getApproverlist() && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
+                    {
+                        Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors_AsApprovers(objAdDomain, requesterName), objAdDomain, tmpParam);                        
+                    }
+                    else
+                        Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailApprovers(objAdDomain, requesterName), objAdDomain, tmpParam);
+                }
+                // A null config or SMTP table throws here and lands in the catch; clearing
+                // objAdDomain affects any send that is already running.
+                dt.Dispose();
+                dstSmtpStings.Dispose();
+                objAdDomain = null;
+                
+                
+
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// True when the GPO_APPR_OPERATOR group has at least one member.
+        /// </summary>
+        protected static bool getApproverlist()
+        {
+            bool IsTrue=false;
+            System.Collections.Generic.Dictionary<string, string> users = new System.Collections.Generic.Dictionary<string, string>();
+            users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.GPO_APPR_OPERATOR.ToString());
+            if (users.Count > 0)
+            { 
+                IsTrue=true; 
+            }
+            return IsTrue;
+        }
+    }
+     
+}

@@ -1,0 +1,10 @@
+namespace Impersonate
+{
+	public enum SECURITY_IMPERSONATION_LEVEL
+	{
+		SecurityAnonymous,
+		SecurityIdentification,
+		SecurityImpersonation,
+		SecurityDelegation
+	}
+}

@@ -1,0 +1,282 @@
+using SoldeVik.GPOAdmin.Common;
+using SoldeVik.GPOAdmin.Utils;
+using SoldeVik.GPOAdmin_UI;
+using SoldeVik.GPOAdmin_UI.Properties;
+using SoldeVik.Logger;
+using Microsoft.ManagementConsole;
+using Microsoft.ManagementConsole.Advanced;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using Action = Microsoft.ManagementConsole.Action;
+
+
+namespace SoldeVik.GPOAdmin.UI
+{
+    /// <summary>
+    /// Registers the snap-in as an extension of the node type in ExtendsNodeType, so it appears
+    /// under that node in the console rather than as a standalone snap-in.
+    /// </summary>
+    [SnapInSettings("{18BB66A7-80A7-4456-9830-0DAA85B3F299}",
+             DisplayName = "Group Policy Manager",
+             Vendor = "MireVo Inc.",
+             Description = "Group Policy Manager reduces costs and eliminate manual processes involved with GPO management. MireVo GPO Manager extends the Microsoft Group Policy Management Console so you can quickly and effectively administer GPO cahanges, and verify and compare GPO settings.")]
+
+    [ExtendsNodeType("{1104FFC4-A968-4704-B143-9C867AAADBED}")]
+    public class GPMC_SnapIN : NamespaceExtension
+    {
+        private ScopeNode extensionRootNode;
+        /// <summary>
+        /// Starts true, so an exception thrown while validating the trial leaves the full views
+        /// enabled. Only an explicit false result from ValidateTrial switches to the expiry
+        /// message.
+        /// </summary>
+        private bool isTrialValid = true;
+
+        public GPMC_SnapIN()
+        {
+            try
+            {
+                // Runs once per snap-in instance. Every later fillMasterForm call reads the cached
+                // flag instead of checking again.
+                if (!Licence.ValidateTrial())
+                {
+                    isTrialValid = false;
+                    return;
+
+                }
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex.Message);
+                
+            }
+        }
+        /// <summary>
+        /// Builds the scope tree under the extended node. Children are attached before the root is
+        /// added to PrimaryNode, so the console receives the finished subtree in one step.
+        /// </summary>
+        protected override void OnInitialize()
+        {
+            try
+            {
+                extensionRootNode = new ScopeNode();
+                try
+                {
+                    // The order of these adds sets the image indexes: logo=0, search_picker=1,
+                    // GpoContainer=2, adgpm=3. The createScopeNode calls depend on 2 and 3, so
+                    // reordering changes the icons.
+                    Bitmap image1 = Resources.logo;
+                    extensionRootNode.SnapIn.SmallImages.Add(image1);
+
+                    Bitmap image2 = Resources.search_picker;
+                    extensionRootNode.SnapIn.SmallImages.Add(image2);
+
+                    Bitmap image3 = Resources.GpoContainer;
+                    extensionRootNode.SnapIn.SmallImages.Add(image3);
+
+                    Bitmap image4 = Resources.adgpm;
+                    extensionRootNode.SnapIn.SmallImages.Add(image4);
+                }
+                catch (Exception)
+                {
+
+                }
+
+                // Index 3 gives the root the adgpm image.
+                createScopeNode(extensionRootNode, 3, AppConstants.AppName);
+
+                // Clears any default actions so "Connect As Different User" is the only action on
+                // the root.
+                extensionRootNode.ActionsPaneItems.Clear();
+                Action pinAction = new Action("Connect As Different User", "Properties the application");
+                pinAction.Triggered += new Action.ActionEventHandler(Properties_Triggered);
+                extensionRootNode.ActionsPaneItems.Add(pinAction);
+
+                extensionRootNode.EnabledStandardVerbs = StandardVerbs.None;
+                ScopeNode sn1 = new ScopeNode();
+                createScopeNode(sn1, 2, "GPO Management");
+                extensionRootNode.Children.Add(sn1);
+
+                Dictionary<string, string> dic;
+                // WFConfiguration is built before the checks below because they read its static
+                // maxPermissionType and isExecutorExists.
+                AD_Domain ad = new AD_Domain(AppConstants.localSettingsXml);
+                WFConfiguration wfc = new WFConfiguration(ad.UserName, ad);
+                // With an empty or null user name, no workflow or "My Requests" nodes are added.
+                // Only the ScopeNodesTypes entries below appear.
+                if (ad.UserName != null && ad.UserName != "")
+                {
+                    // Executors and Requestors get one node per ScopeNodesWorkFlow value plus
+                    // "Cloaked (Hide)".
+                    if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Executor || WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Requestor)
+                    {
+                        dic = AppConstants.ScopeNodesWorkFlow;
+                        foreach (string val in dic.Values)
+                        {
+
+                            ScopeNode sn11 = new ScopeNode();
+                            createScopeNode(sn11, 2, val);
+                            fillMasterForm(sn11);
+                            sn1.Children.Add(sn11);
+                        }
+
+                        ScopeNode sn111 = new ScopeNode();
+                        createScopeNode(sn111, 2, "Cloaked (Hide)");
+                        fillMasterForm(sn111);
+                        sn1.Children.Add(sn111);
+
+                        // A Requestor also gets "My Requests", but only when an executor exists to
+                        // act on the requests.
+                        if(WFConfiguration.maxPermissionType==WFConfiguration.WF_ContributerType.Requestor && WFConfiguration.isExecutorExists)
+                        {
+                             ScopeNode sn112 = new ScopeNode();
+                             createScopeNode(sn112, 2, "My Requests");
+                             fillMasterForm(sn112);
+                             sn1.Children.Add(sn112);
+
+                        }
+
+                    }
+                    else if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.None )
+                    {
+                       
+                        ScopeNode sn112 = new ScopeNode();
+                        createScopeNode(sn112, 2, "My Requests");
+                        fillMasterForm(sn112);
+                        sn1.Children.Add(sn112);
+                        
+                    }
+                }
+
+                dic = AppConstants.ScopeNodesTypes; 
+                foreach (string val in dic.Values)
+                {
+                    // "Main Form" is skipped because the root node already shows the main control.
+                    if (val != "Main Form")
+                    {
+                        ScopeNode sn11 = new ScopeNode();
+                        createScopeNode(sn11, 2, val);
+                        fillMasterForm(sn11);
+                        sn1.Children.Add(sn11);
+                    }
+                }
+
+                fillMasterForm(extensionRootNode);
+                this.PrimaryNode.Children.Add(extensionRootNode);
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex);
+            }
+
+        }
+        /// <summary>
+        /// Every node shares the same activation handlers and offers only the Refresh verb.
+        /// Failures are logged, and the node is left as far as it got.
+        /// </summary>
+        private void createScopeNode(ScopeNode snode, int imgIndex, string nodeName)
+        {
+            try
+            {
+                snode.DisplayName = nodeName;
+                snode.ImageIndex = imgIndex;
+                snode.ActionsActivated += new EventHandler(extensionRootNode_ActionsActivated);
+                snode.ActionsDeactivated += new EventHandler(extensionRootNode_ActionsDeactivated);
+                snode.EnabledStandardVerbs =
+                    StandardVerbs.Refresh;
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex);
+            }
+        }
+
+        private void Properties_Triggered(object sender, ActionEventArgs e)
+        {
+            try
+            {
+                Form_Doamin_Credentials cc = new Form_Doamin_Credentials();
+                cc.ShowDialog();
+
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex);
+            }
+        }
+
+        /// <summary>
+        /// When a node's actions are deactivated, its views are cleared and rebuilt, so each
+        /// rebuild starts from an empty list.
+        /// </summary>
+        private void extensionRootNode_ActionsDeactivated(object sender, EventArgs e)
+        {
+            try
+            {
+                ((ScopeNode)sender).ViewDescriptions.Clear();
+                fillMasterForm(((ScopeNode)sender));
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        void extensionRootNode_ActionsActivated(object sender, EventArgs e)
+        {
+        }
+        /// <summary>
+        /// Nodes named "GPO Management" or "WorkFlow Requests" get no view from this method.
+        /// </summary>
+        private void fillMasterForm(ScopeNode node)
+        {
+            try
+            {
+                 if (node.DisplayName != "GPO Management" && node.DisplayName != "WorkFlow Requests")
+                 {
+                    // An expired trial replaces the view with a single message and returns before
+                    // any form view is added.
+                    if (!isTrialValid)
+                    {
+                        MessageViewDescription viewDescriptionMsg = new MessageViewDescription();
+                        viewDescriptionMsg.DisplayName = "Trial Status";
+                        viewDescriptionMsg.BodyText = "MireVo GPOManager Trial Version Has Expired.";
+                        viewDescriptionMsg.IconId = MessageViewIcon.Information; 
+                        node.ViewDescriptions.Add(viewDescriptionMsg);
+                        node.ViewDescriptions.DefaultIndex = 0;  
+                        return;
+
+                    }
+                    FormViewDescription viewDescription = new FormViewDescription();
+                    // Named nodes host the main control and clear existing views first. Other
+                    // nodes host the child control under their own display name.
+                    if (node.DisplayName == "GPO Management" || node.DisplayName== "GPO Admin Features")
+                    {
+                        viewDescription.DisplayName = "Tortatia GPMC Extension";
+                        viewDescription.ViewType = typeof(MasterControl_Host_FormView);
+                        viewDescription.ControlType = typeof(MasterControl_Host_Control);
+                        node.ViewDescriptions.Clear();
+                        node.ViewDescriptions.Add(viewDescription);  
+                        node.ViewDescriptions.DefaultIndex = 0;  
+                    }
+                    else
+                    {
+                        viewDescription.DisplayName = node.DisplayName;
+                        viewDescription.ViewType = typeof(MasterControl_Host_FormView);
+                        viewDescription.ControlType = typeof(MasterControl_Host_Child_Control);
+                        node.ViewDescriptions.Add(viewDescription);
+                        node.ViewDescriptions.DefaultIndex = 0;
+                    }
+         }
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex);
+            }
+        }
+    }
+
+
+
+}
