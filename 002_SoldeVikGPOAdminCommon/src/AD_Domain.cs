@@ -1,7 +1,4 @@
 using System;
-using TortatiaFrameWork.Utils;
-using TortatiaFrameWork.AD;
-using TortatiaFrameWork.Interfaces.AD;
 using System.Data;
 using SoldeVik.Logger;
 using System.DirectoryServices;
@@ -96,7 +93,7 @@ namespace SoldeVik.GPOAdmin.Common
                     DataRow[] domains = ds.Tables[0].Select("PRIMARY='Yes'");
                     foreach (DataRow domain in domains)
                     {
-                        EncryptionMgr em = new EncryptionMgr();
+                        Encryption em = new Encryption();
                         _domainName = domain["DOMAIN"].ToString();
                         _userName = em.TripleDESDecrypt(domain["USERNAME"].ToString());
                         _password = em.TripleDESDecrypt(domain["PASSWORD"].ToString());

@@ -6,6 +6,16 @@ namespace SoldeVik.GPOAdmin.Common
 {
     public class Encryption
     { 
+        public string TripleDESEncrypt(string valToEncrypt)
+        {
+            return Encrypt(valToEncrypt, true);
+        }
+
+        public string TripleDESDecrypt(string valToDecrypt)
+        {
+            return Decrypt(valToDecrypt, true);
+        }
+
         public static String Encrypt(String valToEncrypt, bool useHasing)
         {
             byte[] keyArray;

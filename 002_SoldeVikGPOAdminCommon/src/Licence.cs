@@ -1,5 +1,4 @@
 using System;
-using CionFrameWork.Utils;
 using System.Windows.Forms;
 
 using Microsoft.Win32;
@@ -11,7 +10,7 @@ namespace SoldeVik.GPOAdmin.Common
     {
         private static void firstTime()
         {
-            CionFrameWork.Utils.EncryptionMgr em = new EncryptionMgr();
+            Encryption em = new Encryption();
             RegistryKey key = Registry.CurrentUser;
 
             if (key.OpenSubKey("SOFTWARE\\MireVo\\GPOManager2") == null)
@@ -32,7 +31,7 @@ namespace SoldeVik.GPOAdmin.Common
 
         private static void FullBuildFirstTime()
         {
-            CionFrameWork.Utils.EncryptionMgr em = new EncryptionMgr();
+            Encryption em = new Encryption();
             RegistryKey key = Registry.CurrentUser;
             
             if (key.OpenSubKey("SOFTWARE\\MireVo\\GPOManager2") == null)
@@ -81,7 +80,7 @@ namespace SoldeVik.GPOAdmin.Common
             DateTime dt = new DateTime();
             try
             {
-                CionFrameWork.Utils.EncryptionMgr em = new EncryptionMgr();
+                Encryption em = new Encryption();
                 RegistryKey key = Registry.CurrentUser;
                 
                 RegistryKey rk = key.OpenSubKey(@"SOFTWARE\MireVo\GPOManager2", false);
@@ -102,7 +101,7 @@ namespace SoldeVik.GPOAdmin.Common
             DateTime dt = new DateTime();
             try
             {
-                CionFrameWork.Utils.EncryptionMgr em = new EncryptionMgr();
+                Encryption em = new Encryption();
                 RegistryKey key = Registry.CurrentUser;
                 
                 RegistryKey rk = key.OpenSubKey(@"SOFTWARE\MireVo\GPOManager2", false);
@@ -122,7 +121,7 @@ namespace SoldeVik.GPOAdmin.Common
         {
             try
             {
-                CionFrameWork.Utils.EncryptionMgr em = new EncryptionMgr();
+                Encryption em = new Encryption();
                 string s1 = em.TripleDESEncrypt(dtNow.ToString());
                 
                 RegistryKey key = Registry.CurrentUser;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
 using System.Security.AccessControl;
-using DalsaTra.Utils;
 using Microsoft.Win32;
 using SoldeVik.Logger;
 
@@ -178,7 +177,7 @@ namespace SoldeVik.GPOAdmin.Utils
                 string fileRead = AppConstants.localSettingsXml;
                 ds = XmlHelper.ReadXml(fileRead);
 
-                EncryptionMgr ecm = new EncryptionMgr();
+                Encryption ecm = new Encryption();
                 string val = "Yes";
                 // Only the first row marked PRIMARY is used; with none, drLocal[0] throws and
                 // AuditLogPath keeps its prior value.

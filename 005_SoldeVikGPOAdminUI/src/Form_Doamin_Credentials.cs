@@ -13,7 +13,6 @@ using SoldeVik.GPOAdmin.Utils;
 using SoldeVik.GPOAdmin_UI.Base;
 using System.DirectoryServices.ActiveDirectory;
 using System.Management;
-using DalsaTra.Utils;
 using System.Xml;
 using System.Linq;
 using System.Xml.Serialization;
@@ -299,7 +298,7 @@ namespace SoldeVik.GPOAdmin_UI
                     FileInfo[] dr = di.GetFiles("Settings.xml");
                     if (dr.Length == 0)
                     {
-                        DalsaTra.Utils.EncryptionMgr encyMgr = new EncryptionMgr();
+                        Encryption encyMgr = new Encryption();
                         DataTable dtConnectionSettings = Table_Schemas.ConnectionSettings();
                         DataRow drConnectionSettings = dtConnectionSettings.NewRow();
                         drConnectionSettings["PRIMARY"] = "Yes";
@@ -356,7 +355,7 @@ namespace SoldeVik.GPOAdmin_UI
                             Directory.CreateDirectory(AppConstants.cionDirPath);
                             ds.WriteXml(filename);
                             //adding new value in same index
-                            DalsaTra.Utils.EncryptionMgr encyMgr = new EncryptionMgr();
+                            Encryption encyMgr = new Encryption();
                             // this is for primary domain
                             ds.Tables[0].Rows[domain_index]["PRIMARY"] = "Yes";
                             ds.Tables[0].Rows[domain_index]["DOMAIN"] = cmbDomainName.Text;
@@ -397,7 +396,7 @@ namespace SoldeVik.GPOAdmin_UI
                             XmlDocument xmlDoc = new XmlDocument();
                             xmlDoc.Load(filename);
                             XmlElement conn_setting = xmlDoc.CreateElement("Connection_Settings");
-                            DalsaTra.Utils.EncryptionMgr encyMgr = new EncryptionMgr();
+                            Encryption encyMgr = new Encryption();
                             XmlElement primary_value = xmlDoc.CreateElement("PRIMARY");
                             XmlElement domain_name = xmlDoc.CreateElement("DOMAIN");
                             XmlElement username_name = xmlDoc.CreateElement("USERNAME");
@@ -469,7 +468,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                         tabConnection.SelectedIndex = 3;
 
-                        DalsaTra.Utils.EncryptionMgr encyMgr = new EncryptionMgr();
+                        Encryption encyMgr = new Encryption();
                         DataTable dtConnectionSettings = Table_Schemas.ConnectionSettings();
                         DataRow drConnectionSettings = dtConnectionSettings.NewRow();
                         drConnectionSettings["PRIMARY"] = "Yes";
@@ -1633,7 +1632,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 {
                                     string username = domainset[0]["USERNAME"].ToString();
 
-                                    DalsaTra.Utils.EncryptionMgr encyMgr = new EncryptionMgr();
+                                    Encryption encyMgr = new Encryption();
                                     txtUserName.Text = cmbDomainName.Text + "\\" + encyMgr.TripleDESDecrypt(domainset[0]["USERNAME"].ToString());
                                     txtPassword.Text = encyMgr.TripleDESDecrypt(domainset[0]["PASSWORD"].ToString());
                                     txtDomainController.Text = encyMgr.TripleDESDecrypt(domainset[0]["ENTRYPATH"].ToString());

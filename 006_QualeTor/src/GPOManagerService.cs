@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using SoldeVik.Logger;
 using System.Threading;
-using TortatiaFrameWork.Utils;
 using System.Timers;
 using System.ServiceProcess;
 using System.Collections.Generic;
@@ -457,7 +456,7 @@ namespace QualeTor
                 DataTable dtAppSettings = XmlHelper.ReadXml(AppConstants.localSettingsXml, "");
                 if (dtAppSettings != null)
                 {
-                    EncryptionMgr objEncrsypt = new EncryptionMgr();
+                    Encryption objEncrsypt = new Encryption();
                     // The network path is read encrypted from the first settings row. An empty
                     // settings table throws here, and the outer catch logs it, so no requests run
                     // on that tick.
