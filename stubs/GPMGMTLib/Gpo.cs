@@ -150,7 +150,6 @@ namespace GPMGMTLib
         void Delete();
         GPMResult Backup(string bstrBackupDir, string bstrComment, ref object pvarGPMProgress, ref object pvarGPMCancel);
         GPMResult Import(int lFlags, IGPMBackup pIGPMBackup, ref object pvarMigrationTable, ref object pvarGPMProgress, out object pvarGPMCancel);
-        GPMResult CopyTo(int lFlags, IGPMDomain pIGPMDomain, ref object pvarNewDisplayName, ref object pvarMigrationTable, ref object pvarGPMProgress, ref object pvarGPMCancel);
         GPMResult GenerateReport(GPMReportType gpmReportType, ref object pvarGPMProgress, ref object pvarGPMCancel);
         GPMResult GenerateReportToFile(GPMReportType gpmReportType, string bstrTargetFilePath);
     }
@@ -242,24 +241,6 @@ namespace GPMGMTLib
             pvarGPMCancel = null;
             try { Backups.Import(this, (GPMBackup)pIGPMBackup); return new GPMResult(this); }
             catch (Exception e) { throw Dir.Fail("The settings could not be imported into " + ID, e); }
-        }
-
-        public GPMResult CopyTo(int lFlags, IGPMDomain pIGPMDomain, ref object pvarNewDisplayName, ref object pvarMigrationTable, ref object pvarGPMProgress, ref object pvarGPMCancel)
-        {
-            string tmp = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gpmcopy" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                Directory.CreateDirectory(tmp);
-                var b = Backups.Create(this, tmp, "");
-                var target = ((GPMDomain)(pIGPMDomain ?? Dom)).CreateGPO();
-                target.DisplayName = pvarNewDisplayName as string ?? "Copy of " + DisplayName;
-                Backups.Import(target, b);
-                target.Write("gPCWQLFilter", A("gPCWQLFilter"));
-                target.Write("flags", Flags.ToString());
-                return new GPMResult(target);
-            }
-            catch (Exception e) { throw Dir.Fail("The GPO " + ID + " could not be copied", e); }
-            finally { try { Directory.Delete(tmp, true); } catch { } }
         }
 
         public GPMResult GenerateReport(GPMReportType gpmReportType, ref object pvarGPMProgress, ref object pvarGPMCancel)
