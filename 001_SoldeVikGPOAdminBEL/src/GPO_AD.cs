@@ -61,9 +61,9 @@ namespace SoldeVik.GPOAdmin.BEL
 
                             if (sr.Properties["displayName"] != null)
                             {
-                                // Containers whose display name carries the review marker are left
-                                // out of the list entirely.
-                                if (sr.Properties["displayName"][0].ToString().Contains(AppConstants.commons.commonRev.ToString()))
+                                // Containers whose display name carries the check-out copy tag are
+                                // left out of the list entirely.
+                                if (sr.Properties["displayName"][0].ToString().Contains(AppConstants.commons.Copy_of_.ToString()))
                                     continue;
                             }
 
@@ -91,7 +91,7 @@ namespace SoldeVik.GPOAdmin.BEL
                                         // Only rows explicitly marked with the cloaked value
                                         // match, so a GPO with no row or with any other value
                                         // counts as not cloaked.
-                                        drCloakedSettings = gpoCoalkedsettings.Select("GPO_ID='" + sr.Properties["name"][0].ToString() + "' AND Cloaked='"+AppConstants.GPO_CLOAK.Yes.ToString()+"'");
+                                        drCloakedSettings = gpoCoalkedsettings.Select("GPO_ID='" + sr.Properties["name"][0].ToString() + "' AND Cloaked='"+AppConstants.GPO_CLOAK.CLOAK.ToString()+"'");
 
                                     }
                                 }
@@ -108,7 +108,7 @@ namespace SoldeVik.GPOAdmin.BEL
 
                             if (drLockSettings != null && drLockSettings.Length > 0)
                             {
-                                if (drLockSettings[0]["Locked"].ToString() == AppConstants.GPO_LOCK.Locked.ToString())
+                                if (drLockSettings[0]["Locked"].ToString() == AppConstants.GPO_LOCK.LOCK.ToString())
                                     dr["Locked"] = "Yes";
                                 else
                                     dr["Locked"] = "No";
@@ -127,15 +127,15 @@ namespace SoldeVik.GPOAdmin.BEL
                             }
 
 
-                            // A blank status or the Ok value both show as Ok; any other status is
-                            // shown with the user who changed it, e.g. "Review (user)".
-                            if (drLockSettings != null && drLockSettings.Length > 0 && drLockSettings[0]["Status"].ToString() != "" && drLockSettings[0]["Status"].ToString() != AppConstants.GPO_Checked_Status.Ok.ToString())
+                            // A blank status or the Available value both show as Available; any other
+                            // status is shown with the user who changed it, e.g. "CheckedOut (user)".
+                            if (drLockSettings != null && drLockSettings.Length > 0 && drLockSettings[0]["Status"].ToString() != "" && drLockSettings[0]["Status"].ToString() != AppConstants.GPO_Checked_Status.Available.ToString())
                             {
                                 dr["Status"] = drLockSettings[0]["Status"].ToString() + " (" + drLockSettings[0]["StatusChangedBy"].ToString() + ")";
 
                             }
                             else
-                                dr["Status"] = AppConstants.GPO_Checked_Status.Ok;
+                                dr["Status"] = AppConstants.GPO_Checked_Status.Available;
 
                             if (drCloakedSettings != null && drCloakedSettings.Length > 0 && drCloakedSettings[0]["Cloaked"].ToString() != "")
                             { 
@@ -205,7 +205,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         try
                         {
-                            drCloakedSettings = gpoCoalkedsettings.Select("GPO_ID='" + row["GPO_ID"].ToString() + "' AND Cloaked='" + AppConstants.GPO_CLOAK.Yes.ToString() + "'");
+                            drCloakedSettings = gpoCoalkedsettings.Select("GPO_ID='" + row["GPO_ID"].ToString() + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAK.ToString() + "'");
 
                             if (drCloakedSettings.Length > 0)
                             {
@@ -341,15 +341,7 @@ namespace SoldeVik.GPOAdmin.BEL
             try
             {
                 GPM g = new GPMClass();
-            GPMConstants gpmConstants = g.GetConstants();
-            GPMDomain objDomain = g.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, gpmConstants.UseAnyDC);
             GPMBackupDir backupDIR = g.GetBackupDir(bkpDir);
-
-            GPMGPO gpobj = objDomain.GetGPO(gpoId);
-
-            object gmpErr = null;
-            object gmpErrText = null;
-            object gpmCancel = null;
 
             GPMBackup gpobkp = backupDIR.GetBackup(gpoBKPID);
             object rptError = null;
@@ -363,43 +355,8 @@ namespace SoldeVik.GPOAdmin.BEL
                 auditobj.IntelligentBackupAgent(objADDomain, gpoId, "Custom Name", rptResult.Result.ToString(), "Version Restored", objADDomain.UserName);
             }
 
-            // Import replaces the GPO's settings but not its links, which is why the links are
-            // rebuilt below.
-            gpobj.Import(0, gpobkp,
-                         ref gmpErr,
-                         ref gmpErrText,
-                         out gpmCancel);
-
-            List<string> linkedOus = new List<string>();
-
-            DataTable dtLinks = new DataTable();
-            dtLinks.TableName = "GPO_LINKS";
-            dtLinks.Columns.Add("Location");
-            dtLinks.Columns.Add("Enforced");
-            dtLinks.Columns.Add("Enabled");
-            dtLinks.Columns.Add("Path");
-            try
-            {
-                // A backup without OULinks.xml leaves the table empty, so the GPO ends up with no
-                // links after the old ones are removed.
-                dtLinks.ReadXml(bkpDir + "\\" + gpoBKPID + "\\" + @"OULinks.xml");
-            }
-            catch (Exception exc)
-            {}
-            if (dtLinks != null)
-            {
-                foreach (DataRow dr in dtLinks.Rows)
-                {
-                    linkedOus.Add(dr["Path"].ToString());
-                }
-            }
-
-                // Existing links are removed before relinking, so that links not in the backup are
-                // not kept.
-                GpoADDL.RemoveGPOLink(objADDomain, gpoId);
-            GpoADDL.LinkGPOs(objADDomain, linkedOus, gpoId);
-
-            return "Successfully Restored";
+            // The import and the relinking are done in the DAL, which its own callers share.
+            return GpoADDL.ImportGpoSettings(gpoId, gpoBKPID, objADDomain, bkpDir);
         }
             catch (Exception exc1)
             {
@@ -464,7 +421,7 @@ namespace SoldeVik.GPOAdmin.BEL
                             dr["Created On"] = dp.Properties["whenCreated"].Value.ToString();
                             dr["Last Modified On"] = dp.Properties["whenChanged"].Value.ToString();
 
-                            if (drLockSettings != null && drLockSettings.Length > 0 && drLockSettings[0]["Locked"].ToString() == AppConstants.GPO_LOCK.Locked.ToString())
+                            if (drLockSettings != null && drLockSettings.Length > 0 && drLockSettings[0]["Locked"].ToString() == AppConstants.GPO_LOCK.LOCK.ToString())
                                 dr["Locked"] = "Yes";
                             else
                                 dr["Locked"] = "-";
@@ -484,7 +441,7 @@ namespace SoldeVik.GPOAdmin.BEL
                                 dr["Status"] = drLockSettings[0]["Status"].ToString();
                             }
                             else
-                                dr["Status"] = AppConstants.GPO_Checked_Status.Ok;
+                                dr["Status"] = AppConstants.GPO_Checked_Status.Available;
 
 
                             dtAllGPOs.Rows.Add(dr);

@@ -16,7 +16,7 @@ namespace SoldeVik.GPOAdmin.BEL
             {
                 LogError.Publish("Step 14: Enter in Create xml environment");
                 LogError.Publish("Step 15: Enter in SpecialSpacesCMDPath method");
-                templatePath = GeneralBL.SpecialSpacesCMDPath(templatePath);
+                templatePath = General.SpecialSpacesCMDPath(templatePath);
                 LogError.Publish("Step 18: After the SpecialSpacesCMDPath method");
                 Process scriptProc = new Process();
                 LogError.Publish("Step 19: scriptProc object");
@@ -78,7 +78,7 @@ namespace SoldeVik.GPOAdmin.BEL
             {
                 LogError.Publish("Import step 22: Enter the createEnvironmentFromXML");
                 LogError.Publish("Import step 23: Before the SpecialSpacesCMDPath method");
-                string tempoaltePath = GeneralBL.SpecialSpacesCMDPath(templatePath);
+                string tempoaltePath = General.SpecialSpacesCMDPath(templatePath);
                 LogError.Publish("Import step 24: After the SpecialSpacesCMDPath method");
                 Process scriptProc = new Process();
                 scriptProc.StartInfo.FileName = "cmd.exe";
@@ -131,7 +131,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 scriptProc.StartInfo.Domain = objAdDomain.DomainName;
                 scriptProc.StartInfo.UserName = objAdDomain.UserName;
                 LogError.Publish("Step 30: Before the ConvetToSecureString method");
-                scriptProc.StartInfo.Password = GeneralBL.ConvetToSecureString(objAdDomain.Password);
+                scriptProc.StartInfo.Password = General.ConvetToSecureString(objAdDomain.Password);
                 LogError.Publish("Step 34: After the ConvetToSecureString method");
                 scriptProc.StartInfo.UseShellExecute = false;
                 LogError.Publish("Step 35: scriptProc.StartInfo.UseShellExecute");

@@ -4,6 +4,8 @@ using System.Data;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.Logger;
 using SoldeVik.GPOAdmin.DAL;
+using SoldeVik.GPOAdmin.Utils;
+using Scheduler = SoldeVik.GPOAdmin.Common.Scheduler;
 using System.ComponentModel;
 namespace SoldeVik.GPOAdmin.BEL
 {
@@ -51,8 +53,8 @@ namespace SoldeVik.GPOAdmin.BEL
                 
                 DataTable dt = WFConfig_XML.getWFConfigXML(objAdDomain);
                 // Mail goes out only when the first workflow config row has Notifications equal to
-                // Bit_1; a config table with no rows throws and is logged.
-                if (dt != null && dt.Rows != null && dt.Rows[0]["Notifications"].ToString().ToUpper() != AppConstants.Email_Notifications_Enum.Bit_1.ToString().ToUpper())
+                // AVAILABLE; a config table with no rows throws and is logged.
+                if (dt != null && dt.Rows != null && dt.Rows[0]["Notifications"].ToString().ToUpper() != AppConstants.Email_Notifications_Enum.AVAILABLE.ToString().ToUpper())
                     return;
                 // No rows in SMTPsettings.xml means no mail, but the cleanup below still runs.
                 DataTable dstSmtpStings = XmlHelper.ReadXml(objAdDomain.GlobalPath + "\\SMTPsettings.xml", "");
@@ -94,13 +96,13 @@ namespace SoldeVik.GPOAdmin.BEL
         }
 
         /// <summary>
-        /// True when the GPO_APPR_OPERATOR group has at least one member.
+        /// True when the approvers group has at least one member.
         /// </summary>
         protected static bool getApproverlist()
         {
             bool IsTrue=false;
             System.Collections.Generic.Dictionary<string, string> users = new System.Collections.Generic.Dictionary<string, string>();
-            users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.GPO_APPR_OPERATOR.ToString());
+            users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
             if (users.Count > 0)
             { 
                 IsTrue=true; 

@@ -126,7 +126,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 {
                     Startup_Directories.checkLocalDirectory();
 
-                    GPO_AD.createVersion(objAdDomain, gpoId, objAdDomain.GlobalPath, "", AppConstants.commons.TemplateFolder.ToString());
+                    GPO_AD.createVersion(objAdDomain, gpoId, objAdDomain.GlobalPath, "", AppConstants.commons._Template.ToString());
 
                     GpoADDL.deleteGPO(objAdDomain, gpoId);
                 }
@@ -138,7 +138,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     if (userVersion != versions.Key || computerVersion != versions.Value)//if some changes made to template
                     {
                         //will only create version no folder copy
-                        GPO_AD.createVersion(objAdDomain, gpoId, objAdDomain.GlobalPath, "", AppConstants.commons.TemplateFolder.ToString());
+                        GPO_AD.createVersion(objAdDomain, gpoId, objAdDomain.GlobalPath, "", AppConstants.commons._Template.ToString());
                         //delete copies
                         GPO_LOCAL_MOD.DeleteBackupGPO(new List<string>() { copyId }, objAdDomain, objAdDomain.GlobalPath + AppConstants.globalPathTemplates);
                     }

@@ -18,11 +18,11 @@ namespace SoldeVik.GPOAdmin.Common
         #region Enums
 
         /// <summary>
-        /// Numbering starts at 1, so default(ContextMenuItemAction), which is 0, is not a member.
-        /// Each later member takes the previous value plus one: Lock is 1, Unlock is 2, Cloak is 3.
-        /// Adding a member anywhere but at the end shifts every number after it.
+        /// NotFound is 0, default(ContextMenuItemAction), which FirstOrDefault gives when no entry
+        /// matches. Each later member takes the previous value plus one: Lock is 1, Unlock is 2,
+        /// Cloak is 3. Adding a member anywhere but at the end shifts every number after it.
         /// </summary>
-        public enum ContextMenuItemAction { Lock = 1, Unlock, Cloak, UnCloak, Link, Edit,Delete,
+        public enum ContextMenuItemAction { NotFound, Lock = 1, Unlock, Cloak, UnCloak, Link, Edit,Delete,
             CheckOut, CheckIn,UndoCheckOut,Undo,Properties,Import,BackUp,Restore,RestoreBackup,
             Approve,Reject,Execute,View, WMIFILTER, SECURITYFILTER, SHOWHISTORY, ADDCOMMENTS, CREATEGPO, CREATETEMPLATE, TEMPLATES, REFRESH,
             CompareWithLive,DeleteSchedule,Copy,Paste,ScheduleBackup,Connect,Configure,RestoreFromBackup,RestoreAllFromBackup,About,Rename,Replication,DeleteOrphanGPO
@@ -37,19 +37,23 @@ namespace SoldeVik.GPOAdmin.Common
 
         /// <summary>
         /// These member names are used as text. globalPathTemplates is built from _Template, so
-        /// renaming a member here also changes that folder name.
+        /// renaming a member here also changes that folder name. The members after CheckedOut are
+        /// LDAP attribute and class names, grid column names and name tags, spelled as their text.
         /// </summary>
         public enum commons { IMPORT, VIEW, DELETE, RESTORE,Date,Daily,Weekly,Monthly,Checkout_,Available,_Template,EDIT,Copy_of_
-            ,_Checkout, Tortatia_GPOAdmin_Aprrovers,CheckedOut,};
+            ,_Checkout, Tortatia_GPOAdmin_Aprrovers,CheckedOut,
+            Once, Hourly, ORPHANEDPREFIX, Block_Site_Policy, Enabled, GPO_ID, PATH, Name, name, cn, adspath, displayName, distinguishedname,
+            domainDNS, organizationalUnit, group, gPLink, gpoptions, linkObject, mail, member, sAmAccountName, whenChanged, whenCreated, whencreated };
 
         /// <summary>
         /// Requested is 0, so a status field that has not been set reads as Requested.
         /// </summary>
-        public enum WorkFlowStatus { Requested, Approved, Executed, Rejected ,Scheduled}
+        public enum WorkFlowStatus { Requested, Approved, Executed, Rejected ,Scheduled, ExecutionFailed }
 
         public enum FilterBasedMenu { DOMAINLINKEDGPOS = 1, SITELINKEDGPOS, OULINKEDGPOS, USERSETTINGDISABLEDGPO, COMPUTERSETTINGDISABLEDGPO }
 
-        public enum ScopeNodesTypesEnum { LOCKED, CHECKEDOUTGPOS, CHECKEDOUTBYME, LINKEDGPOS, UNLINKEDGPOS, DISABLEDGPOS, DELETEDGPOS, SCHEDULEBKPS, ScheduleGPO, CREATEGPOREQUESTS, DELETEGPOREQUESTS, MODIFYGPOREQUESTS, MYREQUESTS, CLOAKED, MAINFORM, DUPLICATEGPOS, NOSECURITYFILTERING,ORPANEDGPOS };
+        public enum ScopeNodesTypesEnum { LOCKED, CHECKEDOUTGPOS, CHECKEDOUTBYME, LINKEDGPOS, UNLINKEDGPOS, DISABLEDGPOS, DELETEDGPOS, SCHEDULEBKPS, ScheduleGPO, CREATEGPOREQUESTS, DELETEGPOREQUESTS, MODIFYGPOREQUESTS, MYREQUESTS, CLOAKED, MAINFORM, DUPLICATEGPOS, NOSECURITYFILTERING,ORPANEDGPOS,
+            FormAuditedGpo, FormGpoEventLogs, FormStarterGpo, FormWMIFilter, FormFilteredGPO };
 
         /// <summary>
         /// These four members are in the same positions as the four labels in lstGpoStatus, from 0
@@ -93,16 +97,26 @@ namespace SoldeVik.GPOAdmin.Common
         public enum LOADING { None, Partial, Full };
 
         /// <summary>
-        /// MainForm is 1. Every FormType that ScopeNodesTypesALL uses as a key needs an entry
-        /// there, or the lookup throws KeyNotFoundException.
+        /// Null is 0, the default value; MainForm is 1. Every FormType that ScopeNodesTypesALL uses
+        /// as a key needs an entry there, or the lookup throws KeyNotFoundException.
         /// </summary>
-        public enum FormType { MainForm = 1, CloakForm, LockForm, CheckOutForm, CheckOutByMe, LinkForm, DeleteForm, DisableForm, RequestCreate, RequestModify, ScheduleGPO, RequestDelete, MyRequests, ScheduledBackups , UNLinkForm , DupicateForm, NoSecurityFiltering,ORPANEDGPOS,DOMAINLINKEDGPOS,SITELINKEDGPOS,OULINKEDGPOS,USERSETTINGDISABLEDGPO,COMPUTERSETTINGDISABLEDGPO };
+        public enum FormType { Null, MainForm = 1, CloakForm, LockForm, CheckOutForm, CheckOutByMe, LinkForm, DeleteForm, DisableForm, RequestCreate, RequestModify, ScheduleGPO, RequestDelete, MyRequests, ScheduledBackups , UNLinkForm , DupicateForm, NoSecurityFiltering,ORPANEDGPOS,DOMAINLINKEDGPOS,SITELINKEDGPOS,OULINKEDGPOS,USERSETTINGDISABLEDGPO,COMPUTERSETTINGDISABLEDGPO, FormFilteredGPO, FormSitePolicy };
 
         public enum GPO_Search { Name, StringBased };
 
         public enum Email_Notifications_Enum { NOTAVAILABLE, AVAILABLE };
 
         public enum FORM_TYPES { IMPORT, RESTORE_BACKUP, RESTORE_DELETED, WMIFILTER, SECURITYFILTER, VIEW, RESTOREFROMBACKUP, RESTOREALLFROMBACKUP };
+
+        /// <summary>
+        /// Names of the tables in the GpoAppSettings.xml DataSet.
+        /// </summary>
+        public enum ReturnTags { GPO_LOCK_SETTINGS };
+
+        /// <summary>
+        /// Each name is a key of ContextMenutItems.
+        /// </summary>
+        public enum wfRequestStatuses { Linked, Executor, Request, View };
         #endregion
 
         #region Variables

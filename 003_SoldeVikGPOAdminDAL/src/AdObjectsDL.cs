@@ -132,7 +132,7 @@ namespace SoldeVik.GPOAdmin.DAL
             try
             {
                 //Filling users,groups and computers
-                if (pckrTypes == AppConstants.PICKER_TYPES.USERSGROUPSCOMPUTERS)
+                if (pckrTypes == AppConstants.PICKER_TYPES.ALL)
                 {
                     fillObjects(objADDomain, tnParent, "(&(objectClass=user)(objectCategory=person))", "Users", ref dt);
                     fillObjects(objADDomain, tnParent, "(objectClass=group)", "Groups", ref dt);
@@ -142,7 +142,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     fillObjects(objADDomain, tnParent, "(&(objectClass=user)(objectCategory=person))", "Users", ref dt);
                 }//Filling users and groups
-                else if (pckrTypes == AppConstants.PICKER_TYPES.USERSGROUPS)
+                else if (pckrTypes == AppConstants.PICKER_TYPES.USERGROUPS)
                 {
                     fillObjects(objADDomain, tnParent, "(&(objectClass=user)(objectCategory=person))", "Users", ref dt);
                     fillObjects(objADDomain, tnParent, "(objectClass=group)", "Groups", ref dt);
@@ -252,8 +252,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         if (dtCloakSettings != null && dtCloakSettings.Rows.Count > 0)
                         {
                             // The lookup finds rows whose GPO_ID matches this policy's name and
-                            // whose Cloaked value is CLOAKED.
-                            drCloakSettings = dtCloakSettings.Select("GPO_ID='" + rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString() + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAKED.ToString() + "'");
+                            // whose Cloaked value is CLOAK.
+                            drCloakSettings = dtCloakSettings.Select("GPO_ID='" + rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString() + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAK.ToString() + "'");
                         }
                         // Cloaked policies are hidden from everyone except workflow admins.
                         // drCloakSettings is declared outside the loop, so when the cloak table is
@@ -275,10 +275,10 @@ namespace SoldeVik.GPOAdmin.DAL
                             if (ds != null)
                             {
                                 // A policy is shown as locked only when the lock-settings table
-                                // has a row with its GPO_ID and Locked equal to LOCKED. A missing
+                                // has a row with its GPO_ID and Locked equal to LOCK. A missing
                                 // table or a bad filter is swallowed by the inner catch, and then
                                 // the Locked column is simply not set.
-                                DataRow[] locked = ds.Tables[AppConstants.ReturnTags.GPO_LOCK_SETTINGS.ToString()].Select("GPO_ID='" + rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString() + "' And Locked ='" + AppConstants.GPO_LOCK.LOCKED.ToString() + "'");
+                                DataRow[] locked = ds.Tables[AppConstants.ReturnTags.GPO_LOCK_SETTINGS.ToString()].Select("GPO_ID='" + rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString() + "' And Locked ='" + AppConstants.GPO_LOCK.LOCK.ToString() + "'");
                                 if (locked.Length > 0)
                                 {
                                     dr["Locked"] = "Yes";
@@ -886,9 +886,9 @@ namespace SoldeVik.GPOAdmin.DAL
         }
         public static string createTortatiaGroup(AD_Domain objAdDomain)
         {
-             // The group is created as CN=CIONGPO_ADMIN directly under the domain root, not inside
-             // the application OU.
-             string strOuPath = "LDAP://CN=" + AppConstants.commons.GRP_CIONGPO_ADMIN.ToString() + "," + General.buildDCPath(objAdDomain.DomainName);
+             // The group is created as CN=Tortatia_GPOAdmin_Aprrovers directly under the domain root,
+             // not inside the application OU.
+             string strOuPath = "LDAP://CN=" + AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString() + "," + General.buildDCPath(objAdDomain.DomainName);
 
             try
             {
@@ -900,8 +900,8 @@ namespace SoldeVik.GPOAdmin.DAL
                     DirectoryEntry dApp = new DirectoryEntry("LDAP://" + General.buildDCPath(objAdDomain.DomainName), objAdDomain.UserName, objAdDomain.Password);
                     // sAMAccountName is set to the same name as the CN before the single commit,
                     // so the group is created in one step.
-                    DirectoryEntry component = dApp.Children.Add("CN=" + (AppConstants.commons.GRP_CIONGPO_ADMIN.ToString()), AppConstants.commons.group.ToString());
-                    component.Properties[AppConstants.commons.sAmAccountName.ToString()].Value = AppConstants.commons.GRP_CIONGPO_ADMIN.ToString();
+                    DirectoryEntry component = dApp.Children.Add("CN=" + (AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString()), AppConstants.commons.group.ToString());
+                    component.Properties[AppConstants.commons.sAmAccountName.ToString()].Value = AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString();
                     component.CommitChanges();
                     return strOuPath;
                 }
@@ -1265,7 +1265,7 @@ namespace SoldeVik.GPOAdmin.DAL
             return "";
         }
         /// <summary>
-        /// To check if a username i.e samaccountname exists in CIONGPO_ADMIN group of the domain
+        /// To check if a username i.e samaccountname exists in Tortatia_GPOAdmin_Aprrovers group of the domain
         /// </summary>
         /// <param name="objAdDomain"></param>
         /// <param name="userName"></param>
@@ -1290,7 +1290,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     // distinguished name. Only direct membership is matched, not membership
                     // through nested groups. The group name comes from a constant and is not
                     // escaped.
-                    dser.Filter = "(&(objectClass=group)(name=" + AppConstants.commons.GRP_CIONGPO_ADMIN.ToString() + ")(member=" + EscapeLdapFilter(res.Properties["distinguishedname"][0].ToString()) + "))";
+                    dser.Filter = "(&(objectClass=group)(name=" + AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString() + ")(member=" + EscapeLdapFilter(res.Properties["distinguishedname"][0].ToString()) + "))";
                     res = dser.FindOne();
                     
                     if (res != null)
@@ -1379,7 +1379,7 @@ namespace SoldeVik.GPOAdmin.DAL
             return isIn;
         }
         /// <summary>
-        /// To check if a username i.e samaccountname exists in CIONGPO_ADMIN or Administrators groups of the domain
+        /// To check if a username i.e samaccountname exists in Tortatia_GPOAdmin_Aprrovers or Administrators groups of the domain
         /// </summary>
         /// <param name="objAdDomain"></param>
         /// <param name="userName"></param>
@@ -1389,9 +1389,9 @@ namespace SoldeVik.GPOAdmin.DAL
             Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
-                // A member of the CIONGPO_ADMIN group returns true without the Administrators
-                // query being run.
-                bool isIn = isExistsInGROUP(objAdDomain, userName, AppConstants.commons.GRP_CIONGPO_ADMIN.ToString());
+                // A member of the Tortatia_GPOAdmin_Aprrovers group returns true without the
+                // Administrators query being run.
+                bool isIn = isExistsInGROUP(objAdDomain, userName, AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString());
                 if (isIn)
                 {
                     return isIn;
@@ -1531,10 +1531,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 // The requester comes first, then approvers, then executors. Duplicates are kept
                 // when a person is in more than one list.
                 emailList.AddRange(getEmailIdUSER(objAdDomain,requesterName));
-                // The group DN is built as CN=Approvers,OU=AppName under the domain root, so it
+                // The group DN is built as CN=<group name>,OU=AppName under the domain root, so it
                 // must match the group that createGroup created there.
-                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.APPROVERS +","+"OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
-                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.EXECUTORS.ToString() + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
+                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS +","+"OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
+                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString() + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
 
             }
             catch (Exception ex)
@@ -1555,7 +1555,7 @@ namespace SoldeVik.GPOAdmin.DAL
             try
             {                
                 emailList.AddRange(getEmailIdUSER(objAdDomain, requesterName));
-                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.APPROVERS + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
+                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
                 
             }
             catch (Exception ex)
@@ -1576,7 +1576,7 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // The executors are added before the requester, which is the reverse of the order
                 // used by the other mail lists.
-                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.EXECUTORS.ToString() + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
+                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString() + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
                 emailList.AddRange(getEmailIdUSER(objAdDomain, requesterName));
 
             }
@@ -1599,7 +1599,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 // Executors that act as approvers are read from the Executors group, with the
                 // requester added ahead of them.
                 emailList.AddRange(getEmailIdUSER(objAdDomain, requesterName));
-                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.EXECUTORS.ToString() + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
+                emailList.AddRange(getEmailIds(objAdDomain, "CN=" + AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString() + "," + "OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName), ""));
 
             }
             catch (Exception ex)

@@ -110,9 +110,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMConstants constants = objGPM.GetConstants();
                 objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 SearchCriteria = objGPM.CreateSearchCriteria();
-                // Checked-out working copies carry CHECKOUTPREFIX in their display name and are
+                // Checked-out working copies carry Copy_of_ in their display name and are
                 // excluded from the bulk backup.
-                SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opNotContains, GPOADMIN.AppConstants.commons.CHECKOUTPREFIX.ToString());
+                SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opNotContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
                 RetObj = objDomain.SearchGPOs(SearchCriteria);
 
                 foreach (IGPMGPO item in RetObj)
@@ -123,7 +123,7 @@ namespace SoldeVik.GPOAdmin.DAL
                         if (dsGpoLockData != null && dsGpoLockData.Tables != null && dsGpoLockData.Tables.Count > 0)
                         {
                             if (dsGpoLockData.Tables["GPO_LOCK_SETTINGS"] != null && dsGpoLockData.Tables["GPO_LOCK_SETTINGS"].Rows.Count > 0)
-                                drlocked = dsGpoLockData.Tables["GPO_LOCK_SETTINGS"].Select("GPO_ID='" + item.ID + "' AND Locked='" + AppConstants.GPO_LOCK.LOCKED.ToString() + "'");
+                                drlocked = dsGpoLockData.Tables["GPO_LOCK_SETTINGS"].Select("GPO_ID='" + item.ID + "' AND Locked='" + AppConstants.GPO_LOCK.LOCK.ToString() + "'");
 
                             if (drlocked != null && drlocked.Length > 0)
                                 continue;
@@ -133,7 +133,7 @@ namespace SoldeVik.GPOAdmin.DAL
                         // administrator with isWfAdmin set also backs up cloaked GPOs.
                         if (!isWfAdmin && dtCloak != null && dtCloak.Rows != null)
                         {
-                            drlocked = dtCloak.Select("GPO_ID='" + item.ID + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAKED.ToString() + "'");
+                            drlocked = dtCloak.Select("GPO_ID='" + item.ID + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAK.ToString() + "'");
                             if (drlocked != null && drlocked.Length > 0)
                                 continue;
                         }
@@ -220,12 +220,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     try
                     {
-                        // GPOs whose display name contains CHECKOUTTAG are skipped, so only live
+                        // GPOs whose display name contains Copy_of_ are skipped, so only live
                         // policies are backed up.
-                        if (item.DisplayName.Contains(GPOADMIN.AppConstants.commons.CHECKOUTTAG.ToString()))
+                        if (item.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()))
                             continue;
 
-                        if (item.DisplayName.Contains(GPOADMIN.AppConstants.commons.CHECKOUTTAG.ToString()))
+                        if (item.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()))
                             continue;
 
                         object objTempGPO = null;
@@ -346,10 +346,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (RetObj.Count >= 1)
                 {
                     IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
-                    // Working copies (CHECKOUTPREFIX) and orphan placeholders (ORPHANEDPREFIX) get
+                    // Working copies (Copy_of_) and orphan placeholders (ORPHANEDPREFIX) get
                     // no "Deleted" version, so only real policies can later be restored from the
                     // deleted store.
-                    if (!RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.CHECKOUTPREFIX.ToString()) && !RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
+                    if (!RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()) && !RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
                     {
                         createVersion(objADDomain, gpoID, objADDomain.GlobalPath + AppConstants.delStoreLocPath, "Deleted");
                     }
@@ -415,7 +415,7 @@ namespace SoldeVik.GPOAdmin.DAL
         }
 
         /// <summary>
-        /// Deletes every GPO whose display name contains CHECKOUTPREFIX. The first failing delete
+        /// Deletes every GPO whose display name contains Copy_of_. The first failing delete
         /// stops the loop and returns its message, so later working copies are left in place.
         /// </summary>
         public static string deleteCheckoutGPOs(string DomainName)
@@ -427,7 +427,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 // An empty DC name lets GPMC pick any domain controller of the domain.
                 IGPMDomain objDomain = objGPM.GetDomain(DomainName, "", constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
-                SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.CHECKOUTPREFIX.ToString());
+                SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
                 IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
 
                 foreach (IGPMGPO item in RetObj)
@@ -467,7 +467,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMConstants constants = objGPM.GetConstants();
                 IGPMDomain objDomain = objGPM.GetDomain(DomainName, "", constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
-                SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.CHECKOUTPREFIX.ToString());
+                SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
                 IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
 
                 foreach (IGPMGPO item in RetObj)
@@ -531,22 +531,23 @@ namespace SoldeVik.GPOAdmin.DAL
 
 
                     // The two enabled flags map onto four statuses. Computer-only enabled becomes
-                    // USERDISABLED, and user-only enabled becomes COMPUTERDISABLED.
+                    // Computer_Config_Settings_Enable, and user-only enabled becomes
+                    // User_Config_Settings_Enable.
                     if (!RetObj1.IsComputerEnabled() && !RetObj1.IsUserEnabled())
                     {
-                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.DISABLED).ToString();
+                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.All_Settings_Disabled).ToString();
                     }
                     else if (RetObj1.IsComputerEnabled() && RetObj1.IsUserEnabled())
                     {
-                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.ENABLED).ToString();
+                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.All_Enable).ToString();
                     }
                     else if (RetObj1.IsComputerEnabled())
                     {
-                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.USERDISABLED).ToString();
+                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.Computer_Config_Settings_Enable).ToString();
                     }
                     else if (RetObj1.IsUserEnabled())
                     {
-                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.COMPUTERDISABLED).ToString();
+                        dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.User_Config_Settings_Enable).ToString();
                     }
                 }
             }
@@ -660,25 +661,25 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (RetObj.Count >= 1)
                 {
                     IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
-                    if (gpoStatus == (int)AppConstants.GPO_STATUS.DISABLED)
+                    if (gpoStatus == (int)AppConstants.GPO_STATUS.All_Settings_Disabled)
                     {
                         RetObj1.SetComputerEnabled(false);
                         RetObj1.SetUserEnabled(false);
                     }
-                    else if (gpoStatus == (int)AppConstants.GPO_STATUS.ENABLED)
+                    else if (gpoStatus == (int)AppConstants.GPO_STATUS.All_Enable)
                     {
                         RetObj1.SetComputerEnabled(true);
                         RetObj1.SetUserEnabled(true);
                     }
-                    else if (gpoStatus == (int)AppConstants.GPO_STATUS.USERDISABLED)
+                    else if (gpoStatus == (int)AppConstants.GPO_STATUS.Computer_Config_Settings_Enable)
                     {
                         RetObj1.SetComputerEnabled(true);
                         RetObj1.SetUserEnabled(false);
                     }
-                    else if (gpoStatus == (int)AppConstants.GPO_STATUS.COMPUTERDISABLED)
+                    else if (gpoStatus == (int)AppConstants.GPO_STATUS.User_Config_Settings_Enable)
                     {
-                        // COMPUTERDISABLED keeps user settings on and turns computer settings off.
-                        // It is the inverse of USERDISABLED above.
+                        // User_Config_Settings_Enable keeps user settings on and turns computer
+                        // settings off. It is the inverse of Computer_Config_Settings_Enable above.
                         RetObj1.SetUserEnabled(true);
                         RetObj1.SetComputerEnabled(false);
                     }
@@ -1114,7 +1115,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 // These entries replace any existing ones for the same names, as addGPOPermission
                 // does.
                 List<GPOPermissionsConstants> lstPermission = new List<GPOPermissionsConstants>();
-                lstPermission.Add(new GPOPermissionsConstants("CION_GPOManager_EXECUTORS", "permGPOEditSecurityAndDelete", false));
+                lstPermission.Add(new GPOPermissionsConstants(AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString(), "permGPOEditSecurityAndDelete", false));
                 lstPermission.Add(new GPOPermissionsConstants("Administrator", "permGPOEditSecurityAndDelete", false));
                 addGPOPermission(objADDomain, newGPO.ID.ToString(), lstPermission);
                 // On success the GPO id is returned. On failure the exception message is returned,
@@ -1993,7 +1994,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     try
                     {
                         // Check-out working copies are left out of the report count.
-                        if (!item.DisplayName.Contains(AppConstants.commons.CHECKOUTTAG.ToString()))
+                        if (!item.DisplayName.Contains(AppConstants.commons.Copy_of_.ToString()))
                         {
                             totalCount++;
                             item.GenerateReportToFile(GPMReportType.repHTML, bkpLoc + AppConstants.ReportsFolderName +
@@ -2267,7 +2268,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMGPOCollection gpoCollection = objDomain.SearchGPOs(searchCriteria);
                 foreach (IGPMGPO gpo in gpoCollection)
                 {
-                    if (!gpo.DisplayName.Contains(AppConstants.commons.CHECKOUTTAG.ToString()) && !gpo.DisplayName.Contains(AppConstants.commons.CHECKOUTTAG.ToString()))
+                    if (!gpo.DisplayName.Contains(AppConstants.commons.Copy_of_.ToString()) && !gpo.DisplayName.Contains(AppConstants.commons.Copy_of_.ToString()))
                     {
                         GPMSecurityInfo objSecInfo = gpo.GetSecurityInfo();
                         total++;
@@ -2470,7 +2471,7 @@ namespace SoldeVik.GPOAdmin.DAL
             // corp.example becomes "corp\pc1". An empty name stays empty.
             rsopObj.ComputerName = string.IsNullOrEmpty(rsopObj.ComputerName) ? "" : objADDomain.DomainName.Split('.').FirstOrDefault() + "\\" + rsopObj.ComputerName;
             rsopObj.UserName = string.IsNullOrEmpty(rsopObj.UserName) ? "" : objADDomain.DomainName.Split('.').FirstOrDefault() + "\\" + rsopObj.UserName;
-            if (rsopObj.Mode == AppConstants.RSOP_MODE.PLANNING)
+            if (rsopObj.Mode == RSOPObject.ModeEnum.PLANNING)
             {
                 objRSOP = objGPM.GetRSOP(objConstants.RSOPModePlanning, "", 0);
 
@@ -2485,8 +2486,8 @@ namespace SoldeVik.GPOAdmin.DAL
                     objRSOP.PlanningComputerSOM = rsopObj.ComputerSOM;
 
                 objRSOP.PlanningDomainController = objADDomain.DomainController;
-                // This assignment overwrites any flag set above, including the no-computer flag.
-                objRSOP.PlanningFlags = 131072;
+                // Added to any flag set above, including the no-computer flag.
+                objRSOP.PlanningFlags |= 131072;
                 objRSOP.CreateQueryResults();
                 object objTemporaryZero = null;
                 object objTemporaryOne = null;
@@ -2497,15 +2498,14 @@ namespace SoldeVik.GPOAdmin.DAL
             else
             {
                 objRSOP = objGPM.GetRSOP(objConstants.RSOPModeLogging, "", 0);
-                // When both names are empty, the no-user flag set second replaces the no-computer
-                // flag, since each is a plain assignment.
+                // When both names are empty, both the no-computer and the no-user flags are set.
                 if (rsopObj.ComputerName == "")
                     objRSOP.LoggingFlags = objConstants.RsopLoggingNoComputer;
                 else
                     objRSOP.LoggingComputer = rsopObj.ComputerName;
 
                 if (rsopObj.UserName == "")
-                    objRSOP.LoggingFlags = objConstants.RsopLoggingNoUser;
+                    objRSOP.LoggingFlags |= objConstants.RsopLoggingNoUser;
                 else
                     objRSOP.LoggingUser = rsopObj.UserName;
 

@@ -47,7 +47,7 @@ namespace SoldeVik.GPOAdmin.Utils
                     {
                         // Rows[0] throws on an empty table; the inner catch then leaves the
                         // workflow treated as enabled.
-                        if (wfXml.Rows[0]["WFEnabled"].ToString().ToUpper() == AppConstants.GPO_WF_Disabled.Yes.ToString().ToUpper())
+                        if (wfXml.Rows[0]["WFEnabled"].ToString().ToUpper() == AppConstants.GPO_WF_Disabled.Disabled.ToString().ToUpper())
                         {
                             isWfDisabled = true;
                             Execute = true;
@@ -60,9 +60,9 @@ namespace SoldeVik.GPOAdmin.Utils
 
                         // An EXECUTOR value matching neither constant keeps isExecutorExists
                         // false, as reset above.
-                        if (wfXml.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.EXISTS.ToString().ToUpper())
+                        if (wfXml.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString().ToUpper())
                             isExecutorExists = true;
-                        else if (wfXml.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.NOTEXISTS.ToString().ToUpper())
+                        else if (wfXml.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString().ToUpper())
                             isExecutorExists = false;
 
                     }
@@ -92,7 +92,7 @@ namespace SoldeVik.GPOAdmin.Utils
                 }
                 if (!isWfDisabled)
                 {
-                    if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, objADDomain.UserName, AppConstants.GPO_WF_GROUP_NAMES.CN_CIONG_GPO_APPROVERS.ToString()))
+                    if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, objADDomain.UserName, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString()))
                     {
                         isApprover = true;
                         isNormalUser = false;
@@ -124,7 +124,7 @@ namespace SoldeVik.GPOAdmin.Utils
 
 
 
-                        if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, objADDomain.UserName, AppConstants.GPO_WF_GROUP_NAMES.CN_CIONG_GPO_EXECUTORS.ToString()))
+                        if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, objADDomain.UserName, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString()))
                         {
                             isNormalUser = false;
                             isExecutor = true;
@@ -163,6 +163,7 @@ namespace SoldeVik.GPOAdmin.Utils
 
         public enum WF_ContributerType
         {
+            None = 0,
             REQUESTOR = 1,
             APPROVER = 2,
             EXECUTER = 3

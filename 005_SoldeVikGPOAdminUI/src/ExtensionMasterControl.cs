@@ -51,19 +51,19 @@ namespace SoldeVik.GPOAdmin_UI
 
         /// <summary>
         /// This is a composite format template: {0} is filled with the selected GPO name and {1}
-        /// with the selected GPO ID, joined by "_" and the text of AppConstants.commons.COPY. For a
+        /// with the selected GPO ID, joined by "_" and the text of AppConstants.commons.Copy_of_. For a
         /// GPO named "Sales" with ID "X", the result is "Sales_" + that text + "X". The result is
         /// looked up by name in MasterGridCopyGPOID.
         /// </summary>
-        private string copyId = string.Concat("{0}_", AppConstants.commons.COPY.ToString(), "{1}");
+        private string copyId = string.Concat("{0}_", AppConstants.commons.Copy_of_.ToString(), "{1}");
         public ExtensionMasterControl(string _nodeType)
         {
             InitializeComponent();
 
             try
             {
-                // The node type is kept so that reloads after actions (LOADFORM and
-                // REFRESHMASTERGRID) return to the node this control was created for.
+                // The node type is kept so that reloads after actions (Partial and Full) return to
+                // the node this control was created for.
                 nodeType = _nodeType;
                 grdMasterGpoControl.MouseDown += new MouseEventHandler(grdMasterGpoControl_MouseDown);
                 cmsRow.ItemClicked += new ToolStripItemClickedEventHandler(cmsRow_ItemClicked);
@@ -212,7 +212,7 @@ namespace SoldeVik.GPOAdmin_UI
                             tsmiConfiguration.DropDownItems.Add(item);
                         }
                         tsOther.Enabled = true;
-                        tsmiCategorize.DropDownItems.Add(AppConstants.ScopeNodesTypesALL[AppConstants.FormType.FormDeletedGpo]);
+                        tsmiCategorize.DropDownItems.Add(AppConstants.ScopeNodesTypesALL[AppConstants.FormType.DeleteForm]);
                     }
                     else
                     {
@@ -314,23 +314,23 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else if (e.ClickedItem.Text == "Domain Linked GPOs")
                 {
-                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.DomainLinkedGPOs);
+                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.DOMAINLINKEDGPOS);
                 }
                 else if (e.ClickedItem.Text == "Site Linked GPOs")
                 {
-                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.SiteLinkedGPOs);
+                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.SITELINKEDGPOS);
                 }
                 else if (e.ClickedItem.Text == "OU Linked GPOs")
                 {
-                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.OULinkedGPOs);
+                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.OULINKEDGPOS);
                 }
                 else if (e.ClickedItem.Text == "Computer Settings Disabled GPOs")
                 {
-                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.ComputerSettingsDisabledGPOs);
+                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.COMPUTERSETTINGDISABLEDGPO);
                 }
                 else if (e.ClickedItem.Text == "User Settings Disabled GPOs")
                 {
-                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.UserSettingsDisabledGPOs);
+                    onFormLoadWithFilter("Linked GPOs", AdDomain, AppConstants.FilterBasedMenu.USERSETTINGDISABLEDGPO);
                 }
                 else
                 {
@@ -395,29 +395,29 @@ namespace SoldeVik.GPOAdmin_UI
                 formBehaviour = FormLoadManager.GetFormBehaviour(_nodeType);
                 cmsRow.Items.Clear();
                 DynamicControlsBinding.ContextMenuBind(cmsRow, formBehaviour.ContextMenuSource);
-                if (FilterCondition == AppConstants.FilterBasedMenu.DomainLinkedGPOs)
+                if (FilterCondition == AppConstants.FilterBasedMenu.DOMAINLINKEDGPOS)
                 {
-                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.FormDomainLinkedGpos);
+                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.DOMAINLINKEDGPOS);
                     lblMasterGridHeader.Text = "Domain Linked GPOs";
                 }
-                else if (FilterCondition == AppConstants.FilterBasedMenu.SiteLinkedGPOs)
+                else if (FilterCondition == AppConstants.FilterBasedMenu.SITELINKEDGPOS)
                 {
-                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.FormSiteLinkedGPOs);
+                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.SITELINKEDGPOS);
                     lblMasterGridHeader.Text = "Site Linked GPOs";
                 }
-                else if (FilterCondition == AppConstants.FilterBasedMenu.OULinkedGPOs)
+                else if (FilterCondition == AppConstants.FilterBasedMenu.OULINKEDGPOS)
                 {
-                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.FormOULinkedGPO);
+                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.OULINKEDGPOS);
                     lblMasterGridHeader.Text = "OU Linked GPO";
                 }
-                else if (FilterCondition == AppConstants.FilterBasedMenu.ComputerSettingsDisabledGPOs)
+                else if (FilterCondition == AppConstants.FilterBasedMenu.COMPUTERSETTINGDISABLEDGPO)
                 {
-                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.FormComputerSettingsDisabledGPOs);
+                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.COMPUTERSETTINGDISABLEDGPO);
                     lblMasterGridHeader.Text = "Computer Settings Disabled GPOs";
                 }
-                else if (FilterCondition == AppConstants.FilterBasedMenu.UserSettingsDisabledGPOs)
+                else if (FilterCondition == AppConstants.FilterBasedMenu.USERSETTINGDISABLEDGPO)
                 {
-                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.FormUserSettingDisabledGPOs);
+                    formBehaviour = FormLoadManager.GetFormBehaviour(AppConstants.FormType.USERSETTINGDISABLEDGPO);
                     lblMasterGridHeader.Text = "User Settings Disabled GPOs";
                 }
                 lblConnectedName.Text = "Connected By: " + AdDomain.UserName;
@@ -436,7 +436,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         void cmsRow_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            AppConstants.LOADING LoadStatus = AppConstants.LOADING.DEFAULT;
+            AppConstants.LOADING LoadStatus = AppConstants.LOADING.None;
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             try
             {
@@ -456,10 +456,10 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         cmsRow.Hide();
                         cmsGrid.Hide();
-                        if (e.ClickedItem.ToString().ToUpper() == AppConstants.ContextMenuItemAction.CopyFromBackup.ToString().ToUpper())
+                        if (e.ClickedItem.ToString().ToUpper() == AppConstants.ContextMenuItemAction.RestoreFromBackup.ToString().ToUpper())
                         {
                             ClearForm();
-                            LoadStatus = AppConstants.LOADING.DEFAULT;
+                            LoadStatus = AppConstants.LOADING.None;
                         }
 
                         ContextMenuItemActionParameter actionParms = new ContextMenuItemActionParameter();
@@ -509,7 +509,7 @@ namespace SoldeVik.GPOAdmin_UI
                             {
                                 SoldeVik.Logger.LogError.Publish(ex.Message);
                             }
-                            OpenCustomForms.customFormAcion(actionType, drRow, actionParms, gridselItems, out LoadStatus);
+                            OpenCustomForms.customFormAcion(actionType, drRow, actionParms, gridselItems, ref LoadStatus);
                         }
                         else if (returnMessage != "" && returnMessage != null)
                             MessageBox.Show(returnMessage, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -688,9 +688,9 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     Cursor.Current = System.Windows.Forms.Cursors.Default;
 
-                    // LOADFORM rebuilds the current node. onFormLoad already starts the worker,
+                    // Partial rebuilds the current node. onFormLoad already starts the worker,
                     // which is why the second start is guarded by IsBusy.
-                    if (LoadStatus == AppConstants.LOADING.LOADFORM)
+                    if (LoadStatus == AppConstants.LOADING.Partial)
                     {
                         onFormLoad(nodeType, AdDomain);
                         this.Enabled = false;
@@ -706,7 +706,7 @@ namespace SoldeVik.GPOAdmin_UI
                             this.grdMasterGpoControl.Rows[rowIndex].Selected = true;
                         }
                     }
-                    else if (LoadStatus == AppConstants.LOADING.REFRESHMASTERGRID)
+                    else if (LoadStatus == AppConstants.LOADING.Full)
                     {
                         // The WFConfiguration instance is created and discarded before the node is
                         // reloaded. It is constructed with the current user name and domain.
@@ -736,15 +736,15 @@ namespace SoldeVik.GPOAdmin_UI
 
         AppConstants.ContextMenuItemAction buildActionParameters(ContextMenuItemActionParameter actionParms, ToolStripItemClickedEventArgs e)
         {
-            AppConstants.ContextMenuItemAction action = AppConstants.ContextMenuItemAction.ShowAnyText;
+            AppConstants.ContextMenuItemAction action = AppConstants.ContextMenuItemAction.Default;
             try
             {
                 try
                 {
                     // The item text with spaces removed is parsed as an enum name, so "Add
-                    // Comments" becomes "AddComments". Enum.Parse is case-sensitive here. When it
-                    // fails, the error is logged and the action stays ShowAnyText.
-                    action = (AppConstants.ContextMenuItemAction)Enum.Parse(typeof(AppConstants.ContextMenuItemAction), e.ClickedItem.Text.Replace(" ", ""));
+                    // Comments" becomes "AddComments". Case is ignored, so "Refresh" is REFRESH. When it
+                    // fails, the error is logged and the action stays Default.
+                    action = (AppConstants.ContextMenuItemAction)Enum.Parse(typeof(AppConstants.ContextMenuItemAction), e.ClickedItem.Text.Replace(" ", ""), true);
                 }
                 catch (Exception ex)
                 {
@@ -754,7 +754,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // Text that is not an enum name is looked up case-insensitively by value, first in
                 // the Others table and then in the Grid table. FirstOrDefault returns the enum's
                 // default value when nothing matches.
-                if (action == AppConstants.ContextMenuItemAction.ShowAnyText)
+                if (action == AppConstants.ContextMenuItemAction.Default)
                 {
                     action = AppConstants.ContextMenuItemActionOthers.Where(k => string.Compare(k.Value, e.ClickedItem.Text, true) == 0).Select(k => k.Key).FirstOrDefault();
                     // The Grid table is searched only when the Others lookup yields NotFound.
@@ -997,14 +997,14 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     // With more than one row selected, no context menu opens, except in the
                     // scheduled-backup view.
-                    if (_nodeType != AppConstants.FormType.FormScheduledBackup && grdMasterGpoControl.SelectedRows.Count > 1)
+                    if (_nodeType != AppConstants.FormType.ScheduledBackups && grdMasterGpoControl.SelectedRows.Count > 1)
                     {
                         return;
                     }
                     // The hit test uses the mouse-down position. A right-click does not change the
                     // selection, so the row must already be selected to get the row menu.
                     DataGridView.HitTestInfo hit = grdMasterGpoControl.HitTest(e.X, e.Y);
-                    if (_nodeType == AppConstants.FormType.FormAllGPO)
+                    if (_nodeType == AppConstants.FormType.MainForm)
                     {
                         // The row menu appears only when the click is on a cell of a row that is
                         // already selected. Anywhere else, the grid-level menu is shown.
@@ -1107,14 +1107,14 @@ namespace SoldeVik.GPOAdmin_UI
                             {
                                 if (IS_WF_Admin)
                                 {
-                                    // For workflow admins, a Pending_Approval row becomes Reject
+                                    // For workflow admins, a Requested row becomes Reject
                                     // when its GPO is checked out with a copy, and Delete Request
                                     // otherwise. An Approved row becomes Delete Request. Any other
                                     // status keeps the behaviour's own menu.
-                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"] != null && (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Pending_Approval.ToString()
+                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"] != null && (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString()
                                         || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Approved.ToString()))
                                     {
-                                        if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Pending_Approval.ToString())
+                                        if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString())
                                         {
                                             if (getstatus(grdMasterGpoControl.Rows[hit.RowIndex].Cells["GPO_ID"].Value.ToString()))
                                             {
@@ -1140,10 +1140,10 @@ namespace SoldeVik.GPOAdmin_UI
                                 }
                                 else
                                 {
-                                    // For non-admins, rows under Pending_Review or Rejected_Review
+                                    // For non-admins, rows under Requested or Rejected
                                     // get no menu.
-                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Pending_Review.ToString()
-                                                               || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Rejected_Review.ToString())
+                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString()
+                                                               || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Rejected.ToString())
                                     {
                                         return;
                                     }
@@ -1242,7 +1242,7 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else
                 {
-                    SearchType = AppConstants.GPO_Search.Settings;
+                    SearchType = AppConstants.GPO_Search.StringBased;
                 }
                 LoadGPOS();
                 // LoadGPOS runs synchronously here on the UI thread, unlike the worker path, and
@@ -1293,19 +1293,19 @@ namespace SoldeVik.GPOAdmin_UI
                 // The All-GPO view takes its data straight from the behaviour. The other branches
                 // first publish a schema table and the domain to CommonFormBehaviour, then call
                 // GetFormData, and that order is kept in each branch.
-                if (_nodeType == AppConstants.FormType.FormAllGPO)
+                if (_nodeType == AppConstants.FormType.MainForm)
                 {
                     dtGposonLoad = formBehaviour.GetFormData();
                     FillDetails();
                 }
-                else if (_nodeType == AppConstants.FormType.FormFilteredGPO || _nodeType == AppConstants.FormType.FormMyRequests || _nodeType == AppConstants.FormType.FormSitePolicy)
+                else if (_nodeType == AppConstants.FormType.FormFilteredGPO || _nodeType == AppConstants.FormType.MyRequests || _nodeType == AppConstants.FormType.FormSitePolicy)
                 {
                     dtGposonLoad = Table_Schemas.getShowAllGPO_Schema("1");
                     CommonFormBehaviour.objAdDomain = AdDomain;
                     CommonFormBehaviour.dtAllGpos = dtGposonLoad;
                     dtGposonLoad = formBehaviour.GetFormData();
                 }
-                else if (_nodeType == AppConstants.FormType.FormScheduledGpo)
+                else if (_nodeType == AppConstants.FormType.ScheduleGPO)
                 {
                     dtGposonLoad = Table_Schemas.getShowAllGPO_Schema("1");
                     CommonFormBehaviour.objAdDomain = AdDomain;
@@ -1370,7 +1370,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 fillMasterGrid(dtGposonLoad);
                 // The returned table is used below as the list of scheduled GPO IDs.
-                DataTable dtSchedgpos = GeneralBL.addImagestoGrid(AdDomain, grdMasterGpoControl, Properties.Resources.gpoFull, Properties.Resources.gpoDisabled);
+                DataTable dtSchedgpos = General.addImagestoGrid(AdDomain, grdMasterGpoControl, Properties.Resources.gpoFull, Properties.Resources.gpoDisabled);
                 // Binding selects row 0 by default. The previous rowIndex is restored and row 0 is
                 // deselected unless it is the restored row.
                 if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > 0)
@@ -1386,7 +1386,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // requests file. A grid row whose Gpo_ID has no match in the scheduled table
                 // returned by addImagestoGrid has its delete and modify requests removed, and then
                 // the grid is reloaded.
-                if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormScheduledBackup || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormScheduledGpo)
+                if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.SCHEDULEBKPS || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.ScheduleGPO)
                 {
                     if (dtGposonLoad != null && dtGposonLoad.Rows.Count > 0 && dtSchedgpos != null)
                     {
@@ -1478,7 +1478,7 @@ namespace SoldeVik.GPOAdmin_UI
                         ToolStripButtonsEnable(true);
                         // Request, schedule, deletion and linked views are read-only for the
                         // toolbar.
-                        if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormMyRequests || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormScheduledBackup || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormScheduledGpo || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormDeletion || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormLinked)
+                        if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.MYREQUESTS || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.SCHEDULEBKPS || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.ScheduleGPO || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.DELETEGPOREQUESTS || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.LINKEDGPOS)
                         {
                             ToolStripButtonsEnable(false);
                         }
@@ -1486,7 +1486,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             ToolStripButtonsEnable(false);
                         }
-                        else if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormLockedGpo)
+                        else if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.LOCKED)
                         {
                             ToolStripButtonsEnable(true);
                             toolStrip2.Items["tsLock"].Enabled = false;
@@ -1497,7 +1497,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             ToolStripButtonsEnable(false);
                         }
-                        else if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormDeletedGpo)
+                        else if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.DELETEDGPOS)
                         {
                             ToolStripButtonsEnable(false);
                             // In the deleted view, only the lock button is active, and it reads
@@ -1506,7 +1506,7 @@ namespace SoldeVik.GPOAdmin_UI
                             toolStrip2.Items["tsCloak"].Enabled = false;
                             toolStrip2.Items["tsLock"].Text = "Unlock";
                         }
-                        else if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormStarterGpo || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormWMIFilter || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormMyGpo || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormCloakedGpo || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormUnLinked || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormFilteredGPO || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormAllGPO)
+                        else if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormStarterGpo || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormWMIFilter || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.CHECKEDOUTBYME || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.CLOAKED || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.UNLINKEDGPOS || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.FormFilteredGPO || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.MAINFORM)
                         {
                             ToolStripButtonsEnable(true);
                             toolStrip2.Items["tsCloak"].Enabled = false;
@@ -1518,7 +1518,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 // With several rows, Delete stays on except in the deleted and
                                 // audited views, and Compare is turned on.
                                 ToolStripButtonsEnable(false);
-                                if (formBehaviour.FormID != AppConstants.ScopeNodesTypesEnum.FormDeletedGpo)
+                                if (formBehaviour.FormID != AppConstants.ScopeNodesTypesEnum.DELETEDGPOS)
                                 {
                                     this.toolStrip2.Items["tsDelete"].Enabled = true;
                                 }
@@ -1554,7 +1554,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                                 // Outside the locked view, the cloak caption follows the row's
                                 // Cloaked cell.
-                                if (formBehaviour.FormID != AppConstants.ScopeNodesTypesEnum.FormLockedGpo && grdMasterGpoControl.Columns.Contains("Cloaked"))
+                                if (formBehaviour.FormID != AppConstants.ScopeNodesTypesEnum.LOCKED && grdMasterGpoControl.Columns.Contains("Cloaked"))
                                 {
 
                                     if (grdMasterGpoControl.SelectedRows[0].Cells["Cloaked"].Value.ToString().ToUpper() == "YES")

@@ -23,21 +23,21 @@ namespace SoldeVik.GPOAdmin_UI
                 System.Data.DataTable dtWFconfig = GPOAdmin.Common.WFConfig_XML.getWFConfigXML(AdDomain);
                 if (dtWFconfig != null && dtWFconfig.Rows != null && dtWFconfig.Rows.Count > 0)
                 {
-                    // Comparisons ignore case, so a stored "wf_executor" still checks the box; a
+                    // Comparisons ignore case, so a stored "executor_aval" still checks the box; a
                     // value matching neither name leaves the designer default of unchecked.
-                    if (dtWFconfig.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.WF_Executor.ToString().ToUpper())
+                    if (dtWFconfig.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString().ToUpper())
                         chkExecutor.Checked = true;
                     else
-                        if (dtWFconfig.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.Requester.ToString().ToUpper())
+                        if (dtWFconfig.Rows[0]["EXECUTOR"].ToString().ToUpper() == AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString().ToUpper())
                             chkExecutor.Checked = false;
-                    if (dtWFconfig.Rows[0]["WFEnabled"].ToString().ToUpper() == AppConstants.GPO_WF_Disabled.Disable.ToString().ToUpper())
+                    if (dtWFconfig.Rows[0]["WFEnabled"].ToString().ToUpper() == AppConstants.GPO_WF_Disabled.Disabled.ToString().ToUpper())
                         chkWfDisabled.Checked = true;
                     else
-                        if (dtWFconfig.Rows[0]["WFEnabled"].ToString().ToUpper() == AppConstants.GPO_WF_Disabled.Enable.ToString().ToUpper())
+                        if (dtWFconfig.Rows[0]["WFEnabled"].ToString().ToUpper() == AppConstants.GPO_WF_Disabled.Enabled.ToString().ToUpper())
                             chkWfDisabled.Checked = false;
-                    // Only an explicit Enable turns notifications on; any other stored value
+                    // Only an explicit AVAILABLE turns notifications on; any other stored value
                     // leaves the box unchecked.
-                    if (dtWFconfig.Rows[0]["Notifications"].ToString().ToUpper() == AppConstants.Email_Notifications_Enum.Enable.ToString().ToUpper())
+                    if (dtWFconfig.Rows[0]["Notifications"].ToString().ToUpper() == AppConstants.Email_Notifications_Enum.AVAILABLE.ToString().ToUpper())
                     {
                         chkEmailNotification.Checked = true;
                     }
@@ -119,22 +119,22 @@ namespace SoldeVik.GPOAdmin_UI
                     if ((dt != null) && (dt.Rows != null) && (dt.Rows.Count > 0))
                     {
                         if (chkExecutor.Checked)
-                            dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.WF_Executor.ToString();
+                            dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString();
                         else
-                            dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.Requester.ToString();
+                            dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString();
 
                         // WFEnabled is given the enum value itself, while EXECUTOR and
                         // Notifications get strings; loading compares ToString() results in upper
                         // case, so both forms read back the same.
                         if (chkWfDisabled.Checked)
-                            dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disable;
+                            dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disabled;
                         else
-                            dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enable;
+                            dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enabled;
 
                         if (chkEmailNotification.Checked)
-                            dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.Enable.ToString();
+                            dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.AVAILABLE.ToString();
                         else
-                            dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.Disable.ToString();
+                            dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString();
 
 
                         dt.Rows[0]["Modified By"] = AdDomain.UserName;
@@ -146,19 +146,19 @@ namespace SoldeVik.GPOAdmin_UI
                         dt = Table_Schemas.getWFConfig();
                         System.Data.DataRow dr = dt.NewRow();
                         if (chkExecutor.Checked)
-                            dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.WF_Executor.ToString();
+                            dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString();
                         else
-                            dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.Requester.ToString();
+                            dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString();
 
                         if (chkWfDisabled.Checked)
-                            dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disable;
+                            dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disabled;
                         else
-                            dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enable;
+                            dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enabled;
 
                         if (chkEmailNotification.Checked)
-                            dr["Notifications"] = AppConstants.Email_Notifications_Enum.Enable.ToString();
+                            dr["Notifications"] = AppConstants.Email_Notifications_Enum.AVAILABLE.ToString();
                         else
-                            dr["Notifications"] = AppConstants.Email_Notifications_Enum.Disable.ToString();
+                            dr["Notifications"] = AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString();
                         dr["Modified By"] = AdDomain.UserName;
                         dr["Modified Date"] = DateTime.Now;
                         dt.Rows.Add(dr);
@@ -186,13 +186,13 @@ namespace SoldeVik.GPOAdmin_UI
                 if (chkWfDisabled.Checked)
                 {
                     System.Data.DataSet dsPendingRequests = GPOAdmin.Common.XmlHelper.ReadXml(AdDomain.GlobalPath + AppConstants.wfRequestsGlobalPath);
-                    // The first table holding a Pending, Approved or Queued request decides the
+                    // The first table holding a Requested, Approved or Scheduled request decides the
                     // outcome from the user's answer, and later tables are not examined.
                     foreach (System.Data.DataTable dt in dsPendingRequests.Tables)
                     {
                         try
                         {
-                            if (dt.Select("RequestStatus='" + AppConstants.WorkFlowStatus.Pending + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.Approved + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.Queued + "'").Length > 0)
+                            if (dt.Select("RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.Approved + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.Scheduled + "'").Length > 0)
                             {
                                 if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.PENDING_REQUESTS, "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                     return true;
@@ -221,7 +221,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 // Each click builds a new user list for the approver group and replaces whatever
                 // the lower pane showed.
-                UCWFUsers ucwfUsers = new UCWFUsers(AppConstants.GPO_WF_GROUP_NAMES.WF_APR_GROUP);
+                UCWFUsers ucwfUsers = new UCWFUsers(AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS);
                 splitContainer2.Panel2.Controls.Clear();
                 splitContainer2.Panel2.Controls.Add(ucwfUsers);
                 ucwfUsers.Dock = DockStyle.Fill;
@@ -236,7 +236,7 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 // Same as the approvers view, but listing the executor group.
-                UCWFUsers ucwfUsers = new UCWFUsers(AppConstants.GPO_WF_GROUP_NAMES.WF_EXE_GROUP);
+                UCWFUsers ucwfUsers = new UCWFUsers(AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS);
                 splitContainer2.Panel2.Controls.Clear();
                 splitContainer2.Panel2.Controls.Add(ucwfUsers);
                 ucwfUsers.Dock = DockStyle.Fill;

@@ -111,7 +111,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                 try
                 {
-                    DirectoryInfo di = new DirectoryInfo(AppConstants.cionDirPath);
+                    DirectoryInfo di = new DirectoryInfo(AppConstants.tortatiaDirPath);
                     FileInfo[] dr = di.GetFiles("Settings.xml");
                     if (dr.Length == 0)
                     {
@@ -294,7 +294,7 @@ namespace SoldeVik.GPOAdmin_UI
                 tabConnection.SelectedIndex = 0;
                 if (ValidateForm() && checkDomainControllerSelected())
                 {
-                    DirectoryInfo di = new DirectoryInfo(AppConstants.cionDirPath);
+                    DirectoryInfo di = new DirectoryInfo(AppConstants.tortatiaDirPath);
                     FileInfo[] dr = di.GetFiles("Settings.xml");
                     if (dr.Length == 0)
                     {
@@ -320,12 +320,12 @@ namespace SoldeVik.GPOAdmin_UI
                         drConnectionSettings["ENTRYPATH"] = encyMgr.TripleDESEncrypt(selectedDomainController());
                         drConnectionSettings["BACKUPPATH"] = encyMgr.TripleDESEncrypt(txtBkpPath.Text);
                         drConnectionSettings["AUDITPATH"] = encyMgr.TripleDESEncrypt(txtAuditLogPath.Text);
-                        drConnectionSettings["DN"] = encyMgr.TripleDESEncrypt(GeneralBL.buildDCPath(cmbDomainName.Text));
+                        drConnectionSettings["DN"] = encyMgr.TripleDESEncrypt(General.buildDCPath(cmbDomainName.Text));
 
                         dtConnectionSettings.Rows.Add(drConnectionSettings);
 
                         string filename = AppConstants.localSettingsXml;
-                        Directory.CreateDirectory(AppConstants.cionDirPath);
+                        Directory.CreateDirectory(AppConstants.tortatiaDirPath);
                         dtConnectionSettings.WriteXml(filename);
                         SoldeVik.Logger.LogError.Publish(cmbDomainName.Text);
                     }
@@ -352,7 +352,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 ds.Tables[0].Rows[k]["PRIMARY"] = "No";
                             }
                             string filename = AppConstants.localSettingsXml;
-                            Directory.CreateDirectory(AppConstants.cionDirPath);
+                            Directory.CreateDirectory(AppConstants.tortatiaDirPath);
                             ds.WriteXml(filename);
                             //adding new value in same index
                             Encryption encyMgr = new Encryption();
@@ -376,9 +376,9 @@ namespace SoldeVik.GPOAdmin_UI
                             ds.Tables[0].Rows[domain_index]["ENTRYPATH"] = encyMgr.TripleDESEncrypt(selectedDomainController());
                             ds.Tables[0].Rows[domain_index]["BACKUPPATH"] = encyMgr.TripleDESEncrypt(txtBkpPath.Text);
                             ds.Tables[0].Rows[domain_index]["AUDITPATH"] = encyMgr.TripleDESEncrypt(txtAuditLogPath.Text);
-                            ds.Tables[0].Rows[domain_index]["DN"] = encyMgr.TripleDESEncrypt(GeneralBL.buildDCPath(cmbDomainName.Text));
+                            ds.Tables[0].Rows[domain_index]["DN"] = encyMgr.TripleDESEncrypt(General.buildDCPath(cmbDomainName.Text));
 
-                            Directory.CreateDirectory(AppConstants.cionDirPath);
+                            Directory.CreateDirectory(AppConstants.tortatiaDirPath);
                             ds.WriteXml(filename);
 
                             SoldeVik.Logger.LogError.Publish(cmbDomainName.Text);
@@ -390,7 +390,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 ds.Tables[0].Rows[i]["PRIMARY"] = "No";
                             }
                             string filename = AppConstants.localSettingsXml;
-                            Directory.CreateDirectory(AppConstants.cionDirPath);
+                            Directory.CreateDirectory(AppConstants.tortatiaDirPath);
                             ds.WriteXml(filename);
                             //adding new domain details
                             XmlDocument xmlDoc = new XmlDocument();
@@ -421,7 +421,7 @@ namespace SoldeVik.GPOAdmin_UI
                             entrypath.InnerText = encyMgr.TripleDESEncrypt(selectedDomainController());
                             backuppath.InnerText = encyMgr.TripleDESEncrypt(txtBkpPath.Text);
                             auditpath.InnerText = encyMgr.TripleDESEncrypt(txtAuditLogPath.Text);
-                            dn.InnerText = encyMgr.TripleDESEncrypt(GeneralBL.buildDCPath(cmbDomainName.Text));
+                            dn.InnerText = encyMgr.TripleDESEncrypt(General.buildDCPath(cmbDomainName.Text));
 
                             conn_setting.AppendChild(primary_value);
                             conn_setting.AppendChild(domain_name);                          
@@ -494,12 +494,12 @@ namespace SoldeVik.GPOAdmin_UI
                         drConnectionSettings["ENTRYPATH"] = encyMgr.TripleDESEncrypt(selectedDomainController_manually());
                         drConnectionSettings["BACKUPPATH"] = encyMgr.TripleDESEncrypt(txtBkpPath.Text);
                         drConnectionSettings["AUDITPATH"] = encyMgr.TripleDESEncrypt(txtAuditLogPath.Text);
-                        drConnectionSettings["DN"] = encyMgr.TripleDESEncrypt(GeneralBL.buildDCPath(txt_dn.Text));
+                        drConnectionSettings["DN"] = encyMgr.TripleDESEncrypt(General.buildDCPath(txt_dn.Text));
 
                         dtConnectionSettings.Rows.Add(drConnectionSettings);
 
                         string filename = AppConstants.localSettingsXml;
-                        Directory.CreateDirectory(AppConstants.cionDirPath);
+                        Directory.CreateDirectory(AppConstants.tortatiaDirPath);
                         dtConnectionSettings.WriteXml(filename);
                         SoldeVik.Logger.LogError.Publish("Save the value in setting xml file");
 
@@ -634,7 +634,7 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 dtvalidation.Rows.Add(drvalidation);
                 string filename = AppConstants.ValidationXml;
-                Directory.CreateDirectory(AppConstants.cionDirPath);
+                Directory.CreateDirectory(AppConstants.tortatiaDirPath);
                 dtvalidation.WriteXml(filename);
             }
             catch (Exception ex)
@@ -739,7 +739,7 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                DirectoryInfo di = new DirectoryInfo(AppConstants.cionDirPath);
+                DirectoryInfo di = new DirectoryInfo(AppConstants.tortatiaDirPath);
                 FileInfo[] dr = di.GetFiles("Validation.xml");
                 if (dr.Length == 0)
                 {
@@ -811,7 +811,7 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 string dcName = string.Empty;
-                DirectoryInfo di = new DirectoryInfo(AppConstants.cionDirPath);
+                DirectoryInfo di = new DirectoryInfo(AppConstants.tortatiaDirPath);
                 FileInfo[] dr = di.GetFiles("DC_Settings.xml");
 
                 if (dr.Length == 0)
@@ -1014,7 +1014,7 @@ namespace SoldeVik.GPOAdmin_UI
                     string valvdatatxt_dc = selectedDomainController_manually();
                     if (!string.IsNullOrEmpty(valvdatatxtdomcontrol))
                     {
-                        DirectoryEntry LdapConnection = new DirectoryEntry("LDAP://" + selectedDomainController() + "/" + GeneralBL.buildDCPath(cmbDomainName.Text), get_username(txtUserName.Text), txtPassword.Text);
+                        DirectoryEntry LdapConnection = new DirectoryEntry("LDAP://" + selectedDomainController() + "/" + General.buildDCPath(cmbDomainName.Text), get_username(txtUserName.Text), txtPassword.Text);
 
                         if (LdapConnection.Name == null)
                         {
@@ -1241,7 +1241,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 if (ValidateCredentials())
                 {
-                    DirectoryInfo di_xml = new DirectoryInfo(AppConstants.cionDirPath);
+                    DirectoryInfo di_xml = new DirectoryInfo(AppConstants.tortatiaDirPath);
                     FileInfo[] dr_xml = di_xml.GetFiles("DC_Settings.xml");
                     if (dr_xml.Length == 0)
                     {
@@ -1274,7 +1274,7 @@ namespace SoldeVik.GPOAdmin_UI
                 //for manual validation
                 else if (ValidateCredentials_manually())
                 {
-                    DirectoryInfo di_xml_ma = new DirectoryInfo(AppConstants.cionDirPath);
+                    DirectoryInfo di_xml_ma = new DirectoryInfo(AppConstants.tortatiaDirPath);
                     FileInfo[] dr_xml_ma = di_xml_ma.GetFiles("DC_Settings.xml");
                     if (dr_xml_ma.Length == 0)
                     {
@@ -1540,7 +1540,7 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     try
                     {
-                        using (DirectoryEntry LdapConnection = new DirectoryEntry("LDAP://" + r.Cells[0].Value.ToString() + "/" + GeneralBL.buildDCPath(cmbDomainName.Text), txtUserName.Text, txtPassword.Text))
+                        using (DirectoryEntry LdapConnection = new DirectoryEntry("LDAP://" + r.Cells[0].Value.ToString() + "/" + General.buildDCPath(cmbDomainName.Text), txtUserName.Text, txtPassword.Text))
                         {
                             if (LdapConnection.Name != null)
                             {
@@ -1600,7 +1600,7 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                DirectoryInfo di_valid = new DirectoryInfo(AppConstants.cionDirPath);
+                DirectoryInfo di_valid = new DirectoryInfo(AppConstants.tortatiaDirPath);
                 FileInfo[] dr_valid = di_valid.GetFiles("Validation.xml");
                 if (dr_valid.Length != 0)
                 {
@@ -1612,7 +1612,7 @@ namespace SoldeVik.GPOAdmin_UI
                         string type = dtvalidation.Rows[0]["DOMAINADDTYPE"].ToString();
                         if (type != "Manual")
                         {
-                            DirectoryInfo di = new DirectoryInfo(AppConstants.cionDirPath);
+                            DirectoryInfo di = new DirectoryInfo(AppConstants.tortatiaDirPath);
                             FileInfo[] dr = di.GetFiles("Settings.xml");
                             if (dr.Length != 0)
                             {
@@ -1756,7 +1756,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void txtUserName_TextChanged(object sender, EventArgs e)
         {
-            DirectoryInfo di_valid = new DirectoryInfo(AppConstants.cionDirPath);
+            DirectoryInfo di_valid = new DirectoryInfo(AppConstants.tortatiaDirPath);
             FileInfo[] dr_valid = di_valid.GetFiles("Validation.xml");
             if (dr_valid.Length != 0)
             {
@@ -1784,7 +1784,7 @@ namespace SoldeVik.GPOAdmin_UI
                 DialogResult dialogResult = MessageBox.Show("Do you want to Delete", "Confirmation", MessageBoxButtons.YesNo);
                 if (dialogResult == DialogResult.Yes)
                 {
-                    DirectoryInfo di_valid = new DirectoryInfo(AppConstants.cionDirPath);
+                    DirectoryInfo di_valid = new DirectoryInfo(AppConstants.tortatiaDirPath);
                     FileInfo[] dr_valid = di_valid.GetFiles("Validation.xml");
                     FileInfo[] dr = di_valid.GetFiles("Settings.xml");
                     FileInfo[] dr_dcsetting = di_valid.GetFiles("DC_Settings.xml");

@@ -52,7 +52,7 @@ namespace SoldeVik.GPOAdmin_UI
                 grdVersionControl2.MouseDown += new MouseEventHandler(grdVersionControl2_MouseDown);
                 cmsGrid.Items.Clear();
 
-                if (type == AppConstants.FORM_TYPES.IMPORT_GPO) // menu Backup and Restore -> Import/ Menu Import
+                if (type == AppConstants.FORM_TYPES.IMPORT) // menu Backup and Restore -> Import/ Menu Import
                 {
                     pnlHead.Visible = true;
                     this.Text = "Import GPO";
@@ -64,7 +64,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                     AutoLoadBackupData(true);
                 }
-                else if (type == AppConstants.FORM_TYPES.RESTORE_BKP)   // menu Backup and Restore -> Restore/ Menu Restore
+                else if (type == AppConstants.FORM_TYPES.RESTORE_BACKUP)   // menu Backup and Restore -> Restore/ Menu Restore
                 {
                     pnlHead.Visible = true;
                     this.Text = "Restore Backup GPO";
@@ -77,7 +77,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                     AutoLoadBackupData(false);
                 }
-                else if (type == AppConstants.FORM_TYPES.SCHEDULE_RESTORE_BKP) // menu Schedule -> Manage Backup 
+                else if (type == AppConstants.FORM_TYPES.RESTOREALLFROMBACKUP) // menu Schedule -> Manage Backup 
                 {
                     pnlHead.Visible = true;
                     this.Text = "Restore Backup GPO";
@@ -90,7 +90,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                     AutoLoadBackupData(false);
                 }
-                else if (type == AppConstants.FORM_TYPES.RESTORE_FOM_BKP) // menu Backup and Restore -> Restore From Backup  
+                else if (type == AppConstants.FORM_TYPES.RESTOREFROMBACKUP) // menu Backup and Restore -> Restore From Backup  
                 {
                     pnlHead.Visible = true;
                     this.Text = "Restore From Backup";
@@ -103,7 +103,7 @@ namespace SoldeVik.GPOAdmin_UI
                     
                     AutoLoadBackupData(true);
                 }
-                else if (type == AppConstants.FORM_TYPES.RESTORE_DELETED_GPOS) // menu Restore Deleted GPOs
+                else if (type == AppConstants.FORM_TYPES.RESTORE_DELETED) // menu Restore Deleted GPOs
                 {
                     pnlHead.Visible = true;
                     pnlBrowse.Visible = false;
@@ -207,7 +207,7 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 dtVersions = GPO_LOCAL_MOD.ImportBackupGPO(AdDomain, "", txtBkpPath.Text);
-                if (type == AppConstants.FORM_TYPES.RESTORE_FOM_BKP)
+                if (type == AppConstants.FORM_TYPES.RESTOREFROMBACKUP)
                 {
                     try
                     {
@@ -244,7 +244,7 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                 }
                 // Enabled is reset here and decided again after binding, so the earlier
-                // assignments inside the RESTORE_FOM_BKP branch never survive to the end.
+                // assignments inside the RESTOREFROMBACKUP branch never survive to the end.
                 toolStripMenuTop.Enabled = true;
                 fillVersionGrid(dtVersions);
                 if (dtVersions == null || dtVersions.Rows == null || dtVersions.Rows.Count == 0)
@@ -283,7 +283,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 grdVersionControl2.Width = this.Parent.ClientSize.Width;
             }
-            GeneralBL.LastGridColumnFill(grdVersionControl2);
+            General.LastGridColumnFill(grdVersionControl2);
         }
 
         /// <summary>
@@ -339,7 +339,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // Menu text is compared in upper case against the enum names, so item captions
                 // must match those names apart from case and surrounding spaces; Compare and Back
                 // are matched by exact text.
-                if (e.ClickedItem.ToString().ToUpper().Trim() == AppConstants.commons.APPLY.ToString()) // Apply
+                if (e.ClickedItem.ToString().ToUpper().Trim() == AppConstants.commons.IMPORT.ToString()) // Apply
                 {
                     if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.CONFIRM_APPLY.ToString(), SoldeVik.GPOAdmin_UI.Properties.Resources.ALERT_BOX_HEADER.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
@@ -365,7 +365,7 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         // Deleted policies live under the global path rather than the chosen
                         // folder, so the folder used depends on the form type.
-                        if (type != AppConstants.FORM_TYPES.RESTORE_DELETED_GPOS)
+                        if (type != AppConstants.FORM_TYPES.RESTORE_DELETED)
                         {
                             strMessage = GPO_LOCAL_MOD.DeleteBackupGPO(listID, AdDomain, txtBkpPath.Text);
                         }
@@ -381,7 +381,7 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     if (grdVersionControl2.SelectedRows != null && grdVersionControl2.SelectedRows.Count == 1)
                     {
-                        if (type != AppConstants.FORM_TYPES.RESTORE_DELETED_GPOS)
+                        if (type != AppConstants.FORM_TYPES.RESTORE_DELETED)
                         {
                             htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
                         }
@@ -412,7 +412,7 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.CONFIRM_RESTORE.ToString(), SoldeVik.GPOAdmin_UI.Properties.Resources.ALERT_BOX_HEADER.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
-                        if (type != AppConstants.FORM_TYPES.RESTORE_DELETED_GPOS)
+                        if (type != AppConstants.FORM_TYPES.RESTORE_DELETED)
                         {
                             Audits = new Audit();
                             Audits.IntelligentBackupAgent(AdDomain, _Parent.MasterGridSelectedID, _Parent.MasterGridSelectedGPOName, "GPO Restored", AdDomain.UserName);

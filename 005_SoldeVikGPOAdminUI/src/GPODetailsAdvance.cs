@@ -61,15 +61,15 @@ namespace SoldeVik.GPOAdmin_UI
                         // For a copy, the summary block is hidden, and every occurrence of the
                         // copy's name is then replaced with the selected GPO name. This makes the
                         // report read as the selected GPO.
-                        htmlText = GeneralBL.replaceHtmlText(htmlText, "<div class=\"gposummary\">",
+                        htmlText = General.replaceHtmlText(htmlText, "<div class=\"gposummary\">",
                                                              "<div class=\"gposummary\" style=\"display: none;\">");
-                        htmlText = GeneralBL.replaceHtmlText(htmlText, _Parent.MasterGridCopyGPOID,
+                        htmlText = General.replaceHtmlText(htmlText, _Parent.MasterGridCopyGPOID,
                                                              _Parent.MasterGridSelectedGPOName);
                     }
                 }
                 // Highlighting is applied only to setting searches, and after the copy rewrites,
                 // so it works on the final text.
-                if (_Parent.SearchType == AppConstants.GPO_Search.GPO_Setting)
+                if (_Parent.SearchType == AppConstants.GPO_Search.StringBased)
                 {
                     htmlText = HighLightSearchString(htmlText, _Parent.SearchText);
                 }

@@ -78,11 +78,11 @@ namespace SoldeVik.GPOAdmin_UI
                     oRSOPObj.ComputerSOM = lblComp1.SpecialAttr;
                     if (cBoxMode.SelectedIndex == 0) //logging
                     {
-                        oRSOPObj.Mode = RSOPObject.ModeEnum.Logging;
+                        oRSOPObj.Mode = RSOPObject.ModeEnum.LOGGING;
                     }
                     else                                //planning
                     {
-                        oRSOPObj.Mode = RSOPObject.ModeEnum.Planning;
+                        oRSOPObj.Mode = RSOPObject.ModeEnum.PLANNING;
                     }
                     // Mode, user and computer names, and the computer's distinguished name stored
                     // on lblComp1 all feed this call. A failure here skips the report and lands in

@@ -7,7 +7,7 @@ using SoldeVik.GPOAdmin.Common.Entities;
 using SoldeVik.GPOAdmin.DAL;
 using SoldeVik.GPOAdmin_UI.Properties;
 using SoldeVik.Logger;
-using SoldeVik.Utils.FilesComparerNew;
+using SoldeVik.Utils.FilesComparer;
 using SoldeVik.GPOAdmin.Utils;
 using System.Linq;
 using System.Threading;
@@ -33,11 +33,11 @@ namespace SoldeVik.GPOAdmin_UI
                 switch (action)
                 {
                     #region "VIEW ACTIONS"
-                    case AppConstants.ContextMenuItemAction.VIEW_BACKUP:
+                    case AppConstants.ContextMenuItemAction.View:
                         {
                             string htmlText = string.Empty;
                             Report r = new Report();
-                            if (actionParameter.FormType == AppConstants.FormType.BackupView)
+                            if (actionParameter.FormType == AppConstants.FormType.DeleteForm)
                             {
                                 // In the backup view, the report is built from the backup whose ID
                                 // is in the row, read from the delete store under the domain's
@@ -54,10 +54,10 @@ namespace SoldeVik.GPOAdmin_UI
                                 {
                                     // The summary block is hidden so the report shows only the
                                     // settings.
-                                    htmlText = GeneralBL.replaceHtmlText(htmlText, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
+                                    htmlText = General.replaceHtmlText(htmlText, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                                     // The copy's name is replaced with the live policy's name so
                                     // the report reads as if it were the original.
-                                    htmlText = GeneralBL.replaceHtmlText(htmlText, gridselItems.MasterGridCopyGPOID, dRow["Gpo Name"].ToString());
+                                    htmlText = General.replaceHtmlText(htmlText, gridselItems.MasterGridCopyGPOID, dRow["Gpo Name"].ToString());
                                 }
                             }
                             else
@@ -72,7 +72,7 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     #endregion
                     #region "WIZARDS"
-                    case AppConstants.ContextMenuItemAction.WIZARD_GPO_LINK:
+                    case AppConstants.ContextMenuItemAction.Link:
                         {
                             GPOLink gpoLink = new GPOLink(gridselItems);
                             gpoLink.ShowDialog();
@@ -80,7 +80,7 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     #endregion
 
-                    case AppConstants.ContextMenuItemAction.GPO_CHECKOUT:
+                    case AppConstants.ContextMenuItemAction.CheckOut:
                         {
                             Cursor.Current = Cursors.WaitCursor;
 
@@ -120,10 +120,10 @@ namespace SoldeVik.GPOAdmin_UI
                                             dr1 = gpo_app_ds.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + dRow["GPO_ID"].ToString().Replace("'", "''") + "'");
                                         }
                                         // A status row with a non-empty StatusChangedBy and a
-                                        // status other than notapproved means the policy is
-                                        // already checked out. A notapproved row is treated as
+                                        // status other than Available means the policy is
+                                        // already checked out. An Available row is treated as
                                         // free, so a new copy is made.
-                                        if (dr1 != null && dr1.Length > 0 && dr1[0]["StatusChangedBy"].ToString() != "" && dr1[0]["Status"].ToString() != AppConstants.GPO_Checked_Status.notapproved.ToString())
+                                        if (dr1 != null && dr1.Length > 0 && dr1[0]["StatusChangedBy"].ToString() != "" && dr1[0]["Status"].ToString() != AppConstants.GPO_Checked_Status.Available.ToString())
                                         {
 
                                             if (dr1[0]["StatusChangedBy"].ToString().ToUpper() == actionParameter.Domain.UserName.ToUpper() || dr1[0]["StatusChangedBy"].ToString().ToUpper() == actionParameter.Domain.ONLYDOMAINNAME.ToUpper() + "\\" + actionParameter.Domain.UserName.ToUpper())
@@ -131,11 +131,11 @@ namespace SoldeVik.GPOAdmin_UI
                                                 copyguid = dr1[0]["CopyGUID"].ToString();
                                                 // An older status row may lack CopyGUID. In that
                                                 // case the copy is found by its naming rule: the
-                                                // policy name, "_", COPYOF, then the original
+                                                // policy name, "_", Copy_of_, then the original
                                                 // GPO_ID.
                                                 if (copyguid == "")
                                                 {
-                                                    copyguid = GpoADDL.getGpoIdByName(actionParameter.Domain, dRow["GPO Name"].ToString() + "_" + AppConstants.commons.COPYOF + dRow["GPO_ID"].ToString());
+                                                    copyguid = GpoADDL.getGpoIdByName(actionParameter.Domain, dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
                                                 }
                                                 checkedbyme = true;
                                             }
@@ -146,7 +146,7 @@ namespace SoldeVik.GPOAdmin_UI
                                                 // while this dialog is open.
                                                 fs.Close();
                                                 MessageBox.Show("Checked Out By " + dr1[0]["StatusChangedBy"].ToString(), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                                isLoadBack = AppConstants.LOADING.LOAD_WF_GRID;
+                                                isLoadBack = AppConstants.LOADING.Partial;
                                                 // Returning "" is how the caller learns the checkout
                                                 // was refused.
                                                 return "";
@@ -157,7 +157,7 @@ namespace SoldeVik.GPOAdmin_UI
                                             // The duplicate's name must match the naming rule used
                                             // on line 106 and in GPO_DIFFERENCE, or later lookups
                                             // of the copy will fail.
-                                            Dictionary<string, string> dc = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.COPYOF + dRow["GPO_ID"].ToString());
+                                            Dictionary<string, string> dc = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
                                             // Only the first dictionary entry is used. A non-empty
                                             // key is the new copy's GUID. An empty key means
                                             // creation failed, and the value holds the message to
@@ -179,7 +179,7 @@ namespace SoldeVik.GPOAdmin_UI
                                         // The checkout is recorded while the lock is still held,
                                         // so the status read above and the write here cannot
                                         // interleave with another console.
-                                        Gpo_Xml_BL.gpoCheckedStatus(actionParameter.Domain.GlobalPath, dRow["GPO_ID"].ToString(), AppConstants.GPO_Checked_Status.Checkout, copyguid, actionParameter.Domain.UserName);
+                                        Gpo_Xml_BL.gpoCheckedStatus(actionParameter.Domain.GlobalPath, dRow["GPO_ID"].ToString(), AppConstants.GPO_Checked_Status.CheckedOut, copyguid, actionParameter.Domain.UserName);
                                         fs.Close();
                                         isComplete = true;
                                     }
@@ -211,11 +211,11 @@ namespace SoldeVik.GPOAdmin_UI
                             #region "Editing GPO"
                             // The editor is pointed at the copy's policy container, not the live
                             // policy. Edits therefore stay on the copy until they are deployed.
-                            string tempGpolDapath = "LDAP://" + actionParameter.Domain.DomainControllerComplete + "/cn=" + copyguid + ",cn=policies,cn=system," + GeneralBL.buildDCPath(actionParameter.Domain.DomainName);
+                            string tempGpolDapath = "LDAP://" + actionParameter.Domain.DomainControllerComplete + "/cn=" + copyguid + ",cn=policies,cn=system," + General.buildDCPath(actionParameter.Domain.DomainName);
 
                             bMasterContextMenu.bMasterContextMenu_Click("EDIT_GPO", tempGpolDapath, dRow["GPO_ID"].ToString(), actionParameter.Domain, copyguid, null);
 
-                            isLoadBack = AppConstants.LOADING.LOAD_WF_GRID;
+                            isLoadBack = AppConstants.LOADING.Partial;
                             // The audit folder is created on first use, so the per-day file can be
                             // written below.
                             if (!Directory.Exists(WFConfiguration.AuditLogPath))
@@ -272,15 +272,15 @@ namespace SoldeVik.GPOAdmin_UI
 
 
                     #region "TOOLS ACTIONS"    
-                    case AppConstants.ContextMenuItemAction.GPO_PROPERTIES:
+                    case AppConstants.ContextMenuItemAction.Properties:
                         {
                             Form_Properties frmGPOProperties = new Form_Properties(gridselItems);
                             frmGPOProperties.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_IMPORT_SETTINGS_NEW:
+                    case AppConstants.ContextMenuItemAction.Import:
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.frmMigration);
+                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT);
                             // Form_Import can dispose itself during construction. Showing a
                             // disposed form would throw, so that case is skipped.
                             if (!fMigration.IsDisposed)
@@ -289,16 +289,16 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.COPYandDEPLOY_IMPORT_SETTINGS:
+                    case AppConstants.ContextMenuItemAction.Paste:
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.frmMigrationCopyAndDeploy);
+                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_SAVE_SETTINGS:
+                    case AppConstants.ContextMenuItemAction.BackUp:
                         {
                             // The same backup dialog serves immediate and scheduled backups. The
                             // radio button set before showing it picks the mode.
@@ -307,37 +307,37 @@ namespace SoldeVik.GPOAdmin_UI
                             bkp.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_IMPORT_SETTINGS:
+                    case AppConstants.ContextMenuItemAction.RestoreFromBackup:
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.frmBackup);
+                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.RESTOREFROMBACKUP);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_IMPORT_SETTINGS_CombineGpo:
+                    case AppConstants.ContextMenuItemAction.Copy:
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.frmMigrationCopyEditTo);
+                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.FILTERS:
+                    case AppConstants.ContextMenuItemAction.WMIFILTER:
                         {
-                            FormFilters filters = new FormFilters(AppConstants.FORM_TYPES.wmifilter, gridselItems);
+                            FormFilters filters = new FormFilters(AppConstants.FORM_TYPES.WMIFILTER, gridselItems);
                             filters.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.SECURITIY_FILTER:
+                    case AppConstants.ContextMenuItemAction.SECURITYFILTER:
                         {
                             FormSecurityFilter securityFilter = new FormSecurityFilter(gridselItems);
                             securityFilter.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.HISTORY:
+                    case AppConstants.ContextMenuItemAction.SHOWHISTORY:
                         {
                             History history = new History(gridselItems, true);
                             if (!history.IsDisposed)
@@ -347,23 +347,23 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.COMMENTS:
+                    case AppConstants.ContextMenuItemAction.ADDCOMMENTS:
                         {
                             FormGpoComments gpocomments = new FormGpoComments(gridselItems);
                             gpocomments.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.CREATE_GPO:
+                    case AppConstants.ContextMenuItemAction.CREATEGPO:
                         {
                             FormCreateGPO creategpo = new FormCreateGPO(gridselItems.ALLGPOS);
                             creategpo.ShowDialog();
                             if (actionParameter.isWfAdmin)
                             {
-                                isLoadBack = AppConstants.LOADING.LOAD_WF_GRID;
+                                isLoadBack = AppConstants.LOADING.Partial;
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_TEMPLATES:
+                    case AppConstants.ContextMenuItemAction.TEMPLATES:
                         {
                             Form_Templates template = new Form_Templates(gridselItems);
                             // Non-admins get the denial message instead of the dialog, even though
@@ -378,42 +378,42 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_TEMPLATES_FRONT:
+                    case AppConstants.ContextMenuItemAction.CREATETEMPLATE:
                         {
                             Form_Templates template = new Form_Templates(gridselItems);
                             template.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_DIFFERENCE:
+                    case AppConstants.ContextMenuItemAction.CompareWithLive:
                         {
                             // The checked-out copy is found by the same naming rule used at
                             // checkout.
-                            string GPO_ID = GpoADDL.getGpoIdByName(actionParameter.Domain, dRow["GPO Name"].ToString() + "_" + AppConstants.commons.COPYOF + dRow["GPO_ID"].ToString());
+                            string GPO_ID = GpoADDL.getGpoIdByName(actionParameter.Domain, dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
                             string htmlText1 = GPO_AD.ViewGPOReport(actionParameter.Domain, GPO_ID);
                             // The copy suffix is removed from the copy's report so that the policy
                             // name is not flagged as a difference.
-                            htmlText1 = GeneralBL.replaceHtmlText(htmlText1, "_" + AppConstants.commons.COPYOF + dRow["GPO_ID"].ToString(), "");
+                            htmlText1 = General.replaceHtmlText(htmlText1, "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString(), "");
                             string HtmlText2 = GPO_AD.ViewGPOReport(actionParameter.Domain, dRow["GPO_ID"].ToString());
                             if (!string.IsNullOrEmpty(htmlText1))
                             {
-                                htmlText1 = GeneralBL.replaceHtmlText(htmlText1, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
+                                htmlText1 = General.replaceHtmlText(htmlText1, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                             }
                             if (!string.IsNullOrEmpty(HtmlText2))
                             {
-                                HtmlText2 = GeneralBL.replaceHtmlText(HtmlText2, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
+                                HtmlText2 = General.replaceHtmlText(HtmlText2, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                             }
                             // The copy's report is passed first and the live report second.
                             compare(htmlText1, HtmlText2);
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.SCHEDULE_BACKUP_GPO:
+                    case AppConstants.ContextMenuItemAction.ScheduleBackup:
                         {
                             Form_Backup bkp = new Form_Backup(gridselItems);
                             bkp.rdnScheduleBkp.Checked = true;
                             bkp.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.DOMAIN_CREDENTIALS:
+                    case AppConstants.ContextMenuItemAction.Connect:
                         {
                             Form_Doamin_Credentials form_Doamin = new Form_Doamin_Credentials();
                             form_Doamin.ShowDialog();
@@ -421,17 +421,17 @@ namespace SoldeVik.GPOAdmin_UI
                             // The namespace is rebound only when new credentials were submitted.
                             if (form_Doamin.isSubmitted == true)
                             {
-                                isLoadBack = AppConstants.LOADING.BINDNAMESPACE;
+                                isLoadBack = AppConstants.LOADING.Full;
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.WF_CONFIGURATION:
+                    case AppConstants.ContextMenuItemAction.WorkFlow:
                         {
                             FormWFConfiguration configuration = new FormWFConfiguration();
                             configuration.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.EDIT_WF_CONFIGURATION:
+                    case AppConstants.ContextMenuItemAction.ConfigureWorkFlow:
                         {
                             FormWFConfiguration configuration = new FormWFConfiguration();
                             configuration.ShowDialog();
@@ -440,33 +440,33 @@ namespace SoldeVik.GPOAdmin_UI
                                 // There is a short pause before the namespace is rebound after a
                                 // workflow configuration change is submitted.
                                 Thread.Sleep(2000);
-                                isLoadBack = AppConstants.LOADING.BINDNAMESPACE;
+                                isLoadBack = AppConstants.LOADING.Full;
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.ABOUTUS:
+                    case AppConstants.ContextMenuItemAction.About:
                         {
                             FormAbout form_About = new FormAbout();
                             form_About.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.RENAME:
+                    case AppConstants.ContextMenuItemAction.Rename:
                         {
                             Form_Rename frmrename = new Form_Rename(gridselItems, gridselItems.ALLGPOS);
                             frmrename.ShowDialog();
                             if (frmrename.Edited)
                             {
-                                isLoadBack = AppConstants.LOADING.LOAD_WF_GRID;
+                                isLoadBack = AppConstants.LOADING.Partial;
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.REPLICATION:
+                    case AppConstants.ContextMenuItemAction.Replication:
                         {
                             Replication replication = new Replication();
                             replication.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GETALL_BACKUP:
+                    case AppConstants.ContextMenuItemAction.BackupAllGPOs:
                         {
                             FolderBrowser folder = new FolderBrowser();
                             folder.lblInfo.Text = "Location to Store All Backups";
@@ -500,7 +500,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GET_REPORT:
+                    case AppConstants.ContextMenuItemAction.Export:
                         {
                             try
                             {
@@ -511,7 +511,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 folder.ShowDialog();
                                 if (folder.flag)
                                 {
-                                    string message = GpoADDL.downloadGPOReport(actionParameter.Domain, gridselItems.MasterGridSelectedID, folder.path, AppConstants.FileType.GPO_REPORT);
+                                    string message = GpoADDL.downloadGPOReport(actionParameter.Domain, gridselItems.MasterGridSelectedID, folder.path, AppConstants.FileType.HTML);
                                     MessageBox.Show(message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                             }
@@ -521,7 +521,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GETALL_REPORT:
+                    case AppConstants.ContextMenuItemAction.SaveAllGPOReports:
                         {
                             // The last folder used for bulk reports is offered again. If none was
                             // saved, the domain's backup path is offered instead.
@@ -551,13 +551,13 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_PERMISSIONS:
+                    case AppConstants.ContextMenuItemAction.Permissions:
                         {
                             GPOPermissions perm = new GPOPermissions(gridselItems);
                             perm.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GETALL_GPO_PERMISSIONS:
+                    case AppConstants.ContextMenuItemAction.GrantPermissiononAllGPOs:
                         {
                             GPOPermissions perm = new GPOPermissions(gridselItems);
                             perm.chkApplyAll.Checked = true;
@@ -565,38 +565,38 @@ namespace SoldeVik.GPOAdmin_UI
                             perm.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_DELEGATION:
+                    case AppConstants.ContextMenuItemAction.Delegation:
                         {
                             Delegation del = new Delegation();
                             del.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.MIGRATION_TABLE:
+                    case AppConstants.ContextMenuItemAction.OpenMigrationTableEditor:
                         {
-                            GeneralBL.OpenMigTable("mtedit.exe");
+                            General.OpenMigTable("mtedit.exe");
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.ADVANCE_SEARCH:
+                    case AppConstants.ContextMenuItemAction.AdvanceSearch:
                         {
                             AdvanceSearch search = new AdvanceSearch();
                             search.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.REPORTS:
+                    case AppConstants.ContextMenuItemAction.ShowReports:
                         {
                             FormReportsOP reports = new FormReportsOP();
                             reports.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.SCHEDULE_GPO:
+                    case AppConstants.ContextMenuItemAction.Schedule:
                         {
                             Dictionary<string, string> dcSettings = null;
                             // Approvers are looked up only when the ModifiedBy column exists and
                             // is empty.
                             if (dRow.Table.Columns.Contains("ModifiedBy") && string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()))
                             {
-                                string groupname = AppConstants.GPO_WF_GROUP_NAMES.GPO_WF_APPROVERS_GROUP.ToString();
-                                dcSettings = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.GPO_WF_APPROVERS_GROUP.ToString());
+                                string groupname = AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString();
+                                dcSettings = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
                             }
                             // Scheduling is allowed in three cases: the Execute setting is on, the
                             // request already has a ModifiedBy, or it has none and there are no
@@ -615,19 +615,19 @@ namespace SoldeVik.GPOAdmin_UI
                                         // Form types other than the four request grids leave
                                         // requestsType empty.
                                         string requestsType = "";
-                                        if (actionParameter.FormType == AppConstants.FormType.CreateRequest)
+                                        if (actionParameter.FormType == AppConstants.FormType.RequestCreate)
                                         {
                                             requestsType = "GPO_CREATE_REQUESTS";
                                         }
-                                        else if (actionParameter.FormType == AppConstants.FormType.ModifyRequest)
+                                        else if (actionParameter.FormType == AppConstants.FormType.RequestModify)
                                         {
                                             requestsType = "GPO_MODIFY_REQUESTS";
                                         }
-                                        else if (actionParameter.FormType == AppConstants.FormType.DeleteRequest)
+                                        else if (actionParameter.FormType == AppConstants.FormType.RequestDelete)
                                         {
                                             requestsType = "GPO_DELETE_REQUESTS";
                                         }
-                                        else if (actionParameter.FormType == AppConstants.FormType.ScheduledRequest)
+                                        else if (actionParameter.FormType == AppConstants.FormType.ScheduleGPO)
                                         {
                                             requestsType = "GPO_SCHEDULE_REQUESTS";
                                         }
@@ -644,7 +644,7 @@ namespace SoldeVik.GPOAdmin_UI
                                         }
                                         
                                         schedule.ShowDialog();
-                                        isLoadBack = AppConstants.LOADING.LOAD_WF_GRID;
+                                        isLoadBack = AppConstants.LOADING.Partial;
                                     }
                                 }
                                 else
@@ -659,38 +659,38 @@ namespace SoldeVik.GPOAdmin_UI
 
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.CREATEXMLENVIRONMENT:
+                    case AppConstants.ContextMenuItemAction.ExportMigrationData:
                         {
                             CreateXMLEnvironment createEnv = new CreateXMLEnvironment();
                             createEnv.ShowDialog();
                         }
                         break;
 
-                    case AppConstants.ContextMenuItemAction.CREATEENVIRONMENT:
+                    case AppConstants.ContextMenuItemAction.ImportMigrationData:
                         {
                             CreateEnvironmentFromXML createEnv = new CreateEnvironmentFromXML();
                             createEnv.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.RESULTANT_SET_POLICY:
+                    case AppConstants.ContextMenuItemAction.RSOPCompare:
                         {
                             FrmRSOP rsop = new FrmRSOP();
                             rsop.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GET_LATEST_REPORT:
+                    case AppConstants.ContextMenuItemAction.Comparer:
                         {
                             HtmlCompare hc = new HtmlCompare();
                             hc.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_RSOP:
+                    case AppConstants.ContextMenuItemAction.RSOP:
                         {
                             GPRSOP grs = new GPRSOP();
                             grs.ShowDialog();
                         }
                         break;
-                    case AppConstants.ContextMenuItemAction.GPO_UPDATE:
+                    case AppConstants.ContextMenuItemAction.GPUpdate:
                         {
                             GPUpdate gu = new GPUpdate();
                             gu.ShowDialog();

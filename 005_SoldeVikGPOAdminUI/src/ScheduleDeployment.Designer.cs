@@ -10,8 +10,6 @@ namespace SoldeVik.GPOAdmin_UI
     using SoldeVik.GPOAdmin.Utils;
     using SoldeVik.GPOAdmin_UI.Base;
     using SoldeVik.GPOAdmin_UI.Controls;
-    using SoldeVik.GPOAdmin_UI.Localization;
-    using SoldeVik.GPOAdmin_UI.Utils;
     using SoldeVik.GPOAdmin_UI.WorkFlow;
     using SoldeVik.Logger;
     using System.Data.OleDb;

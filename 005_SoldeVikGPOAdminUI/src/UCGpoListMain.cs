@@ -421,26 +421,26 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Approver)
+                if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.APPROVER)
                 {
                     // Status is compared by enum name. The cell text must equal the member name
                     // exactly.
-                    if (grdMasterGpoControl.SelectedRows[0].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Creation_Inprogress.ToString())
+                    if (grdMasterGpoControl.SelectedRows[0].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Approved.ToString())
                     {
-                        // The row menu is rebound only for Creation_Inprogress and
-                        // Approval_Inprogress. Any other status keeps the current menu.
+                        // The row menu is rebound only for Approved and Requested. Any other
+                        // status keeps the current menu.
                         DynamicControlsBinding.ContextMenuBind(cms, AppConstants.ContextMenuListWFReqActionsEx);
                     }
-                    else if (grdMasterGpoControl.SelectedRows[0].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Approval_Inprogress.ToString())
+                    else if (grdMasterGpoControl.SelectedRows[0].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString())
                     {
                         DynamicControlsBinding.ContextMenuBind(cms, AppConstants.ContextMenuListWFReqActionsAp);
                     }
                 }
-                else if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Executor)
+                else if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.EXECUTER)
                 {
                     // Executors get the approval action menu only, and only for
-                    // Approval_Inprogress.
-                    if (grdMasterGpoControl.SelectedRows[0].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Approval_Inprogress.ToString())
+                    // Requested.
+                    if (grdMasterGpoControl.SelectedRows[0].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString())
                     {
                         DynamicControlsBinding.ContextMenuBind(cms, AppConstants.ContextMenuListWFReqActionsAp);
                     }
@@ -517,10 +517,10 @@ namespace SoldeVik.GPOAdmin_UI
                     // Index 1 is the first bound column, because index 0 holds the inserted image
                     // column.
                     menuClickid = grdMasterGpoControl.SelectedRows[0].Cells[1].Value.ToString();
-                    // The working copy is found by name, formed as the GPO name, "_", the Copy
+                    // The working copy is found by name, formed as the GPO name, "_", the Copy_of_
                     // constant and the value from column 1. If the lookup fails, the catch below
                     // leaves gridselItems unchanged.
-                    MasterGridCopyGPOID = GpoADDL.getGpoIdByName(objAdDomain, MasterGridSelectedGPOName + "_" + AppConstants.commons.Copy + menuClickid);
+                    MasterGridCopyGPOID = GpoADDL.getGpoIdByName(objAdDomain, MasterGridSelectedGPOName + "_" + AppConstants.commons.Copy_of_ + menuClickid);
 
                     // gridselItems is built from the selected row's ID, path, copy ID and name,
                     // together with the current table.

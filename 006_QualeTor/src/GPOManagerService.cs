@@ -406,18 +406,13 @@ namespace QualeTor
                                 GpoADDL.backupGPO(this.objAdDomain, dRow["GPO_ID"].ToString(), dRow["Path"].ToString(), dRow["Comments"].ToString());
                             else
                             {
-                                ServiceDL objServices = new ServiceDL();
                                 try
                                 {
-                                    objServices.backupAllGPOService(this.objAdDomain, dRow["Path"].ToString());
+                                    GpoADDL.backupAllGPOService(this.objAdDomain, dRow["Path"].ToString());
                                 }
                                 catch (Exception ex)
                                 {
                                     LogError.Publish(ex.Message);
-                                }
-                                finally
-                                {
-                                    objServices = null;
                                 }
                             }}
                     }
@@ -469,8 +464,8 @@ namespace QualeTor
                     {
                         try
                         {
-                            // Only rows whose RequestStatus equals InProgress are considered.
-                            drApprovedRequests = tbl.Select(" RequestStatus = '" + AppConstants.WorkFlowStatus.InProgress.ToString() + "'");
+                            // Only rows whose RequestStatus equals Scheduled are considered.
+                            drApprovedRequests = tbl.Select(" RequestStatus = '" + AppConstants.WorkFlowStatus.Scheduled.ToString() + "'");
                         }
                         catch (Exception)
                         { 
@@ -517,15 +512,15 @@ namespace QualeTor
                                                             // passed through unchanged.
                                                             if (dRow.Table.TableName == "GPO_CREATE_REQUESTS")
                                                             {
-                                                                objFormType = AppConstants.FormType.GPOCreate;
+                                                                objFormType = AppConstants.FormType.RequestCreate;
                                                             }
                                                             else if (dRow.Table.TableName == "GPO_MODIFY_REQUESTS")
                                                             {
-                                                                objFormType = AppConstants.FormType.GPOModify;
+                                                                objFormType = AppConstants.FormType.RequestModify;
                                                             }
                                                             else if (dRow.Table.TableName == "GPO_DELETE_REQUESTS")
                                                             {
-                                                                objFormType = AppConstants.FormType.GPODelete;
+                                                                objFormType = AppConstants.FormType.RequestDelete;
                                                             }
 
                                                             

@@ -18,7 +18,7 @@ namespace OpenExe
         {
             try
             {
-                string cioncDirPath = AppConstants.cionDirPath;
+                string cioncDirPath = AppConstants.tortatiaDirPath;
                 // Store the settings path globally because SetServiceLogon reads it later instead
                 // of taking a parameter.
                 AppConstants.localSettingsXml = cioncDirPath + "\\" + "Settings.xml";

@@ -47,6 +47,6 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             catch (Exception ex) { LogError.Publish(ex); }
         }
 
-        public AppConstants.ScopeNodesTypesEnum FormID { get { return AppConstants.ScopeNodesTypesEnum.CheckOut; } set { } }
+        public AppConstants.ScopeNodesTypesEnum FormID { get { return AppConstants.ScopeNodesTypesEnum.CHECKEDOUTGPOS; } set { } }
     }
 }

@@ -100,7 +100,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.CloakNode;
+                return AppConstants.ScopeNodesTypesEnum.CLOAKED;
             }
             set
             {

@@ -35,7 +35,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             // Only that one status is selected, so GPOs disabled in other ways do not appear in
             // this view.
-            return GpoADDL.getGposByStatus(objAdDomain, dtAllGpos, AppConstants.GPO_STATUS.GPO_STATUS_DISABLED_USER);
+            return GpoADDL.getGposByStatus(objAdDomain, dtAllGpos, AppConstants.GPO_STATUS.All_Settings_Disabled);
             }
 
         public List<ContextMenuItem> ContextMenuSource
@@ -80,7 +80,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.DISABLED_GPOS;
+                return AppConstants.ScopeNodesTypesEnum.DISABLEDGPOS;
             }
             set
             {

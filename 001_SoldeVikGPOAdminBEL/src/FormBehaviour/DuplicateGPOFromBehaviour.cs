@@ -78,7 +78,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.DUPLICATED_NAMED_GPOS;
+                return AppConstants.ScopeNodesTypesEnum.DUPLICATEGPOS;
             }
             set
             {

@@ -50,26 +50,26 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             dtAllGpos = Table_Schemas.getShowAllGPO_Schema("1");
 
            // Custom methods invoking
-           if (formType == AppConstants.FormType.dlg )
+           if (formType == AppConstants.FormType.DOMAINLINKEDGPOS )
            {
                return AdObjectsDL.getDomainLinkedGPO(objAdDomain, dtAllGpos);    
            }
-           else if (formType ==AppConstants.FormType.slg)
+           else if (formType ==AppConstants.FormType.SITELINKEDGPOS)
            {
                return AdObjectsDL.getSiteLinkedGPO(objAdDomain, dtAllGpos);
            }
-           else if (formType == AppConstants.FormType.olg)
+           else if (formType == AppConstants.FormType.OULINKEDGPOS)
            {
                return AdObjectsDL.getOULinkedGPO(objAdDomain, dtAllGpos);
            }
-           else if (formType == AppConstants.FormType.dpgwislusd)
+           else if (formType == AppConstants.FormType.USERSETTINGDISABLEDGPO)
            {
                // A Settings column is added here because only the settings-flag queries fill it.
                dtAllGpos.Columns.Add("Settings");
                // This filter matches flags 2 or 3.
                return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=2)))");
            }
-           else if (formType == AppConstants.FormType.dpgwislcsd)
+           else if (formType == AppConstants.FormType.COMPUTERSETTINGDISABLEDGPO)
            {
                dtAllGpos.Columns.Add("Settings");
                // This filter matches flags 1 or 3.
@@ -107,7 +107,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.UnlinkedGPOs;
+                return AppConstants.ScopeNodesTypesEnum.UNLINKEDGPOS;
             }
             set
             {

@@ -19,88 +19,88 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             switch (formType)
             {
                 
-                case AppConstants.FormType.ALL_GPOS_MAIN:
+                case AppConstants.FormType.MainForm:
                     behaviour = new MainFormBehaviour();
                     break;
 
-                case AppConstants.FormType.CLOAKED_GPOS:
+                case AppConstants.FormType.CloakForm:
                     behaviour = new CloakFormBehaviour();
                     break;
 
-                case AppConstants.FormType.LOCKED_GPOS:
+                case AppConstants.FormType.LockForm:
                     behaviour = new LockFormBehaviour();
                     break;
 
-                case AppConstants.FormType.MYCHECKEDOUT_GPOS:
+                case AppConstants.FormType.CheckOutForm:
                     behaviour = new CheckOutFormBehaviour();
                     break;
 
-                // Pending requests are shown with DeleteFormBehaviour.
-                case AppConstants.FormType.MYPENDINGREQUESTS_GPOS:
+                // The deleted GPOs view.
+                case AppConstants.FormType.DeleteForm:
                     behaviour = new DeleteFormBehaviour();
                     break;
 
-                case AppConstants.FormType.DISABLED_GPOS:
+                case AppConstants.FormType.DisableForm:
                     behaviour = new DisableFormBehaviour();
                     break;
 
-                case AppConstants.FormType.LINKED_GPOS:
+                case AppConstants.FormType.LinkForm:
                     behaviour = new LinkFormBehaviour();
                     break;
 
-                case AppConstants.FormType.REQUEST_CREATE:
+                case AppConstants.FormType.RequestCreate:
                     behaviour = new RequestCreateFormBehaviour();
                     break;
-                case AppConstants.FormType.REQUEST_MODIFY:
+                case AppConstants.FormType.RequestModify:
                     behaviour = new RequestModifyFormBehaviour();
                     break;
-                case AppConstants.FormType.REQUEST_DELETE:
+                case AppConstants.FormType.RequestDelete:
                     behaviour = new RequestDeleteFormBehaviour();
                     break;
 
-                case AppConstants.FormType.GPO_SCHEDULER:
+                case AppConstants.FormType.ScheduleGPO:
                     behaviour = new ScheduleGPOFormBehaviour();
                     break;
 
-                case AppConstants.FormType.MY_REQUESTS:
+                case AppConstants.FormType.MyRequests:
                     behaviour = new MyRequestFormBehaviour();
                     break;
 
-                case AppConstants.FormType.SCHEDULED_BACKUPS:
+                case AppConstants.FormType.ScheduledBackups:
                     behaviour = new ScheduledBackupsFormBehaviour();
                     break;
-                case AppConstants.FormType.UNLINKED_GPOS:
+                case AppConstants.FormType.UNLinkForm:
                     behaviour = new UnLinkFormBehaviour();
                     break;
-                // The checked-in view uses MyCheckOutFormBehaviour, while MYCHECKEDOUT_GPOS uses
+                // The checked-out-by-me view uses MyCheckOutFormBehaviour, while CheckOutForm uses
                 // CheckOutFormBehaviour.
-                case AppConstants.FormType.MYCHECKEDEDIN_GPOS:
+                case AppConstants.FormType.CheckOutByMe:
                     behaviour = new MyCheckOutFormBehaviour();
                     break;
-                case AppConstants.FormType.DUPLICATE_GPOS:
+                case AppConstants.FormType.DupicateForm:
                     behaviour = new DuplicateGPOFromBehaviour();
                     break;
-                case AppConstants.FormType.NO_SECURITY_FILTER_GPOS:
+                case AppConstants.FormType.NoSecurityFiltering:
                     behaviour = new NoSecurityFilterGPOSFormBehaviour();
                     break;
-                case AppConstants.FormType.ORPHANED_GPOS:
+                case AppConstants.FormType.ORPANEDGPOS:
                     behaviour = new OrphanedGPOSFormBehaviour();
                     break;
                 // All filter views share one class, told apart by the form type passed in.
-                case AppConstants.FormType.NTFS:
-                    behaviour = new FilterFormBehaviour(AppConstants.FormType.NTFS);
+                case AppConstants.FormType.DOMAINLINKEDGPOS:
+                    behaviour = new FilterFormBehaviour(AppConstants.FormType.DOMAINLINKEDGPOS);
                     break;
-                case AppConstants.FormType.WMI_NAME_SPACE_CHILD:
-                    behaviour = new FilterFormBehaviour(AppConstants.FormType.WMI_NAME_SPACE_CHILD);
+                case AppConstants.FormType.SITELINKEDGPOS:
+                    behaviour = new FilterFormBehaviour(AppConstants.FormType.SITELINKEDGPOS);
                     break;
-                case AppConstants.FormType.WMI_CLASS:
-                    behaviour = new FilterFormBehaviour(AppConstants.FormType.WMI_CLASS);
+                case AppConstants.FormType.OULINKEDGPOS:
+                    behaviour = new FilterFormBehaviour(AppConstants.FormType.OULINKEDGPOS);
                     break;
-                case AppConstants.FormType.WMI_NAME_SPACE:
-                    behaviour = new FilterFormBehaviour(AppConstants.FormType.WMI_NAME_SPACE);
+                case AppConstants.FormType.USERSETTINGDISABLEDGPO:
+                    behaviour = new FilterFormBehaviour(AppConstants.FormType.USERSETTINGDISABLEDGPO);
                     break;
-                case AppConstants.FormType.UDV:
-                    behaviour = new FilterFormBehaviour(AppConstants.FormType.UDV);
+                case AppConstants.FormType.COMPUTERSETTINGDISABLEDGPO:
+                    behaviour = new FilterFormBehaviour(AppConstants.FormType.COMPUTERSETTINGDISABLEDGPO);
                     break;
             }
 

@@ -83,7 +83,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.LINKED_ALL_GPOS;
+                return AppConstants.ScopeNodesTypesEnum.LINKEDGPOS;
             }
             set
             {

@@ -84,7 +84,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.DomainNode;
+                return AppConstants.ScopeNodesTypesEnum.LOCKED;
             }
             set
             {

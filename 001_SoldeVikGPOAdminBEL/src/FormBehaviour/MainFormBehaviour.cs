@@ -118,7 +118,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.MainNode;
+                return AppConstants.ScopeNodesTypesEnum.MAINFORM;
             }
             set
             {

@@ -73,7 +73,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.MyCheckOut;
+                return AppConstants.ScopeNodesTypesEnum.CHECKEDOUTBYME;
             }
             set
             {

@@ -82,7 +82,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.MyRequests;
+                return AppConstants.ScopeNodesTypesEnum.MYREQUESTS;
             }
             set
             {

@@ -53,7 +53,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.NoSecurityFilter;
+                return AppConstants.ScopeNodesTypesEnum.NOSECURITYFILTERING;
             }
             set
             {

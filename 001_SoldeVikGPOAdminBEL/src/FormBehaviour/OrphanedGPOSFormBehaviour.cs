@@ -66,7 +66,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.OrphanNode;
+                return AppConstants.ScopeNodesTypesEnum.ORPANEDGPOS;
             }
             set
             {

@@ -104,11 +104,11 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                     // CopyToDataTable throws "source contains no DataRows" when
                                     // nothing matches; the catch treats that as expected, does not
                                     // log it, and dt stays unfiltered.
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionPending + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'").CopyToDataTable<DataRow>();
+                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Approved + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'").CopyToDataTable<DataRow>();
                                 }
                                 else if (WFConfiguration.Approve && WFConfiguration.isExecutorExists)
                                 {
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.ApprovalPending + "'").CopyToDataTable<DataRow>();
+                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "'").CopyToDataTable<DataRow>();
                                 }
                             }
                         }
@@ -182,7 +182,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.RequestCreateGPONode;
+                return AppConstants.ScopeNodesTypesEnum.CREATEGPOREQUESTS;
             }
             set
             {

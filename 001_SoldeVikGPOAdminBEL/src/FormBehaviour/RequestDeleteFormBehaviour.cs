@@ -82,14 +82,14 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 
                                 if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)
                                 {
-                                    DataRow[] drFiltered = dtDeleteRequests.Select("RequestStatus='" + AppConstants.WorkFlowStatus.REQUEST.ToString() + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.REJECTED.ToString() + "'");
+                                    DataRow[] drFiltered = dtDeleteRequests.Select("RequestStatus='" + AppConstants.WorkFlowStatus.Requested.ToString() + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.Rejected.ToString() + "'");
                                     // An empty Select gives an empty clone, because
                                     // CopyToDataTable throws when there are no rows.
                                     dtDeleteRequests = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dtDeleteRequests.Clone();
                                 }
                                 else if (WFConfiguration.Approve && WFConfiguration.isExecutorExists)
                                 {
-                                    DataRow[] drFiltered = dtDeleteRequests.Select("RequestStatus='" + AppConstants.WorkFlowStatus.pending.ToString() + "'");
+                                    DataRow[] drFiltered = dtDeleteRequests.Select("RequestStatus='" + AppConstants.WorkFlowStatus.Requested.ToString() + "'");
                                     dtDeleteRequests = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dtDeleteRequests.Clone();
                                 }
                             }
@@ -159,7 +159,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.GPOsToDelete;
+                return AppConstants.ScopeNodesTypesEnum.DELETEGPOREQUESTS;
             }
             set
             {

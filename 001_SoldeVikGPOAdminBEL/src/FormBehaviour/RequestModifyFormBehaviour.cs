@@ -89,11 +89,11 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                     // CopyToDataTable throws when no row matches; that exception
                                     // lands in the catch below, is logged and ends the loop,
                                     // leaving dt as the unfiltered table.
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionPending + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'").CopyToDataTable<DataRow>();
+                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Approved + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'").CopyToDataTable<DataRow>();
                                 }
                                 else if (WFConfiguration.Approve && WFConfiguration.isExecutorExists)
                                 {
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.ApprovalPending + "'").CopyToDataTable<DataRow>();
+                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "'").CopyToDataTable<DataRow>();
                                 }
                             }
                         }
@@ -161,7 +161,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.RequestModifyGPONode;
+                return AppConstants.ScopeNodesTypesEnum.MODIFYGPOREQUESTS;
             }
             set
             {

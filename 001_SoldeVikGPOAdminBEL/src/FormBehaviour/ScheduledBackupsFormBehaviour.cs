@@ -77,7 +77,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ScopeNodesTypesEnum.SchedulerNode;
+                return AppConstants.ScopeNodesTypesEnum.SCHEDULEBKPS;
             }
             set
             {

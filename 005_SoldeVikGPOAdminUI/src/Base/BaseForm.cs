@@ -55,8 +55,8 @@ namespace SoldeVik.GPOAdmin_UI.Base
                 // Reading the property only forces the lazy load, which fills the static cache;
                 // the checks below then read static members of WFConfiguration, not this instance.
                 _WF_Configuration = WF_Configuration;
-                if(WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Execute || 
-                   WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Approve ||
+                if(WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.EXECUTER || 
+                   WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.APPROVER ||
                     WFConfiguration.isWfDisabled)
                 { 
                     // When the top permission is Approve or Execute and neither these flags nor

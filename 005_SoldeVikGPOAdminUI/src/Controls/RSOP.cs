@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using SoldeVik.Utils.FilesComparerNew;
+using SoldeVik.Utils.FilesComparer;
 using SoldeVik.GPOAdmin.DAL;
 using SoldeVik.Logger;
 using SoldeVik.GPOAdmin.DAL.Objects;

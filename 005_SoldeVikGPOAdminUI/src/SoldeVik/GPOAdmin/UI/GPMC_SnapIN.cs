@@ -110,7 +110,7 @@ namespace SoldeVik.GPOAdmin.UI
                 {
                     // Executors and Requestors get one node per ScopeNodesWorkFlow value plus
                     // "Cloaked (Hide)".
-                    if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Executor || WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.Requestor)
+                    if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.EXECUTER || WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.REQUESTOR)
                     {
                         dic = AppConstants.ScopeNodesWorkFlow;
                         foreach (string val in dic.Values)
@@ -129,7 +129,7 @@ namespace SoldeVik.GPOAdmin.UI
 
                         // A Requestor also gets "My Requests", but only when an executor exists to
                         // act on the requests.
-                        if(WFConfiguration.maxPermissionType==WFConfiguration.WF_ContributerType.Requestor && WFConfiguration.isExecutorExists)
+                        if(WFConfiguration.maxPermissionType==WFConfiguration.WF_ContributerType.REQUESTOR && WFConfiguration.isExecutorExists)
                         {
                              ScopeNode sn112 = new ScopeNode();
                              createScopeNode(sn112, 2, "My Requests");

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using SoldeVik.Logger;
+
+namespace SoldeVik.GPOAdmin_UI
+{
+    /// <summary>
+    /// Shows one HTML report (GPO, backup or RSOP). The caller sets htmlText and lblName, then
+    /// calls fillBrowser and shows the form.
+    /// </summary>
+    public class Report : Form
+    {
+        public string htmlText = string.Empty;
+        public Label lblName;
+        public WebBrowser webBrowser1;
+        public TextBox txtReport;
+
+        public Report()
+        {
+            InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            FormBuilder.Dialog(this, "GPO Report", 900, 600, true);
+            webBrowser1 = new WebBrowser { Dock = DockStyle.Fill, AllowWebBrowserDrop = false };
+            txtReport = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, TabStop = false, ScrollBars = ScrollBars.Both, WordWrap = false, Visible = false };
+            Controls.Add(webBrowser1);
+            Controls.Add(txtReport);
+            lblName = new Label { Dock = DockStyle.Top, Height = 24, Font = new System.Drawing.Font("Tahoma", 9.75f, System.Drawing.FontStyle.Bold) };
+            Controls.Add(lblName);
+            FlowLayoutPanel bar = FormBuilder.Buttons(this);
+            FormBuilder.Button(bar, "Close", (s, e) => Close());
+            FormBuilder.Button(bar, "Export", btnExport_Click);
+            webBrowser1.BringToFront();
+            txtReport.BringToFront();
+        }
+
+        /// <summary>
+        /// Mono's WebBrowser has no rendering engine and keeps no document, so there the report is
+        /// shown as plain text instead.
+        /// </summary>
+        private static readonly bool noEngine = Type.GetType("Mono.Runtime") != null;
+
+        /// <summary>
+        /// Loads htmlText into the browser (or the plain-text view where the browser cannot show it).
+        /// </summary>
+        public void fillBrowser()
+        {
+            webBrowser1.DocumentText = htmlText ?? string.Empty;
+            txtReport.Text = noEngine ? PlainText(htmlText) : string.Empty;
+            txtReport.Visible = noEngine;
+            webBrowser1.Visible = !noEngine;
+        }
+
+        /// <summary>
+        /// Text of an HTML report, one line per block element, without style and script blocks.
+        /// </summary>
+        public static string PlainText(string html)
+        {
+            string text = Regex.Replace(html ?? string.Empty, @"<(style|script)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"<(br|/tr|/p|/div|/h\d|/li|/table)[^>]*>", "\r\n", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"</t[dh]>", "\t", RegexOptions.IgnoreCase);
+            text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));
+            return Regex.Replace(text, @"(\s*\r?\n){2,}", "\r\n").Trim();
+        }
+
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                FolderBrowser fb = new FolderBrowser();
+                fb.lblInfo.Text = "Location to Store GP Report";
+                fb.ShowDialog();
+                if (fb.flag)
+                {
+                    File.WriteAllText(fb.path + "\\" + lblName.Text + ".html", htmlText);
+                    MessageBox.Show("Successfully Saved", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex);
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+    }
+}
