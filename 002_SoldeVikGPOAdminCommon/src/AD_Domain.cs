@@ -257,7 +257,7 @@ namespace SoldeVik.GPOAdmin.Common
             }
             set
             {
-                _GlobalPathToStore = value + @"\CionGPO";
+                _GlobalPathToStore = value + AppConstants.globalFolder;
             }
         }
         public string GlobalPathGPO
@@ -268,7 +268,7 @@ namespace SoldeVik.GPOAdmin.Common
             }
             set
             {
-                _GlobalPathToStore = value + @"\CionGPO";
+                _GlobalPathToStore = value + AppConstants.globalFolder;
             }
         }
         

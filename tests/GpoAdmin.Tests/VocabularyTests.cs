@@ -52,7 +52,7 @@ namespace GpoAdmin.Tests
         public void LockAndCloakWrittenByGpoXmlBLAreReadByTheViews()
         {
             AD_Domain domain = new AD_Domain { GlobalPath = folder };
-            Directory.CreateDirectory(Path.Combine(folder, "CionGPO"));
+            Directory.CreateDirectory(domain.GlobalPath);
             DataTable all = Table_Schemas.getShowAllGPO_Schema("1");
             DataRow gpo = all.NewRow();
             gpo["GPO_ID"] = "{11111111-2222-3333-4444-555555555555}";
