@@ -20,15 +20,25 @@ namespace GpoAdmin.Tests
             Directory.Delete(folder, true);
         }
 
-        internal static DataTable SettingsRow(string password, string dc = "dc1")
+        internal static DataTable SettingsRow(string password, string dc = "dc1", string networkPath = "/srv/gpo")
         {
             Encryption em = new Encryption();
             DataTable dt = new DataTable("Connection_Settings");
             foreach (string c in new[] { "PRIMARY", "DOMAIN", "USERNAME", "PASSWORD", "NETWORKPATH", "ENTRYPATH", "BACKUPPATH", "AUDITPATH", "DN", "COMMENTS" })
                 dt.Columns.Add(c);
-            dt.Rows.Add("Yes", "corp.test", em.TripleDESEncrypt("Administrator"), password, em.TripleDESEncrypt("/srv/gpo"),
+            dt.Rows.Add("Yes", "corp.test", em.TripleDESEncrypt("Administrator"), password, em.TripleDESEncrypt(networkPath),
                 em.TripleDESEncrypt(dc), em.TripleDESEncrypt("/srv/bkp"), em.TripleDESEncrypt("/srv/audit"), em.TripleDESEncrypt("DC=corp,DC=test"), "");
             return dt;
+        }
+
+        // The domain as Settings.xml gives it for the DC's admin, with the repository under the folder.
+        internal static AD_Domain Domain(string folder)
+        {
+            string path = Path.Combine(folder, "Settings.xml");
+            XmlHelper.WriteXml(SettingsRow(new Encryption().TripleDESEncrypt(Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD")), "dc1", folder), path);
+            AD_Domain domain = new AD_Domain(path);
+            Directory.CreateDirectory(domain.GlobalPath);
+            return domain;
         }
 
         [Fact]

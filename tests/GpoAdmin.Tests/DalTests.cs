@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.DirectoryServices;
+using System.IO;
+using System.Linq;
+using SoldeVik.GPOAdmin.BEL;
+using SoldeVik.GPOAdmin.Common;
+using SoldeVik.GPOAdmin.DAL;
+using Xunit;
+
+namespace GpoAdmin.Tests
+{
+    // The data layer against the Samba DC and its seed (stubs/dc/dc.sh).
+    public class DalTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "gpoadmin-" + Guid.NewGuid().ToString("N"));
+        private readonly AD_Domain domain;
+
+        public DalTests()
+        {
+            Directory.CreateDirectory(folder);
+            domain = SettingsTests.Domain(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        internal static string GPLink(AD_Domain domain, string dn)
+        {
+            return new DirectoryEntry("LDAP://dc1/" + dn, domain.UserName, domain.Password).Properties["gPLink"].Value as string ?? "";
+        }
+
+        [Fact]
+        public void SeededGposAreListedWithTheirDates()
+        {
+            DataTable all = AdObjectsDL.getAllGPO(domain, Table_Schemas.getShowAllGPO_Schema("1"), true, Table_Schemas.GPO_CLOAK_SETTINGS());
+
+            DataRow it = all.Select("[Gpo Name]='IT Security'").Single();
+            Assert.Equal(GpoADDL.getGpoIdByName(domain, "IT Security").ToUpper(), it["GPO_ID"].ToString().ToUpper());
+            Assert.InRange((DateTime)it["Created On"], new DateTime(2020, 1, 1), DateTime.Now);
+            Assert.Contains(all.Rows.Cast<DataRow>(), r => (string)r["Gpo Name"] == "Sales Policy");
+        }
+
+        [Fact]
+        public void UnknownGpoIdGivesNotFound()
+        {
+            Assert.Equal("Not Found", GpoADDL.getGpoNameById(domain, "{0BADBAD0-0000-0000-0000-000000000000}"));
+        }
+
+        [Fact]
+        public void LinkMadeByTheCodeShowsInGPLinkAndGoes()
+        {
+            string id = GpoADDL.getGpoIdByName(domain, "Unlinked Policy");
+            List<string> ous = new List<string> { "OU=Sales,DC=corp,DC=test" };
+
+            GpoADDL.LinkGPOs(domain, ous, id);
+            Assert.Contains(id.ToUpper(), GPLink(domain, ous[0]).ToUpper());
+
+            GpoADDL.UNLinkGPOs(domain, ous, id);
+            Assert.DoesNotContain(id.ToUpper(), GPLink(domain, ous[0]).ToUpper());
+        }
+
+        [Fact]
+        public void BackupIsListedAndImportedIntoANewGpoWhoseReportNamesTheSetting()
+        {
+            string source = GpoADDL.getGpoIdByName(domain, "IT Security");
+            string bkp = Path.Combine(folder, "bkp");
+            Assert.Equal("SUCCESS", GpoADDL.backupGPO(domain, source, bkp, "before import"));
+            DataRow backup = GPO_LOCAL_MOD.ImportBackupGPO(domain, source, bkp).Rows.Cast<DataRow>().Single();
+            Assert.Equal("before import", backup["Description"]);
+
+            string target = GpoADDL.createGPO(domain, "DalTest " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            try
+            {
+                Assert.StartsWith("{", target);
+                Assert.DoesNotContain("MinimumPasswordLength", GPO_AD.ViewGPOReport(domain, target));
+
+                GpoADDL.ImportGpoSettings(target, backup["ID"].ToString(), domain, bkp);
+
+                Assert.Contains("MinimumPasswordLength", GPO_AD.ViewGPOReport(domain, target));
+            }
+            finally
+            {
+                GpoADDL.deleteGPO(domain, target);
+            }
+            Assert.Equal("Not Found", GpoADDL.getGpoNameById(domain, target));
+        }
+    }
+}
