@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using SoldeVik.GPOAdmin.Common;
+using SoldeVik.GPOAdmin.DAL;
 using Xunit;
 
 namespace GpoAdmin.Tests
@@ -32,6 +33,14 @@ namespace GpoAdmin.Tests
         {
             Assert.True(DomainWithPassword(Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD")).DomainValidation);
             Assert.False(DomainWithPassword(Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD") + "x").DomainValidation);
+        }
+
+        [Fact]
+        public void DomainAdminsMembershipIsReadFromTheDc()
+        {
+            AD_Domain domain = DomainWithPassword(Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
+            Assert.True(AdObjectsDL.isExistsInDomainAdmins(domain, "Administrator"));
+            Assert.False(AdObjectsDL.isExistsInDomainAdmins(domain, "requestor1"));
         }
     }
 }
