@@ -80,6 +80,7 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     #endregion
 
+                    case AppConstants.ContextMenuItemAction.Edit:
                     case AppConstants.ContextMenuItemAction.CheckOut:
                         {
                             Cursor.Current = Cursors.WaitCursor;

@@ -267,13 +267,9 @@ namespace QualeTor
             }
 
             // Free any unmanaged objects here.
-            CloseHandle(handle);
             handle = IntPtr.Zero;
             disposed = true;
         }
-
-        [DllImport("Kernel32", EntryPoint = "CloseHandle")]
-        private extern static bool CloseHandle(IntPtr handle);
 
         private System.ComponentModel.Component component = new System.ComponentModel.Component();
 
@@ -335,6 +331,10 @@ namespace QualeTor
                                                         .AddSeconds(0);
                                     if (oldDateWithHHMMSS == newDateWithHHMMSS)
                                         this.createBackup(dtLocalSettings.Rows[i], todaysDate);
+                                }
+                                else if (dtLocalSettings.Rows[i]["Frequency"].ToString() == AppConstants.commons.Daily.ToString())
+                                {
+                                    this.createBackup(dtLocalSettings.Rows[i], todaysDate);
                                 }
                                 else if (dtLocalSettings.Rows[i]["Frequency"].ToString() == AppConstants.commons.Weekly.ToString())
                                 {
@@ -452,10 +452,9 @@ namespace QualeTor
                 if (dtAppSettings != null)
                 {
                     Encryption objEncrsypt = new Encryption();
-                    // The network path is read encrypted from the first settings row. An empty
-                    // settings table throws here, and the outer catch logs it, so no requests run
-                    // on that tick.
-                    dtsLocalRequestCollections = XmlHelper.ReadXml(objEncrsypt.TripleDESDecrypt(dtAppSettings.Rows[0]["NETWORKPATH"].ToString())
+                    // The network path is read encrypted from the PRIMARY settings row. With no such
+                    // row this throws, and the outer catch logs it, so no requests run on that tick.
+                    dtsLocalRequestCollections = XmlHelper.ReadXml(objEncrsypt.TripleDESDecrypt(dtAppSettings.Select("PRIMARY='Yes'")[0]["NETWORKPATH"].ToString())
                         + AppConstants.globalFolder + AppConstants.wfScheduleReqGlobalPath);
 
                     objEncrsypt = null;

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using SoldeVik.GPOAdmin.BEL;
+using SoldeVik.GPOAdmin.Common;
+using SoldeVik.GPOAdmin.DAL;
+using SoldeVik.GPOAdmin.Utils;
+using Xunit;
+
+namespace GpoAdmin.Tests
+{
+    // Needs the Samba DC (stubs/dc/dc.sh start) and its logon session (dc.sh env).
+    public class BehaviourTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "gpoadmin-" + Guid.NewGuid().ToString("N"));
+
+        public BehaviourTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        // The connection of one user; every user shares the repository under folder.
+        private AD_Domain Domain(string user, string password)
+        {
+            Encryption em = new Encryption();
+            DataTable dt = new DataTable("Connection_Settings") { Columns = { "PRIMARY", "DOMAIN", "USERNAME", "PASSWORD", "NETWORKPATH", "ENTRYPATH", "BACKUPPATH", "AUDITPATH", "DN" } };
+            dt.Rows.Add("Yes", "corp.test", em.TripleDESEncrypt(user), em.TripleDESEncrypt(password), em.TripleDESEncrypt(folder),
+                em.TripleDESEncrypt("dc1"), em.TripleDESEncrypt(folder), em.TripleDESEncrypt(folder), em.TripleDESEncrypt("DC=corp,DC=test"));
+            string path = Path.Combine(folder, user + ".xml");
+            XmlHelper.WriteXml(dt, path);
+            AD_Domain domain = new AD_Domain(path);
+            Directory.CreateDirectory(domain.GlobalPath);
+            return domain;
+        }
+
+        private void SaveWorkflow(AD_Domain domain, AppConstants.GPO_WF_Disabled enabled)
+        {
+            DataTable dt = WFConfig_XML.getWFConfigXML(domain);
+            dt.Rows.Clear();
+            dt.Rows.Add(AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString(), enabled.ToString(), AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString(), domain.UserName, DateTime.Now);
+            Assert.Equal("Saved Successfully", WFConfig_XML.setWFConfigXML(dt, domain));
+        }
+
+        [Fact]
+        public void WorkflowSettingsGiveTheSeededUsersTheirRights()
+        {
+            AD_Domain admin = Domain("Administrator", Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
+            string userPassword = Environment.GetEnvironmentVariable("GPOADMIN_USER_PASSWORD");
+            string approvers = AdObjectsDL.createGroup(admin, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
+            string executors = AdObjectsDL.createGroup(admin, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString());
+            AdObjectsDL.addUsersToGroup(admin, new Dictionary<string, string> { { "approver1", "CN=approver1,OU=IT,DC=corp,DC=test" } }, approvers);
+            AdObjectsDL.addUsersToGroup(admin, new Dictionary<string, string> { { "executor1", "CN=executor1,OU=IT,DC=corp,DC=test" } }, executors);
+
+            SaveWorkflow(admin, AppConstants.GPO_WF_Disabled.Enabled);
+            new WFConfiguration("requestor1", Domain("requestor1", userPassword));
+            Assert.True(WFConfiguration.Request && !WFConfiguration.Approve && !WFConfiguration.Execute);
+            Assert.Equal(WFConfiguration.WF_ContributerType.REQUESTOR, WFConfiguration.maxPermissionType);
+            new WFConfiguration("approver1", Domain("approver1", userPassword));
+            Assert.True(WFConfiguration.Approve && !WFConfiguration.Execute);
+            Assert.Equal(WFConfiguration.WF_ContributerType.APPROVER, WFConfiguration.maxPermissionType);
+            new WFConfiguration("executor1", Domain("executor1", userPassword));
+            Assert.True(WFConfiguration.Execute && !WFConfiguration.Request);
+            Assert.Equal(WFConfiguration.WF_ContributerType.EXECUTER, WFConfiguration.maxPermissionType);
+
+            SaveWorkflow(admin, AppConstants.GPO_WF_Disabled.Disabled);
+            new WFConfiguration("requestor1", Domain("requestor1", userPassword));
+            Assert.True(WFConfiguration.isWfDisabled && WFConfiguration.Execute);
+            Assert.Equal(WFConfiguration.WF_ContributerType.EXECUTER, WFConfiguration.maxPermissionType);
+        }
+
+        [Fact]
+        public void ScheduledCreateRequestRunByTheServiceCreatesTheGpoAndIsMarkedExecuted()
+        {
+            AD_Domain admin = Domain("Administrator", Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
+            string name = "Scheduled " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string schedulePath = admin.GlobalPath + AppConstants.wfScheduleReqGlobalPath;
+            DataSet dsRequests = Table_Schemas.getWF_GPORequests();
+            DataRow dr = dsRequests.Tables["GPO_CREATE_REQUESTS"].NewRow();
+            dr["Gpo Name"] = name;
+            dr["Templates ID"] = "-1";
+            dr["Gpo Status ID"] = ((int)AppConstants.GPO_STATUS.All_Settings_Disabled).ToString();
+            dr["WmiFilter"] = "None";
+            dr["RequestStatus"] = AppConstants.WorkFlowStatus.Scheduled.ToString();
+            dr["RequestedBy"] = "requestor1";
+            dr["Date"] = DateTime.Today.ToString("yyyy-MM-dd");
+            dr["Time"] = DateTime.Now.ToString("HH:mm");
+            dsRequests.Tables["GPO_CREATE_REQUESTS"].Rows.Add(dr);
+            XmlHelper.WriteXml(dsRequests, schedulePath);
+
+            // The service hands over the row as it reads the file, without a schema.
+            new ServiceBL().ExecuteSchedule(AppConstants.FormType.RequestCreate, admin, XmlHelper.ReadXml(schedulePath).Tables["GPO_CREATE_REQUESTS"].Rows[0]);
+
+            string gpoId = GpoADDL.getGpoIdByName(admin, name);
+            try
+            {
+                Assert.StartsWith("{", gpoId);
+                Assert.False(GpoADDL.getGPOStatus(admin, gpoId));
+                DataRow done = XmlHelper.ReadXml(schedulePath, Table_Schemas.getWF_GPORequests()).Tables["GPO_CREATE_REQUESTS"].Rows[0];
+                Assert.Equal(AppConstants.WorkFlowStatus.Executed.ToString(), done["RequestStatus"]);
+                Assert.Equal("Administrator", done["ModifiedBy"]);
+            }
+            finally
+            {
+                GpoADDL.deleteGPO(admin, gpoId);
+            }
+        }
+    }
+}
