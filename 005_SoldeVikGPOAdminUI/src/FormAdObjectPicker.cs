@@ -64,6 +64,8 @@ namespace SoldeVik.GPOAdmin_UI
         {
             FormBuilder.Dialog(this, "Select Objects", 380, 440, true);
             tvObjects = new TreeView { Dock = DockStyle.Fill, CheckBoxes = !singleSelect, HideSelection = false, ShowNodeToolTips = true };
+            // Ticking a kind node ticks every object under it.
+            tvObjects.AfterCheck += (s, e) => { if (e.Node.Level == 0 && e.Action != TreeViewAction.Unknown) foreach (TreeNode node in e.Node.Nodes) node.Checked = e.Node.Checked; };
             tvObjects.NodeMouseDoubleClick += (s, e) => { if (singleSelect && e.Node.Level == 1) { btnOk_Click(s, e); } };
             Controls.Add(tvObjects);
             FlowLayoutPanel bar = FormBuilder.Buttons(this);

@@ -18,6 +18,8 @@ namespace SoldeVik.GPOAdmin_UI
         public TextBox txtSecond;
         public WebBrowser wbFirst;
         public WebBrowser wbSecond;
+        public string htmlTextFirst = string.Empty;
+        public string htmlTextSecond = string.Empty;
 
         public HtmlCompare()
         {
@@ -83,8 +85,10 @@ namespace SoldeVik.GPOAdmin_UI
         /// </summary>
         public void Compare(string first, string second)
         {
-            wbFirst.DocumentText = new HtmlDiff(second, first, "red").Build();
-            wbSecond.DocumentText = new HtmlDiff(first, second, "green").Build();
+            htmlTextFirst = new HtmlDiff(second, first, "red").Build();
+            htmlTextSecond = new HtmlDiff(first, second, "green").Build();
+            wbFirst.DocumentText = htmlTextFirst;
+            wbSecond.DocumentText = htmlTextSecond;
         }
     }
 }

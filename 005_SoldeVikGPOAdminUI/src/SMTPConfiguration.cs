@@ -112,8 +112,11 @@ namespace SoldeVik.GPOAdmin_UI
                 dt.Rows.Add(txtServer.Text.Trim(), txtFrom.Text.Trim(), auth ? "Y" : "N",
                     auth ? Encryption.Encrypt(txtUserName.Text.Trim(), true) : "", auth ? Encryption.Encrypt(txtPassword.Text, true) : "",
                     auth ? txtPort.Text.Trim() : "25", auth && chkSSL.Checked ? "Y" : "N");
-                new SMTPsettings(AdDomain).SMTPsettings_Xml = dt;
-                return "Saved Successfully";
+                SMTPsettings settings = new SMTPsettings(AdDomain);
+                settings.SMTPsettings_Xml = dt;
+                // The writer only logs a failure, so the file is read back to tell.
+                DataTable saved = settings.SMTPsettings_Xml;
+                return saved != null && saved.Rows.Count > 0 && saved.Rows[0]["SERVERIP"].ToString() == txtServer.Text.Trim() ? "Saved Successfully" : "SMTP Settings Could Not Be Saved. See the Log for Details.";
             }
             catch (Exception ex)
             {
