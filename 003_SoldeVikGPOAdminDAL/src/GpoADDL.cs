@@ -1744,10 +1744,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     try
                     {
-                        // Each value is an LDAP path. The object's SID is resolved to an account
-                        // name so that CreatePermission can take a name.
+                        // Each value is an LDAP path. CreatePermission takes the object's SID as the
+                        // trustee; a domain SID cannot be translated to an account name here.
                         DirectoryEntry ent = new DirectoryEntry(item.Value, objADDomain.UserName, objADDomain.Password);
-                        string name = new SecurityIdentifier((byte[])ent.Properties["objectSID"].Value, 0).Translate(typeof(NTAccount)).Value;
+                        string name = new SecurityIdentifier((byte[])ent.Properties["objectSID"].Value, 0).Value;
                         GPMPermission objPerm = objGPM.CreatePermission(name, GPMPermissionType.permGPOApply, false);
                         objSecInfo.Add(objPerm);
                         ent.Close();
