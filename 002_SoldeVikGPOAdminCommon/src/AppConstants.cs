@@ -245,7 +245,7 @@ namespace SoldeVik.GPOAdmin.Common
         /// The list is in the same order as the GPO_STATUS members, so index i lines up with member
         /// i.
         /// </summary>
-        public static List<string> lstGpoStatus = new List<string>(){"All Settings disabled", "Computer Configuration Settings disabled", "Enabled", "User Configuration Settings disabled"};
+        public static List<string> lstGpoStatus = new List<string>(){"All Settings disabled", "User Configuration Settings disabled", "Enabled", "Computer Configuration Settings disabled"};
 
         public static string localAppSettingsXml = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\CionGPO\GPO_APP_SETTINGS_LOCAL.xml";
 

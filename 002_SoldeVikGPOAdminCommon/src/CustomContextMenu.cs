@@ -23,15 +23,16 @@ namespace SoldeVik.GPOAdmin.Common
             else
                 ls = AppConstants.ContextMenutItems["GeneralUser"].ToList<ContextMenuItem>();
 
-            // If the "Cloaked" column is missing or the list has fewer than 11 items, the
-            // exception is swallowed and the menu stays unchanged.
+            // If the "Cloaked" column is missing the exception is swallowed and the menu stays
+            // unchanged; only the admin list has a Cloak item to turn into UnCloak.
             try
             {
                 if (dRowSelected["Cloaked"] != null)
                 {
-                    if (dRowSelected["Cloaked"].ToString().ToUpper()== "YES")
+                    int cloakIndex = ls.FindIndex(m => m.ItemText == "Cloak");
+                    if (dRowSelected["Cloaked"].ToString().ToUpper()== "YES" && cloakIndex >= 0)
                     {
-                        ls[10] = new ContextMenuItem() { ItemText = "UnCloak", ImagePath = "Iamge2.jpg" };
+                        ls[cloakIndex] = new ContextMenuItem() { ItemText = "UnCloak", ImagePath = "Iamge2.jpg" };
 
                     }
                 }

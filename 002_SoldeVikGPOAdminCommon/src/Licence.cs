@@ -154,7 +154,9 @@ namespace SoldeVik.GPOAdmin.Common
                 DialogResult dlgBuy = System.Windows.Forms.MessageBox.Show("Unauthorized Date Interrupt Occurred. Trial Expired! Would you like to Buy Now", "Trial Status", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Information);
                 if (dlgBuy == DialogResult.Yes)
                 {
-                    System.Diagnostics.Process.Start("IEXPLORE.EXE", "http://www.gpo-vendor.example/active-directory-gpomanager.php");
+                    // Where no browser can be started, the failure is logged and the check still fails.
+                    try { System.Diagnostics.Process.Start("IEXPLORE.EXE", "http://www.gpo-vendor.example/active-directory-gpomanager.php"); }
+                    catch (Exception ex) { SoldeVik.Logger.LogError.Publish(ex.Message); }
                 }
                 return false;
             }
@@ -167,7 +169,9 @@ namespace SoldeVik.GPOAdmin.Common
 
                 if (dlgBuy == DialogResult.Yes)
                 {
-                    System.Diagnostics.Process.Start("IEXPLORE.EXE", "http://www.gpo-vendor.example/active-directory-gpomanager.php");
+                    // Where no browser can be started, the failure is logged and the check still fails.
+                    try { System.Diagnostics.Process.Start("IEXPLORE.EXE", "http://www.gpo-vendor.example/active-directory-gpomanager.php"); }
+                    catch (Exception ex) { SoldeVik.Logger.LogError.Publish(ex.Message); }
                 }
                 return false;
             }

@@ -373,6 +373,9 @@ namespace SoldeVik.GPOAdmin_UI
             }
             catch (Exception ex)
             {
+                // A view without a behaviour never starts the worker that re-enables the panel.
+                this.Enabled = true;
+                progressBarBottom.Style = ProgressBarStyle.Blocks;
                 LogError.Publish(ex.Message);
             }
         }
@@ -430,6 +433,9 @@ namespace SoldeVik.GPOAdmin_UI
             }
             catch (Exception ex)
             {
+                // A view without a behaviour never starts the worker that re-enables the panel.
+                this.Enabled = true;
+                progressBarBottom.Style = ProgressBarStyle.Blocks;
                 LogError.Publish(ex.Message);
             }
         }
@@ -701,17 +707,18 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         // rowIndex comes from the last processed row. It is reapplied only when
                         // the grid still has rows.
-                        if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > 0)
+                        if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > rowIndex)
                         {
                             this.grdMasterGpoControl.Rows[rowIndex].Selected = true;
                         }
                     }
                     else if (LoadStatus == AppConstants.LOADING.Full)
                     {
-                        // The WFConfiguration instance is created and discarded before the node is
-                        // reloaded. It is constructed with the current user name and domain.
+                        // The role is read again for the connection now saved; the snap-in then
+                        // rebuilds its scope tree and panels, or, without one, this view reloads.
                         new WFConfiguration(this.AdDomain.UserName, AdDomain);
-                        onFormLoad(nodeType, AdDomain);
+                        if (!SoldeVik.GPOAdmin.UI.GPMC_SnapIN.BindNameSpace())
+                            onFormLoad(nodeType, AdDomain);
                     }
                     // This runs for every load status, so the host form regains activation after a
                     // dialog or action.
@@ -943,7 +950,7 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 toolStrip2.Items["tsLock"].Enabled = isEnable;
-                toolStrip2.Items["tscloak"].Enabled = isEnable;
+                toolStrip2.Items["tsCloak"].Enabled = isEnable;
                 toolStrip2.Items["tsDelete"].Enabled = isEnable;
                 toolStrip2.Items["tsEdit"].Enabled = isEnable;
                 toolStrip2.Items["tsCompare"].Enabled = isEnable;
@@ -1364,16 +1371,14 @@ namespace SoldeVik.GPOAdmin_UI
         private void bgWorkerOnLoad_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // This runs on the UI thread after DoWork. The finally block always re-enables the
-            // control and stops the marquee, even when a reload was just queued.
-            List<string> lstMisfitGpos = new List<string>();
+            // control and stops the marquee.
             try
             {
                 fillMasterGrid(dtGposonLoad);
-                // The returned table is used below as the list of scheduled GPO IDs.
-                DataTable dtSchedgpos = General.addImagestoGrid(AdDomain, grdMasterGpoControl, Properties.Resources.gpoFull, Properties.Resources.gpoDisabled);
+                General.addImagestoGrid(AdDomain, grdMasterGpoControl, Properties.Resources.gpoFull, Properties.Resources.gpoDisabled);
                 // Binding selects row 0 by default. The previous rowIndex is restored and row 0 is
                 // deselected unless it is the restored row.
-                if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > 0)
+                if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > rowIndex)
                 {
                     this.grdMasterGpoControl.Rows[rowIndex].Selected = true;
                     if (rowIndex != 0)
@@ -1382,74 +1387,7 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                 }
                 ChangeToolBarCommandStatus();
-                // Only the scheduled-backup and scheduled-GPO views reconcile the workflow
-                // requests file. A grid row whose Gpo_ID has no match in the scheduled table
-                // returned by addImagestoGrid has its delete and modify requests removed, and then
-                // the grid is reloaded.
-                if (formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.SCHEDULEBKPS || formBehaviour.FormID == AppConstants.ScopeNodesTypesEnum.ScheduleGPO)
-                {
-                    if (dtGposonLoad != null && dtGposonLoad.Rows.Count > 0 && dtSchedgpos != null)
-                    {
-                        if (dtSchedgpos.Rows.Count > 0)
-                        {
-                            lstMisfitGpos.Clear();
-                            foreach (DataRow activeTask in dtGposonLoad.Rows)
-                            {
-                                // Gpo_ID is pasted into the Select filter between single quotes,
-                                // so it is matched as a string literal.
-                                DataRow[] schedDrow = dtSchedgpos.Select("[Gpo_ID]='" + activeTask["Gpo_ID"].ToString() + "'");
-                                if (schedDrow.Length == 0)
-                                {
-                                    lstMisfitGpos.Add(activeTask["Gpo_ID"].ToString());
-                                }
-                            }
-                        }
-                        // The list is filled only when the scheduled table has at least one row.
-                        // If that table is empty, no requests are removed and no reload is
-                        // started.
-                        if (lstMisfitGpos.Count > 0)
-                        {
-                            try
-                            {
-                                DataSet dsGpoDeleteRequest = XmlHelper.ReadXml(AdDomain.GlobalPath + AppConstants.wfRequestsGlobalPath, Table_Schemas.getWF_GPORequests());
-
-                                foreach (string missinGpoId in lstMisfitGpos)
-                                {
-                                    DataRow[] misfitTaskDeletes = dsGpoDeleteRequest.Tables["GPO_DELETE_REQUESTS"].Select("[GPO_ID]='" + missinGpoId + "'");
-                                    DataRow[] misfitTaskModifies = dsGpoDeleteRequest.Tables["GPO_MODIFY_REQUESTS"].Select("[GPO_ID]='" + missinGpoId + "'");
-                                    foreach (DataRow deldrow in misfitTaskDeletes)
-                                    {
-                                        deldrow.Delete();
-                                    }
-                                    foreach (DataRow moddrow in misfitTaskModifies)
-                                    {
-                                        moddrow.Delete();
-                                    }
-                                }
-                                // The whole dataset is written back once, after all rows are
-                                // marked deleted. A read or write failure is only logged, and the
-                                // reload below still runs.
-                                XmlHelper.WriteXml(dsGpoDeleteRequest, AdDomain.GlobalPath + AppConstants.wfRequestsGlobalPath);
-                            }
-                            catch (Exception ex)
-                            {
-                                LogError.Publish(ex.Message);
-                            }
-                            this.Enabled = false;
-                            this.progressBarBottom.Style = ProgressBarStyle.Marquee;
-                            // RunWorkerAsync throws while the worker is busy, so the reload starts
-                            // only when no load is running.
-                            if (!bgWorkerOnLoad.IsBusy)
-                            {
-                                bgWorkerOnLoad.RunWorkerAsync();
-                            }
-                            if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > 0)
-                            {
-                                this.grdMasterGpoControl.Rows[rowIndex].Selected = true;
-                            }
-                        }
-                    }
-                }
+                // Viewing the scheduled backups or scheduled GPOs changes no request file.
             }
             catch (Exception ex)
             {

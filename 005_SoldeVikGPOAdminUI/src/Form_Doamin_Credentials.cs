@@ -145,11 +145,14 @@ namespace SoldeVik.GPOAdmin_UI
 
                 CommonControlStyles.gridStyle(dgvDCS);
                 dgvDCS.Dock = DockStyle.None;
+                // Mono leaves the window filling the tab when Dock goes back to None; a resize puts it back in place.
+                dgvDCS.Width++; dgvDCS.Width--;
                 dgvDCS.DefaultCellStyle.SelectionBackColor = Color.White;
                 dgvDCS.DefaultCellStyle.SelectionForeColor = Color.Black;
 
                 CommonControlStyles.gridStyle(datagv_manually_disp);
                 datagv_manually_disp.Dock = DockStyle.None;
+                datagv_manually_disp.Width++; datagv_manually_disp.Width--;
                 datagv_manually_disp.DefaultCellStyle.SelectionBackColor = Color.White;
                 datagv_manually_disp.DefaultCellStyle.SelectionForeColor = Color.Black;
 
@@ -449,8 +452,7 @@ namespace SoldeVik.GPOAdmin_UI
                     //create a audit folder in the network folder
                     Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder.ToString());
                     //createnetwork folder with security
-                    AdObjectsDL.createNetworkShareVolume(AdDomain, txtNetworkPath.Text);
-                    AdObjectsDL.createNetworkShareVolume(AdDomain, txtAuditLogPath.Text);
+                    AdObjectsDL.createNetworkShareVolume(new AD_Domain(AppConstants.localSettingsXml), txtNetworkPath.Text);
                      GPOcreatexmlfile();
                     //created the validation xml and in this xml the gpo add domain type is there
                     DataSet dsloadinwf = getdomainsetting();
@@ -518,7 +520,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                         GPOcreatexmlfile();
 
-                        AdObjectsDL.createNetworkShareVolume(AdDomain, txtNetworkPath.Text);
+                        AdObjectsDL.createNetworkShareVolume(new AD_Domain(AppConstants.localSettingsXml), txtNetworkPath.Text);
                         DataSet dsloadinwf = getdomainsetting();
                         WFConfiguration.DomainDetails = new AD_Domain(dsloadinwf);
                         ResetBase();
@@ -1147,12 +1149,12 @@ namespace SoldeVik.GPOAdmin_UI
             bool result = false;
             try
             { 
-                using (PrincipalContext context = new PrincipalContext(ContextType.Domain, cmbDomainName.SelectedText))
+                using (PrincipalContext context = new PrincipalContext(ContextType.Domain, cmbDomainName.Text))
                 {
                     if (txtUserName.Text.Contains('\\'))
                     {
                         string[] split = txtUserName.Text.Split('\\');
-                        if (cmbDomainName.Text.Contains(split[0].ToString()))
+                        if (cmbDomainName.Text.ToUpper().Contains(split[0].ToUpper()))
                         {
                             result = context.ValidateCredentials(get_username(txtUserName.Text), txtPassword.Text);
                         }
@@ -1584,7 +1586,7 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                if (AdDomain.UserName != "")
+                if (!string.IsNullOrEmpty(AdDomain.UserName))
                 {
                     btnShowDCS_xml(null, null);
                     dgvDCS.Refresh();
@@ -1626,6 +1628,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     txtPassword.Text = "";
                                     txtNetworkPath.Text = "";
                                     txtBkpPath.Text = "";
+                                    txtAuditLogPath.Text = "";
                                     dgvDCS.Rows.Clear();
                                 }
                                 else
@@ -1638,6 +1641,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     txtDomainController.Text = encyMgr.TripleDESDecrypt(domainset[0]["ENTRYPATH"].ToString());
                                     txtNetworkPath.Text = encyMgr.TripleDESDecrypt(domainset[0]["NETWORKPATH"].ToString());
                                     txtBkpPath.Text = encyMgr.TripleDESDecrypt(domainset[0]["BACKUPPATH"].ToString());
+                                    txtAuditLogPath.Text = encyMgr.TripleDESDecrypt(domainset[0]["AUDITPATH"].ToString());
                                     btnShowDCS_xml(null, null);
 
                                 }
@@ -1662,7 +1666,7 @@ namespace SoldeVik.GPOAdmin_UI
                     if (txt_un.Text.Contains('\\'))
                     {
                         string[] split = txt_un.Text.Split('\\');
-                        if (txt_dn.Text.Contains(split[0].ToString()))
+                        if (txt_dn.Text.ToUpper().Contains(split[0].ToUpper()))
                         {
                             result = context.ValidateCredentials(get_username(txt_un.Text), txt_pwd.Text);
                         }

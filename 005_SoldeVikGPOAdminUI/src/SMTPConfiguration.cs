@@ -13,7 +13,7 @@ namespace SoldeVik.GPOAdmin_UI
     /// <summary>
     /// Mail server for the workflow notifications, kept in the repository's SMTPsettings.xml
     /// (table SMTP_SERVER_SETTINGS) where MailUtil reads it; user name and password are stored
-    /// encrypted. Port and SSL are used only with authentication.
+    /// encrypted. SSL is used only with authentication.
     /// </summary>
     public class SMTPConfiguration : BaseForm
     {
@@ -39,13 +39,13 @@ namespace SoldeVik.GPOAdmin_UI
             FormBuilder.Label(this, "From Address :", 12, 40);
             txtFrom = FormBuilder.Add(this, new TextBox(), 126, 40, 260, 21);
             chkAuthentication = FormBuilder.Add(this, new CheckBox(), 126, 68, 260, 21, "Server requires authentication");
-            chkAuthentication.CheckedChanged += (s, e) => txtUserName.Enabled = txtPassword.Enabled = txtPort.Enabled = chkSSL.Enabled = chkAuthentication.Checked;
+            chkAuthentication.CheckedChanged += (s, e) => txtUserName.Enabled = txtPassword.Enabled = chkSSL.Enabled = chkAuthentication.Checked;
             FormBuilder.Label(this, "User Name :", 12, 96);
             txtUserName = FormBuilder.Add(this, new TextBox { Enabled = false }, 126, 96, 260, 21);
             FormBuilder.Label(this, "Password :", 12, 124);
             txtPassword = FormBuilder.Add(this, new TextBox { Enabled = false, UseSystemPasswordChar = true }, 126, 124, 260, 21);
             FormBuilder.Label(this, "Port :", 12, 152);
-            txtPort = FormBuilder.Add(this, new TextBox { Enabled = false, Text = "25" }, 126, 152, 80, 21);
+            txtPort = FormBuilder.Add(this, new TextBox { Text = "25" }, 126, 152, 80, 21);
             chkSSL = FormBuilder.Add(this, new CheckBox { Enabled = false }, 226, 152, 160, 21, "Use SSL");
             Button btnSave = FormBuilder.Add(this, new Button(), 210, 214, 85, 25, "Save");
             btnSave.Click += btnSave_Click;
@@ -65,11 +65,11 @@ namespace SoldeVik.GPOAdmin_UI
                 txtServer.Text = dr["SERVERIP"].ToString();
                 txtFrom.Text = dr["FROM_ADDRESS"].ToString();
                 chkAuthentication.Checked = dr["SMTPAuthentication"].ToString().ToUpper() == "Y";
+                txtPort.Text = dr["PORTNO"].ToString();
                 if (chkAuthentication.Checked)
                 {
                     txtUserName.Text = Encryption.Decrypt(dr["SMTPUserName"].ToString(), true);
                     txtPassword.Text = Encryption.Decrypt(dr["SMTPPassword"].ToString(), true);
-                    txtPort.Text = dr["PORTNO"].ToString();
                     chkSSL.Checked = dr["SSL"].ToString() == "Y";
                 }
             }
@@ -103,7 +103,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 return "Please Enter a Valid From Address";
             }
-            if (chkAuthentication.Checked && (txtUserName.Text.Trim() == "" || !int.TryParse(txtPort.Text, out port) || port <= 0 || port > 65535))
+            if ((chkAuthentication.Checked && txtUserName.Text.Trim() == "") || !int.TryParse(txtPort.Text, out port) || port <= 0 || port > 65535)
                 return "Please Enter the User Name and a Valid Port";
             try
             {
@@ -111,7 +111,7 @@ namespace SoldeVik.GPOAdmin_UI
                 bool auth = chkAuthentication.Checked;
                 dt.Rows.Add(txtServer.Text.Trim(), txtFrom.Text.Trim(), auth ? "Y" : "N",
                     auth ? Encryption.Encrypt(txtUserName.Text.Trim(), true) : "", auth ? Encryption.Encrypt(txtPassword.Text, true) : "",
-                    auth ? txtPort.Text.Trim() : "25", auth && chkSSL.Checked ? "Y" : "N");
+                    txtPort.Text.Trim(), auth && chkSSL.Checked ? "Y" : "N");
                 SMTPsettings settings = new SMTPsettings(AdDomain);
                 settings.SMTPsettings_Xml = dt;
                 // The writer only logs a failure, so the file is read back to tell.

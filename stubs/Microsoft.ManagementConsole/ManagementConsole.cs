@@ -41,6 +41,8 @@ namespace Microsoft.ManagementConsole
         public SmallImageList SmallImages { get; } = new SmallImageList();
         protected virtual void OnInitialize() { }
         internal void Initialize(ScopeNode primary) { primary.Attach(this); PrimaryNode = primary; OnInitialize(); }
+        internal event EventHandler NamespaceChanged; // the console redraws the snap-in's nodes
+        internal void Changed(ScopeNode node) { NamespaceChanged?.Invoke(node, EventArgs.Empty); }
     }
 
     public abstract class NamespaceExtension : SnapInBase { }
@@ -50,7 +52,8 @@ namespace Microsoft.ManagementConsole
         readonly ScopeNode owner;
         internal readonly List<ScopeNode> Items = new List<ScopeNode>();
         internal ScopeNodeCollection(ScopeNode owner) { this.owner = owner; }
-        public void Add(ScopeNode node) { Items.Add(node); node.Attach(owner.SnapIn); }
+        public void Add(ScopeNode node) { Items.Add(node); node.Attach(owner.SnapIn); owner.SnapIn?.Changed(owner); }
+        public void Clear() { Items.Clear(); owner.SnapIn?.Changed(owner); }
     }
 
     public class ScopeNode

@@ -1,5 +1,6 @@
 // Stands in for the Microsoft Management Console (mmc.exe) hosting GPMC: loads the snap-ins that extend GPMC's node, shows scope tree, views, actions and Refresh.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -19,6 +20,7 @@ class MmcConsole : Form
     readonly ToolStripButton refresh = new ToolStripButton("Refresh") { Enabled = false };
     readonly ToolStripStatusLabel status = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
     ScopeNode current;
+    bool rebinding;
 
     [STAThread]
     static void Main(string[] args) // args[0] (the .msc file) is ignored: GPMC's console is always built
@@ -39,7 +41,7 @@ class MmcConsole : Form
         var tools = new ToolStrip(); tools.Items.Add(refresh);
         refresh.Click += (s, e) => ShowNode(current, true);
         var strip = new StatusStrip(); strip.Items.Add(status);
-        tree.AfterSelect += (s, e) => ShowNode(e.Node.Tag as ScopeNode, false);
+        tree.AfterSelect += (s, e) => { if (!rebinding) ShowNode(e.Node.Tag as ScopeNode, false); };
         view.Controls.Add(bar);
         Controls.AddRange(new Control[] { view, new Splitter { Dock = DockStyle.Right }, actions, new Splitter(), tree, tools, strip });
     }
@@ -74,12 +76,34 @@ class MmcConsole : Form
                 catch (Exception ex) { Report(ex); }
                 int offset = tree.ImageList.Images.Count;
                 if (primary.SnapIn != null) foreach (var img in primary.SnapIn.SmallImages.Images) tree.ImageList.Images.Add(img);
-                foreach (var n in primary.Children.Items) domain.Nodes.Add(Build(n, offset));
+                var added = new List<TreeNode>();
+                Rebind(domain, primary, offset, added);
+                bool pending = false; // a rebuild of the snap-in's nodes is redrawn once, after the snap-in's own handler
+                if (primary.SnapIn != null) primary.SnapIn.NamespaceChanged += (s, e) => { if (!pending) { pending = true; BeginInvoke((MethodInvoker)(() => { pending = false; Rebind(domain, primary, offset, added); })); } };
             }
         }
         tree.ExpandAll();
         if (tree.ImageList.Images.Count == 0) tree.ImageList = null;
         if (domain.Nodes.Count > 0) tree.SelectedNode = domain.Nodes[0]; else if (found == 0) status.Text = "No snap-in extends " + GpmcNodeType;
+    }
+
+    // Replaces the snap-in's tree nodes with its current scope nodes and shows the node at the same place again (else its first).
+    void Rebind(TreeNode domain, ScopeNode primary, int offset, List<TreeNode> added)
+    {
+        string path = tree.SelectedNode?.FullPath;
+        rebinding = true;
+        foreach (var t in added) domain.Nodes.Remove(t);
+        added.Clear();
+        foreach (var n in primary.Children.Items) { var t = Build(n, offset); added.Add(t); domain.Nodes.Add(t); }
+        tree.ExpandAll();
+        rebinding = false;
+        if (path != null) tree.SelectedNode = Find(tree.Nodes, path) ?? (added.Count > 0 ? added[0] : domain);
+    }
+
+    static TreeNode Find(TreeNodeCollection nodes, string path)
+    {
+        foreach (TreeNode t in nodes) { var f = t.FullPath == path ? t : Find(t.Nodes, path); if (f != null) return f; }
+        return null;
     }
 
     TreeNode Build(ScopeNode n, int offset)

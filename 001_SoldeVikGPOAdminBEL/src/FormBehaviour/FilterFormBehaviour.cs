@@ -66,14 +66,14 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
            {
                // A Settings column is added here because only the settings-flag queries fill it.
                dtAllGpos.Columns.Add("Settings");
-               // This filter matches flags 2 or 3.
-               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=2)))");
+               // flags 1 (user settings disabled) or 3 (both disabled).
+               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=1)))");
            }
            else if (formType == AppConstants.FormType.COMPUTERSETTINGDISABLEDGPO)
            {
                dtAllGpos.Columns.Add("Settings");
-               // This filter matches flags 1 or 3.
-               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=1)))");
+               // flags 2 (computer settings disabled) or 3 (both disabled).
+               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=2)))");
            }
            else
            return dtAllGpos;

@@ -101,14 +101,14 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                     return dt;
                                 else if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)
                                 {
-                                    // CopyToDataTable throws "source contains no DataRows" when
-                                    // nothing matches; the catch treats that as expected, does not
-                                    // log it, and dt stays unfiltered.
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Approved + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'").CopyToDataTable<DataRow>();
+                                    // Executors see the approved requests and those whose execution failed.
+                                    DataRow[] drFiltered = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Approved + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'");
+                                    dt = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dt.Clone();
                                 }
                                 else if (WFConfiguration.Approve && WFConfiguration.isExecutorExists)
                                 {
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "'").CopyToDataTable<DataRow>();
+                                    DataRow[] drFiltered = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "'");
+                                    dt = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dt.Clone();
                                 }
                             }
                         }
@@ -140,7 +140,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 
                         noOfretries++;
                         // Blocks the calling thread for 5 seconds between attempts.
-                        Thread.Sleep(5000);
+                        if (!@readSuccess)
+                            Thread.Sleep(5000);
                     }
 
                 }

@@ -82,7 +82,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 
                                 if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)
                                 {
-                                    DataRow[] drFiltered = dtDeleteRequests.Select("RequestStatus='" + AppConstants.WorkFlowStatus.Requested.ToString() + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.Rejected.ToString() + "'");
+                                    DataRow[] drFiltered = dtDeleteRequests.Select("RequestStatus='" + AppConstants.WorkFlowStatus.Approved.ToString() + "' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed.ToString() + "'");
                                     // An empty Select gives an empty clone, because
                                     // CopyToDataTable throws when there are no rows.
                                     dtDeleteRequests = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dtDeleteRequests.Clone();
@@ -115,9 +115,9 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                         }
                         dynamiceWaitTime += 1;
 
-                        // The wait also runs after a success, so a successful read that does not
-                        // return early takes five more seconds.
-                        Thread.Sleep(5000); // To avoid busy validation.
+                        // Waits only between attempts on a busy file.
+                        if (!isDone)
+                            Thread.Sleep(5000); // To avoid busy validation.
                     }
 
                 }

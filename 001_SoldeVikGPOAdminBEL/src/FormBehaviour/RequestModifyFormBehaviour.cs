@@ -86,14 +86,14 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                     return dt;
                                 else if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)
                                 {
-                                    // CopyToDataTable throws when no row matches; that exception
-                                    // lands in the catch below, is logged and ends the loop,
-                                    // leaving dt as the unfiltered table.
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Approved + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'").CopyToDataTable<DataRow>();
+                                    // Executors see the approved requests and those whose execution failed.
+                                    DataRow[] drFiltered = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Approved + @"' OR RequestStatus='" + AppConstants.WorkFlowStatus.ExecutionFailed + "'");
+                                    dt = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dt.Clone();
                                 }
                                 else if (WFConfiguration.Approve && WFConfiguration.isExecutorExists)
                                 {
-                                    dt = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "'").CopyToDataTable<DataRow>();
+                                    DataRow[] drFiltered = dt.Select(@"RequestStatus='" + AppConstants.WorkFlowStatus.Requested + "'");
+                                    dt = drFiltered.Length > 0 ? drFiltered.CopyToDataTable() : dt.Clone();
                                 }
                             }
                         }
@@ -122,7 +122,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                         noOfretries++;
                         // Blocks the calling thread; when run on the UI thread the window stops
                         // responding during each wait.
-                        Thread.Sleep(5000);
+                        if (!@readSuccess)
+                            Thread.Sleep(5000);
                     }
                 }
                 catch (Exception exGetDtFromFile)

@@ -80,8 +80,8 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                         mailpassword = Encryption.Decrypt(dt.Rows[0]["SMTPPassword"].ToString(), true);
                         Username = Encryption.Decrypt(dt.Rows[0]["SMTPUserName"].ToString(), true);
                         conformSSL = dt.Rows[0]["SSL"].ToString() == "Y";
-                        intPortNo = Int32.Parse(dt.Rows[0]["PORTNO"].ToString());
                     }
+                    intPortNo = Int32.Parse(dt.Rows[0]["PORTNO"].ToString());
 
 
                     MailMessage MailMessageObj = new System.Net.Mail.MailMessage();
@@ -113,9 +113,9 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                                 smtpObj.DeliveryMethod = SmtpDeliveryMethod.Network;
                                 smtpObj.UseDefaultCredentials = true;
                                 smtpObj.Credentials = new System.Net.NetworkCredential(Username, mailpassword);
-                                smtpObj.Port = intPortNo;
                                 smtpObj.EnableSsl = conformSSL;
                             }
+                            smtpObj.Port = intPortNo;
                             smtpObj.Send(MailMessageObj);
                             System.Threading.Thread.Sleep(5000);
                             MailMessageObj.Dispose();

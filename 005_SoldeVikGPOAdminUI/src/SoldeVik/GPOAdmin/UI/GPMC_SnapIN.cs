@@ -95,6 +95,36 @@ namespace SoldeVik.GPOAdmin.UI
                 extensionRootNode.ActionsPaneItems.Add(pinAction);
 
                 extensionRootNode.EnabledStandardVerbs = StandardVerbs.None;
+                bindNameSpace();
+                fillMasterForm(extensionRootNode);
+                this.PrimaryNode.Children.Add(extensionRootNode);
+                snapIn = this;
+            }
+            catch (Exception ex)
+            {
+                LogError.Publish(ex);
+            }
+        }
+
+        private static GPMC_SnapIN snapIn;
+
+        /// <summary>
+        /// Rebuilds the scope tree for the connection and workflow role now saved (after Connect or
+        /// a workflow change); false when no snap-in is loaded.
+        /// </summary>
+        public static bool BindNameSpace()
+        {
+            if (snapIn == null)
+                return false;
+            snapIn.extensionRootNode.Children.Clear();
+            snapIn.bindNameSpace();
+            return true;
+        }
+
+        private void bindNameSpace()
+        {
+            try
+            {
                 ScopeNode sn1 = new ScopeNode();
                 createScopeNode(sn1, 2, "GPO Management");
                 extensionRootNode.Children.Add(sn1);
@@ -162,9 +192,6 @@ namespace SoldeVik.GPOAdmin.UI
                         sn1.Children.Add(sn11);
                     }
                 }
-
-                fillMasterForm(extensionRootNode);
-                this.PrimaryNode.Children.Add(extensionRootNode);
             }
             catch (Exception ex)
             {
@@ -199,6 +226,8 @@ namespace SoldeVik.GPOAdmin.UI
             {
                 Form_Doamin_Credentials cc = new Form_Doamin_Credentials();
                 cc.ShowDialog();
+                if (cc.isSubmitted)
+                    BindNameSpace();
 
             }
             catch (Exception ex)
