@@ -216,7 +216,7 @@ namespace SoldeVik.GPOAdmin.BEL
             }
         }
         /// <summary>
-        /// Returns who last changed GpoId's status. The result is empty if there is no record, or
+        /// Returns who holds GpoId checked out. The result is empty if it is not checked out, or
         /// the exception message on failure, and callers cannot tell these from a user name.
         /// </summary>
         public static string gpoCheckedOUTBy(string _xmlPath, string GpoId)
@@ -231,7 +231,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 {
                     rows = dsExisting.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + GpoId + "'");
                 }
-                if (rows != null && rows.Length > 0)
+                if (rows != null && rows.Length > 0 && rows[0]["Status"].ToString() == AppConstants.GPO_Checked_Status.CheckedOut.ToString())
                 {
                     return rows[0]["StatusChangedBy"].ToString();
                 }                              

@@ -110,7 +110,9 @@ namespace SoldeVik.GPOAdmin.BEL
             }
             catch (Exception ex)
             {
+                // The editor could not be run (e.g. no cmd.exe): the step after the editor still runs.
                 LogError.Publish(ex);
+                process_Exited(null, EventArgs.Empty);
             }
 
             Cursor.Current = Cursors.Default;

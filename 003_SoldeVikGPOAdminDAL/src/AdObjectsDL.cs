@@ -825,9 +825,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         // msWMI-Parm2.
                         dr[0] = result.GetDirectoryEntry().Properties["mswmi-id"].Value.ToString();
                         dr[1] = result.GetDirectoryEntry().Properties["mswmi-name"].Value.ToString();
-                        // If msWMI-Parm1 is missing, the whole filter is skipped by the outer
-                        // catch around this entry.
-                        dr[2] = result.GetDirectoryEntry().Properties["msWMI-Parm1"].Value.ToString();
+                        // A filter without msWMI-Parm1 (no description) gets an empty one.
+                        dr[2] = Convert.ToString(result.GetDirectoryEntry().Properties["msWMI-Parm1"].Value);
                         dr[3] = "";
                         try
                         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using GPMGMTLib;
 using SoldeVik.GPOAdmin.Common;
 
@@ -33,11 +34,11 @@ namespace SoldeVik.GPOAdmin.DAL
             GPMBackup gpobkp = backupDIR.GetBackup(gpoBKPID);
 
             // Import replaces the GPO's settings but not its links, which is why the links are
-            // rebuilt below.
+            // rebuilt below; OverallStatus throws when the import failed.
             gpobj.Import(0, gpobkp,
                          ref gmpErr,
                          ref gmpErrText,
-                         out gpmCancel);
+                         out gpmCancel).OverallStatus();
 
             List<string> linkedOus = new List<string>();
 
@@ -49,8 +50,6 @@ namespace SoldeVik.GPOAdmin.DAL
             dtLinks.Columns.Add("Path");
             try
             {
-                // A backup without OULinks.xml leaves the table empty, so the GPO ends up with no
-                // links after the old ones are removed.
                 dtLinks.ReadXml(bkpDir + "\\" + gpoBKPID + "\\" + @"OULinks.xml");
             }
             catch (Exception exc)
@@ -63,10 +62,13 @@ namespace SoldeVik.GPOAdmin.DAL
                 }
             }
 
-                // Existing links are removed before relinking, so that links not in the backup are
-                // not kept.
-                GpoADDL.RemoveGPOLink(objADDomain, gpoId);
-            GpoADDL.LinkGPOs(objADDomain, linkedOus, gpoId);
+                // Existing links are replaced by the backup's, so that links not in the backup are
+                // not kept; a backup without OULinks.xml leaves the links as they are.
+                if (File.Exists(bkpDir + "\\" + gpoBKPID + "\\" + @"OULinks.xml"))
+                {
+                    GpoADDL.RemoveGPOLink(objADDomain, gpoId);
+                    GpoADDL.LinkGPOs(objADDomain, linkedOus, gpoId);
+                }
 
             return "Successfully Restored";
         }

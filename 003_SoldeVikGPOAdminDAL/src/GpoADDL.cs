@@ -1926,7 +1926,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     DirectoryEntry entry = new DirectoryEntry("LDAP://" + objADDomain.DomainController
                         + "/CN="
-                        + dir.Split('\\').LastOrDefault()
+                        + Path.GetFileName(dir)
                         + ",CN=Policies,CN=System,"
                         + General.buildDCPath(objADDomain.DomainName), objADDomain.UserName, objADDomain.Password);
                     try
@@ -1939,7 +1939,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     catch (Exception)
                     {
                         DataRow dr = dtGPOS.NewRow();
-                        dr["ID"] = dir.Split('\\').LastOrDefault();
+                        dr["ID"] = Path.GetFileName(dir);
                         dr["PATH"] = dir;
                         dtGPOS.Rows.Add(dr);
                     }
@@ -2041,13 +2041,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     try
                     {
-                        GPMReportType requiredType = fileType == AppConstants.FileType.HTML ? GPMReportType.repHTML : GPMReportType.repXML;
-                        // The same report type is written twice, under both a .xml and a .html
-                        // name.
-                        item.GenerateReportToFile(requiredType, bkpLoc + AppConstants.ReportsFolderName +
+                        // Each file is written in the report type its extension names.
+                        item.GenerateReportToFile(GPMReportType.repXML, bkpLoc + AppConstants.ReportsFolderName +
                             @"\" + item.DisplayName + ".xml");
 
-                        item.GenerateReportToFile(requiredType, bkpLoc + AppConstants.ReportsFolderName +
+                        item.GenerateReportToFile(GPMReportType.repHTML, bkpLoc + AppConstants.ReportsFolderName +
                             @"\" + item.DisplayName + ".html");
                     }
                     catch (Exception)

@@ -72,6 +72,11 @@ namespace SoldeVik.GPOAdmin_UI
                             GpoADDL.deleteGPO(dom, copyId);
                         result = Gpo_Xml_BL.gpoCheckedStatus(dom.GlobalPath, Text(dRow, "GPO_ID"), AppConstants.GPO_Checked_Status.Available, "", "");
                         return Done(result, result == "", dRow, dom, "Undo Check Out", ref isLoadBack);
+                    case AppConstants.ContextMenuItemAction.Edit:
+                    case AppConstants.ContextMenuItemAction.CheckOut:
+                        // Another user's check-out is refused here; OpenCustomForms checks again under the file lock.
+                        string holder = Gpo_Xml_BL.gpoCheckedOUTBy(dom.GlobalPath, Text(dRow, "GPO_ID"));
+                        return holder == "" || string.Equals(holder, dom.UserName, StringComparison.OrdinalIgnoreCase) || string.Equals(holder, dom.ONLYDOMAINNAME + "\\" + dom.UserName, StringComparison.OrdinalIgnoreCase) ? "CUSTOMACTION" : "Checked Out By " + holder;
                     case AppConstants.ContextMenuItemAction.Copy:
                         MainFormBehaviour.pasteOption = Text(dRow, "GPO_ID");
                         return "";
@@ -79,8 +84,9 @@ namespace SoldeVik.GPOAdmin_UI
                         if (string.IsNullOrEmpty(MainFormBehaviour.pasteOption))
                             return "";
                         Dictionary<string, string> pasted = GpoADDL.createGPODuplicate(dom, MainFormBehaviour.pasteOption, "Copy of " + GpoADDL.getGpoNameById(dom, MainFormBehaviour.pasteOption));
-                        result = pasted == null ? "" : pasted.First().Key;
-                        return Done(result == "" ? "GPO could not be pasted" : "", result != "", dRow, dom, "Pasted Policy", ref isLoadBack);
+                        KeyValuePair<string, string> copy = pasted == null ? new KeyValuePair<string, string>("", "GPO could not be pasted") : pasted.First();
+                        result = copy.Key == "" ? copy.Value : copy.Value == "" ? "GPO Name Already Exists" : "";
+                        return Done(result, result == "", dRow, dom, "Pasted Policy", ref isLoadBack);
                     case AppConstants.ContextMenuItemAction.DeleteOrphanGPO:
                         if (!Confirm(Resources.CONFIRM_DELETE, Text(dRow, "PATH")))
                             return "";
@@ -121,13 +127,22 @@ namespace SoldeVik.GPOAdmin_UI
         {
             if (grid.SelectedRows.Count == 0 || !Confirm(Resources.CONFIRM_DELETE, grid.SelectedRows.Count + " GPO(s)"))
                 return;
+            string message = DeleteRows(objAdDomain, grid.SelectedRows.Cast<DataGridViewRow>().Select(row => ((DataRowView)row.DataBoundItem).Row).ToList(), isWfAdmin);
+            MessageBox.Show(message, Resources.ALERT_BOX_HEADER, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// Deletes (or requests the delete of) each row's GPO; returns the distinct messages.
+        /// </summary>
+        public static string DeleteRows(AD_Domain objAdDomain, List<DataRow> rows, bool isWfAdmin)
+        {
             AppConstants.LOADING loading = AppConstants.LOADING.None;
             List<string> messages = new List<string>();
-            foreach (DataGridViewRow row in grid.SelectedRows)
+            foreach (DataRow row in rows)
             {
                 try
                 {
-                    messages.Add(DeleteGpo(objAdDomain, ((DataRowView)row.DataBoundItem).Row, isWfAdmin, ref loading));
+                    messages.Add(DeleteGpo(objAdDomain, row, isWfAdmin, ref loading));
                 }
                 catch (Exception ex)
                 {
@@ -135,7 +150,7 @@ namespace SoldeVik.GPOAdmin_UI
                     messages.Add(ex.Message);
                 }
             }
-            MessageBox.Show(string.Join(Environment.NewLine, messages.Where(m => m != "").Distinct()), Resources.ALERT_BOX_HEADER, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return string.Join(Environment.NewLine, messages.Where(m => m != "").Distinct());
         }
 
         /// <summary>

@@ -1252,9 +1252,9 @@ namespace SoldeVik.GPOAdmin_UI
                     SearchType = AppConstants.GPO_Search.StringBased;
                 }
                 LoadGPOS();
-                // LoadGPOS runs synchronously here on the UI thread, unlike the worker path, and
-                // the result is bound directly.
-                grdMasterGpoControl.DataSource = dtGposonLoad;
+                // LoadGPOS runs synchronously here on the UI thread, unlike the worker path; the
+                // result is shown as a load shows it (columns, status icons, toolbar).
+                bgWorkerOnLoad_RunWorkerCompleted(this, null);
             }
             catch(Exception)
             {
@@ -1594,7 +1594,9 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                cmsRow_ItemClicked(sender, e);
+                // A top item with a drop-down (WorkFlow, Filters, ...) only opens it.
+                if (!(e.ClickedItem is ToolStripDropDownItem) || !((ToolStripDropDownItem)e.ClickedItem).HasDropDownItems)
+                    cmsRow_ItemClicked(sender, e);
             }
             catch (Exception ex)
             {

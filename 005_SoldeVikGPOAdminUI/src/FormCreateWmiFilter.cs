@@ -269,8 +269,7 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 TxtFilterName.Focus();
-                // Binding can raise RowEnter and fill the text boxes from the first row, so the
-                // selection is cleared afterwards to leave the form in create mode.
+                // The selection is cleared after binding to leave the form in create mode.
                 BindWmiFilters();
                 dataGridViewWmiFilter.ClearSelection();
             }
@@ -280,17 +279,18 @@ namespace SoldeVik.GPOAdmin_UI
         }
 
         /// <summary>
-        /// Fills the edit fields from the selected row by column position: GUID, name, description,
-        /// expression. This order must match the columns BindWmiFilters adds.
+        /// Fills the edit fields from the clicked row (CellClick, so binding never fills them) by
+        /// column position: GUID, name, description, expression. This order must match the columns
+        /// BindWmiFilters adds.
         /// </summary>
         private void dataGridViewWmiFilter_RowEnter(object sender, DataGridViewCellEventArgs e)
         {
-            if (dataGridViewWmiFilter.SelectedRows.Count > 0)
+            if (e.RowIndex >= 0)
             {
-                TxtWmi_ID.Text = dataGridViewWmiFilter.SelectedRows[0].Cells[0].Value.ToString().Replace("{", "").Replace("}", "");
-                TxtFilterName.Text = dataGridViewWmiFilter.SelectedRows[0].Cells[1].Value.ToString();
-                TxtFilterDescription.Text = dataGridViewWmiFilter.SelectedRows[0].Cells[2].Value.ToString();
-                TxtFilterExpression.Text = dataGridViewWmiFilter.SelectedRows[0].Cells[3].Value.ToString();
+                TxtWmi_ID.Text = dataGridViewWmiFilter.Rows[e.RowIndex].Cells[0].Value.ToString().Replace("{", "").Replace("}", "");
+                TxtFilterName.Text = dataGridViewWmiFilter.Rows[e.RowIndex].Cells[1].Value.ToString();
+                TxtFilterDescription.Text = dataGridViewWmiFilter.Rows[e.RowIndex].Cells[2].Value.ToString();
+                TxtFilterExpression.Text = dataGridViewWmiFilter.Rows[e.RowIndex].Cells[3].Value.ToString();
             }
         }
 
@@ -310,7 +310,7 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         this.Cursor = Cursors.WaitCursor;
 
-                        // TxtWmi_ID holds the filter from the last row entered, which is what gets
+                        // TxtWmi_ID holds the filter from the last row clicked, which is what gets
                         // removed.
                         string strScript = "Remove-GPWmiFilter -Guid '" + TxtWmi_ID.Text.Replace("'", "''") + "'";
                         Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript);

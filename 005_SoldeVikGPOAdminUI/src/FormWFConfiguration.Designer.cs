@@ -331,15 +331,15 @@ namespace SoldeVik.GPOAdmin_UI
         private System.Windows.Forms.PictureBox pictureBox1;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Button btnExecuters;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Button btnApprovers;
-        private System.Windows.Forms.CheckBox chkExecutor;
+        public System.Windows.Forms.CheckBox chkExecutor;
         private System.Windows.Forms.CheckBox chkApprover;
         private System.Windows.Forms.CheckBox chkReq;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Label label2;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Button btnSave;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Label label3;
-        private System.Windows.Forms.CheckBox chkWfDisabled;
+        public System.Windows.Forms.CheckBox chkWfDisabled;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Button btnSmtpSettings;
-        private System.Windows.Forms.CheckBox chkEmailNotification;
+        public System.Windows.Forms.CheckBox chkEmailNotification;
         private System.Windows.Forms.PictureBox pictureBox3;
     }
 }

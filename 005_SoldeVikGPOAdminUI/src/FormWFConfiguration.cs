@@ -109,66 +109,10 @@ namespace SoldeVik.GPOAdmin_UI
                 // written and the dialog stays open.
                 if (CheckPendingRequests())
                 {
-                    System.Data.DataTable dt = Table_Schemas.getWFConfig();
-                    // This reassignment discards the table from the line above; that empty schema
-                    // is fetched again below only when no stored row exists.
-                    dt = GPOAdmin.Common.WFConfig_XML.getWFConfigXML(AdDomain);
-                    // With a stored row, only its first row is updated; otherwise a new row is
-                    // built from the empty schema so the save always writes exactly one configured
-                    // row.
-                    if ((dt != null) && (dt.Rows != null) && (dt.Rows.Count > 0))
-                    {
-                        if (chkExecutor.Checked)
-                            dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString();
-                        else
-                            dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString();
-
-                        // WFEnabled is given the enum value itself, while EXECUTOR and
-                        // Notifications get strings; loading compares ToString() results in upper
-                        // case, so both forms read back the same.
-                        if (chkWfDisabled.Checked)
-                            dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disabled;
-                        else
-                            dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enabled;
-
-                        if (chkEmailNotification.Checked)
-                            dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.AVAILABLE.ToString();
-                        else
-                            dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString();
-
-
-                        dt.Rows[0]["Modified By"] = AdDomain.UserName;
-                        dt.Rows[0]["Modified Date"] = DateTime.Now;
-
-                    }
-                    else
-                    {
-                        dt = Table_Schemas.getWFConfig();
-                        System.Data.DataRow dr = dt.NewRow();
-                        if (chkExecutor.Checked)
-                            dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString();
-                        else
-                            dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString();
-
-                        if (chkWfDisabled.Checked)
-                            dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disabled;
-                        else
-                            dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enabled;
-
-                        if (chkEmailNotification.Checked)
-                            dr["Notifications"] = AppConstants.Email_Notifications_Enum.AVAILABLE.ToString();
-                        else
-                            dr["Notifications"] = AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString();
-                        dr["Modified By"] = AdDomain.UserName;
-                        dr["Modified Date"] = DateTime.Now;
-                        dt.Rows.Add(dr);
-                    }
-
                     // Set before the write so a caller can tell the dialog ended through Save
                     // rather than by being closed.
                     isSubmitted = true;
-                    // The message shown is whatever text setWFConfigXML returns for the write.
-                    MessageBox.Show(SoldeVik.GPOAdmin.Common.WFConfig_XML.setWFConfigXML(dt, AdDomain), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(SaveConfiguration(), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     Close();
                 }
 
@@ -176,6 +120,68 @@ namespace SoldeVik.GPOAdmin_UI
             catch (Exception ex)
             {
             }
+        }
+        /// <summary>
+        /// Writes the check boxes to GpoWFConfig.xml; returns the text setWFConfigXML gives for the write.
+        /// </summary>
+        public string SaveConfiguration()
+        {
+            System.Data.DataTable dt = Table_Schemas.getWFConfig();
+            // This reassignment discards the table from the line above; that empty schema
+            // is fetched again below only when no stored row exists.
+            dt = GPOAdmin.Common.WFConfig_XML.getWFConfigXML(AdDomain);
+            // With a stored row, only its first row is updated; otherwise a new row is
+            // built from the empty schema so the save always writes exactly one configured
+            // row.
+            if ((dt != null) && (dt.Rows != null) && (dt.Rows.Count > 0))
+            {
+                if (chkExecutor.Checked)
+                    dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString();
+                else
+                    dt.Rows[0]["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString();
+
+                // WFEnabled is given the enum value itself, while EXECUTOR and
+                // Notifications get strings; loading compares ToString() results in upper
+                // case, so both forms read back the same.
+                if (chkWfDisabled.Checked)
+                    dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disabled;
+                else
+                    dt.Rows[0]["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enabled;
+
+                if (chkEmailNotification.Checked)
+                    dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.AVAILABLE.ToString();
+                else
+                    dt.Rows[0]["Notifications"] = AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString();
+
+
+                dt.Rows[0]["Modified By"] = AdDomain.UserName;
+                dt.Rows[0]["Modified Date"] = DateTime.Now;
+
+            }
+            else
+            {
+                dt = Table_Schemas.getWFConfig();
+                System.Data.DataRow dr = dt.NewRow();
+                if (chkExecutor.Checked)
+                    dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_AVAL.ToString();
+                else
+                    dr["EXECUTOR"] = AppConstants.GPO_WF_EXECUTOR.EXECUTOR_UNAVAL.ToString();
+
+                if (chkWfDisabled.Checked)
+                    dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Disabled;
+                else
+                    dr["WFEnabled"] = AppConstants.GPO_WF_Disabled.Enabled;
+
+                if (chkEmailNotification.Checked)
+                    dr["Notifications"] = AppConstants.Email_Notifications_Enum.AVAILABLE.ToString();
+                else
+                    dr["Notifications"] = AppConstants.Email_Notifications_Enum.NOTAVAILABLE.ToString();
+                dr["Modified By"] = AdDomain.UserName;
+                dr["Modified Date"] = DateTime.Now;
+                dt.Rows.Add(dr);
+            }
+
+            return SoldeVik.GPOAdmin.Common.WFConfig_XML.setWFConfigXML(dt, AdDomain);
         }
         private bool CheckPendingRequests()
         {

@@ -397,6 +397,13 @@ namespace SoldeVik.GPOAdmin_UI
                         browser.DocumentStream = stream;
                         splitContainer1.Panel2.Controls.Clear();
                         splitContainer1.Panel2.Controls.Add(browser);
+                        if (Report.noEngine)
+                        {
+                            // Where WebBrowser cannot render (Mono), the report's text is shown over it.
+                            TextBox text = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Text = Report.PlainText(htmlText) };
+                            splitContainer1.Panel2.Controls.Add(text);
+                            text.BringToFront();
+                        }
                         // Back and Export become visible only while a report is displayed, and are
                         // hidden again by the Back item.
                         toolStripMenuTop.Items[toolStripMenuTop.Items.Count - 1].Visible = true;
@@ -415,12 +422,13 @@ namespace SoldeVik.GPOAdmin_UI
                         if (type != AppConstants.FORM_TYPES.RESTORE_DELETED)
                         {
                             Audits = new Audit();
-                            Audits.IntelligentBackupAgent(AdDomain, _Parent.MasterGridSelectedID, _Parent.MasterGridSelectedGPOName, "GPO Restored", AdDomain.UserName);
 
-                            // Every selected backup is restored, but only the message from the
-                            // last one survives in strMessage and is shown.
+                            // Every selected backup is restored, each after an audit snapshot of
+                            // its own GPO (columns Gpo Name and GPO ID), but only the message from
+                            // the last one survives in strMessage and is shown.
                             for (int row = 0; row < grdVersionControl2.SelectedRows.Count; row++)
                             {
+                                Audits.IntelligentBackupAgent(AdDomain, grdVersionControl2.SelectedRows[row].Cells[5].Value.ToString(), grdVersionControl2.SelectedRows[row].Cells[1].Value.ToString(), "GPO Restored", AdDomain.UserName);
                                 strMessage = GpoADDL.RestoreBackupGPO(grdVersionControl2.SelectedRows[row].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
                             }
                         }

@@ -41,7 +41,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.tabDelegation = new System.Windows.Forms.TabPage();
             this.tabVersions = new System.Windows.Forms.TabPage();
             this.tabStatus = new System.Windows.Forms.TabPage();
-            this.pnlStatus = new System.Windows.Forms.FlowLayoutPanel();
+            this.pnlStatus = new System.Windows.Forms.Panel();
             this.splitContainer1.Panel1.SuspendLayout();
             this.splitContainer1.Panel2.SuspendLayout();
             this.splitContainer1.SuspendLayout();
@@ -268,6 +268,6 @@ namespace SoldeVik.GPOAdmin_UI
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Button gpM_Button1;
         private System.Windows.Forms.TabPage tabLink;
         private System.Windows.Forms.TabPage tabStatus;
-        private System.Windows.Forms.FlowLayoutPanel pnlStatus;
+        private System.Windows.Forms.Panel pnlStatus;
     }
 }

@@ -89,16 +89,14 @@ namespace SoldeVik.GPOAdmin_UI
             if (!_Parent.Locked)
             {
                 // Filtering
-                var panel = new FlowLayoutPanel { Dock = DockStyle.Fill };
+                var panel = new Panel { Dock = DockStyle.Fill };
                 // Each form is embedded as a borderless child control. With TopLevel false it can
-                // sit inside a panel, and its heights are trimmed to leave room for the tab
-                // header.
+                // sit inside a panel, and it fills the tab page so its button bar stays in view.
                 var filter = new FormSecurityFilter(_Parent)
                 {
                     TopLevel = false,
                     FormBorderStyle = FormBorderStyle.None,
-                    Width = Width,
-                    Height = (Height - 40),
+                    Dock = DockStyle.Fill,
                     Visible = true
                 };
                 // Its close or cancel buttons are hidden because the host window owns closing.
@@ -108,13 +106,12 @@ namespace SoldeVik.GPOAdmin_UI
                 tabFiltering.Controls.Add(panel);
 
                 // Link
-                var panelLink = new FlowLayoutPanel { Dock = DockStyle.Fill };
+                var panelLink = new Panel { Dock = DockStyle.Fill };
                 var link = new GPOLink(_Parent)
                 {
                     TopLevel = false,
                     FormBorderStyle = FormBorderStyle.None,
-                    Width = Width,
-                    Height = (Height - 40),
+                    Dock = DockStyle.Fill,
                     Visible = true
                 };
                 link.btnClose.Visible = false;
@@ -123,13 +120,12 @@ namespace SoldeVik.GPOAdmin_UI
                 tabLink.Controls.Add(panelLink);
 
                 // Permission
-                var panel1 = new FlowLayoutPanel { Dock = DockStyle.Fill };
+                var panel1 = new Panel { Dock = DockStyle.Fill };
                 var permission = new GPOPermissions(_Parent)
                 {
                     TopLevel = false,
                     FormBorderStyle = FormBorderStyle.None,
-                    Width = Width,
-                    Height = (Height - 40),
+                    Dock = DockStyle.Fill,
                     Visible = true
                 };
                 permission.btnCancel.Visible = false;
@@ -141,15 +137,14 @@ namespace SoldeVik.GPOAdmin_UI
                 tabDelegation.Controls.Add(panel1);
 
                 // Versions
-                var panel2 = new FlowLayoutPanel { Dock = DockStyle.Fill };
+                var panel2 = new Panel { Dock = DockStyle.Fill };
                 // The grid is sized explicitly to fit the tab page. Visible and Show are set after
                 // sizing.
                 var version = new History(_Parent, false)
                 {
                     TopLevel = false,
                     FormBorderStyle = FormBorderStyle.None,
-                    Width = Width,
-                    Height = Height,
+                    Dock = DockStyle.Fill,
                     TopMost = true
                 };
                 version.setGridViewSize(400, 770);
@@ -163,13 +158,11 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         TopLevel = false,
                         FormBorderStyle = FormBorderStyle.None,
-                        Width = (Width - 20),
-                        Height = (Height - 90),
+                        Dock = DockStyle.Fill,
                         Visible = true
                 };
                 form.Show();
-                // Replication status goes into the designer's panel rather than a new one, so that
-                // panel's bottom margin applies.
+                // Replication status goes into the designer's panel rather than a new one.
                 pnlStatus.Controls.Add(form);
             }
             else

@@ -71,6 +71,7 @@ namespace SoldeVik.GPOAdmin_UI
         public void setGridViewSize(int height, int width)
         {
             grdHistory.Dock = DockStyle.None;
+            grdHistory.Width++; grdHistory.Width--;
             grdHistory.Size = new System.Drawing.Size(width, height);
         }
 

@@ -102,10 +102,12 @@ namespace SoldeVik.GPOAdmin_UI
                                     // The workflow requests file is opened with FileShare.None and
                                     // used as a cross-process lock. While this stream is open, no
                                     // other console can read or change checkout state. A second
-                                    // instance fails here with a "being used by another process"
-                                    // IOException and goes to the retry logic in the catch block.
-                                    using (FileStream fs = new FileStream(actionParameter.Domain.GlobalPath + AppConstants.wfRequestsGlobalPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                                    // instance fails here with a sharing violation and goes to
+                                    // the retry logic in the catch block. A missing file is created empty.
+                                    using (FileStream fs = new FileStream(actionParameter.Domain.GlobalPath + AppConstants.wfRequestsGlobalPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
                                     {
+                                        if (fs.Length == 0)
+                                            Table_Schemas.getWF_GPORequests().WriteXml(fs);
                                         // isdone is set as soon as the lock is held. An exception
                                         // thrown after this point therefore ends the loop instead
                                         // of retrying. Only isComplete shows that the checkout
@@ -120,11 +122,10 @@ namespace SoldeVik.GPOAdmin_UI
                                             // would otherwise end the string literal.
                                             dr1 = gpo_app_ds.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + dRow["GPO_ID"].ToString().Replace("'", "''") + "'");
                                         }
-                                        // A status row with a non-empty StatusChangedBy and a
-                                        // status other than Available means the policy is
-                                        // already checked out. An Available row is treated as
-                                        // free, so a new copy is made.
-                                        if (dr1 != null && dr1.Length > 0 && dr1[0]["StatusChangedBy"].ToString() != "" && dr1[0]["Status"].ToString() != AppConstants.GPO_Checked_Status.Available.ToString())
+                                        // A status row with a non-empty StatusChangedBy and the
+                                        // CheckedOut status means the policy is already checked
+                                        // out. Any other row is treated as free, so a new copy is made.
+                                        if (dr1 != null && dr1.Length > 0 && dr1[0]["StatusChangedBy"].ToString() != "" && dr1[0]["Status"].ToString() == AppConstants.GPO_Checked_Status.CheckedOut.ToString())
                                         {
 
                                             if (dr1[0]["StatusChangedBy"].ToString().ToUpper() == actionParameter.Domain.UserName.ToUpper() || dr1[0]["StatusChangedBy"].ToString().ToUpper() == actionParameter.Domain.ONLYDOMAINNAME.ToUpper() + "\\" + actionParameter.Domain.UserName.ToUpper())
@@ -163,14 +164,14 @@ namespace SoldeVik.GPOAdmin_UI
                                             // key is the new copy's GUID. An empty key means
                                             // creation failed, and the value holds the message to
                                             // show.
-                                            if (dc.ToList()[0].Key != "")
+                                            if (dc != null && dc.ToList()[0].Key != "")
                                             {
                                                 copyguid = dc.ToList()[0].Key;
                                             }
                                             else
                                             {
                                                 fs.Close();
-                                                MessageBox.Show(dc.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                MessageBox.Show(dc == null ? "The copy of the GPO could not be created" : dc.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                 // This break leaves the while loop, not the switch.
                                                 // isComplete stays false, so the step at line 150
                                                 // stops the action before editing starts.
@@ -189,12 +190,13 @@ namespace SoldeVik.GPOAdmin_UI
                                 {
                                     LogError.Publish("Exception in customFormAcion" + ex.Message);
                                     LogError.Publish(ex.Message);
-                                    // A sharing violation is retried every 5 seconds. timer
-                                    // reaches 5 after five sleeps, so the sixth failed attempt,
-                                    // about 25 seconds in, gives up with the busy message.
-                                    if (ex.Message.ToLower().Contains("because it is being used by another process") && timer > 4)
+                                    // A sharing violation (.NET and Mono wordings) is retried every
+                                    // 5 seconds and gives up with the busy message on the sixth
+                                    // failed attempt; any other error gives up at once.
+                                    bool busy = ex.Message.ToLower().Contains("because it is being used by another process") || ex.Message.ToLower().Contains("sharing violation");
+                                    if (!busy || timer > 4)
                                     {
-                                        MessageBox.Show("System is busy. Please try after sometime");
+                                        MessageBox.Show(busy ? "System is busy. Please try after sometime" : ex.Message);
                                         break;
                                     }
                                     timer++;
@@ -308,9 +310,10 @@ namespace SoldeVik.GPOAdmin_UI
                             bkp.ShowDialog();
                         }
                         break;
+                    case AppConstants.ContextMenuItemAction.RestoreAllFromBackup:
                     case AppConstants.ContextMenuItemAction.RestoreFromBackup:
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.RESTOREFROMBACKUP);
+                            Form_Import fMigration = new Form_Import(gridselItems, action == AppConstants.ContextMenuItemAction.RestoreFromBackup ? AppConstants.FORM_TYPES.RESTOREFROMBACKUP : AppConstants.FORM_TYPES.RESTOREALLFROMBACKUP);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
@@ -376,6 +379,7 @@ namespace SoldeVik.GPOAdmin_UI
                             else
                             {
                                 template.ShowDialog();
+                                isLoadBack = AppConstants.LOADING.Partial;
                             }
                         }
                         break;
@@ -383,6 +387,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             Form_Templates template = new Form_Templates(gridselItems);
                             template.ShowDialog();
+                            isLoadBack = AppConstants.LOADING.Partial;
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.CompareWithLive:
@@ -740,8 +745,16 @@ namespace SoldeVik.GPOAdmin_UI
         {
             ProgressForm newFrm = new ProgressForm(data.ToString());
             newFrm.StartPosition = FormStartPosition.CenterParent;
-            newFrm.ShowDialog();
-            newFrm.Refresh();
+            try
+            {
+                newFrm.ShowDialog();
+                newFrm.Refresh();
+            }
+            finally
+            {
+                // The owner ends this thread with Abort; the form goes with it.
+                newFrm.Dispose();
+            }
         }
 
         /// <summary>

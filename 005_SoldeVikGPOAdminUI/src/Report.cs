@@ -43,7 +43,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// Mono's WebBrowser has no rendering engine and keeps no document, so there the report is
         /// shown as plain text instead.
         /// </summary>
-        private static readonly bool noEngine = Type.GetType("Mono.Runtime") != null;
+        internal static readonly bool noEngine = Type.GetType("Mono.Runtime") != null;
 
         /// <summary>
         /// Loads htmlText into the browser (or the plain-text view where the browser cannot show it).

@@ -21,12 +21,12 @@ namespace SoldeVik.GPOAdmin_UI
         private Controls.GPM_Label lblVald;
         private Controls.GPM_Button btnCancel;
         private Controls.GPM_Button btnOk;
-        private DateTimePicker calTime;
-        private DateTimePicker calScheduleDate;        
+        public DateTimePicker calTime;
+        public DateTimePicker calScheduleDate;        
         private Controls.GPM_Label label1;
         private Controls.GPM_Label label2;
         private Controls.GPM_Label label3;
-        private Controls.GPM_TextBox txtComments;
+        public Controls.GPM_TextBox txtComments;
 
 
         MasterGridSelectedItems parent;
@@ -220,8 +220,21 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            string message = ScheduleRequest();
+            if (message != "")
+                MessageBox.Show(message);
+        }
+
+        /// <summary>
+        /// Moves the request to GpoWFScheduleRequests.xml as Scheduled at the chosen date and time
+        /// (the service runs it then); returns the message for the user ("" = none).
+        /// </summary>
+        public string ScheduleRequest()
+        {
+            string message = "";
             try
             {
+                RequestComments.comment = txtComments.Text.Trim();
                 lblVald.Text = "";
                 DataSet dsTable = new DataSet();
                 dsTable = Table_Schemas.getWF_GPORequests();
@@ -376,7 +389,7 @@ namespace SoldeVik.GPOAdmin_UI
                             XmlHelper.WriteXml(GpoAuditDs, WFConfiguration.AuditLogPath + file);
 
                             Close();
-                            MessageBox.Show("Scheduled Successfully");
+                            message = "Scheduled Successfully";
                             }
                         }
                         catch (Exception ex)
@@ -384,7 +397,7 @@ namespace SoldeVik.GPOAdmin_UI
                            LogError.Publish(ex.Message);
                             if ((ex.Message.ToLower().Contains("because it is being used by another process")) && counttry > 4)
                             {
-                                MessageBox.Show("System is busy. Please try after sometime");
+                                message = "System is busy. Please try after sometime";
                                 break;
                             }
                             else if (!ex.Message.ToLower().Contains("because it is being used by another process"))
@@ -404,10 +417,10 @@ namespace SoldeVik.GPOAdmin_UI
             }
             catch (Exception Ex)
             {
-                MessageBox.Show(Ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                message = Ex.Message;
                 LogError.Publish(Ex);
             }
-
+            return message;
         }
         private bool ValidateDate()
         {

@@ -76,7 +76,9 @@ namespace System.DirectoryServices
                 {
                     if (string.IsNullOrEmpty(password)) throw new LdapException("Invalid Credentials", LdapException.INVALID_CREDENTIALS, null);
                     if (domain == "") domain = DomainOf(RootDse(lc, "defaultNamingContext"));
-                    // ADSI binds a bare logon name as that account of the server's domain
+                    // ADSI binds a bare logon name as that account of the server's domain, and a DNS prefix as user@domain
+                    int slash = user.IndexOf('\\');
+                    if (slash > 0 && user.Substring(0, slash).Contains(".")) user = user.Substring(slash + 1) + "@" + user.Substring(0, slash);
                     lc.Bind(3, user.IndexOfAny(new[] { '\\', '@', '=' }) >= 0 ? user : user + "@" + domain, password);
                 }
             }

@@ -11,7 +11,7 @@ using SoldeVik.Logger;
 
 namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 {
-    class ScheduleGPOFormBehaviour : CommonFormBehaviour, IFormBehaviour
+    public class ScheduleGPOFormBehaviour : CommonFormBehaviour, IFormBehaviour
     {
         public string FormTitle
         {

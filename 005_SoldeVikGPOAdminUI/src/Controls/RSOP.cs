@@ -17,6 +17,8 @@ namespace SoldeVik.GPOAdmin_UI.Controls
     {
         private FormAdObjectPicker frmComputerPicker;
         private FormAdObjectPicker frmUserPicker;
+        // The two diffed reports last shown (Mono's WebBrowser keeps no document to read them back from).
+        public string left1 = string.Empty, right1 = string.Empty;
 
         public RSOP()
         {
@@ -200,13 +202,13 @@ namespace SoldeVik.GPOAdmin_UI.Controls
 
                     //Preparing HTML and diffs to the both side of the UI
                     HtmlDiff left = new HtmlDiff(paneTwo, paneOne, "red");
-                    string left1 = left.Build();
+                    left1 = left.Build();
 
                     // The two diffs take the same reports in opposite order, so each browser gets
                     // a view built against the other side's report. Both are built only after both
                     // fetches succeed.
                     HtmlDiff right = new HtmlDiff(paneOne, paneTwo, "red");
-                    string right1 = right.Build();
+                    right1 = right.Build();
 
                     MemoryStream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(left1));
                     webBrowser1.DocumentStream = stream;
@@ -217,8 +219,11 @@ namespace SoldeVik.GPOAdmin_UI.Controls
                     // show it.
                     splitContainer1.Panel2Collapsed = false;
                     this.Height = 777;
-                    webBrowser1.Document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
-                    webBrowser2.Document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
+                    if (webBrowser1.Document != null && webBrowser2.Document != null) // none under Mono
+                    {
+                        webBrowser1.Document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
+                        webBrowser2.Document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
+                    }
                 }
             }
             catch (Exception ex)

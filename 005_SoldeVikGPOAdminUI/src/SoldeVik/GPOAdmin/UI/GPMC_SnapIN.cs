@@ -50,7 +50,7 @@ namespace SoldeVik.GPOAdmin.UI
             catch (Exception ex)
             {
                 LogError.Publish(ex.Message);
-                
+                isTrialValid = false;
             }
         }
         /// <summary>
