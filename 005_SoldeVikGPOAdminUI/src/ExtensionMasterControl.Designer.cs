@@ -720,6 +720,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.tsmiHelp.Image = global::SoldeVik.GPOAdmin_UI.Properties.Resources.Help_icon;
             this.tsmiHelp.Name = "tsmiHelp";
             this.tsmiHelp.Size = new System.Drawing.Size(28, 26);
+            this.tsmiHelp.Text = "";
             // 
             // pictureBox1
             // 
@@ -1064,6 +1065,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.grdMasterGpoControl.DefaultCellStyle = dataGridViewCellStyle2;
             this.grdMasterGpoControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.grdMasterGpoControl.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
+            this.grdMasterGpoControl.ReadOnly = true;
             this.grdMasterGpoControl.GridColor = System.Drawing.Color.White;
             this.grdMasterGpoControl.Location = new System.Drawing.Point(1, 1);
             this.grdMasterGpoControl.Margin = new System.Windows.Forms.Padding(1);

@@ -80,6 +80,10 @@ namespace SoldeVik.GPOAdmin_UI
                 tsCreate.DropDownItemClicked += new ToolStripItemClickedEventHandler(cmsRow_ItemClicked);
                 tsmiHome.Click += new EventHandler(tsmiHome_Click);
                 tsmiHelp.Click += new EventHandler(tsmiHelp_Click);
+                // Mono raises no ItemClicked for toolbar items shown in the overflow, only their Click.
+                if (Type.GetType("Mono.Runtime") != null)
+                    foreach (ToolStripItem item in toolStrip2.Items)
+                        item.Click += (s, a) => { if (((ToolStripItem)s).IsOnOverflow) toolStrip2_ItemClicked(toolStrip2, new ToolStripItemClickedEventArgs((ToolStripItem)s)); };
                 dynamicMenuContents();
                 // The initial load starts here, after menus are built but before the hover-close
                 // handlers are attached.
@@ -151,8 +155,11 @@ namespace SoldeVik.GPOAdmin_UI
                 tsmiCategorize.DropDownItems.Add("OU Linked GPOs");
                 tsmiCategorize.DropDownItems.Add("Computer Settings Disabled GPOs");
                 tsmiCategorize.DropDownItems.Add("User Settings Disabled GPOs");
+                tsmiCategorize.DropDownItems.Add(AppConstants.AdvanceSearch);
 
                 MenuStripTop.CanOverflow = true;
+                // Mono shows no overflow button, so there the menu also takes the logo's room.
+                splitContainer3.Panel2Collapsed = Type.GetType("Mono.Runtime") != null;
                 tsmiHelp.Overflow = ToolStripItemOverflow.AsNeeded;
                 tsOther.Overflow = ToolStripItemOverflow.AsNeeded;
                 tsmiConfiguration.Overflow = ToolStripItemOverflow.AsNeeded;

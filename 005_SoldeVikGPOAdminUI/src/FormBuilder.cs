@@ -11,10 +11,14 @@ namespace SoldeVik.GPOAdmin_UI
     /// </summary>
     internal static class FormBuilder
     {
+        // One font for every dialog: a font of its own could be finalized before its closed dialog,
+        // whose finalizer then lays out text boxes with it (a fatal GDI+ error under Mono).
+        static readonly Font DialogFont = new Font("Tahoma", 8.25f);
+
         internal static void Dialog(Form form, string title, int width, int height, bool sizable = false)
         {
             form.Text = title;
-            form.Font = new Font("Tahoma", 8.25f);
+            form.Font = DialogFont;
             form.ClientSize = new Size(width, height);
             form.StartPosition = FormStartPosition.CenterParent;
             form.FormBorderStyle = sizable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;

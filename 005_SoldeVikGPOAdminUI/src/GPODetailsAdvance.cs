@@ -164,6 +164,9 @@ namespace SoldeVik.GPOAdmin_UI
                 form.Show();
                 // Replication status goes into the designer's panel rather than a new one.
                 pnlStatus.Controls.Add(form);
+                // Mono's ShowDialog disables every open form, the embedded ones too; once shown
+                // they are enabled again.
+                Shown += (s, e) => filter.Enabled = link.Enabled = permission.Enabled = version.Enabled = form.Enabled = true;
             }
             else
             {

@@ -355,6 +355,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             FormGpoComments gpocomments = new FormGpoComments(gridselItems);
                             gpocomments.ShowDialog();
+                            isLoadBack = AppConstants.LOADING.Partial;
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.CREATEGPO:

@@ -26,6 +26,7 @@ namespace SoldeVik.GPOAdmin_UI
         private void InitializeComponent()
         {
             FormBuilder.Dialog(this, "GPO Report", 900, 600, true);
+            StartPosition = FormStartPosition.CenterScreen;
             webBrowser1 = new WebBrowser { Dock = DockStyle.Fill, AllowWebBrowserDrop = false };
             txtReport = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, TabStop = false, ScrollBars = ScrollBars.Both, WordWrap = false, Visible = false };
             Controls.Add(webBrowser1);

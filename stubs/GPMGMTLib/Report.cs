@@ -52,6 +52,12 @@ namespace GPMGMTLib
                     s.Owner = sd.Owner == null ? "" : d.SidName(sd.Owner.Value)[1];
                 }
                 catch (Exception) { }
+                try
+                {
+                    foreach (var l in XDocument.Load(Dir.Sub(b.Folder, "gpreport.xml")).Root.Elements("LinksTo"))
+                        s.Links.Add(((string)l.Element("SOMName"), (string)l.Element("SOMPath"), (string)l.Element("Enabled") == "true", (string)l.Element("NoOverride") == "true"));
+                }
+                catch (Exception) { }
                 return s;
             }
         }

@@ -109,7 +109,7 @@ class MmcConsole : Form
     TreeNode Build(ScopeNode n, int offset)
     {
         var t = new TreeNode(n.DisplayName) { Tag = n };
-        t.ImageIndex = t.SelectedImageIndex = offset + n.ImageIndex < tree.ImageList.Images.Count ? offset + n.ImageIndex : -2;
+        t.ImageIndex = t.SelectedImageIndex = tree.ImageList != null && offset + n.ImageIndex < tree.ImageList.Images.Count ? offset + n.ImageIndex : -2;
         foreach (var c in n.Children.Items) t.Nodes.Add(Build(c, offset));
         return t;
     }

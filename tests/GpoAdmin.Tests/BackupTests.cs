@@ -55,10 +55,17 @@ namespace GpoAdmin.Tests
             gpoId = GpoADDL.createGPO(domain, name);
             Assert.StartsWith("{", gpoId);
             SetPasswordLength(value);
+            NewOu(false);
+            Assert.Equal("", GpoADDL.LinkGPOs(domain, new List<string> { ou }, gpoId));
+        }
+
+        private void NewOu(bool blocked)
+        {
             DirectoryEntry entry = new DirectoryEntry("LDAP://dc1/DC=corp,DC=test", domain.UserName, domain.Password).Children.Add("OU=" + name, "organizationalUnit");
+            if (blocked)
+                entry.Properties["gPOptions"].Value = "1";
             entry.CommitChanges();
             ou = "OU=" + name + ",DC=corp,DC=test";
-            Assert.Equal("", GpoADDL.LinkGPOs(domain, new List<string> { ou }, gpoId));
         }
 
         private void SetPasswordLength(string value)
@@ -159,6 +166,19 @@ namespace GpoAdmin.Tests
             ContextMenuActionHandler.PerformAction(AppConstants.ContextMenuItemAction.DeleteSchedule, new ContextMenuItemActionParameter { FormType = AppConstants.FormType.ScheduledBackups, Domain = domain }, row, out loading);
 
             Assert.Empty(XmlHelper.ReadXml(AppConstants.localSettingsXml2, Table_Schemas.GPO_APP_SETTINGS_LOCAL()).Rows);
+        }
+
+        [Fact]
+        public void BlockedInheritanceReportListsTheOu()
+        {
+            NewOu(true);
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "Distinguished Name", "Path", "Inheritance Blocked", "When Created", "When Changed" })
+                dt.Columns.Add(c);
+
+            dt = AdObjectsDL.getGPOBlockedInheritanceOU(domain, dt);
+
+            Assert.Equal("Yes", dt.Rows.Cast<DataRow>().Single(r => r["Distinguished Name"].ToString() == ou)["Inheritance Blocked"]);
         }
 
         [Theory]

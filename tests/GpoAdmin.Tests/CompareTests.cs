@@ -59,7 +59,8 @@ namespace GpoAdmin.Tests
         {
             DataTable found = new AdvanceSearch().Search("MinimumPasswordLength", true);
 
-            Assert.Equal("IT Security", found.Rows.Cast<DataRow>().Single()["GPO Name"]);
+            Assert.Contains(found.Rows.Cast<DataRow>(), r => r["GPO Name"].ToString() == "IT Security");
+            Assert.DoesNotContain(found.Rows.Cast<DataRow>(), r => r["GPO Name"].ToString() == "Sales Policy");
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.Common;
@@ -47,12 +48,21 @@ namespace GpoAdmin.Tests
             string ou = "OU=IT,DC=corp,DC=test", id = Gpo("Unlinked Policy").MasterGridSelectedID;
             Assert.Contains(link.tvContainers.Nodes.Cast<TreeNode>(), n => n.Name == "DC=corp,DC=test");
 
-            Assert.Equal("GPO Linked Successfully", link.LinkTo(new List<string> { ou }));
-            Assert.Contains(id.ToUpper(), DalTests.GPLink(domain, ou).ToUpper());
-            DataTable links = (DataTable)link.grdLinks.DataSource;
-            Assert.Contains(links.Rows.Cast<DataRow>(), r => r["Path"].ToString() == ou);
+            try
+            {
+                Assert.Equal("GPO Linked Successfully", link.LinkTo(new List<string> { ou }));
+                Assert.Contains(id.ToUpper(), DalTests.GPLink(domain, ou).ToUpper());
+                DataTable links = (DataTable)link.grdLinks.DataSource;
+                Assert.Contains(links.Rows.Cast<DataRow>(), r => r["Path"].ToString() == ou);
 
-            link.UnlinkFrom(new List<string> { ou });
+                Assert.Equal("Link Updated Successfully", link.SetLinkOption(ou, true, null));
+                Assert.Contains(id.ToUpper() + ",CN=POLICIES,CN=SYSTEM,DC=CORP,DC=TEST;2]", DalTests.GPLink(domain, ou).ToUpper());
+                Assert.True(Convert.ToBoolean(((DataTable)link.grdLinks.DataSource).Select("Path='" + ou + "'").Single()["Enforced"]));
+            }
+            finally
+            {
+                link.UnlinkFrom(new List<string> { ou });
+            }
             Assert.DoesNotContain(id.ToUpper(), DalTests.GPLink(domain, ou).ToUpper());
         }
 
@@ -88,16 +98,40 @@ namespace GpoAdmin.Tests
             Assert.Equal("mail-pw", new SMTPConfiguration().txtPassword.Text);
         }
 
-        [Fact]
-        public void WmiFilterAttachedAndDetached()
+        private static object Call(object o, string method, params object[] args)
         {
-            FormFilters filters = new FormFilters(AppConstants.FORM_TYPES.WMIFILTER, Gpo("Sales Policy"));
-            DataRow wmi = filters.dtWMI.Select("FilterName='Workstations Only'").Single();
+            try { return o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
 
-            Assert.Equal("Applied successfully", filters.AttachFilter(wmi["GUID"].ToString()));
-            Assert.Equal("Workstations Only", filters.CurrentFilter());
-            filters.AttachFilter("none");
-            Assert.Equal("None", filters.CurrentFilter());
+        [Fact]
+        public void WmiFilterCreatedEditedAttachedAndDeleted()
+        {
+            string name = "DialogTest " + Guid.NewGuid().ToString("N").Substring(0, 8), id = null;
+            FormCreateWmiFilter form = new FormCreateWmiFilter { adDomain = domain };
+            FormFilters filters = new FormFilters(AppConstants.FORM_TYPES.WMIFILTER, Gpo("Unlinked Policy"));
+            try
+            {
+                Call(form, "ExecutePowerShellScript", "New-GPWmiFilter -Name '" + name + "' -Expression 'SELECT * FROM Win32_ComputerSystem' -Description 'made'");
+                Call(form, "FormCreateWmiFilter_Load", null, EventArgs.Empty);
+                DataGridView grid = (DataGridView)typeof(FormCreateWmiFilter).GetField("dataGridViewWmiFilter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == name).Index;
+                Call(form, "dataGridViewWmiFilter_RowEnter", grid, new DataGridViewCellEventArgs(1, row));
+                id = ((TextBox)typeof(FormCreateWmiFilter).GetField("TxtWmi_ID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text;
+                Assert.Equal(grid.Rows[row].Cells[0].Value.ToString(), "{" + id + "}");
+
+                Call(form, "ExecutePowerShellScript", "Set-GPWmiFilter -Guid '" + id + "' -Name '" + name + " edited' -Expression 'SELECT * FROM Win32_ComputerSystem' -Description 'edited'");
+                Assert.Equal("Applied successfully", filters.AttachFilter("{" + id + "}"));
+                Assert.Equal(name + " edited", filters.CurrentFilter());
+                filters.AttachFilter("none");
+                Assert.Equal("None", filters.CurrentFilter());
+            }
+            finally
+            {
+                if (id != null) Call(form, "ExecutePowerShellScript", "Remove-GPWmiFilter -Guid '" + id + "'");
+            }
+            Assert.Empty(AdObjectsDL.getWMIObjects(domain, filters.dtWMI.Clone()).Select("FilterName LIKE '" + name + "*'"));
+            Assert.Contains("was not found", Assert.ThrowsAny<Exception>(() => Call(form, "ExecutePowerShellScript", "Remove-GPWmiFilter -Guid '" + id + "'")).Message);
         }
 
         [Fact]
@@ -114,14 +148,16 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
-        public void PermissionGrantedShowsAndIsRemoved()
+        public void ApplyPermissionGrantedToAGroupShowsAndIsRemoved()
         {
             GPOPermissions permissions = new GPOPermissions(Gpo("Unlinked Policy"));
 
-            Assert.Equal("Permission Applied Successfully", permissions.GrantPermission(new List<string> { "approver1" }, "permGPORead", false));
-            Assert.Equal("permGPORead", permissions.dtPermissions.Select("NAME='approver1'").Single()["PERMISSION"].ToString());
-            permissions.RemovePermission(new List<string> { "approver1" });
-            Assert.Empty(permissions.dtPermissions.Select("NAME='approver1'"));
+            string group = AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString();
+
+            Assert.Equal("Permission Applied Successfully", permissions.GrantPermission(new List<string> { group }, "permGPOApply", false));
+            Assert.Equal("permGPOApply", permissions.dtPermissions.Select("NAME='" + group + "'").Single()["PERMISSION"].ToString());
+            permissions.RemovePermission(new List<string> { group });
+            Assert.Empty(permissions.dtPermissions.Select("NAME='" + group + "'"));
         }
 
         [Fact]

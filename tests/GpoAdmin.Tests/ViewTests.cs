@@ -167,13 +167,27 @@ namespace GpoAdmin.Tests
 
             Assert.Equal(new[] { "Sales Policy" }, Search(panel, 0, "sales"));
             Assert.Equal(new[] { "IT Security" }, Search(panel, 1, "MinimumPasswordLength"));
+            Assert.True(Load("No Such View").Enabled);
+        }
+
+        [Fact]
+        public void CloakedRowGivesAdminsUnCloakAndKeepsViewForUsers()
+        {
+            DataTable grid = Table_Schemas.getShowAllGPO_Schema();
+            DataRow row = grid.Rows.Add(Id("Sales Policy"), "Sales Policy", "Available", "No", "YES");
+            Func<bool, string[]> menu = admin => CustomContextMenu.customContextMenuMain(row, admin, true).Select(m => m.ItemText).ToArray();
+
+            Assert.Contains("UnCloak", menu(true));
+            Assert.DoesNotContain("Cloak", menu(true));
+            Assert.Contains("View", menu(false));
+            Assert.DoesNotContain("UnCloak", menu(false));
         }
 
         // The panel as the console shows it, once its background load has ended.
         private ExtensionMasterControl Load(string view)
         {
             ExtensionMasterControl panel = new ExtensionMasterControl(view);
-            while (!panel.Enabled)
+            for (int wait = 0; wait < 1200 && !panel.Enabled; wait++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
