@@ -27,7 +27,7 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 string useDomArgs = "  /Domain:" + objAdDomain.DomainName + " /dc:" + objAdDomain.DomainController + "  ";
 
-                string args = "  /C  cscript CreateXMLFromEnvironment.wsf " + templatePath + "\\\"" + templateName + "\".xml /TemplatePath:" + templatePath + useDomArgs;
+                string args = "  /C  cscript CreateXMLFromEnvironment.wsf " + templatePath + "\"\\" + templateName + ".xml\" /TemplatePath:" + templatePath + useDomArgs;
 
                 LogError.Publish("Step 21: args" + args);
 
@@ -56,7 +56,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 LogError.Publish("Step 41: after the startProcess method");
 
                 string argsOverload = "";
-                argsOverload = "/C cscript CreateMigrationTable.wsf " + templatePath + "\\\"" + AppConstants.migrationTableName + "\" /Domain:" + objAdDomain.DomainName + " /AllGPOs /Overwrite ";
+                argsOverload = "/C cscript CreateMigrationTable.wsf " + templatePath + "\"\\" + AppConstants.migrationTableName + "\" /Domain:" + objAdDomain.DomainName + " /AllGPOs /Overwrite ";
                 argsOverload = EscapeCmdMetacharacters(argsOverload);
 
                 LogError.Publish("Step 42: args:::  " + argsOverload);
@@ -84,14 +84,14 @@ namespace SoldeVik.GPOAdmin.BEL
                 scriptProc.StartInfo.FileName = "cmd.exe";
                 LogError.Publish("Import step 25: cmd.exe");
                 templateName = StripQuotes(templateName);
-                string args = "/C cscript CreateEnvironmentFromXML.wsf /xml:" + tempoaltePath + "\\\"" + templateName + "\" /Domain:" + objAdDomain.DomainName + "  /dc:" + objAdDomain.DomainController;
+                string args = "/C cscript CreateEnvironmentFromXML.wsf /xml:" + tempoaltePath + "\"\\" + templateName + "\" /Domain:" + objAdDomain.DomainName + "  /dc:" + objAdDomain.DomainController;
                 LogError.Publish("Import step 25: args path : " + args);
 
                 LogError.Publish("Import step 26: Check the path exist  :  " + templatePath + "\\" + AppConstants.migrationTableName);
                 if (File.Exists(templatePath + "\\" + AppConstants.migrationTableName))
                 {
                     LogError.Publish("Import step 27: path exist : " + templatePath + "\\" + AppConstants.migrationTableName);
-                    args = args + " /MigrationTable:" + tempoaltePath + "\\" + AppConstants.migrationTableName + " ";
+                    args = args + " /MigrationTable:" + tempoaltePath + "\"\\" + AppConstants.migrationTableName + "\" ";
                     LogError.Publish("Import step 28: args overload : " + args);
                 }
                 LogError.Publish("Import step 29: ExcludePerms : " + ExcludePerms);

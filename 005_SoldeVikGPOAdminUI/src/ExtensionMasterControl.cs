@@ -1119,9 +1119,9 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             try
                             {
-                                if (IS_WF_Admin)
+                                if (IS_WF_Admin && _nodeType == AppConstants.FormType.MyRequests)
                                 {
-                                    // For workflow admins, a Requested row becomes Reject
+                                    // For workflow admins in My Requests, a Requested row becomes Reject
                                     // when its GPO is checked out with a copy, and Delete Request
                                     // otherwise. An Approved row becomes Delete Request. Any other
                                     // status keeps the behaviour's own menu.

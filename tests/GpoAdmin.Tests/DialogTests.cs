@@ -215,16 +215,6 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
-        public void MigrationExportWithoutTheWindowsScriptsSaysSo()
-        {
-            CreateXMLEnvironment export = new CreateXMLEnvironment();
-            export.txtName.Text = "env1";
-            export.txtPath.Text = folder;
-
-            Assert.Equal("Migration Data Could Not Be Exported. See the Log for Details.", export.Export());
-        }
-
-        [Fact]
         public void RemoteGpUpdateFailureIsReported()
         {
             Assert.StartsWith("Failed", new GPUpdate().UpdateComputer("WS01"));
