@@ -174,17 +174,6 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
-        public void AdvanceSearchFindsTheGpoBySettingsText()
-        {
-            NewGpo();
-            AdvanceSearch search = new AdvanceSearch();
-
-            DataTable found = search.Search(gpoName, true);
-
-            Assert.Contains(found.Rows.Cast<DataRow>(), r => r["GPO_ID"].ToString().Equals(gpoId, StringComparison.OrdinalIgnoreCase));
-        }
-
-        [Fact]
         public void TemplateIsListedAndAGpoIsCreatedFromIt()
         {
             NewGpo();

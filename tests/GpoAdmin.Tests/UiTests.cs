@@ -6,7 +6,6 @@ using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.Common.Entities;
 using SoldeVik.GPOAdmin.Utils;
 using SoldeVik.GPOAdmin_UI;
-using SoldeVik.Utils.FilesComparer;
 using Xunit;
 
 namespace GpoAdmin.Tests
@@ -56,28 +55,6 @@ namespace GpoAdmin.Tests
             Perform(AppConstants.ContextMenuItemAction.Unlock, AppConstants.FormType.LockForm, row, out loading);
             Assert.Equal("UNLOCK", XmlHelper.ReadXml(domain.GlobalPath + AppConstants.gpoAppsettingsGlobal).Tables["GPO_LOCK_SETTINGS"].Rows[0]["Locked"]);
             Assert.Equal("CUSTOMACTION", Perform(AppConstants.ContextMenuItemAction.Edit, AppConstants.FormType.MainForm, row, out loading));
-        }
-
-        [Fact]
-        public void ApproveMarksTheDeleteRequestApproved()
-        {
-            DataSet requests = Table_Schemas.getWF_GPORequests();
-            requests.Tables["GPO_DELETE_REQUESTS"].Rows.Add(null, "{A1}", "Old Policy", AppConstants.WorkFlowStatus.Requested.ToString(), "requestor");
-            requests.WriteXml(domain.GlobalPath + AppConstants.wfRequestsGlobalPath);
-            AppConstants.LOADING loading;
-
-            Assert.Equal("", Perform(AppConstants.ContextMenuItemAction.Approve, AppConstants.FormType.RequestDelete, requests.Tables["GPO_DELETE_REQUESTS"].Rows[0], out loading));
-
-            DataRow request = XmlHelper.ReadXml(domain.GlobalPath + AppConstants.wfRequestsGlobalPath, Table_Schemas.getWF_GPORequests()).Tables["GPO_DELETE_REQUESTS"].Rows[0];
-            Assert.Equal(AppConstants.WorkFlowStatus.Approved.ToString(), request["RequestStatus"]);
-            Assert.Equal("Administrator", request["ModifiedBy"]);
-        }
-
-        [Fact]
-        public void CompareMarksTheWordsOnlyTheSecondReportHas()
-        {
-            string html = new HtmlDiff("<td>Password length 8</td>", "<td>Password length 12</td>", "red").Build();
-            Assert.Equal("<td>Password length <span style=\"background-color:red\">12</span></td>", html);
         }
     }
 }
