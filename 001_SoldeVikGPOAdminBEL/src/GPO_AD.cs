@@ -386,7 +386,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     DataSet gpoappsettings = Table_Schemas.GPO_APP_SETTINGS("1");
 
                     // If the settings file is missing, the empty schema is used, so every GPO
-                    // shows as unlocked with Ok status.
+                    // shows as unlocked with Available status.
                     if (File.Exists(_gpoAppSettingsPath))
                     {
                         gpoappsettings = XmlHelper.ReadXml(_gpoAppSettingsPath);

@@ -83,8 +83,8 @@ namespace SoldeVik.GPOAdmin.BEL
 
         /// <summary>
         /// Puts the settings of the checked-out copy into the live GPO, then deletes the copy and
-        /// checks the GPO in. The copy is backed up together with the live GPO's links, so the
-        /// import keeps the links the GPO has.
+        /// checks the GPO in. The copy's backup holds no OULinks.xml, so the import leaves the
+        /// GPO's links (and their enforcement) as they are.
         /// </summary>
         private bool modifyGPO(AD_Domain objADDomain, string gpoId, string copyId, string gpoName)
         {
@@ -97,9 +97,6 @@ namespace SoldeVik.GPOAdmin.BEL
                     LogError.Publish("Scheduled modify of " + gpoName + " failed: copy " + copyId + " not found");
                     return false;
                 }
-                DataTable dtLinks = Table_Schemas.GPO_LINKS();
-                GpoADDL.searchGPOLinks(objADDomain, dtLinks, gpoId);
-                dtLinks.WriteXml(bkpDir + "\\" + backupId + "\\OULinks.xml");
                 string result = GPO_AD.ImportGpoSettings(gpoId, backupId, objADDomain, bkpDir);
                 if (result != "Successfully Restored")
                 {

@@ -713,7 +713,7 @@ namespace SoldeVik.GPOAdmin_UI
                             bgWorkerOnLoad.RunWorkerAsync();
                         }
                         // rowIndex comes from the last processed row. It is reapplied only when
-                        // the grid still has rows.
+                        // the grid still has that row.
                         if (rowIndex != -1 && grdMasterGpoControl.Rows.Count > rowIndex)
                         {
                             this.grdMasterGpoControl.Rows[rowIndex].Selected = true;

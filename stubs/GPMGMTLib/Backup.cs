@@ -12,7 +12,6 @@ namespace GPMGMTLib
 {
     public interface IGPMBackupDir
     {
-        string BackupDirectory { get; }
         GPMBackup GetBackup(string bstrID);
         GPMBackupCollection SearchBackups(IGPMSearchCriteria pIGPMSearchCriteria);
     }
@@ -20,7 +19,7 @@ namespace GPMGMTLib
     public class GPMBackupDir : IGPMBackupDir
     {
         internal GPMBackupDir(string dir) { BackupDirectory = dir; }
-        public string BackupDirectory { get; }
+        internal string BackupDirectory { get; }
 
         public GPMBackup GetBackup(string bstrID)
         {
@@ -38,13 +37,12 @@ namespace GPMGMTLib
             foreach (var (p, op, v) in GPMSearchCriteria.Of(pIGPMSearchCriteria).Items)
             {
                 string s = v as string ?? "";
-                bool neg = op == GPMSearchOperation.opNotContains || op == GPMSearchOperation.opNotEquals;
+                bool neg = op == GPMSearchOperation.opNotContains;
                 bool contains = op == GPMSearchOperation.opContains || op == GPMSearchOperation.opNotContains;
                 Func<string, bool> m = x => neg != (contains ? (x ?? "").IndexOf(s, StringComparison.OrdinalIgnoreCase) >= 0 : string.Equals(x, s, StringComparison.OrdinalIgnoreCase));
                 if (p == GPMSearchProperty.gpoID) { s = v == null ? "\0" : "{" + s.Trim().Trim('{', '}') + "}"; r = r.Where(b => m(b.GPOID)).ToList(); }
                 else if (p == GPMSearchProperty.gpoDisplayName) r = r.Where(b => m(b.GPODisplayName)).ToList();
-                else if (p == GPMSearchProperty.gpoDomain) r = r.Where(b => m(b.GPODomain)).ToList();
-                else if (p == GPMSearchProperty.backupMostRecent) { if (!(v is bool t) || t) r = r.GroupBy(b => b.GPOID.ToUpperInvariant()).Select(g => g.OrderByDescending(b => b.Timestamp).First()).ToList(); }
+                else if (p == GPMSearchProperty.gpmSearchPropertyBackupMostRecent) { if (!(v is bool t) || t) r = r.GroupBy(b => b.GPOID.ToUpperInvariant()).Select(g => g.OrderByDescending(b => b.Timestamp).First()).ToList(); }
                 else throw Dir.Fail("The search property " + p + " is not supported for backups");
             }
             return new GPMBackupCollection(r.OrderBy(b => b.Timestamp));
@@ -54,15 +52,8 @@ namespace GPMGMTLib
     public interface IGPMBackup
     {
         string ID { get; }
-        string GPOID { get; }
-        string GPODomain { get; }
-        string GPODisplayName { get; }
-        DateTime Timestamp { get; }
-        string Comment { get; }
-        string BackupDir { get; }
         void Delete();
         GPMResult GenerateReport(GPMReportType gpmReportType, ref object pvarGPMProgress, ref object pvarGPMCancel);
-        GPMResult GenerateReportToFile(GPMReportType gpmReportType, string bstrTargetFilePath);
     }
 
     public class GPMBackup : IGPMBackup
@@ -101,13 +92,6 @@ namespace GPMGMTLib
             var saved = Dir.Sub(Folder, "gpreport.xml");
             if (gpmReportType == GPMReportType.repXML && File.Exists(saved)) return new GPMResult(File.ReadAllText(saved));
             return new GPMResult(Report.Build(Report.State.Of(this), gpmReportType));
-        }
-
-        public GPMResult GenerateReportToFile(GPMReportType gpmReportType, string bstrTargetFilePath)
-        {
-            object p = null, c = null;
-            File.WriteAllText(Dir.Local(bstrTargetFilePath), (string)GenerateReport(gpmReportType, ref p, ref c).Result, System.Text.Encoding.Unicode);
-            return new GPMResult(null);
         }
     }
 

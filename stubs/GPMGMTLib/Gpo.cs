@@ -10,15 +10,12 @@ namespace GPMGMTLib
 {
     public interface IGPMDomain
     {
-        string DomainController { get; }
-        string Domain { get; }
         GPMGPO CreateGPO();
         GPMGPO GetGPO(string bstrGuid);
         GPMGPOCollection SearchGPOs(IGPMSearchCriteria pIGPMSearchCriteria);
         GPMResult RestoreGPO(IGPMBackup pIGPMBackup, int lDCFlags, ref object pvarGPMProgress, ref object pvarGPMCancel);
         GPMSOM GetSOM(string bstrPath);
         GPMSOMCollection SearchSOMs(IGPMSearchCriteria pIGPMSearchCriteria);
-        GPMWMIFilter GetWMIFilter(string bstrPath);
     }
 
     public class GPMDomain : IGPMDomain
@@ -26,7 +23,6 @@ namespace GPMGMTLib
         internal readonly Dir D;
         internal GPMDomain(Dir d) { D = d; }
         internal string PoliciesDN => "CN=Policies,CN=System," + D.DN;
-        public string DomainController => D.Host;
         public string Domain => D.Domain;
 
         public GPMGPO CreateGPO() => Create("{" + Guid.NewGuid().ToString().ToUpperInvariant() + "}");
@@ -65,12 +61,8 @@ namespace GPMGMTLib
                 if (p == GPMSearchProperty.gpoID) term = s == null ? "(!(objectClass=*))" : "(name={" + Dir.Esc(s.Trim().Trim('{', '}')) + "})";
                 else if (p == GPMSearchProperty.gpoDisplayName)
                     term = op == GPMSearchOperation.opContains || op == GPMSearchOperation.opNotContains ? "(displayName=*" + Dir.Esc(s) + "*)" : "(displayName=" + Dir.Esc(s) + ")";
-                else if (p == GPMSearchProperty.gpoWMIFilter) term = "(gPCWQLFilter=*" + Dir.Esc((v as GPMWMIFilter)?.Path ?? s) + "*)";
-                else if (p == GPMSearchProperty.gpoComputerExtensions) term = "(gPCMachineExtensionNames=*" + Dir.Esc(s) + "*)";
-                else if (p == GPMSearchProperty.gpoUserExtensions) term = "(gPCUserExtensionNames=*" + Dir.Esc(s) + "*)";
-                else if (p == GPMSearchProperty.gpoDomain) continue;
                 else throw Dir.Fail("The search property " + p + " is not supported for GPOs");
-                f.Append(op == GPMSearchOperation.opNotContains || op == GPMSearchOperation.opNotEquals ? "(!" + term + ")" : term);
+                f.Append(op == GPMSearchOperation.opNotContains ? "(!" + term + ")" : term);
             }
             f.Append(")");
             return new GPMGPOCollection(D.Search(PoliciesDN, LdapConnection.SCOPE_ONE, f.ToString(), GPMGPO.Attrs)
@@ -131,9 +123,7 @@ namespace GPMGMTLib
         string DisplayName { get; set; }
         string Path { get; }
         string ID { get; }
-        string DomainName { get; }
         DateTime CreationTime { get; }
-        DateTime ModificationTime { get; }
         int UserDSVersionNumber { get; }
         int ComputerDSVersionNumber { get; }
         int UserSysvolVersionNumber { get; }
@@ -143,13 +133,11 @@ namespace GPMGMTLib
         void SetUserEnabled(bool vbEnabled);
         void SetComputerEnabled(bool vbEnabled);
         GPMWMIFilter GetWMIFilter();
-        void SetWMIFilter(IGPMWMIFilter pIGPMWMIFilter);
         GPMSecurityInfo GetSecurityInfo();
         void SetSecurityInfo(IGPMSecurityInfo pSecurityInfo);
         object GetSecurityDescriptor(int lFlags);
         void Delete();
         GPMResult Backup(string bstrBackupDir, string bstrComment, ref object pvarGPMProgress, ref object pvarGPMCancel);
-        GPMResult Import(int lFlags, IGPMBackup pIGPMBackup, ref object pvarMigrationTable, ref object pvarGPMProgress, out object pvarGPMCancel);
         GPMResult GenerateReport(GPMReportType gpmReportType, ref object pvarGPMProgress, ref object pvarGPMCancel);
         GPMResult GenerateReportToFile(GPMReportType gpmReportType, string bstrTargetFilePath);
     }
@@ -180,7 +168,7 @@ namespace GPMGMTLib
             }
         }
         public DateTime CreationTime => Dir.Time(A("whenCreated"));
-        public DateTime ModificationTime => Dir.Time(A("whenChanged"));
+        internal DateTime ModificationTime => Dir.Time(A("whenChanged"));
         internal int Version => Dir.Int(E, "versionNumber");
         internal int Flags => Dir.Int(E, "flags");
         internal string Gpt => Dir.Local(A("gPCFileSysPath") ?? "\\\\" + D.Domain + "\\SysVol\\" + D.Domain + "\\Policies\\" + ID);

@@ -12,8 +12,6 @@ namespace GPMGMTLib
 {
     public interface IGPMRSOP
     {
-        GPMRSOPMode Mode { get; }
-        string Namespace { get; }
         int LoggingFlags { get; set; }
         string LoggingComputer { get; set; }
         string LoggingUser { get; set; }
@@ -21,19 +19,15 @@ namespace GPMGMTLib
         string PlanningComputer { get; set; }
         string PlanningUser { get; set; }
         string PlanningComputerSOM { get; set; }
-        string PlanningUserSOM { get; set; }
         string PlanningDomainController { get; set; }
         void CreateQueryResults();
-        void ReleaseQueryResults();
         GPMResult GenerateReport(GPMReportType gpmReportType, ref object pvarGPMProgress, ref object pvarGPMCancel);
-        GPMResult GenerateReportToFile(GPMReportType gpmReportType, string bstrTargetFilePath);
     }
 
     public class GPMRSOP : IGPMRSOP
     {
         internal GPMRSOP(GPMRSOPMode mode) { Mode = mode; }
-        public GPMRSOPMode Mode { get; }
-        public string Namespace => "";
+        internal GPMRSOPMode Mode { get; }
         public int LoggingFlags { get; set; }
         public string LoggingComputer { get; set; }
         public string LoggingUser { get; set; }
@@ -41,14 +35,11 @@ namespace GPMGMTLib
         public string PlanningComputer { get; set; }
         public string PlanningUser { get; set; }
         public string PlanningComputerSOM { get; set; }
-        public string PlanningUserSOM { get; set; }
         public string PlanningDomainController { get; set; }
 
         class Side { public string Who, Som; public List<(GPMGPO gpo, string som)> Applied = new List<(GPMGPO, string)>(); public List<(string name, string reason)> Denied = new List<(string, string)>(); }
         Side comp, user;
         GPMDomain dom;
-
-        public void ReleaseQueryResults() { comp = user = null; }
 
         public void CreateQueryResults()
         {
@@ -57,7 +48,7 @@ namespace GPMGMTLib
             dom = new GPMDomain(Dir.Get(null, plan ? PlanningDomainController : null));
             string c = plan ? PlanningComputer : LoggingComputer, u = plan ? PlanningUser : LoggingUser;
             comp = string.IsNullOrEmpty(c) || (flags & 0x10000) != 0 && !plan ? null : Eval(c, true, plan ? PlanningComputerSOM : null);
-            user = string.IsNullOrEmpty(u) || (flags & 0x20000) != 0 && !plan ? null : Eval(u, false, plan ? PlanningUserSOM : null);
+            user = string.IsNullOrEmpty(u) || (flags & 0x20000) != 0 && !plan ? null : Eval(u, false, null);
             if (comp == null && user == null) throw new COMException("Neither a computer nor a user was given for the resultant set of policy");
         }
 
@@ -120,13 +111,6 @@ namespace GPMGMTLib
             foreach (var (t, side, s) in new[] { ("Computer Configuration", "Machine", comp), ("User Configuration", "User", user) }.Where(x => x.Item3 != null))
                 foreach (var a in s.Applied) sb.Append(Report.SettingsHtml(new Report.State { Gpt = a.gpo.Gpt }, t + " - " + a.gpo.DisplayName, side, true));
             return new GPMResult(sb.Append("</body></html>").ToString());
-        }
-
-        public GPMResult GenerateReportToFile(GPMReportType gpmReportType, string bstrTargetFilePath)
-        {
-            object p = null, c = null;
-            System.IO.File.WriteAllText(Dir.Local(bstrTargetFilePath), (string)GenerateReport(gpmReportType, ref p, ref c).Result, Encoding.Unicode);
-            return new GPMResult(null);
         }
     }
 }

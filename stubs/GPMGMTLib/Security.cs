@@ -8,8 +8,7 @@ using System.Security.Principal;
 
 namespace GPMGMTLib
 {
-    public interface IGPMTrustee { string TrusteeSid { get; } string TrusteeName { get; } string TrusteeDomain { get; } int TrusteeType { get; } }
-    public class GPMTrustee : IGPMTrustee
+    public class GPMTrustee
     {
         internal GPMTrustee(Dir d, string sid)
         {
@@ -25,26 +24,19 @@ namespace GPMGMTLib
         public int TrusteeType { get; }
     }
 
-    public interface IGPMPermission { bool Inherited { get; } bool Inheritable { get; } bool Denied { get; } GPMPermissionType Permission { get; } GPMTrustee Trustee { get; } }
+    public interface IGPMPermission { bool Inherited { get; } GPMPermissionType Permission { get; } GPMTrustee Trustee { get; } }
     public class GPMPermission : IGPMPermission
     {
         internal List<GenericAce> Original;
         internal GPMPermission(GPMTrustee t, GPMPermissionType p, bool inherited, bool inheritable) { Trustee = t; Permission = p; Inherited = inherited; Inheritable = inheritable; }
         public bool Inherited { get; }
         public bool Inheritable { get; }
-        public bool Denied => false;
         public GPMPermissionType Permission { get; }
         public GPMTrustee Trustee { get; }
         internal bool Same(IGPMPermission o) => o.Trustee.TrusteeSid == Trustee.TrusteeSid && o.Permission == Permission && o.Inherited == Inherited;
     }
 
-    public interface IGPMSecurityInfo : IEnumerable
-    {
-        int Count { get; }
-        object this[int index] { get; }
-        void Add(IGPMPermission pPerm);
-        void Remove(IGPMPermission pPerm);
-    }
+    public interface IGPMSecurityInfo : IEnumerable { }
 
     public class GPMSecurityInfo : IGPMSecurityInfo
     {
@@ -58,8 +50,6 @@ namespace GPMGMTLib
         readonly List<GPMPermission> added = new List<GPMPermission>(), removed = new List<GPMPermission>();
         string source;
 
-        public int Count => perms.Count;
-        public object this[int index] => perms[index - 1];
         public IEnumerator GetEnumerator() => perms.ToList().GetEnumerator();
 
         public void Add(IGPMPermission pPerm)

@@ -9,10 +9,8 @@ namespace GPMGMTLib
 {
     public interface IGPMSOM
     {
-        bool GPOInheritanceBlocked { get; set; }
         string Name { get; }
         string Path { get; }
-        int Type { get; }
         GPMGPOLink CreateGPOLink(int lLinkPos, IGPMGPO pGPO);
         GPMGPOLinksCollection GetGPOLinks();
         GPMSecurityInfo GetSecurityInfo();
@@ -75,11 +73,8 @@ namespace GPMGMTLib
     public interface IGPMGPOLink
     {
         string GPOID { get; }
-        string GPODomain { get; }
         bool Enabled { get; set; }
         bool Enforced { get; set; }
-        int SOMLinkOrder { get; }
-        GPMSOM SOM { get; }
         void Delete();
     }
 
@@ -88,9 +83,7 @@ namespace GPMGMTLib
         readonly GPMSOM som;
         internal GPMGPOLink(GPMSOM s, string guid, int order) { som = s; GPOID = guid; SOMLinkOrder = order; }
         public string GPOID { get; }
-        public string GPODomain => som.Dom.D.Domain;
         public int SOMLinkOrder { get; }
-        public GPMSOM SOM => som;
         int Opt => som.Read().FirstOrDefault(x => x.guid == GPOID).opt;
         void Change(Func<int, int> f)
         {

@@ -9,17 +9,14 @@ namespace GPMGMTLib
 {
     public enum GPMSearchProperty
     {
-        gpoPermissions = 0, gpoEffectivePermissions = 1, gpoDisplayName = 2, gpoWMIFilter = 3, gpoID = 4, gpoComputerExtensions = 5,
-        gpoUserExtensions = 6, somLinks = 7, gpoDomain = 8, backupMostRecent = 9,
-        gpmSearchPropertyGPOID = 4, gpmSearchPropertyBackupMostRecent = 9
+        gpoDisplayName = 2, gpoID = 4, somLinks = 7, gpmSearchPropertyGPOID = 4, gpmSearchPropertyBackupMostRecent = 9
     }
-    public enum GPMSearchOperation { opEquals = 0, opContains = 1, opNotContains = 2, opNotEquals = 3, gpmEquals = 0 }
+    public enum GPMSearchOperation { opEquals = 0, opContains = 1, opNotContains = 2, gpmEquals = 0 }
     public enum GPMReportType { repXML = 0, repHTML = 1, gpmReportXML = 0, gpmReportHTML = 1 }
-    public enum GPMRSOPMode { rsopUnknown = 0, rsopPlanning = 1, rsopLogging = 2 }
+    public enum GPMRSOPMode { rsopPlanning = 1, rsopLogging = 2 }
     public enum GPMPermissionType
     {
         permGPOApply = 0x10000, permGPORead = 0x10100, permGPOEdit = 0x10101, permGPOEditSecurityAndDelete = 0x10102, permGPOCustom = 0x10103,
-        permWMIFilterEdit = 0x20000, permWMIFilterFullControl = 0x20001, permWMIFilterCustom = 0x20002,
         permSOMLink = 0x1C0000, permSOMLogging = 0x180100, permSOMPlanning = 0x180200, permSOMWMICreate = 0x100300,
         permSOMWMIFullControl = 0x100301, permSOMGPOCreate = 0x100400
     }
@@ -83,7 +80,7 @@ namespace GPMGMTLib
         public int RsopLoggingNoUser => 0x20000;
     }
 
-    public interface IGPMSearchCriteria { void Add(GPMSearchProperty searchProperty, GPMSearchOperation searchOperation, object varValue); }
+    public interface IGPMSearchCriteria { }
     public class GPMSearchCriteria : IGPMSearchCriteria
     {
         internal readonly List<(GPMSearchProperty p, GPMSearchOperation op, object v)> Items = new List<(GPMSearchProperty, GPMSearchOperation, object)>();
@@ -110,40 +107,35 @@ namespace GPMGMTLib
         public IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
-    public interface IGPMSOMCollection : IEnumerable { int Count { get; } object this[int index] { get; } }
+    public interface IGPMSOMCollection : IEnumerable { int Count { get; } }
     public class GPMSOMCollection : IGPMSOMCollection
     {
         readonly List<object> items;
         internal GPMSOMCollection(IEnumerable<object> i) { items = i.ToList(); }
         public int Count => items.Count;
-        public object this[int index] => items[index - 1];
         public IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
-    public interface IGPMGPOLinksCollection : IEnumerable { int Count { get; } object this[int index] { get; } }
+    public interface IGPMGPOLinksCollection : IEnumerable { }
     public class GPMGPOLinksCollection : IGPMGPOLinksCollection
     {
         readonly List<object> items;
         internal GPMGPOLinksCollection(IEnumerable<object> i) { items = i.ToList(); }
-        public int Count => items.Count;
-        public object this[int index] => items[index - 1];
         public IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
-    public interface IGPMBackupCollection : IEnumerable { int Count { get; } object this[int index] { get; } }
+    public interface IGPMBackupCollection : IEnumerable { int Count { get; } }
     public class GPMBackupCollection : IGPMBackupCollection
     {
         readonly List<object> items;
         internal GPMBackupCollection(IEnumerable<object> i) { items = i.ToList(); }
         public int Count => items.Count;
-        public object this[int index] => items[index - 1];
         public IEnumerator GetEnumerator() => items.ToList().GetEnumerator();
     }
 
-    public interface IGPMMigrationTable { }
-    public class GPMMigrationTable : IGPMMigrationTable { }
+    public class GPMMigrationTable { }
 
-    public interface IGPMWMIFilter { string Path { get; } string Name { get; } string Description { get; } }
+    public interface IGPMWMIFilter { string Path { get; } }
     public class GPMWMIFilter : IGPMWMIFilter
     {
         internal GPMWMIFilter(string path, string name, string desc) { Path = path; Name = name; Description = desc; }

@@ -11,8 +11,7 @@ namespace Microsoft.ManagementConsole
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class SnapInSettingsAttribute : Attribute
     {
-        public SnapInSettingsAttribute(string guid) { Guid = guid; }
-        internal string Guid { get; }
+        public SnapInSettingsAttribute(string guid) { }
         public string DisplayName { get; set; }
         public string Vendor { get; set; }
         public string Description { get; set; }

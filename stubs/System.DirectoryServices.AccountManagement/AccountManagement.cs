@@ -3,37 +3,33 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Principal;
 
 [assembly: System.Reflection.AssemblyVersion("4.0.0.0")]
 
 namespace System.DirectoryServices.AccountManagement
 {
-    public enum ContextType { Machine = 0, Domain = 1, ApplicationDirectory = 2 }
+    public enum ContextType { Domain = 1 }
 
-    public enum IdentityType { SamAccountName = 0, Name = 1, UserPrincipalName = 2, DistinguishedName = 3, Sid = 4, Guid = 5 }
+    public enum IdentityType { Name = 1 }
 
     public class PrincipalException : Exception
     {
-        public PrincipalException(string message, Exception inner) : base(message, inner) { }
+        internal PrincipalException(string message, Exception inner) : base(message, inner) { }
     }
 
     public class PrincipalServerDownException : PrincipalException
     {
-        public PrincipalServerDownException(string message, Exception inner) : base(message, inner) { }
+        internal PrincipalServerDownException(string message, Exception inner) : base(message, inner) { }
     }
 
     public class PrincipalContext : IDisposable
     {
-        public PrincipalContext(ContextType contextType) : this(contextType, null) { }
         public PrincipalContext(ContextType contextType, string name)
         {
-            ContextType = contextType;
             Name = string.IsNullOrEmpty(name) ? Environment.GetEnvironmentVariable("GPOADMIN_DOMAIN") ?? "" : name;
         }
 
-        public ContextType ContextType { get; private set; }
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
 
         // Serverless path of the domain root: the directory stand-in finds the domain's DC.
         internal string RootPath { get { return "LDAP://DC=" + string.Join(",DC=", Name.Split('.')); } }
@@ -53,13 +49,11 @@ namespace System.DirectoryServices.AccountManagement
         public void Dispose() { }
     }
 
-    public abstract class Principal : IDisposable
+    public abstract class Principal
     {
-        public PrincipalContext Context { get; internal set; }
+        internal PrincipalContext Context { get; set; }
         public string Name { get; internal set; }
         public string DistinguishedName { get; internal set; }
-        public override string ToString() { return Name; }
-        public void Dispose() { }
 
         internal static Principal From(PrincipalContext context, DirectoryEntry e)
         {
@@ -78,17 +72,7 @@ namespace System.DirectoryServices.AccountManagement
     {
         public static GroupPrincipal FindByIdentity(PrincipalContext context, IdentityType identityType, string identityValue)
         {
-            string v = identityValue;
-            switch (identityType)
-            {
-                case IdentityType.SamAccountName: v = "(sAMAccountName=" + Escape(v.Substring(v.IndexOf('\\') + 1)) + ")"; break;
-                case IdentityType.Name: v = "(name=" + Escape(v) + ")"; break;
-                case IdentityType.UserPrincipalName: v = "(userPrincipalName=" + Escape(v) + ")"; break;
-                case IdentityType.DistinguishedName: v = "(distinguishedName=" + Escape(v) + ")"; break;
-                case IdentityType.Sid: var sid = new SecurityIdentifier(v); var b = new byte[sid.BinaryLength]; sid.GetBinaryForm(b, 0); v = "(objectSid=" + Hex(b) + ")"; break;
-                case IdentityType.Guid: v = "(objectGUID=" + Hex(new Guid(v).ToByteArray()) + ")"; break;
-            }
-            var r = new DirectorySearcher(new DirectoryEntry(context.RootPath), "(&(objectClass=group)" + v + ")").FindOne();
+            var r = new DirectorySearcher(new DirectoryEntry(context.RootPath), "(&(objectClass=group)(name=" + Escape(identityValue) + "))").FindOne();
             return r == null ? null : (GroupPrincipal)From(context, r.GetDirectoryEntry());
         }
 
@@ -96,8 +80,6 @@ namespace System.DirectoryServices.AccountManagement
         {
             return string.Concat(s.Select(c => "\\*()\0".IndexOf(c) >= 0 ? "\\" + ((int)c).ToString("x2") : c.ToString()));
         }
-
-        static string Hex(byte[] b) { return string.Concat(b.Select(x => "\\" + x.ToString("x2"))); }
 
         // Direct members (the group's member values), each read from the directory.
         public PrincipalSearchResult<Principal> GetMembers()
@@ -108,12 +90,11 @@ namespace System.DirectoryServices.AccountManagement
         }
     }
 
-    public class PrincipalSearchResult<T> : IEnumerable<T>, IDisposable
+    public class PrincipalSearchResult<T> : IEnumerable<T>
     {
         readonly List<T> items;
         internal PrincipalSearchResult(List<T> items) { this.items = items; }
         public IEnumerator<T> GetEnumerator() { return items.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return items.GetEnumerator(); }
-        public void Dispose() { }
     }
 }

@@ -7,30 +7,20 @@ namespace System.DirectoryServices.ActiveDirectory
 {
     public class ActiveDirectoryOperationException : Exception
     {
-        public ActiveDirectoryOperationException() { }
-        public ActiveDirectoryOperationException(string message) : base(message) { }
-        public ActiveDirectoryOperationException(string message, Exception inner) : base(message, inner) { }
+        internal ActiveDirectoryOperationException(string message) : base(message) { }
     }
 
-    public abstract class ActiveDirectoryPartition : IDisposable
+    public abstract class ActiveDirectoryPartition
     {
         public string Name { get; internal set; }
-        public override string ToString() { return Name; }
-        public abstract DirectoryEntry GetDirectoryEntry();
-        public void Dispose() { }
     }
 
-    public class ActiveDirectorySchema : ActiveDirectoryPartition
-    {
-        internal string host;
-        public override DirectoryEntry GetDirectoryEntry() { return new DirectoryEntry("LDAP://" + host + "/" + Name); }
-    }
+    public class ActiveDirectorySchema : ActiveDirectoryPartition { }
 
-    public abstract class DirectoryServer : IDisposable
+    public abstract class DirectoryServer
     {
-        public string Name { get; internal set; }
+        internal string Name { get; set; }
         public override string ToString() { return Name; }
-        public void Dispose() { }
     }
 
     public class DomainController : DirectoryServer { }
@@ -38,17 +28,11 @@ namespace System.DirectoryServices.ActiveDirectory
     public class DomainControllerCollection : ReadOnlyCollectionBase
     {
         internal DomainControllerCollection(IEnumerable items) { foreach (object i in items) InnerList.Add(i); }
-        public DomainController this[int index] { get { return (DomainController)InnerList[index]; } }
-        public bool Contains(DomainController domainController) { return InnerList.Contains(domainController); }
-        public int IndexOf(DomainController domainController) { return InnerList.IndexOf(domainController); }
     }
 
     public class DomainCollection : ReadOnlyCollectionBase
     {
         internal DomainCollection(IEnumerable items) { foreach (object i in items) InnerList.Add(i); }
-        public Domain this[int index] { get { return (Domain)InnerList[index]; } }
-        public bool Contains(Domain domain) { return InnerList.Contains(domain); }
-        public int IndexOf(Domain domain) { return InnerList.IndexOf(domain); }
     }
 
     public class Domain : ActiveDirectoryPartition
@@ -56,9 +40,7 @@ namespace System.DirectoryServices.ActiveDirectory
         internal string nc;
         public Forest Forest { get; internal set; }
 
-        public static Domain GetCurrentDomain() { var f = Forest.GetCurrentForest(); return f.Domains.Cast<Domain>().First(d => d.Name.Equals(f.logon, StringComparison.OrdinalIgnoreCase)); }
-
-        public override DirectoryEntry GetDirectoryEntry() { return new DirectoryEntry("LDAP://" + Name + "/" + nc); }
+        public DirectoryEntry GetDirectoryEntry() { return new DirectoryEntry("LDAP://" + Name + "/" + nc); }
 
         public DomainControllerCollection DomainControllers
         {
@@ -77,15 +59,15 @@ namespace System.DirectoryServices.ActiveDirectory
         }
     }
 
-    public class Forest : IDisposable
+    public class Forest
     {
-        internal string logon, host, config, schema;
+        internal string host, config, schema;
 
         public static Forest GetCurrentForest()
         {
             string domain = Ldap.Env("GPOADMIN_DOMAIN");
             if (domain == "") throw new ActiveDirectoryOperationException("Current security context is not associated with an Active Directory domain or forest.");
-            var f = new Forest { logon = domain, host = Ldap.Locate(domain) };
+            var f = new Forest { host = Ldap.Locate(domain) };
             var rootDse = new DirectoryEntry("LDAP://" + f.host + "/RootDSE").Properties;
             f.Name = Ldap.DomainOf((string)rootDse["rootDomainNamingContext"].Value);
             f.config = (string)rootDse["configurationNamingContext"].Value;
@@ -95,7 +77,6 @@ namespace System.DirectoryServices.ActiveDirectory
 
         public string Name { get; private set; }
         public override string ToString() { return Name; }
-        public void Dispose() { }
 
         public DomainCollection Domains
         {
@@ -120,6 +101,6 @@ namespace System.DirectoryServices.ActiveDirectory
             }
         }
 
-        public ActiveDirectorySchema Schema { get { return new ActiveDirectorySchema { Name = schema, host = host }; } }
+        public ActiveDirectorySchema Schema { get { return new ActiveDirectorySchema { Name = schema }; } }
     }
 }

@@ -8,13 +8,6 @@ using Novell.Directory.Ldap;
 
 namespace System.DirectoryServices
 {
-    [Flags]
-    public enum AuthenticationTypes
-    {
-        None = 0, Secure = 1, Encryption = 2, SecureSocketsLayer = 2, ReadonlyServer = 4, Anonymous = 16, FastBind = 32,
-        Signing = 64, Sealing = 128, Delegation = 256, ServerBind = 512
-    }
-
     public class DirectoryEntry : Component
     {
         string path = "", user, password;
@@ -26,25 +19,19 @@ namespace System.DirectoryServices
         bool justCreated, deleted;
         string newClass;
 
-        public DirectoryEntry() { AuthenticationType = AuthenticationTypes.Secure; }
-        public DirectoryEntry(string path) : this() { Path = path; }
-        public DirectoryEntry(string path, string username, string password) : this(path, username, password, AuthenticationTypes.Secure) { }
-        public DirectoryEntry(string path, string username, string password, AuthenticationTypes authenticationType)
-        {
-            Path = path; user = username; this.password = password; AuthenticationType = authenticationType;
-        }
+        internal DirectoryEntry() { }
+        public DirectoryEntry(string path) { Path = path; }
+        public DirectoryEntry(string path, string username, string password) { Path = path; user = username; this.password = password; }
 
-        internal DirectoryEntry(DirectoryEntry like, string childDn) : this(like.PathOf(childDn), like.user, like.password, like.AuthenticationType) { }
+        internal DirectoryEntry(DirectoryEntry like, string childDn) : this(like.PathOf(childDn), like.user, like.password) { }
 
         public string Path
         {
             get { return path; }
             set { path = value ?? ""; Ldap.ParsePath(path, out server, out dn); cache = null; properties = null; }
         }
-        public string Username { get { return user; } set { user = value; } }
-        public string Password { set { password = value; } }
+        internal string Username { get { return user; } }
         internal string PasswordValue { get { return password; } }
-        public AuthenticationTypes AuthenticationType { get; set; }
 
         bool IsRootDse { get { return dn.Equals("RootDSE", StringComparison.OrdinalIgnoreCase); } }
 
@@ -55,7 +42,7 @@ namespace System.DirectoryServices
         {
             for (int attempt = 0; ; attempt++)
             {
-                LdapConnection lc = Ldap.Open(server, dn, user, password, AuthenticationType);
+                LdapConnection lc = Ldap.Open(server, dn, user, password);
                 try
                 {
                     if (dn == "" && !justCreated) dn = Ldap.RootDse(lc, "defaultNamingContext");
@@ -81,18 +68,11 @@ namespace System.DirectoryServices
 
         void Bind() { if (cache == null && !justCreated) RefreshCache(); }
 
-        public void RefreshCache()
+        internal void RefreshCache()
         {
             if (justCreated) return;
             Fill(Load(null));
             if (properties != null) properties.map.Clear();
-        }
-
-        public void RefreshCache(string[] propertyNames)
-        {
-            Bind();
-            foreach (var p in Load(propertyNames)) cache[p.Key] = p.Value;
-            foreach (string n in propertyNames) { fetched.Add(n); if (properties != null) properties.map.Remove(n); }
         }
 
         // Values of one attribute; an attribute not returned by "*" (nTSecurityDescriptor, constructed ones) is asked for by name.
@@ -119,15 +99,13 @@ namespace System.DirectoryServices
             get { if (justCreated) return newClass; var c = Values("objectClass"); return c.Length > 0 ? c[c.Length - 1].ToString() : ""; }
         }
 
-        public Guid Guid { get { var g = Values("objectGUID"); return g.Length > 0 ? new Guid((byte[])g[0]) : Guid.Empty; } }
-
         public object NativeObject { get { Bind(); return (object)native ?? cache; } }
 
         public PropertyCollection Properties { get { return properties ?? (properties = new PropertyCollection(this)); } }
 
         public DirectoryEntries Children { get { return new DirectoryEntries(this); } }
 
-        public DirectoryEntry Parent
+        internal DirectoryEntry Parent
         {
             get { Bind(); return new DirectoryEntry(this, string.Join(",", Ldap.SplitDn(dn).Skip(1))); }
         }
@@ -172,8 +150,6 @@ namespace System.DirectoryServices
             deleted = true;
         }
 
-        internal void Delete() { Do(lc => { lc.Delete(dn); return 0; }); deleted = true; }
-
         public static bool Exists(string path)
         {
             try { new DirectoryEntry(path).Bind(); return true; }
@@ -192,18 +168,6 @@ namespace System.DirectoryServices
 
         public DirectoryEntry Add(string name, string schemaClassName) { return DirectoryEntry.Create(parent, name, schemaClassName); }
 
-        public DirectoryEntry Find(string name) { return Find(name, null); }
-
-        public DirectoryEntry Find(string name, string schemaClassName)
-        {
-            var e = new DirectoryEntry(parent, name + "," + parent.Do(lc => parent.dn));
-            if (schemaClassName != null && !e.Values("objectClass").Any(c => schemaClassName.Equals(c as string, StringComparison.OrdinalIgnoreCase)))
-                throw new DirectoryServicesCOMException("There is no such object on the server.");
-            return e;
-        }
-
-        public void Remove(DirectoryEntry entry) { entry.Delete(); }
-
         public IEnumerator GetEnumerator()
         {
             return parent.Do(lc => Ldap.Search(lc, parent.dn, 1, "(objectClass=*)", null).Select(e =>
@@ -215,7 +179,7 @@ namespace System.DirectoryServices
         }
     }
 
-    public class PropertyCollection : IEnumerable
+    public class PropertyCollection
     {
         readonly DirectoryEntry entry;
         internal readonly Dictionary<string, PropertyValueCollection> map = new Dictionary<string, PropertyValueCollection>(StringComparer.OrdinalIgnoreCase);
@@ -230,18 +194,6 @@ namespace System.DirectoryServices
                 return p;
             }
         }
-
-        public bool Contains(string propertyName) { return this[propertyName].Count > 0; }
-
-        IEnumerable<string> Names
-        {
-            get { entry.Values("objectClass"); return (entry.cache ?? new Dictionary<string, object[]>()).Where(p => p.Value.Length > 0).Select(p => p.Key); }
-        }
-
-        public int Count { get { return Names.Count(); } }
-        public ICollection PropertyNames { get { return Names.ToList(); } }
-        public ICollection Values { get { return Names.ToList().Select(n => this[n]).ToList(); } }
-        public IEnumerator GetEnumerator() { return Values.GetEnumerator(); }
     }
 
     public class PropertyValueCollection : CollectionBase
@@ -257,7 +209,7 @@ namespace System.DirectoryServices
             Reset(values);
         }
 
-        public string PropertyName { get; private set; }
+        internal string PropertyName { get; private set; }
 
         void Reset(IEnumerable values) { quiet = true; InnerList.Clear(); foreach (object v in values) InnerList.Add(v); quiet = false; }
 
@@ -274,23 +226,16 @@ namespace System.DirectoryServices
             }
         }
 
-        public object this[int index] { get { return InnerList[index]; } set { List[index] = value; } }
+        public object this[int index] { get { return InnerList[index]; } }
         public int Add(object value) { return List.Add(value); }
-        public void AddRange(object[] value) { foreach (object v in value) Add(v); }
         public void Remove(object value)
         {
             int i = InnerList.Cast<object>().ToList().FindIndex(v => v is string && value is string ? string.Equals((string)v, (string)value, StringComparison.OrdinalIgnoreCase) : Equals(v, value));
             if (i >= 0) RemoveAt(i); else Note(LdapModification.DELETE, value);
         }
-        public bool Contains(object value) { return InnerList.Contains(value); }
-        public int IndexOf(object value) { return InnerList.IndexOf(value); }
-        public void Insert(int index, object value) { List.Insert(index, value); }
-        public void CopyTo(object[] array, int index) { InnerList.CopyTo(array, index); }
 
         protected override void OnInsertComplete(int index, object value) { if (!quiet) Note(LdapModification.ADD, value); }
         protected override void OnRemoveComplete(int index, object value) { if (!quiet) Note(LdapModification.DELETE, value); }
-        protected override void OnSetComplete(int index, object oldValue, object newValue) { Note(LdapModification.REPLACE, InnerList.ToArray()); }
-        protected override void OnClearComplete() { if (!quiet) { changes.Clear(); Note(LdapModification.REPLACE); } }
 
         // Add/Remove of single values become LDAP add/delete of those values; Value = x a replace; clearing an absent attribute is a no-op.
         internal IEnumerable<LdapModification> Modifications()

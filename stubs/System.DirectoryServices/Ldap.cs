@@ -58,10 +58,9 @@ namespace System.DirectoryServices
             return domain != "" ? domain : logon != "" ? logon : "localhost";
         }
 
-        internal static LdapConnection Open(string server, string dn, string user, string password, AuthenticationTypes auth)
+        internal static LdapConnection Open(string server, string dn, string user, string password)
         {
-            if (string.IsNullOrEmpty(user) && (auth & AuthenticationTypes.Anonymous) == 0) { user = Env("GPOADMIN_USER"); password = Env("GPOADMIN_PASSWORD"); }
-            if ((auth & AuthenticationTypes.Anonymous) != 0) user = password = "";
+            if (string.IsNullOrEmpty(user)) { user = Env("GPOADMIN_USER"); password = Env("GPOADMIN_PASSWORD"); }
             string host = server ?? Locate(DomainOf(dn)), domain = DomainOf(dn);
             int port = 389, c = host.LastIndexOf(':');
             if (c > 0) { port = int.Parse(host.Substring(c + 1)); host = host.Substring(0, c); }
@@ -201,31 +200,22 @@ namespace System.DirectoryServices
         internal static Exception Error(Exception e)
         {
             var le = e as LdapException;
-            string server = le == null ? e.Message : (le.LdapErrorMessage ?? "").Trim('\0', ' ');
-            if (le == null) return IsConnectionLoss(e) ? new DirectoryServicesCOMException("The server is not operational.", unchecked((int)0x8007203A), server, e) : e;
+            if (le == null) return IsConnectionLoss(e) ? new DirectoryServicesCOMException("The server is not operational.", unchecked((int)0x8007203A), e) : e;
             switch (le.ResultCode)
             {
-                case 32: return new DirectoryServicesCOMException("There is no such object on the server.", unchecked((int)0x80072030), server, e);
-                case 49: return new DirectoryServicesCOMException("The user name or password is incorrect.", unchecked((int)0x8007052E), server, e);
-                case 50: return new DirectoryServicesCOMException("Access is denied.", unchecked((int)0x80070005), server, e);
-                case 68: return new DirectoryServicesCOMException("The object already exists.", unchecked((int)0x80071392), server, e);
-                case 81: case 91: return new DirectoryServicesCOMException("The server is not operational.", unchecked((int)0x8007203A), server, e);
+                case 32: return new DirectoryServicesCOMException("There is no such object on the server.", unchecked((int)0x80072030), e);
+                case 49: return new DirectoryServicesCOMException("The user name or password is incorrect.", unchecked((int)0x8007052E), e);
+                case 50: return new DirectoryServicesCOMException("Access is denied.", unchecked((int)0x80070005), e);
+                case 68: return new DirectoryServicesCOMException("The object already exists.", unchecked((int)0x80071392), e);
+                case 81: case 91: return new DirectoryServicesCOMException("The server is not operational.", unchecked((int)0x8007203A), e);
             }
             return new DirectoryServicesCOMException(le.Message + (string.IsNullOrEmpty(le.LdapErrorMessage) ? "" : " (" + le.LdapErrorMessage + ")"),
-                unchecked((int)0x80072000) + 16 + le.ResultCode, server, e);
+                unchecked((int)0x80072000) + 16 + le.ResultCode, e);
         }
     }
 
     public class DirectoryServicesCOMException : System.Runtime.InteropServices.COMException
     {
-        public DirectoryServicesCOMException() { }
-        public DirectoryServicesCOMException(string message) : base(message) { }
-        internal DirectoryServicesCOMException(string message, int hresult, string extended, Exception inner) : base(message, inner)
-        {
-            HResult = hresult;
-            ExtendedErrorMessage = extended;
-        }
-        public int ExtendedError { get { return 0; } }
-        public string ExtendedErrorMessage { get; private set; }
+        internal DirectoryServicesCOMException(string message, int hresult, Exception inner) : base(message, inner) { HResult = hresult; }
     }
 }

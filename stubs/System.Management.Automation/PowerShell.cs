@@ -1,6 +1,6 @@
 // Stands in for PowerShell (System.Management.Automation), which does not run under Mono: reads the scripts it is given,
 // skips what they define, and carries out the Group Policy WMI-filter commands (New-/Set-/Remove-GPWmiFilter) as
-// msWMI-Som objects on the DC, over LDAP (127.0.0.1:389, GPOADMIN_USER@GPOADMIN_DOMAIN / GPOADMIN_PASSWORD).
+// msWMI-Som objects on the DC, over LDAP (GPOADMIN_DC:389, GPOADMIN_USER@GPOADMIN_DOMAIN / GPOADMIN_PASSWORD).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Text;
@@ -130,7 +130,7 @@ namespace System.Management.Automation
             var c = new LdapConnection();
             try
             {
-                c.Connect("127.0.0.1", 389);
+                c.Connect(Environment.GetEnvironmentVariable("GPOADMIN_DC"), 389);
                 c.Bind(LdapConnection.Ldap_V3, Environment.GetEnvironmentVariable("GPOADMIN_USER") + "@" + domain, Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
                 if (cmd == "new-gpwmifilter")
                 {

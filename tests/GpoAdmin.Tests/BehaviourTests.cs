@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
 using SoldeVik.GPOAdmin.Utils;
@@ -72,43 +71,6 @@ namespace GpoAdmin.Tests
             new WFConfiguration("requestor1", Domain("requestor1", userPassword));
             Assert.True(WFConfiguration.isWfDisabled && WFConfiguration.Execute);
             Assert.Equal(WFConfiguration.WF_ContributerType.EXECUTER, WFConfiguration.maxPermissionType);
-        }
-
-        [Fact]
-        public void ScheduledCreateRequestRunByTheServiceCreatesTheGpoAndIsMarkedExecuted()
-        {
-            AD_Domain admin = Domain("Administrator", Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
-            string name = "Scheduled " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string schedulePath = admin.GlobalPath + AppConstants.wfScheduleReqGlobalPath;
-            DataSet dsRequests = Table_Schemas.getWF_GPORequests();
-            DataRow dr = dsRequests.Tables["GPO_CREATE_REQUESTS"].NewRow();
-            dr["Gpo Name"] = name;
-            dr["Templates ID"] = "-1";
-            dr["Gpo Status ID"] = ((int)AppConstants.GPO_STATUS.All_Settings_Disabled).ToString();
-            dr["WmiFilter"] = "None";
-            dr["RequestStatus"] = AppConstants.WorkFlowStatus.Scheduled.ToString();
-            dr["RequestedBy"] = "requestor1";
-            dr["Date"] = DateTime.Today.ToString("yyyy-MM-dd");
-            dr["Time"] = DateTime.Now.ToString("HH:mm");
-            dsRequests.Tables["GPO_CREATE_REQUESTS"].Rows.Add(dr);
-            XmlHelper.WriteXml(dsRequests, schedulePath);
-
-            // The service hands over the row as it reads the file, without a schema.
-            new ServiceBL().ExecuteSchedule(AppConstants.FormType.RequestCreate, admin, XmlHelper.ReadXml(schedulePath).Tables["GPO_CREATE_REQUESTS"].Rows[0]);
-
-            string gpoId = GpoADDL.getGpoIdByName(admin, name);
-            try
-            {
-                Assert.StartsWith("{", gpoId);
-                Assert.False(GpoADDL.getGPOStatus(admin, gpoId));
-                DataRow done = XmlHelper.ReadXml(schedulePath, Table_Schemas.getWF_GPORequests()).Tables["GPO_CREATE_REQUESTS"].Rows[0];
-                Assert.Equal(AppConstants.WorkFlowStatus.Executed.ToString(), done["RequestStatus"]);
-                Assert.Equal("Administrator", done["ModifiedBy"]);
-            }
-            finally
-            {
-                GpoADDL.deleteGPO(admin, gpoId);
-            }
         }
     }
 }

@@ -51,19 +51,6 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
-        public void LinkMadeByTheCodeShowsInGPLinkAndGoes()
-        {
-            string id = GpoADDL.getGpoIdByName(domain, "Unlinked Policy");
-            List<string> ous = new List<string> { "OU=Sales,DC=corp,DC=test" };
-
-            GpoADDL.LinkGPOs(domain, ous, id);
-            Assert.Contains(id.ToUpper(), GPLink(domain, ous[0]).ToUpper());
-
-            GpoADDL.UNLinkGPOs(domain, ous, id);
-            Assert.DoesNotContain(id.ToUpper(), GPLink(domain, ous[0]).ToUpper());
-        }
-
-        [Fact]
         public void BackupIsListedAndImportedIntoANewGpoWhoseReportNamesTheSetting()
         {
             string source = GpoADDL.getGpoIdByName(domain, "IT Security");

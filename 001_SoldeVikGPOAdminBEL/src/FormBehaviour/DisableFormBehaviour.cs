@@ -10,7 +10,7 @@ using SoldeVik.Logger;
 namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 {
     /// <summary>
-    /// List view of the GPOs whose status is GPO_STATUS_DISABLED_USER.
+    /// List view of the GPOs whose status is All_Settings_Disabled.
     /// </summary>
     public class DisableFormBehaviour : CommonFormBehaviour, IFormBehaviour
     {

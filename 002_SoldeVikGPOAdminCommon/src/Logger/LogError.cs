@@ -11,7 +11,7 @@ namespace SoldeVik.Logger
     {
         private static readonly object fileLock = new object();
 
-        public static string LogFilePath
+        private static string LogFilePath
         {
             get { return AppConstants.tortatiaDirPath + "\\ErrorLog.txt"; }
         }

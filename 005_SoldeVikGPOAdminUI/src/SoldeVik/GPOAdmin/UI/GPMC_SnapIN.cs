@@ -28,9 +28,8 @@ namespace SoldeVik.GPOAdmin.UI
     {
         private ScopeNode extensionRootNode;
         /// <summary>
-        /// Starts true, so an exception thrown while validating the trial leaves the full views
-        /// enabled. Only an explicit false result from ValidateTrial switches to the expiry
-        /// message.
+        /// Starts true; a false result from ValidateTrial, or an exception while validating it,
+        /// switches to the expiry message.
         /// </summary>
         private bool isTrialValid = true;
 
