@@ -45,11 +45,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog dialog = new FolderBrowserDialog { SelectedPath = txtPath.Text })
-            {
-                if (dialog.ShowDialog() == DialogResult.OK)
-                    txtPath.Text = dialog.SelectedPath;
-            }
+            FormBuilder.BrowseFolder(txtPath);
         }
 
         private void btnOk_Click(object sender, EventArgs e)

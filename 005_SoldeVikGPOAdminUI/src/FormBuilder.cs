@@ -85,6 +85,20 @@ namespace SoldeVik.GPOAdmin_UI
         }
 
         /// <summary>
+        /// Lets the user pick a folder, starting from the box's path, and puts the choice in the box.
+        /// </summary>
+        internal static void BrowseFolder(TextBox box)
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog { SelectedPath = box.Text })
+            {
+                if (dialog.ShowDialog(box.FindForm()) == DialogResult.OK)
+                {
+                    box.Text = dialog.SelectedPath;
+                }
+            }
+        }
+
+        /// <summary>
         /// Hides the named columns whenever the grid is bound; Mono creates the columns only once
         /// the grid is shown, so they cannot be hidden right after setting DataSource.
         /// </summary>

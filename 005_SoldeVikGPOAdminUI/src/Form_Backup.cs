@@ -79,14 +79,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
-            {
-                dialog.SelectedPath = txtPath.Text;
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    txtPath.Text = dialog.SelectedPath;
-                }
-            }
+            FormBuilder.BrowseFolder(txtPath);
         }
 
         private void btnOk_Click(object sender, EventArgs e)
