@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using SoldeVik.GPOAdmin.Common;
@@ -53,8 +54,8 @@ namespace SoldeVik.GPOAdmin.BEL
         }
 
         /// <summary>
-        /// New GPO with the request's name, then its template's settings, its enabled status and
-        /// its WMI filter. Template "-1" and filter "None" stand for none.
+        /// New GPO with the request's name, then its template's settings, its enabled status, its
+        /// WMI filter and its comment. Template "-1" and filter "None" stand for none.
         /// </summary>
         private bool createGPO(AD_Domain objADDomain, DataRow dRow)
         {
@@ -75,9 +76,15 @@ namespace SoldeVik.GPOAdmin.BEL
             int status;
             if (int.TryParse(text(dRow, "Gpo Status ID"), out status))
                 GpoADDL.GPOStatus(objADDomain, gpoId, status);
+            // The request holds the filter's name, as the Create GPO dialog lists it; the GPO is linked to its id.
             string wmiFilter = text(dRow, "WmiFilter");
             if (wmiFilter != "" && !wmiFilter.Equals("None", StringComparison.OrdinalIgnoreCase))
-                GpoADDL.setGpoWmiFilter(objADDomain, gpoId, wmiFilter);
+                foreach (KeyValuePair<string, string> filter in AdObjectsDL.getWMIObjects(objADDomain, new Dictionary<string, string>()))
+                    if (filter.Value == wmiFilter)
+                        GpoADDL.setGpoWmiFilter(objADDomain, gpoId, filter.Key);
+            string comments = text(dRow, "Comments");
+            if (comments != "")
+                GpoADDL.addGpoComments(objADDomain, gpoId, comments);
             return true;
         }
 

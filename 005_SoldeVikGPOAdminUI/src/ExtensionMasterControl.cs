@@ -1154,10 +1154,10 @@ namespace SoldeVik.GPOAdmin_UI
                                 }
                                 else
                                 {
-                                    // For non-admins, rows under Requested or Rejected
+                                    // Everywhere else, rows under Pending_Review or Rejected_Review
                                     // get no menu.
-                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString()
-                                                               || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Rejected.ToString())
+                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Pending_Review.ToString()
+                                                               || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Rejected_Review.ToString())
                                     {
                                         return;
                                     }

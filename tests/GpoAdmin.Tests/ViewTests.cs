@@ -184,7 +184,7 @@ namespace GpoAdmin.Tests
         }
 
         // The panel as the console shows it, once its background load has ended.
-        private ExtensionMasterControl Load(string view)
+        internal static ExtensionMasterControl Load(string view)
         {
             ExtensionMasterControl panel = new ExtensionMasterControl(view);
             for (int wait = 0; wait < 1200 && !panel.Enabled; wait++)

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using QualeTor;
 using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.BEL.FormBehaviour;
@@ -94,7 +95,10 @@ namespace GpoAdmin.Tests
         private string RequestCreate()
         {
             As("requestor1");
-            return new FormCreateGPO(null).CreateGpo(name);
+            FormCreateGPO create = new FormCreateGPO(null);
+            create.cmbWmiFilter.SelectedItem = "Workstations Only";
+            create.txtComments.Text = "asked by requestor1";
+            return create.CreateGpo(name);
         }
 
         [Fact]
@@ -124,9 +128,39 @@ namespace GpoAdmin.Tests
             Assert.Equal(AppConstants.WorkFlowStatus.Approved.ToString(), request["RequestStatus"]);
             Assert.Equal("", Perform(AppConstants.ContextMenuItemAction.Execute, AppConstants.FormType.RequestCreate, request));
 
-            Assert.StartsWith("{", GpoADDL.getGpoIdByName(admin, name));
+            string gpoId = GpoADDL.getGpoIdByName(admin, name);
+            Assert.StartsWith("{", gpoId);
+            Assert.Equal("Workstations Only", GpoADDL.getGpoWmiFilter(admin, gpoId));
+            Assert.Equal("asked by requestor1", GpoADDL.getGPOComments(admin, gpoId));
             Assert.Null(Row(new RequestCreateFormBehaviour().GetFormData(), name));
             Assert.Equal(AppConstants.WorkFlowStatus.Executed.ToString(), Row(FormLoadManager.GetFormBehaviour(AppConstants.FormType.ScheduleGPO).GetFormData(), name)["RequestStatus"]);
+        }
+
+        [Fact]
+        public void ApproverRightClickingARequestedRowIsOfferedApproveAndReject()
+        {
+            RequestCreate();
+            As("approver1");
+            ExtensionMasterControl panel = ViewTests.Load("Requests to Create GPO");
+            using (Form host = new Form { Size = new System.Drawing.Size(1000, 700) })
+            {
+                host.Controls.Add(panel);
+                panel.Dock = DockStyle.Fill;
+                host.Show();
+                Application.DoEvents();
+                DataGridView grid = panel.grdMasterGpoControl;
+                DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Gpo Name"].Value.ToString() == name);
+                grid.ClearSelection();
+                row.Selected = true;
+                System.Drawing.Rectangle cell = grid.GetCellDisplayRectangle(grid.Columns["Gpo Name"].Index, row.Index, false);
+                typeof(ExtensionMasterControl).GetMethod("grdMasterGpoControl_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(panel, new object[] { grid, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0) });
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(ExtensionMasterControl).GetField("cmsRow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+
+                Assert.True(menu.Visible);
+                Assert.Equal(new[] { "Approve", "Reject" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+                menu.Close();
+            }
         }
 
         [Fact]
