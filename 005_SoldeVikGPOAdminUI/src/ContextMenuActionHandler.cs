@@ -64,9 +64,13 @@ namespace SoldeVik.GPOAdmin_UI
                         result = GpoADDL.RestoreBackupGPO(Text(dRow, "ID"), dom, dom.GlobalPath + AppConstants.delStoreLocPath);
                         return Done(result, result == "Successfully Restored", dRow, dom, "Restored Deleted Policy", ref isLoadBack);
                     case AppConstants.ContextMenuItemAction.CheckIn:
-                        return CheckIn(dom, dRow, actionParameter.isWfAdmin, ref isLoadBack);
+                        result = CheckedOutByOther(dom, dRow);
+                        return result != "" ? result : CheckIn(dom, dRow, actionParameter.isWfAdmin, ref isLoadBack);
                     case AppConstants.ContextMenuItemAction.Undo:
                     case AppConstants.ContextMenuItemAction.UndoCheckOut:
+                        result = CheckedOutByOther(dom, dRow);
+                        if (result != "")
+                            return result;
                         string copyId = CopyId(dom, dRow);
                         if (copyId != "")
                             GpoADDL.deleteGPO(dom, copyId);
@@ -75,8 +79,8 @@ namespace SoldeVik.GPOAdmin_UI
                     case AppConstants.ContextMenuItemAction.Edit:
                     case AppConstants.ContextMenuItemAction.CheckOut:
                         // Another user's check-out is refused here; OpenCustomForms checks again under the file lock.
-                        string holder = Gpo_Xml_BL.gpoCheckedOUTBy(dom.GlobalPath, Text(dRow, "GPO_ID"));
-                        return holder == "" || string.Equals(holder, dom.UserName, StringComparison.OrdinalIgnoreCase) || string.Equals(holder, dom.ONLYDOMAINNAME + "\\" + dom.UserName, StringComparison.OrdinalIgnoreCase) ? "CUSTOMACTION" : "Checked Out By " + holder;
+                        result = CheckedOutByOther(dom, dRow);
+                        return result == "" ? "CUSTOMACTION" : result;
                     case AppConstants.ContextMenuItemAction.Copy:
                         MainFormBehaviour.pasteOption = Text(dRow, "GPO_ID");
                         return "";
@@ -163,6 +167,15 @@ namespace SoldeVik.GPOAdmin_UI
                 return NewRequest(dom, dRow, "GPO_DELETE_REQUESTS", "", ref isLoadBack);
             string result = GpoADDL.deleteGPO(dom, Text(dRow, "GPO_ID"));
             return Done(result, result == "GPO Deleted Successfully", dRow, dom, "Deleted Policy", ref isLoadBack);
+        }
+
+        /// <summary>
+        /// "Checked Out By" the holder when another user has the row's GPO checked out, else "".
+        /// </summary>
+        private static string CheckedOutByOther(AD_Domain dom, DataRow dRow)
+        {
+            string holder = Gpo_Xml_BL.gpoCheckedOUTBy(dom.GlobalPath, Text(dRow, "GPO_ID"));
+            return holder == "" || string.Equals(holder, dom.UserName, StringComparison.OrdinalIgnoreCase) || string.Equals(holder, dom.ONLYDOMAINNAME + "\\" + dom.UserName, StringComparison.OrdinalIgnoreCase) ? "" : "Checked Out By " + holder;
         }
 
         /// <summary>

@@ -76,15 +76,17 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
-        public void CheckOutIsRefusedToASecondUserAndCheckInPutsTheCopysSettingsIntoTheGpo()
+        public void CheckOutCheckInAndUndoAreRefusedToASecondUserAndCheckInPutsTheCopysSettingsIntoTheGpo()
         {
             DataRow row = NewGpo("Actions CheckIn");
             string copyId = CheckOut(row);
             Assert.Equal(row["Gpo Name"] + "_" + AppConstants.commons.Copy_of_ + row["GPO_ID"], GpoADDL.getGpoNameById(domain, copyId));
             AD_Domain other = SettingsTests.Domain(folder);
             other.UserName = "requestor1";
-            Assert.Equal("Checked Out By Administrator", Perform(AppConstants.ContextMenuItemAction.CheckOut, row, other));
+            foreach (AppConstants.ContextMenuItemAction action in new[] { AppConstants.ContextMenuItemAction.CheckOut, AppConstants.ContextMenuItemAction.CheckIn, AppConstants.ContextMenuItemAction.Undo })
+                Assert.Equal("Checked Out By Administrator", Perform(action, row, other));
             Assert.Equal(copyId, Status(row)["CopyGUID"]);
+            Assert.Equal(row["Gpo Name"] + "_" + AppConstants.commons.Copy_of_ + row["GPO_ID"], GpoADDL.getGpoNameById(domain, copyId));
 
             string secEdit = "/corp.test/SysVol/corp.test/Policies/" + copyId + "/Machine/Microsoft/Windows NT/SecEdit";
             Directory.CreateDirectory(secEdit);
