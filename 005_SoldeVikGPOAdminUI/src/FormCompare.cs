@@ -41,12 +41,14 @@ namespace SoldeVik.GPOAdmin_UI
             // loads without a temporary file or URL.
             MemoryStream stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(htmlTextOld));
             wbOld.DocumentStream = stream1;
+            Report.ShowText(wbOld, htmlTextOld);
         }
 
         public void fillBrowserNew()
         {
             MemoryStream stream2 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(htmlTextNew));
             wbNew.DocumentStream = stream2;
+            Report.ShowText(wbNew, htmlTextNew);
         }
 
         private void gpmExport1_Click(object sender, EventArgs e)

@@ -397,13 +397,7 @@ namespace SoldeVik.GPOAdmin_UI
                         browser.DocumentStream = stream;
                         splitContainer1.Panel2.Controls.Clear();
                         splitContainer1.Panel2.Controls.Add(browser);
-                        if (Report.noEngine)
-                        {
-                            // Where WebBrowser cannot render (Mono), the report's text is shown over it.
-                            TextBox text = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Text = Report.PlainText(htmlText) };
-                            splitContainer1.Panel2.Controls.Add(text);
-                            text.BringToFront();
-                        }
+                        Report.ShowText(browser, htmlText);
                         // Back and Export become visible only while a report is displayed, and are
                         // hidden again by the Back item.
                         toolStripMenuTop.Items[toolStripMenuTop.Items.Count - 1].Visible = true;

@@ -76,6 +76,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // The HTML is handed to the browser as a UTF-8 stream rather than as a string.
                 var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(htmlText));
                 webBrowser1.DocumentStream = memoryStream;
+                Report.ShowText(webBrowser1, htmlText);
             }
             catch (Exception e)
             {
@@ -83,6 +84,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // still opens and the tabs below are still built.
                 var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(e.Message));
                 webBrowser1.DocumentStream = memoryStream;
+                Report.ShowText(webBrowser1, e.Message);
             }
             // A locked policy keeps only the Settings tab. Every other tab is either filled with
             // an embedded form here or removed below.

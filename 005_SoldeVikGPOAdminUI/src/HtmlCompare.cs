@@ -89,6 +89,8 @@ namespace SoldeVik.GPOAdmin_UI
             htmlTextSecond = new HtmlDiff(first, second, "green").Build();
             wbFirst.DocumentText = htmlTextFirst;
             wbSecond.DocumentText = htmlTextSecond;
+            Report.ShowText(wbFirst, htmlTextFirst);
+            Report.ShowText(wbSecond, htmlTextSecond);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -55,6 +57,37 @@ namespace SoldeVik.GPOAdmin_UI
             txtReport.Text = noEngine ? PlainText(htmlText) : string.Empty;
             txtReport.Visible = noEngine;
             webBrowser1.Visible = !noEngine;
+        }
+
+        /// <summary>
+        /// Where the browser cannot render (noEngine), lays a read-only text view of html over it;
+        /// the runs that HtmlDiff marks are drawn in their colour (Mono draws no back colour).
+        /// </summary>
+        public static void ShowText(WebBrowser browser, string html)
+        {
+            if (!noEngine)
+                return;
+            RichTextBox box = browser.Parent.Controls.OfType<RichTextBox>().FirstOrDefault();
+            if (box == null)
+            {
+                box = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true, WordWrap = false, BackColor = SystemColors.Window };
+                browser.Parent.Controls.Add(box);
+                box.BringToFront();
+            }
+            // HtmlDiff's marks hold words only; they pass through PlainText as control characters.
+            string marked = Regex.Replace(html ?? string.Empty, "<span style=\"background-color:(\\w+)\">(.*?)</span>", "\u0001$1\u0002$2\u0003", RegexOptions.Singleline);
+            string[] runs = Regex.Split(PlainText(marked).Replace("\r\n", "\n"), "\u0001(\\w+)\u0002(.*?)\u0003", RegexOptions.Singleline);
+            box.Text = string.Concat(runs.Where((run, i) => i % 3 != 1));
+            // Formats take only once the box has its handle.
+            IntPtr handle = box.Handle;
+            int at = runs[0].Length;
+            for (int i = 1; i < runs.Length; i += 3)
+            {
+                box.Select(at, runs[i + 1].Length);
+                box.SelectionColor = Color.FromName(runs[i]);
+                at += runs[i + 1].Length + runs[i + 2].Length;
+            }
+            box.Select(0, 0);
         }
 
         /// <summary>

@@ -214,6 +214,8 @@ namespace SoldeVik.GPOAdmin_UI.Controls
                     webBrowser1.DocumentStream = stream;
                     MemoryStream stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(right1));
                     webBrowser2.DocumentStream = stream1;
+                    Report.ShowText(webBrowser1, left1);
+                    Report.ShowText(webBrowser2, right1);
                     // The report panel stays collapsed from construction until the first
                     // successful compare. The control then grows from 300 to 777 pixels high to
                     // show it.
