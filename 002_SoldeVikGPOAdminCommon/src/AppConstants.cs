@@ -48,7 +48,7 @@ namespace SoldeVik.GPOAdmin.Common
         /// <summary>
         /// Requested is 0, so a status field that has not been set reads as Requested.
         /// </summary>
-        public enum WorkFlowStatus { Requested, Approved, Executed, Rejected ,Scheduled, ExecutionFailed, Pending_Review, Rejected_Review }
+        public enum WorkFlowStatus { Requested, Approved, Executed, Rejected ,Scheduled, ExecutionFailed }
 
         public enum FilterBasedMenu { DOMAINLINKEDGPOS = 1, SITELINKEDGPOS, OULINKEDGPOS, USERSETTINGDISABLEDGPO, COMPUTERSETTINGDISABLEDGPO }
 

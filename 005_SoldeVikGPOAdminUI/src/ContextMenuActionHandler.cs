@@ -222,6 +222,8 @@ namespace SoldeVik.GPOAdmin_UI
                     request.Delete();
                     return "";
                 }
+                if (request["RequestStatus"].ToString() == AppConstants.WorkFlowStatus.Executed.ToString())
+                    return "The request is already Executed";
                 if (action == AppConstants.ContextMenuItemAction.Execute)
                 {
                     if (request["RequestStatus"].ToString() == AppConstants.WorkFlowStatus.Rejected.ToString())

@@ -1152,12 +1152,12 @@ namespace SoldeVik.GPOAdmin_UI
 
                                     }
                                 }
-                                else
+                                else if (!IS_WF_Admin)
                                 {
-                                    // Everywhere else, rows under Pending_Review or Rejected_Review
+                                    // For non-admins, Requested (pending) or Rejected rows
                                     // get no menu.
-                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Pending_Review.ToString()
-                                                               || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Rejected_Review.ToString())
+                                    if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString()
+                                                               || grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Rejected.ToString())
                                     {
                                         return;
                                     }

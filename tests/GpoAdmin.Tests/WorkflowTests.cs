@@ -133,15 +133,16 @@ namespace GpoAdmin.Tests
             Assert.Equal("Workstations Only", GpoADDL.getGpoWmiFilter(admin, gpoId));
             Assert.Equal("asked by requestor1", GpoADDL.getGPOComments(admin, gpoId));
             Assert.Null(Row(new RequestCreateFormBehaviour().GetFormData(), name));
+            DataRow executed = Row(FormLoadManager.GetFormBehaviour(AppConstants.FormType.ScheduleGPO).GetFormData(), name);
+            Assert.Equal(AppConstants.WorkFlowStatus.Executed.ToString(), executed["RequestStatus"]);
+            Assert.Equal("The request is already Executed", Perform(AppConstants.ContextMenuItemAction.Execute, AppConstants.FormType.ScheduleGPO, executed));
             Assert.Equal(AppConstants.WorkFlowStatus.Executed.ToString(), Row(FormLoadManager.GetFormBehaviour(AppConstants.FormType.ScheduleGPO).GetFormData(), name)["RequestStatus"]);
         }
 
-        [Fact]
-        public void ApproverRightClickingARequestedRowIsOfferedApproveAndReject()
+        // Right-clicks the request row through the panel's own MouseDown handler: the items of the menu it opens, or null.
+        private string[] RightClick(string view)
         {
-            RequestCreate();
-            As("approver1");
-            ExtensionMasterControl panel = ViewTests.Load("Requests to Create GPO");
+            ExtensionMasterControl panel = ViewTests.Load(view);
             using (Form host = new Form { Size = new System.Drawing.Size(1000, 700) })
             {
                 host.Controls.Add(panel);
@@ -156,11 +157,19 @@ namespace GpoAdmin.Tests
                 typeof(ExtensionMasterControl).GetMethod("grdMasterGpoControl_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(panel, new object[] { grid, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 5, cell.Y + 5, 0) });
                 ContextMenuStrip menu = (ContextMenuStrip)typeof(ExtensionMasterControl).GetField("cmsRow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-
-                Assert.True(menu.Visible);
-                Assert.Equal(new[] { "Approve", "Reject" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray());
+                string[] items = menu.Visible ? menu.Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray() : null;
                 menu.Close();
+                return items;
             }
+        }
+
+        [Fact]
+        public void ApproverRightClickingARequestedRowIsOfferedApproveAndRejectTheRequestorNothing()
+        {
+            RequestCreate();
+            Assert.Null(RightClick("Requests to Create GPO"));
+            As("approver1");
+            Assert.Equal(new[] { "Approve", "Reject" }, RightClick("Requests to Create GPO"));
         }
 
         [Fact]
