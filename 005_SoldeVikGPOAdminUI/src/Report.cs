@@ -61,7 +61,8 @@ namespace SoldeVik.GPOAdmin_UI
 
         /// <summary>
         /// Where the browser cannot render (noEngine), lays a read-only text view of html over it;
-        /// the runs that HtmlDiff marks are drawn in their colour (Mono draws no back colour).
+        /// the runs that HtmlDiff marks are drawn in their colour, and the settings search's match
+        /// (yellow on black in GPODetailsAdvance) in blue (Mono draws no back colour).
         /// </summary>
         public static void ShowText(WebBrowser browser, string html)
         {
@@ -74,9 +75,12 @@ namespace SoldeVik.GPOAdmin_UI
                 browser.Parent.Controls.Add(box);
                 box.BringToFront();
             }
-            // HtmlDiff's marks hold words only; they pass through PlainText as control characters.
+            // HtmlDiff's marks and the search match hold text only; they pass through PlainText as control characters.
             string marked = Regex.Replace(html ?? string.Empty, "<span style=\"background-color:(\\w+)\">(.*?)</span>", "\u0001$1\u0002$2\u0003", RegexOptions.Singleline);
+            marked = Regex.Replace(marked, "<font color=yellow style='background-color: #000000'>(.*?)</font>", "\u0001Blue\u0002$1\u0003", RegexOptions.Singleline);
             string[] runs = Regex.Split(PlainText(marked).Replace("\r\n", "\n"), "\u0001(\\w+)\u0002(.*?)\u0003", RegexOptions.Singleline);
+            // Mono keeps the colours of the earlier text when the same text is set again.
+            box.Clear();
             box.Text = string.Concat(runs.Where((run, i) => i % 3 != 1));
             // Formats take only once the box has its handle.
             IntPtr handle = box.Handle;
@@ -91,11 +95,12 @@ namespace SoldeVik.GPOAdmin_UI
         }
 
         /// <summary>
-        /// Text of an HTML report, one line per block element, without style and script blocks.
+        /// Text of an HTML report, one line per block element, without style and script blocks and
+        /// without elements hidden with display: none (none of which holds an element of its own kind).
         /// </summary>
         public static string PlainText(string html)
         {
-            string text = Regex.Replace(html ?? string.Empty, @"<(style|script)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            string text = Regex.Replace(html ?? string.Empty, @"<(style|script|\w+\b(?=[^>]*display:\s*none))[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             text = Regex.Replace(text, @"<(br|/tr|/p|/div|/h\d|/li|/table)[^>]*>", "\r\n", RegexOptions.IgnoreCase);
             text = Regex.Replace(text, @"</t[dh]>", "\t", RegexOptions.IgnoreCase);
             text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));

@@ -1,8 +1,11 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
 using SoldeVik.GPOAdmin.DAL.Objects;
@@ -41,6 +44,29 @@ namespace GpoAdmin.Tests
             Assert.Equal("IT Security", compare.lblOld.Text);
             Assert.Matches("red[^>]*>MinimumPasswordLength<", compare.htmlTextOld);
             Assert.DoesNotContain("MinimumPasswordLength", compare.htmlTextNew);
+        }
+
+        [Fact]
+        public void TextViewMarksTheSearchMatchOnceAndLeavesOutTheHiddenSummary()
+        {
+            // A GPO found by a settings search, as its details open; then its report shown again unmarked in the same pane.
+            MasterGridSelectedItems found = new MasterGridSelectedItems(GpoADDL.getGpoIdByName(domain, "IT Security"), "", "", "IT Security", null) { Locked = true, SearchType = AppConstants.GPO_Search.StringBased, SearchText = "MinimumPasswordLength" };
+            using (GPODetailsAdvance details = new GPODetailsAdvance(found))
+            {
+                WebBrowser browser = (WebBrowser)typeof(GPODetailsAdvance).GetField("webBrowser1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                string shown = (string)typeof(GPODetailsAdvance).GetField("htmlText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                RichTextBox box = browser.Parent.Controls.OfType<RichTextBox>().Single();
+                box.Select(box.Text.IndexOf("MinimumPasswordLength"), 1);
+                Assert.Equal(Color.Blue, box.SelectionColor);
+
+                Report.ShowText(browser, shown.Replace("color=yellow", "color=black"));
+                box.Select(box.Text.IndexOf("MinimumPasswordLength"), 1);
+                Assert.NotEqual(Color.Blue, box.SelectionColor);
+
+                string hidden = Report.PlainText(General.replaceHtmlText(shown, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">"));
+                Assert.DoesNotContain("Unique ID", hidden);
+                Assert.Contains("MinimumPasswordLength", hidden);
+            }
         }
 
         [Fact]
