@@ -196,14 +196,14 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 const string pattern = @"(?(<[^>]*>)(?([^\w\W])|(<[^>]*>))|(?(&nbsp;)(&nbsp;)|([^\w\W])))";
                 var replacePattern = string.Format(pattern, searchString);
-                // The report must contain the summary div. Without it, splitHtmlTxt[1] throws, and
-                // the exception propagates to FillTabs, which displays its message.
-                string[] splitHtmlTxt = Regex.Split(htmlText, "<div class=\"gposummary\">");
-                newHtmlColTxt += splitHtmlTxt[0] + "<div class=\"gposummary\">";
+                // The summary div is kept as found, so a copy's hidden summary stays hidden. A report
+                // without it throws, and the exception propagates to FillTabs, which displays its message.
+                string[] splitHtmlTxt = Regex.Split(htmlText, "(<div class=\"gposummary\"[^>]*>)");
+                newHtmlColTxt += splitHtmlTxt[0] + splitHtmlTxt[1];
 
                 // Split with IgnoreCase. Matching is case-insensitive, and so is the containment
                 // test below, which uppercases both sides.
-                string[] splitArr = Regex.Split(splitHtmlTxt[1], replacePattern, RegexOptions.IgnoreCase);
+                string[] splitArr = Regex.Split(splitHtmlTxt[2], replacePattern, RegexOptions.IgnoreCase);
                 for (int i = 0; i<splitArr.Length; i++)
                 {
                     // Pieces that start with "<" are tags, and "\r\n" is a line break. Both are

@@ -58,14 +58,22 @@ namespace GpoAdmin.Tests
                 RichTextBox box = browser.Parent.Controls.OfType<RichTextBox>().Single();
                 box.Select(box.Text.IndexOf("MinimumPasswordLength"), 1);
                 Assert.Equal(Color.Blue, box.SelectionColor);
+                Assert.Contains("Unique ID", box.Text);
 
                 Report.ShowText(browser, shown.Replace("color=yellow", "color=black"));
                 box.Select(box.Text.IndexOf("MinimumPasswordLength"), 1);
                 Assert.NotEqual(Color.Blue, box.SelectionColor);
+            }
 
-                string hidden = Report.PlainText(General.replaceHtmlText(shown, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">"));
-                Assert.DoesNotContain("Unique ID", hidden);
-                Assert.Contains("MinimumPasswordLength", hidden);
+            // Checked out: the details show the working copy (here IT Security itself) with its summary hidden, and the match marked.
+            found.MasterGridCopyGPOID = "IT Security";
+            using (GPODetailsAdvance details = new GPODetailsAdvance(found))
+            {
+                WebBrowser browser = (WebBrowser)typeof(GPODetailsAdvance).GetField("webBrowser1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                RichTextBox box = browser.Parent.Controls.OfType<RichTextBox>().Single();
+                Assert.DoesNotContain("Unique ID", box.Text);
+                box.Select(box.Text.IndexOf("MinimumPasswordLength"), 1);
+                Assert.Equal(Color.Blue, box.SelectionColor);
             }
         }
 
