@@ -155,9 +155,10 @@ namespace SoldeVik.GPOAdmin.Common
         private bool ValidateCredentials()
         {
             bool _validStatus = false;
+            DirectoryEntry de = null;
             try
             {
-                DirectoryEntry de = new DirectoryEntry(buildEntryPath(_domainName, _domainController), _userName, _password);
+                de = new DirectoryEntry(buildEntryPath(_domainName, _domainController), _userName, _password);
                 object native = de.NativeObject;
                 de.Close();
                 de.Dispose();
@@ -165,6 +166,7 @@ namespace SoldeVik.GPOAdmin.Common
             }
             catch (Exception ex)
             {
+                if (de != null) de.Dispose();
             }
             return _validStatus;
         }

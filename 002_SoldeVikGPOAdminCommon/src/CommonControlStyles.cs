@@ -103,7 +103,8 @@ namespace SoldeVik.GPOAdmin.Common
             TabPage _tabPage = GPOTabs.TabPages[e.Index];
 
             //draw your background color
-            e.Graphics.FillRectangle(new SolidBrush(System.Drawing.Color.FromArgb(0,104,132)), e.Bounds);
+            using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(0,104,132)))
+                e.Graphics.FillRectangle(brush, e.Bounds);
 
             //draw your text
             Rectangle r = e.Bounds;

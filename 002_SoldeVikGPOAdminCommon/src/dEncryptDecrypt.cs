@@ -34,6 +34,8 @@ namespace SoldeVik.GPOAdmin.Common
             }
             catch (Exception ex)
             {
+                SoldeVik.Logger.LogError.Publish(ex);
+                throw;
             }
             finally
             {

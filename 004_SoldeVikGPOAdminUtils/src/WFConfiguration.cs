@@ -78,13 +78,13 @@ namespace SoldeVik.GPOAdmin.Utils
                 Request = true;
                 // Admin membership sets isExecutor but leaves maxPermissionType and Execute
                 // unchanged, so an admin alone stays REQUESTOR while the workflow is enabled.
-                if (AdObjectsDL.isExistsInAdmins(objADDomain, objADDomain.UserName))
+                if (AdObjectsDL.isExistsInAdmins(objADDomain, userName))
                 {
                     isDoaminAdmin = true;
                     isNormalUser = false;
                     isExecutor = true;
                 }
-                if (AdObjectsDL.isExistsInDomainAdmins(objADDomain, objADDomain.UserName))
+                if (AdObjectsDL.isExistsInDomainAdmins(objADDomain, userName))
                 {
                     isDoaminAdmin = true;
                     isNormalUser = false;
@@ -92,7 +92,7 @@ namespace SoldeVik.GPOAdmin.Utils
                 }
                 if (!isWfDisabled)
                 {
-                    if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, objADDomain.UserName, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString()))
+                    if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, userName, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString()))
                     {
                         isApprover = true;
                         isNormalUser = false;
@@ -124,7 +124,7 @@ namespace SoldeVik.GPOAdmin.Utils
 
 
 
-                        if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, objADDomain.UserName, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString()))
+                        if (AdObjectsDL.isExistsInGROUPSandAdmins(objADDomain, userName, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString()))
                         {
                             isNormalUser = false;
                             isExecutor = true;

@@ -317,10 +317,10 @@ namespace QualeTor
                                 {
                                     DateTime OldDate = Convert.ToDateTime(dtLocalSettings.Rows[i]["Date"].ToString());
 
-                                    // The stored Date supplies only the day, and Hours and Minutes
-                                    // give the time of day. A row with Hours 14 and Minutes 5
-                                    // matches any tick from 14:05:00 to 14:05:59 on that stored
-                                    // day, because seconds are dropped on both sides.
+                                    // The stored Date, Hours and Minutes give the first run. From
+                                    // then on createBackup runs it every hour at the stored Minutes:
+                                    // a row with Hours 14 and Minutes 5 runs at 14:05, 15:05 and
+                                    // so on, seconds dropped on both sides.
                                     DateTime oldDateWithHHMMSS = OldDate.Date
                                                         .AddHours(Convert.ToInt32(dtLocalSettings.Rows[i]["Hours"]))
                                                         .AddMinutes(Convert.ToInt32(dtLocalSettings.Rows[i]["Minutes"]))
@@ -329,7 +329,7 @@ namespace QualeTor
                                                         .AddHours(todaysDate.Hour)
                                                         .AddMinutes(todaysDate.Minute)
                                                         .AddSeconds(0);
-                                    if (oldDateWithHHMMSS == newDateWithHHMMSS)
+                                    if (oldDateWithHHMMSS <= newDateWithHHMMSS)
                                         this.createBackup(dtLocalSettings.Rows[i], todaysDate);
                                 }
                                 else if (dtLocalSettings.Rows[i]["Frequency"].ToString() == AppConstants.commons.Daily.ToString())
@@ -365,7 +365,7 @@ namespace QualeTor
             }
             catch (Exception ex)
             { 
-            
+                LogError.Publish(ex.ToString());
             }
             finally
             {
@@ -386,9 +386,9 @@ namespace QualeTor
             {
                 // Parsing and re-printing drops leading zeros so the text compares with
                 // DateTime.Hour and Minute: "05" becomes 5 and then "5", which equals Minute 5.
-                // Every frequency therefore also needs the current hour and minute to match the
-                // row's Hours and Minutes.
-                if (int.Parse(dRow["Hours"].ToString()).ToString() == todaysDate.Hour.ToString())
+                // Every frequency but Hourly therefore also needs the current hour, and every one
+                // the current minute, to match the row's Hours and Minutes.
+                if (dRow["Frequency"].ToString() == AppConstants.commons.Hourly.ToString() || int.Parse(dRow["Hours"].ToString()).ToString() == todaysDate.Hour.ToString())
                     if (int.Parse(dRow["Minutes"].ToString()).ToString() == todaysDate.Minute.ToString())
                     {
 
@@ -468,6 +468,7 @@ namespace QualeTor
                         }
                         catch (Exception)
                         { 
+                            drApprovedRequests = null;
                         }
                         
                         if (drApprovedRequests != null)

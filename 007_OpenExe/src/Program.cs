@@ -82,7 +82,7 @@ namespace OpenExe
                 string systemPath = Path.Combine(Environment.ExpandEnvironmentVariables("%windir%"), "SysWOW64");
                 if (File.Exists(gpoExePath+"\\GPO Manager.exe"))
                 {
-                    Process.Start("GPO Manager", gpoExePath + "\\GPO Manager.exe");
+                    Process.Start(gpoExePath + "\\GPO Manager.exe");
                 }
                 else if (File.Exists(systemPath + @"\gpmc.msc"))
                 {

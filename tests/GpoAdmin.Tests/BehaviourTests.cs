@@ -63,6 +63,9 @@ namespace GpoAdmin.Tests
             new WFConfiguration("approver1", Domain("approver1", userPassword));
             Assert.True(WFConfiguration.Approve && !WFConfiguration.Execute);
             Assert.Equal(WFConfiguration.WF_ContributerType.APPROVER, WFConfiguration.maxPermissionType);
+            // The rights are the named user's, whoever the connection binds as.
+            new WFConfiguration("approver1", admin);
+            Assert.Equal(WFConfiguration.WF_ContributerType.APPROVER, WFConfiguration.maxPermissionType);
             new WFConfiguration("executor1", Domain("executor1", userPassword));
             Assert.True(WFConfiguration.Execute && !WFConfiguration.Request);
             Assert.Equal(WFConfiguration.WF_ContributerType.EXECUTER, WFConfiguration.maxPermissionType);

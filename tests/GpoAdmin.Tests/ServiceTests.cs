@@ -65,15 +65,17 @@ namespace GpoAdmin.Tests
             return XmlHelper.ReadXml(domain.GlobalPath + AppConstants.wfScheduleReqGlobalPath).Tables["GPO_CREATE_REQUESTS"].Rows[0]["RequestStatus"].ToString();
         }
 
+        // An Hourly row first due 25 hours ago runs again at its minute.
         [Theory]
-        [InlineData("Daily")]
-        [InlineData("Weekly")]
-        [InlineData("Monthly")]
-        public void BackupScheduledForNowIsWritten(string frequency)
+        [InlineData("Daily", 0)]
+        [InlineData("Weekly", 0)]
+        [InlineData("Monthly", 0)]
+        [InlineData("Hourly", 25)]
+        public void BackupScheduledForNowIsWritten(string frequency, int hoursAgo)
         {
             string bkp = BackupFolder();
-            DateTime now = DateTime.Now;
-            Gpo_Xml_BL.scheduleBackup("Sales Policy", GpoADDL.getGpoIdByName(domain, "Sales Policy"), bkp, frequency, now.ToShortDateString(), now.ToString("HH"), now.ToString("mm"), "scheduled");
+            DateTime now = DateTime.Now, first = now.AddHours(-hoursAgo);
+            Gpo_Xml_BL.scheduleBackup("Sales Policy", GpoADDL.getGpoIdByName(domain, "Sales Policy"), bkp, frequency, first.ToShortDateString(), first.ToString("HH"), now.ToString("mm"), "scheduled");
 
             new JobCheck().isBackupJobSheduled();
 

@@ -33,7 +33,9 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                     smtpObj.Port = intPortNo;
                     smtpObj.EnableSsl = IsSecure;
                 }
-                smtpObj.Send(MailMessageObj);
+                using (MailMessageObj)
+                using (smtpObj)
+                    smtpObj.Send(MailMessageObj);
                 returnvalue = true;
             }
             catch (Exception ex)
@@ -92,6 +94,7 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                         MailMessageObj.To.Add(user.EmailID);
                     }
 
+                    using (MailMessageObj)
                         {
                             Dictionary<string, string> dict = parameters.GetParameters;
                             foreach (string strKey in dict.Keys)
@@ -116,7 +119,8 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                                 smtpObj.EnableSsl = conformSSL;
                             }
                             smtpObj.Port = intPortNo;
-                            smtpObj.Send(MailMessageObj);
+                            using (smtpObj)
+                                smtpObj.Send(MailMessageObj);
                             System.Threading.Thread.Sleep(5000);
                             MailMessageObj.Dispose();
                         }
