@@ -193,10 +193,8 @@ namespace SoldeVik.GPOAdmin.BEL
                 
                 if (dtgpoLinks != null)
                 {
-                    // This ensures backUpPath\backupId, while the file is written under
-                    // backUpPath\gpoID\backupId; that folder must already exist or nothing is
-                    // written.
-                    SoldeVik.GPOAdmin.Common.Startup_Directories.FolderCheck(backUpPath + "\\" + backupId);
+                    // This ensures backUpPath\gpoID\backupId, the folder the file is written under.
+                    SoldeVik.GPOAdmin.Common.Startup_Directories.FolderCheck(backUpPath + "\\" + gpoID + "\\" + backupId);
 
 
                     // Example: path D:\Bkp, GPO {A1}, backup 7 gives D:\Bkp\{A1}\7\OULinks.xml.
@@ -206,8 +204,9 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogError.Publish(ex.Message);
             }
         }
         /// <summary>

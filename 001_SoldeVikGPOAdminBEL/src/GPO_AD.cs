@@ -59,7 +59,7 @@ namespace SoldeVik.GPOAdmin.BEL
                         {
                             DataRow dr = dtAllGPOs.NewRow();
 
-                            if (sr.Properties["displayName"] != null)
+                            if (sr.Properties["displayName"].Count > 0)
                             {
                                 // Containers whose display name carries the check-out copy tag are
                                 // left out of the list entirely.
@@ -97,10 +97,10 @@ namespace SoldeVik.GPOAdmin.BEL
                                 }
 
                             dr["GPO_ID"] = sr.Properties["name"][0].ToString();
-                            // If the display name value is null, the name falls back to the entry
+                            // Without a display name value, the name falls back to the entry
                             // name without its first three characters, e.g. "CN={ID}" becomes
                             // "{ID}".
-                            dr["Gpo Name"] = sr.Properties["displayName"][0] != null ? sr.Properties["displayName"][0].ToString() : sr.GetDirectoryEntry().Name.Substring(3);
+                            dr["Gpo Name"] = sr.Properties["displayName"].Count > 0 ? sr.Properties["displayName"][0].ToString() : sr.GetDirectoryEntry().Name.Substring(3);
                             // Dates are reduced to the short date of the current culture, so the
                             // column holds text rather than a DateTime.
                             dr["Created On"] = DateTime.Parse(sr.Properties["whenCreated"][0].ToString()).ToShortDateString();
@@ -389,7 +389,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     // shows as unlocked with Available status.
                     if (File.Exists(_gpoAppSettingsPath))
                     {
-                        gpoappsettings = XmlHelper.ReadXml(_gpoAppSettingsPath);
+                        gpoappsettings = XmlHelper.ReadXml(_gpoAppSettingsPath, gpoappsettings);
                     }
 
                     DirectorySearcher ds = null;

@@ -290,9 +290,9 @@ namespace SoldeVik.GPOAdmin.BEL
         }
 
         /// <summary>
-        /// Each id is deleted on its own, so a missing or failing id is skipped quietly. The
-        /// success text is returned even if every delete failed, and only setup errors return their
-        /// message.
+        /// Each id is deleted on its own, so a missing or failing id does not stop the others. The
+        /// success text is returned only if every delete succeeded; otherwise the last failure's
+        /// message, as for setup errors.
         /// </summary>
         public static string DeleteBackupGPO(List<string> lstGPOS, AD_Domain objADDomain, string bkpDirPath)
         {
@@ -309,9 +309,9 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         objBackupDir.GetBackup(lstGPOS[i]).Delete();
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex) { xml = ex.Message; }
                 }
-                return "Deleted Successfully";
+                return xml == string.Empty ? "Deleted Successfully" : xml;
             }
             catch (Exception ex)
             {

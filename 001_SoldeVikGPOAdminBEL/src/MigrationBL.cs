@@ -165,6 +165,8 @@ namespace SoldeVik.GPOAdmin.BEL
             {
                 LogError.Publish("step 41: Exception in startProcess emthod : " + ex.Message);
                 LogError.Publish("startMigrationProcess : " + ex.Message);
+                // The caller stops at the step that could not be run, rather than going on to the next.
+                throw;
             }
         }
 

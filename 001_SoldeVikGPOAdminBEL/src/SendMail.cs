@@ -11,7 +11,7 @@ namespace SoldeVik.GPOAdmin.BEL
 {
     /// <summary>
     /// Sends workflow notification mail on a background thread, with the request details passed
-    /// through static fields.
+    /// to each worker as its argument.
     /// </summary>
     public class SendMail
     {
@@ -22,8 +22,8 @@ namespace SoldeVik.GPOAdmin.BEL
         public static string requesterName;
         
         /// <summary>
-        /// The static fields are overwritten on every call, so two sends close together can make
-        /// the first worker read the second call's values.
+        /// The static fields are overwritten on every call; each worker gets this call's values as
+        /// its argument, so two sends close together each mail their own request.
         /// </summary>
         public static void send(AD_Domain _objAdDomain, AppConstants.TemplateName _TemplateName, AppConstants.WorkFlowStatus _request, string _GPOName, string _requesterName)
         {
@@ -37,7 +37,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 
                 BackgroundWorker bgSendMail = new BackgroundWorker();
                 bgSendMail.DoWork += new DoWorkEventHandler(bgWorker_DoWork);
-                bgSendMail.RunWorkerAsync();
+                bgSendMail.RunWorkerAsync(new object[] { _objAdDomain, _TemplateName, _request, _GPOName, _requesterName });
             }
             catch (Exception)
             {
@@ -49,8 +49,11 @@ namespace SoldeVik.GPOAdmin.BEL
         {
             try
             {
-                
-                
+                object[] args = (object[])e.Argument;
+                AD_Domain objAdDomain = (AD_Domain)args[0];
+                AppConstants.TemplateName TemplateName = (AppConstants.TemplateName)args[1];
+                AppConstants.WorkFlowStatus request = (AppConstants.WorkFlowStatus)args[2];
+                string GPOName = (string)args[3], requesterName = (string)args[4];
                 DataTable dt = WFConfig_XML.getWFConfigXML(objAdDomain);
                 // Mail goes out only when the first workflow config row has Notifications equal to
                 // AVAILABLE; a config table with no rows throws and is logged.
@@ -73,7 +76,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors(objAdDomain, requesterName), objAdDomain, tmpParam);
                     }
-                    else if (!getApproverlist() && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
+                    else if (!getApproverlist(objAdDomain) && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
                     {
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors_AsApprovers(objAdDomain, requesterName), objAdDomain, tmpParam);                        
                     }
@@ -81,7 +84,7 @@ namespace SoldeVik.GPOAdmin.BEL
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailApprovers(objAdDomain, requesterName), objAdDomain, tmpParam);
                 }
                 // A null config or SMTP table throws here and lands in the catch; clearing
-                // objAdDomain affects any send that is already running.
+                // objAdDomain clears this worker's copy only.
                 dt.Dispose();
                 dstSmtpStings.Dispose();
                 objAdDomain = null;
@@ -98,7 +101,7 @@ namespace SoldeVik.GPOAdmin.BEL
         /// <summary>
         /// True when the approvers group has at least one member.
         /// </summary>
-        protected static bool getApproverlist()
+        protected static bool getApproverlist(AD_Domain objAdDomain)
         {
             bool IsTrue=false;
             System.Collections.Generic.Dictionary<string, string> users = new System.Collections.Generic.Dictionary<string, string>();

@@ -97,7 +97,7 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 //get initial versions of GPOs
                 //variables are updated in this method and also checked at process exit
-                KeyValuePair<int, int> KPairVersions = GpoADDL.GPOSysVolVersions(objAdDomain, copyId);
+                KeyValuePair<int, int> KPairVersions = GpoADDL.GPOSysVolVersions(objAdDomain, gpoId);
                 userVersion = KPairVersions.Key;
                 computerVersion = KPairVersions.Value;
 
@@ -134,8 +134,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 }
                 if (mode == "Edit_Templates")//Edit Templates
                 {
-                    // These versions are read from gpoId, while the starting values came from
-                    // copyId.
+                    // These versions are read from gpoId, as the starting values were.
                     KeyValuePair<int, int> versions = GpoADDL.GPOSysVolVersions(objAdDomain, gpoId);
                     if (userVersion != versions.Key || computerVersion != versions.Value)//if some changes made to template
                     {

@@ -137,6 +137,31 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
+        public void AuditVersionKeepsItsLinksInTheGposVersionFolderOnly()
+        {
+            LinkedGpoWithSetting("9");
+
+            new Audit().IntelligentBackupAgent(domain, gpoId, name, null, "first", domain.UserName);
+
+            string version = Assert.Single(Directory.GetDirectories(domain.GlobalPath + "\\" + gpoId));
+            Assert.True(File.Exists(Path.Combine(version, "OULinks.xml")));
+            Assert.Equal(new[] { gpoId }, Directory.GetDirectories(domain.GlobalPath, "{*").Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void TemplateEditedWithoutChangeKeepsItsVersion()
+        {
+            Form_Templates form = new Form_Templates(new MasterGridSelectedItems("", "", "", "", null));
+            Assert.Equal("Template Saved", form.NewTemplate(name));
+            DataRow template = form.dtTemplates.Rows.Cast<DataRow>().Single();
+            string id = template["ID"].ToString();
+
+            Assert.Equal("Template Saved", form.EditTemplate(template));
+
+            Assert.Equal(id, form.dtTemplates.Rows.Cast<DataRow>().Single()["ID"]);
+        }
+
+        [Fact]
         public void ReportDownloadWritesXmlAndHtml()
         {
             gpoId = GpoADDL.createGPO(domain, name);

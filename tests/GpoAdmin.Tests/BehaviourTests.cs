@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
+using SoldeVik.GPOAdmin.BEL;
+using SoldeVik.GPOAdmin.BEL.FormBehaviour;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
 using SoldeVik.GPOAdmin.Utils;
@@ -71,6 +74,33 @@ namespace GpoAdmin.Tests
             new WFConfiguration("requestor1", Domain("requestor1", userPassword));
             Assert.True(WFConfiguration.isWfDisabled && WFConfiguration.Execute);
             Assert.Equal(WFConfiguration.WF_ContributerType.EXECUTER, WFConfiguration.maxPermissionType);
+        }
+
+        [Fact]
+        public void SettingsFlagAndScheduledBackupViewsLeaveTheSharedGpoListAsItIs()
+        {
+            AD_Domain admin = Domain("Administrator", Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
+            DataTable all = GPO_AD.getAllGPO(admin, admin.GlobalPath, true);
+            CommonFormBehaviour.objAdDomain = admin;
+            CommonFormBehaviour.dtAllGpos = all;
+
+            DataTable disabled = FormLoadManager.GetFormBehaviour(AppConstants.FormType.USERSETTINGDISABLEDGPO).GetFormData();
+            FormLoadManager.GetFormBehaviour(AppConstants.FormType.ScheduledBackups).GetFormData();
+
+            Assert.Contains("Disabled Settings Policy", disabled.Rows.Cast<DataRow>().Select(r => r["Gpo Name"].ToString()));
+            Assert.Same(all, CommonFormBehaviour.dtAllGpos);
+        }
+
+        [Fact]
+        public void SearchByNameFindsTheGpoWhileAGpoIsLockedAndNoneCheckedOut()
+        {
+            AD_Domain admin = Domain("Administrator", Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
+            string id = GpoADDL.getGpoIdByName(admin, "Sales Policy");
+            Assert.Equal("", Gpo_Xml_BL.lockGPO(admin.GlobalPath, id, AppConstants.GPO_LOCK.LOCK, "Administrator"));
+
+            DataRow found = GPO_AD.searchGPO(admin, "Sales Policy", admin.GlobalPath).Rows.Cast<DataRow>().Single();
+
+            Assert.Equal(new object[] { id, "Yes", AppConstants.GPO_Checked_Status.Available.ToString() }, new[] { found["GPO_ID"], found["Locked"], found["Status"] });
         }
     }
 }

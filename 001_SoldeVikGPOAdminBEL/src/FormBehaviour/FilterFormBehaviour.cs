@@ -47,7 +47,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 
         public DataTable GetFormData()
         {
-            dtAllGpos = Table_Schemas.getShowAllGPO_Schema("1");
+            // A table of this view's own: the shared dtAllGpos stays the full GPO list of the other views.
+            DataTable dtAllGpos = Table_Schemas.getShowAllGPO_Schema("1");
 
            // Custom methods invoking
            if (formType == AppConstants.FormType.DOMAINLINKEDGPOS )

@@ -41,9 +41,9 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
 
         public DataTable GetFormData()
         {
-            // Overwrites the shared dtAllGpos with the local settings table, so views that read it
-            // afterwards get this table instead of the domain GPO list.
-            dtAllGpos = Table_Schemas.GPO_APP_SETTINGS_LOCAL();
+            // A table of this view's own, so the shared dtAllGpos stays the domain GPO list of the
+            // views that read it.
+            DataTable dtAllGpos = Table_Schemas.GPO_APP_SETTINGS_LOCAL();
             return GpoAppSettings_Xml_DL.getScheduledBackups(dtAllGpos);
         }
 
