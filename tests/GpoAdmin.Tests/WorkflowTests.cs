@@ -269,6 +269,12 @@ namespace GpoAdmin.Tests
                 lock (log) mails = log.ToString();
                 Assert.Contains("approver1@corp.test", mails);
                 Assert.Contains("executor1@corp.test", mails);
+
+                // Two sends in a row: each mails its own request.
+                SendMail.send(admin, AppConstants.TemplateName.CREATE, AppConstants.WorkFlowStatus.Requested, name + " one", "requestor1");
+                SendMail.send(admin, AppConstants.TemplateName.CREATE, AppConstants.WorkFlowStatus.Requested, name + " two", "requestor1");
+                Assert.True(Wait(log, "request to create " + name + " one Requested"));
+                Assert.True(Wait(log, "request to create " + name + " two Requested"));
             }
             finally
             {
