@@ -20,7 +20,7 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 if (File.Exists(_xmlPath))
                 {
-                    objFileStream = new FileStream(_xmlPath, FileMode.Open);
+                    objFileStream = new FileStream(_xmlPath, FileMode.Open, FileAccess.Read);
                     dst.ReadXml(objFileStream);
                 }
             }
@@ -54,7 +54,7 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 if (File.Exists(_xmlPath))
                 {
-                    objFileStream = new FileStream(_xmlPath, FileMode.Open);
+                    objFileStream = new FileStream(_xmlPath, FileMode.Open, FileAccess.Read);
                     dt.ReadXml(objFileStream);
                 }
             }
@@ -84,7 +84,7 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 if (File.Exists(_xmlPath))
                 {
-                    objFileStream = new FileStream(_xmlPath, FileMode.Open);
+                    objFileStream = new FileStream(_xmlPath, FileMode.Open, FileAccess.Read);
                     ds.ReadXml(objFileStream);
 
                     // Returns only the first table of the file; a file that loads no tables throws
@@ -120,7 +120,7 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 if (File.Exists(_xmlPath))
                 {
-                    objFileStream = new FileStream(_xmlPath, FileMode.Open);
+                    objFileStream = new FileStream(_xmlPath, FileMode.Open, FileAccess.Read);
                     ds.ReadXml(objFileStream);
                 }
             }
