@@ -1292,8 +1292,8 @@ namespace SoldeVik.GPOAdmin_UI
         }
 
         /// <summary>
-        /// This runs on the BackgroundWorker thread. Binding the grid is left to
-        /// RunWorkerCompleted, which runs on the UI thread.
+        /// This runs on the BackgroundWorker thread. Binding the grid and filling the details are
+        /// left to RunWorkerCompleted, which runs on the UI thread.
         /// </summary>
         private void bgWorkerOnLoad_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -1310,7 +1310,6 @@ namespace SoldeVik.GPOAdmin_UI
                 if (_nodeType == AppConstants.FormType.MainForm)
                 {
                     dtGposonLoad = formBehaviour.GetFormData();
-                    FillDetails();
                 }
                 else if (_nodeType == AppConstants.FormType.FormFilteredGPO || _nodeType == AppConstants.FormType.MyRequests || _nodeType == AppConstants.FormType.FormSitePolicy)
                 {
@@ -1358,8 +1357,7 @@ namespace SoldeVik.GPOAdmin_UI
                         if (dtGposonLoad.Rows.Count == 0)
                         {
                             strSearchText = "";
-                            txtMainSearch.Text = "";
-                            MessageBox.Show("No Records Found", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            Invoke(new MethodInvoker(() => { txtMainSearch.Text = ""; MessageBox.Show("No Records Found", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
                         }
                     }
                 }
@@ -1369,9 +1367,9 @@ namespace SoldeVik.GPOAdmin_UI
                 // On any failure the loaded rows are cleared, not replaced, so the grid binds an
                 // empty table with the same columns.
                 strSearchText = "";
-                txtMainSearch.Text = "";
                 dtGposonLoad.Clear();
-                MessageBox.Show("No Records Found", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                // LoadGPOS may run on the worker, so the search box and the message go through the UI thread.
+                Invoke(new MethodInvoker(() => { txtMainSearch.Text = ""; MessageBox.Show("No Records Found", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information); }));
             }
         }
 
@@ -1393,6 +1391,9 @@ namespace SoldeVik.GPOAdmin_UI
                         this.grdMasterGpoControl.Rows[0].Selected = false;
                     }
                 }
+                // The All-GPO view shows the details of the row now selected.
+                if (_nodeType == AppConstants.FormType.MainForm)
+                    FillDetails();
                 ChangeToolBarCommandStatus();
                 // Viewing the scheduled backups or scheduled GPOs changes no request file.
             }

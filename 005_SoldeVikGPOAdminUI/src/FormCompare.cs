@@ -56,6 +56,7 @@ namespace SoldeVik.GPOAdmin_UI
             FolderBrowser fb = new FolderBrowser();
             fb.lblInfo.Text = "Location to Store GPO Report";
             fb.ShowDialog();
+            fb.Dispose();
             // Starts with a backslash because it is appended directly to the chosen folder path.
             // For example, labels "A" and "B" give "\A Compared with B.html".
             string fileName = "\\" + lblOld.Text + " Compared with " + lblNew.Text + ".html";
@@ -73,6 +74,7 @@ namespace SoldeVik.GPOAdmin_UI
             FolderBrowser fb = new FolderBrowser();
             fb.lblInfo.Text = "Location to Store GPO Report";
             fb.ShowDialog();
+            fb.Dispose();
             // The label order is reversed from the first export, so the two reports get different
             // file names.
             string fileName = "\\" + lblNew.Text + " Compared with " + lblOld.Text + ".html";

@@ -20,6 +20,13 @@ namespace SoldeVik.GPOAdmin_UI
             // Index 0 is "Logging", matching the designer item order. btnGet_Click relies on that
             // order to map any other index to Planning.
             cBoxMode.SelectedIndex = 0;
+            // The pickers kept for reuse go with the window; a window shown again builds them anew.
+            FormClosed += (s, e) =>
+            {
+                if (frmUserPicker != null) frmUserPicker.Dispose();
+                if (frmComputerPicker != null) frmComputerPicker.Dispose();
+                frmUserPicker = frmComputerPicker = null;
+            };
         }
 
         /// <summary>

@@ -64,6 +64,7 @@ public class MasterControl_Host_Control : UserControl
             {
                 Form_Doamin_Credentials infoFrm = new Form_Doamin_Credentials();
                 infoFrm.ShowDialog();
+                infoFrm.Dispose();
                 if (infoFrm.isSubmitted)
                 {
                     // The dialog is expected to have stored the entered domain in
@@ -156,6 +157,7 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
              {
                  Form_Doamin_Credentials infoFrm = new Form_Doamin_Credentials();
                  infoFrm.ShowDialog();
+                 infoFrm.Dispose();
                  if (infoFrm.isSubmitted)
                  {
                      domain = WFConfiguration.DomainDetails;

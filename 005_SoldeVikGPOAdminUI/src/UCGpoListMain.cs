@@ -485,8 +485,8 @@ namespace SoldeVik.GPOAdmin_UI
         {
 
             // Marquee style keeps the bar animating while the loop waits for progressflag to turn
-            // false.
-            progressBarBottom.Style = ProgressBarStyle.Marquee;
+            // false. The bar belongs to the UI thread, so the style is set through it.
+            progressBarBottom.Invoke(new MethodInvoker(() => progressBarBottom.Style = ProgressBarStyle.Marquee));
             do
             {
 

@@ -171,6 +171,25 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
+        public void MainViewShownFillsTheSelectedGposDetailsOnTheUiThread()
+        {
+            // Mono logs a control touched from the worker only when it checks cross-thread calls.
+            string log = AppConstants.tortatiaDirPath + "\\ErrorLog.txt";
+            int logged = File.Exists(log) ? File.ReadAllText(log).Length : 0;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                ExtensionMasterControl panel = Load("GPO Manager", true);
+                Assert.Equal(panel.MasterGridSelectedID, Field<Label>(panel, "lblUniqueId").Text);
+                Assert.DoesNotContain("Cross-thread", File.Exists(log) ? File.ReadAllText(log).Substring(logged) : "");
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+        }
+
+        [Fact]
         public void CloakedRowGivesAdminsUnCloakAndKeepsViewForUsers()
         {
             DataTable grid = Table_Schemas.getShowAllGPO_Schema();
@@ -183,10 +202,12 @@ namespace GpoAdmin.Tests
             Assert.DoesNotContain("UnCloak", menu(false));
         }
 
-        // The panel as the console shows it, once its background load has ended.
-        internal static ExtensionMasterControl Load(string view)
+        // The panel as the console shows it (its windows made when shown), once its background load has ended.
+        internal static ExtensionMasterControl Load(string view, bool shown = false)
         {
             ExtensionMasterControl panel = new ExtensionMasterControl(view);
+            if (shown)
+                panel.CreateControl();
             for (int wait = 0; wait < 1200 && !panel.Enabled; wait++)
             {
                 Application.DoEvents();

@@ -7,9 +7,9 @@ namespace SoldeVik.GPOAdmin_UI.Controls
     public class GPM_Label : Label
     {
         /// <summary>
-        /// Each label creates its own Font instance rather than sharing one across labels.
+        /// One Font instance is shared by all labels, so none is left undisposed per label.
         /// </summary>
-        private Font _font = new Font("Tahoma", 8.25f, FontStyle.Regular);
+        private static Font _font = new Font("Tahoma", 8.25f, FontStyle.Regular);
         private static Color _fore = Color.Black;
         public string SpecialAttr { get; set; }
         /// <summary>

@@ -20,10 +20,10 @@ namespace SoldeVik.GPOAdmin_UI.Controls
         public string SpecialAttr { get; set; }
         
         /// <summary>
-        /// Each instance creates its own Font object, while the fore color is one static value
-        /// shared by all instances.
+        /// The Font object and the fore color are each one static value shared by all instances,
+        /// so no font is left undisposed per text box.
         /// </summary>
-        private Font _font = new Font("Tahoma", 8.25F, FontStyle.Regular);
+        private static Font _font = new Font("Tahoma", 8.25F, FontStyle.Regular);
         private BorderStyle _borderStyle = BorderStyle.FixedSingle;
         
 

@@ -28,6 +28,10 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             // The report area starts hidden, and this smaller height fits only the selection row.
             splitContainer1.Panel2Collapsed = true;
             this.Height = 300;
+            // Each page loads after its stream is assigned, into a window of its own, so the scroll
+            // sync is hooked as each page completes.
+            webBrowser1.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser_DocumentCompleted);
+            webBrowser2.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser_DocumentCompleted);
         }
         ~RSOP()
         {
@@ -52,6 +56,14 @@ namespace SoldeVik.GPOAdmin_UI.Controls
 
             webBrowser1.Document.Body.ScrollTop = scrollPos;
             webBrowser2.Document.Body.ScrollTop = scrollPos;
+        }
+        void webBrowser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
+            HtmlDocument document = ((WebBrowser)sender).Document;
+            if (document != null) // none under Mono
+            {
+                document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
+            }
         }
         /// <summary>
         /// Picking Users from AD
@@ -221,11 +233,6 @@ namespace SoldeVik.GPOAdmin_UI.Controls
                     // show it.
                     splitContainer1.Panel2Collapsed = false;
                     this.Height = 777;
-                    if (webBrowser1.Document != null && webBrowser2.Document != null) // none under Mono
-                    {
-                        webBrowser1.Document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
-                        webBrowser2.Document.Window.Scroll += new HtmlElementEventHandler(Window_Scroll);
-                    }
                 }
             }
             catch (Exception ex)

@@ -67,16 +67,16 @@ namespace SoldeVik.GPOAdmin.UI
                     // GpoContainer=2, adgpm=3. The createScopeNode calls depend on 2 and 3, so
                     // reordering changes the icons.
                     Bitmap image1 = Resources.logo;
-                    extensionRootNode.SnapIn.SmallImages.Add(image1);
+                    SmallImages.Add(image1);
 
                     Bitmap image2 = Resources.search_picker;
-                    extensionRootNode.SnapIn.SmallImages.Add(image2);
+                    SmallImages.Add(image2);
 
                     Bitmap image3 = Resources.GpoContainer;
-                    extensionRootNode.SnapIn.SmallImages.Add(image3);
+                    SmallImages.Add(image3);
 
                     Bitmap image4 = Resources.adgpm;
-                    extensionRootNode.SnapIn.SmallImages.Add(image4);
+                    SmallImages.Add(image4);
                 }
                 catch (Exception)
                 {
@@ -225,6 +225,7 @@ namespace SoldeVik.GPOAdmin.UI
             {
                 Form_Doamin_Credentials cc = new Form_Doamin_Credentials();
                 cc.ShowDialog();
+                cc.Dispose();
                 if (cc.isSubmitted)
                     BindNameSpace();
 
