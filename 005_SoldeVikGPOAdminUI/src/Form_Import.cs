@@ -206,7 +206,8 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                dtVersions = GPO_LOCAL_MOD.ImportBackupGPO(AdDomain, "", txtBkpPath.Text);
+                // Deleted policies are listed from the deleted store, as the constructor loads them.
+                dtVersions = GPO_LOCAL_MOD.ImportBackupGPO(AdDomain, "", type == AppConstants.FORM_TYPES.RESTORE_DELETED ? AdDomain.GlobalPath + AppConstants.delStoreLocPath : txtBkpPath.Text);
                 if (type == AppConstants.FORM_TYPES.RESTOREFROMBACKUP)
                 {
                     try

@@ -522,9 +522,10 @@ namespace SoldeVik.GPOAdmin_UI
                                     MessageBox.Show(message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
-
+                                LogError.Publish(ex);
+                                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
                         break;
@@ -608,8 +609,8 @@ namespace SoldeVik.GPOAdmin_UI
                             // Scheduling is allowed in three cases: the Execute setting is on, the
                             // request already has a ModifiedBy, or it has none and there are no
                             // approvers to approve it. Otherwise the request still awaits
-                            // approval.
-                            if (WFConfiguration.Execute || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (dcSettings == null || dcSettings.Count == 0)))
+                            // approval. A grid without the ModifiedBy column counts as none.
+                            if (WFConfiguration.Execute || !dRow.Table.Columns.Contains("ModifiedBy") || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (dcSettings == null || dcSettings.Count == 0)))
                             {
                                 if (WFConfiguration.isDoaminAdmin)
                                 {

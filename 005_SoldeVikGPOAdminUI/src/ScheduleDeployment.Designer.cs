@@ -251,7 +251,9 @@ namespace SoldeVik.GPOAdmin_UI
                             using (FileStream f = new FileStream(AdDomain.GlobalPath + AppConstants.wfRequestsGlobalPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                             {
 
-                            isfile = true;
+                            // The request leaves the requests file only once the schedule file holds it.
+                            DataSet dsRequests = null;
+                            string saved = "";
                             if (TableName != "GPO_SCHEDULE_REQUESTS")
                             {
                                 DataSet ds1 = Table_Schemas.getWF_GPORequests();
@@ -259,7 +261,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 dsTable = ds1.Copy();
                                 ds1.Tables[TableName].Select("Id='" + WFID + "'")[0].Delete();
                                 f.Close();
-                                XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfRequestsGlobalPath);
+                                dsRequests = ds1;
                             }
                             else
                             {
@@ -288,7 +290,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 drCreate["Date"] = calScheduleDate.Value.ToString();
                                 drCreate["Time"] = calTime.Text;
                                 ds1.Tables["GPO_CREATE_REQUESTS"].Rows.Add(drCreate);
-                                XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
+                                saved = XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
 
                             }
                             else if (TableName == "GPO_MODIFY_REQUESTS")
@@ -309,7 +311,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 drModify["Date"] = calScheduleDate.Value.ToString();
                                 drModify["Time"] = calTime.Text;
                                 ds1.Tables["GPO_MODIFY_REQUESTS"].Rows.Add(drModify);
-                                XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
+                                saved = XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
 
                             }
                             else if (TableName == "GPO_DELETE_REQUESTS")
@@ -328,7 +330,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 drDelete["Date"] = calScheduleDate.Value.ToString();
                                 drDelete["Time"] = calTime.Text;
                                 ds1.Tables["GPO_DELETE_REQUESTS"].Rows.Add(drDelete);
-                                XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
+                                saved = XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
 
                             }
                             else if (TableName == "GPO_SCHEDULE_REQUESTS")
@@ -347,8 +349,12 @@ namespace SoldeVik.GPOAdmin_UI
                                 drSchedule["ModifiedBy"] = AdDomain.UserName;
                                 drSchedule["ModifiedDate"] = DateTime.Now;
                                 drSchedule["Comments"] = RequestComments.comment;
-                                XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
+                                saved = XmlHelper.WriteXml(ds1, AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
                             }
+                            if (saved != "")
+                                throw new IOException(saved);
+                            if (dsRequests != null)
+                                XmlHelper.WriteXml(dsRequests, AdDomain.GlobalPath + AppConstants.wfRequestsGlobalPath);
 
                             if (!Directory.Exists(WFConfiguration.AuditLogPath))
                             {
@@ -388,6 +394,7 @@ namespace SoldeVik.GPOAdmin_UI
                             GpoAuditDs.Tables["GPO_AUDIT_TBL"].Rows.Add(NewAuditRow);
                             XmlHelper.WriteXml(GpoAuditDs, WFConfiguration.AuditLogPath + file);
 
+                            isfile = true;
                             Close();
                             message = "Scheduled Successfully";
                             }
@@ -401,7 +408,10 @@ namespace SoldeVik.GPOAdmin_UI
                                 break;
                             }
                             else if (!ex.Message.ToLower().Contains("because it is being used by another process"))
+                            {
+                                message = ex.Message;
                                 break;
+                            }
                             else
                                 counttry++;
                             System.Threading.Thread.Sleep(5000);

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
@@ -189,6 +191,20 @@ namespace GpoAdmin.Tests
             gpoId = GpoADDL.getGpoIdByName(domain, gpoName);
 
             Assert.StartsWith("{", gpoId);
+        }
+
+        [Fact]
+        public void RestoreDeletedListIsReloadedFromTheDeletedStore()
+        {
+            MasterGridSelectedItems gpo = NewGpo();
+            GpoADDL.backupGPO(domain, gpoId, domain.GlobalPath + AppConstants.delStoreLocPath, "Deleted");
+            Form_Import form = new Form_Import(gpo, AppConstants.FORM_TYPES.RESTORE_DELETED);
+
+            // The reload that follows Restore and Delete.
+            typeof(Form_Import).GetMethod("fillVersionGrid", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
+
+            DataGridView grid = (DataGridView)typeof(Form_Import).GetField("grdVersionControl2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.Equal(gpoName, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Single()["Gpo Name"]);
         }
 
         [Fact]

@@ -227,6 +227,22 @@ namespace GpoAdmin.Tests
         }
 
         [Fact]
+        public void RequestStaysWhenTheScheduleFileCannotBeWritten()
+        {
+            RequestCreate();
+            As("approver1");
+            DataRow request = Row(new RequestCreateFormBehaviour().GetFormData(), name);
+            Perform(AppConstants.ContextMenuItemAction.Approve, AppConstants.FormType.RequestCreate, request);
+            As("Administrator");
+            ScheduleDeployment schedule = new ScheduleDeployment(null, "", request["Id"].ToString(), "GPO_CREATE_REQUESTS");
+
+            // The schedule file is held open, as by the service reading it.
+            using (new FileStream(admin.GlobalPath + AppConstants.wfScheduleReqGlobalPath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None))
+                Assert.NotEqual("Scheduled Successfully", schedule.ScheduleRequest());
+            Assert.NotNull(Row(new RequestCreateFormBehaviour().GetFormData(), name));
+        }
+
+        [Fact]
         public void DeletedRequestIsGoneFromMyRequests()
         {
             RequestCreate();
