@@ -95,10 +95,9 @@ namespace SoldeVik.GPOAdmin.DAL
 
                 DirectorySearcher vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = filter;
-                // Subtree here means every descendant comes back at this level and is also
-                // searched again from its own node. Deep containers are therefore visited once per
-                // ancestor.
-                vSearcher.SearchScope = SearchScope.Subtree;
+                // OneLevel returns only the direct children; each is searched again from its own
+                // node, so every container is visited once.
+                vSearcher.SearchScope = SearchScope.OneLevel;
                 vSearcher.Asynchronous = true;
                 SortOption sortOption = new SortOption(AppConstants.commons.name.ToString(), SortDirection.Ascending);
                 vSearcher.Sort = sortOption;
@@ -106,14 +105,13 @@ namespace SoldeVik.GPOAdmin.DAL
                 TreeNode vChildNode;
                 foreach (SearchResult result2 in vChildResults)
                 {
-                    // A Subtree search includes the base object itself, so the result whose path
-                    // equals the parent's is skipped. Otherwise a node would contain itself and
-                    // the recursion would not end.
+                    // A result whose path equals the parent's would make a node contain itself,
+                    // so it is skipped.
                     if (result.Path != result2.Path)
                     {
                         vChildNode = new TreeNode();
                         vChildNode.Text = result2.Properties[AppConstants.commons.name.ToString()][0].ToString();
-                        vChildNode.Name = result.Properties[AppConstants.commons.distinguishedname.ToString()][0].ToString();
+                        vChildNode.Name = result2.Properties[AppConstants.commons.distinguishedname.ToString()][0].ToString();
                         FillTreeViewRecursive(objADDomain, vChildNode, filter, result2);
                         tnChild.Nodes.Add(vChildNode);
                     }
@@ -1123,13 +1121,15 @@ namespace SoldeVik.GPOAdmin.DAL
                     try
                     {
                         // Each member is committed on its own. One DN that fails, for example
-                        // because it is already a member, is skipped without undoing the others.
-                        // The dictionary key is not used, only its value DN.
+                        // because it is already a member, is skipped without undoing the others;
+                        // Close drops its failed add from the cache, so the next commit does not
+                        // send it again. The dictionary key is not used, only its value DN.
                         deGrp.Properties[AppConstants.commons.member.ToString()].Add(pair.Value);
                         deGrp.CommitChanges();
                     }
                     catch (Exception ex)
                     {
+                        deGrp.Close();
                     }
                 }
                 deGrp.Close();

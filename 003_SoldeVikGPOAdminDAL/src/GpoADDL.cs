@@ -348,7 +348,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
                     // Working copies (Copy_of_) and orphan placeholders (ORPHANEDPREFIX) get
                     // no "Deleted" version, so only real policies can later be restored from the
-                    // deleted store.
+                    // deleted store. A failed backup throws, and the GPO is then not deleted.
                     if (!RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()) && !RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
                     {
                         createVersion(objADDomain, gpoID, objADDomain.GlobalPath + AppConstants.delStoreLocPath, "Deleted");
@@ -594,7 +594,8 @@ namespace SoldeVik.GPOAdmin.DAL
 
         /// <summary>
         /// Backs up the GPO into bkpDirectory, but the OU link file always goes under the global
-        /// deleted-store path named by the backup id, whatever bkpDirectory is.
+        /// deleted-store path named by the backup id, whatever bkpDirectory is. A failed backup is
+        /// thrown to the caller; a failed link file is not.
         /// </summary>
         public static void createVersion(GPOADMIN.AD_Domain objADDomain, string gpoID, string bkpDirectory, string Comments)
         {
@@ -613,6 +614,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     object objTempGPO = null;
                     object objTempWMI = null;
                     rslt = gpo.Backup(bkpDirectory, Comments, ref objTempGPO, ref objTempWMI);
+                    rslt.OverallStatus();
 
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
                     string gpoBkpPath = backup.ID;
@@ -643,6 +645,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception)
             {
+                throw;
             }
 
         }
@@ -1243,9 +1246,9 @@ namespace SoldeVik.GPOAdmin.DAL
                             {
                                 // The GpoId and OUPath pair is the key. A link already present in
                                 // the table is not added again, even though each SOM is visited
-                                // once per linked GPO.
+                                // once per linked GPO. Only links of the container at ouPath are added.
                                 DataRow[] drR = dtGpoLinks.Select("GpoId='" + item3.GPOID + "' AND OUPath='" + item2.Path + "'");
-                                if (drR != null && drR.Length == 0)
+                                if (drR != null && drR.Length == 0 && string.Equals(item2.Path, ouPath, StringComparison.OrdinalIgnoreCase))
                                 {
                                     DataRow dRow = dtGpoLinks.NewRow();
                                     dRow["GpoId"] = item3.GPOID;
@@ -1503,7 +1506,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMGPOCollection gpoCollection = objDomain.SearchGPOs(searchCriteria);
                 foreach (IGPMGPO item in gpoCollection)
                 {
-                    if (item.IsComputerEnabled() || item.IsUserEnabled())
+                    // Rows of GPOs whose computer or user side differs from gpoStatus are removed.
+                    if (item.IsComputerEnabled() != (gpoStatus == AppConstants.GPO_STATUS.All_Enable || gpoStatus == AppConstants.GPO_STATUS.Computer_Config_Settings_Enable)
+                        || item.IsUserEnabled() != (gpoStatus == AppConstants.GPO_STATUS.All_Enable || gpoStatus == AppConstants.GPO_STATUS.User_Config_Settings_Enable))
                     {
                         try
                         {
@@ -1920,8 +1925,10 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // The policy folders are listed from the domain's SYSVOL share, so a folder here
                 // has no matching container in the directory when it is counted as orphaned below.
+                // Only folders named like a GPO id ({...}) are policy folders; others, such as the
+                // central store PolicyDefinitions, are not listed.
                 string sysVol = @"\\" + objADDomain.DomainName + @"\SysVol\" + objADDomain.DomainName + @"\Policies";
-                string[] dirs = System.IO.Directory.GetDirectories(sysVol);
+                string[] dirs = System.IO.Directory.GetDirectories(sysVol, "{*}");
                 foreach (string dir in dirs)
                 {
                     DirectoryEntry entry = new DirectoryEntry("LDAP://" + objADDomain.DomainController
@@ -1931,12 +1938,12 @@ namespace SoldeVik.GPOAdmin.DAL
                         + General.buildDCPath(objADDomain.DomainName), objADDomain.UserName, objADDomain.Password);
                     try
                     {
-                        // Reading Name forces the directory entry to bind. A bind failure is taken
-                        // to mean no policy container exists for this folder, and the catch
-                        // records the folder as orphaned.
+                        // Reading Name forces the directory entry to bind. Only "no such object"
+                        // means no policy container exists for this folder, and the catch records
+                        // the folder as orphaned; any other bind failure ends the listing.
                         string nam = entry.Name;
                     }
-                    catch (Exception)
+                    catch (DirectoryServicesCOMException e) when (e.ErrorCode == unchecked((int)0x80072030))
                     {
                         DataRow dr = dtGPOS.NewRow();
                         dr["ID"] = Path.GetFileName(dir);

@@ -146,6 +146,7 @@ namespace SoldeVik.GPOAdmin.DAL
                             dt.Rows.Add(_row);
                         }
                     }
+                    ds.Dispose();
                 }
             }
             catch (Exception ex)

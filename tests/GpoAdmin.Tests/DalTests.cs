@@ -4,6 +4,7 @@ using System.Data;
 using System.DirectoryServices;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
@@ -42,6 +43,38 @@ namespace GpoAdmin.Tests
             Assert.Equal(GpoADDL.getGpoIdByName(domain, "IT Security").ToUpper(), it["GPO_ID"].ToString().ToUpper());
             Assert.InRange((DateTime)it["Created On"], new DateTime(2020, 1, 1), DateTime.Now);
             Assert.Contains(all.Rows.Cast<DataRow>(), r => (string)r["Gpo Name"] == "Sales Policy");
+
+            DataTable enabled = GpoADDL.getGposByStatus(domain, all.Copy(), AppConstants.GPO_STATUS.All_Enable);
+            Assert.Single(enabled.Select("[Gpo Name]='IT Security'"));
+            Assert.Empty(enabled.Select("[Gpo Name]='Disabled Settings Policy'"));
+        }
+
+        [Fact]
+        public void LinksOfOneOuAreListed()
+        {
+            DataTable links = Table_Schemas.GPO_LINKS_COLLECTION();
+            GpoADDL.searchGPOLinksOU(domain, "OU=Sales,DC=corp,DC=test", links);
+            Assert.Equal(new object[] { "Sales Policy" }, links.Rows.Cast<DataRow>().Select(r => r["Gpo Name"]));
+        }
+
+        [Fact]
+        public void OuTreeHasEachContainerOnceUnderItsOwnDn()
+        {
+            DirectoryEntry ou = new DirectoryEntry("LDAP://dc1/OU=Workstations,OU=IT,DC=corp,DC=test", domain.UserName, domain.Password).Children.Add("OU=DalTest", "organizationalUnit");
+            ou.CommitChanges();
+            try
+            {
+                TreeView tree = new TreeView();
+                AdObjectsDL.FillTreeView(domain, tree, "(objectClass=organizationalUnit)");
+
+                TreeNode it = tree.Nodes.Find("OU=IT,DC=corp,DC=test", true).Single();
+                Assert.Equal("OU=Workstations,OU=IT,DC=corp,DC=test", it.Nodes.Cast<TreeNode>().Single().Name);
+                Assert.Equal("OU=DalTest,OU=Workstations,OU=IT,DC=corp,DC=test", it.Nodes[0].Nodes.Cast<TreeNode>().Single().Name);
+            }
+            finally
+            {
+                ou.DeleteTree();
+            }
         }
 
         [Fact]
@@ -68,6 +101,20 @@ namespace GpoAdmin.Tests
                 GpoADDL.ImportGpoSettings(target, backup["ID"].ToString(), domain, bkp);
 
                 Assert.Contains("MinimumPasswordLength", GPO_AD.ViewGPOReport(domain, target));
+
+                // A deleted store that cannot be written to keeps the GPO from being deleted.
+                string del = (domain.GlobalPath + AppConstants.delStoreLocPath).Replace('\\', '/');
+                Directory.CreateDirectory(del);
+                System.Diagnostics.Process.Start("chattr", "+i " + del).WaitForExit();
+                try
+                {
+                    Assert.NotEqual("GPO Deleted Successfully", GpoADDL.deleteGPO(domain, target));
+                    Assert.NotEqual("Not Found", GpoADDL.getGpoNameById(domain, target));
+                }
+                finally
+                {
+                    System.Diagnostics.Process.Start("chattr", "-i " + del).WaitForExit();
+                }
             }
             finally
             {

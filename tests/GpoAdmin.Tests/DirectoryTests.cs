@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using SoldeVik.GPOAdmin.BEL;
 using SoldeVik.GPOAdmin.Common;
 using SoldeVik.GPOAdmin.DAL;
 using Xunit;
@@ -41,6 +43,25 @@ namespace GpoAdmin.Tests
             AD_Domain domain = DomainWithPassword(Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD"));
             Assert.True(AdObjectsDL.isExistsInDomainAdmins(domain, "Administrator"));
             Assert.False(AdObjectsDL.isExistsInDomainAdmins(domain, "requestor1"));
+        }
+
+        [Fact]
+        public void OrphanedPolicyFoldersAreOnlyGpoFoldersWithNoGpo()
+        {
+            string policies = "/corp.test/SysVol/corp.test/Policies/", orphan = "{0DA10000-0000-0000-0000-000000000002}";
+            Directory.CreateDirectory(policies + orphan);
+            Directory.CreateDirectory(policies + "PolicyDefinitions");
+            try
+            {
+                string password = Environment.GetEnvironmentVariable("GPOADMIN_PASSWORD");
+                Assert.Equal(new[] { orphan }, GpoADDL.getOrphanedGPOS(DomainWithPassword(password), Table_Schemas.SYSVOLORPHANEDGPOS()).Rows.Cast<System.Data.DataRow>().Select(r => r["ID"]));
+                Assert.Empty(GpoADDL.getOrphanedGPOS(DomainWithPassword(password + "x"), Table_Schemas.SYSVOLORPHANEDGPOS()).Rows);
+            }
+            finally
+            {
+                Directory.Delete(policies + orphan);
+                Directory.Delete(policies + "PolicyDefinitions");
+            }
         }
     }
 }
