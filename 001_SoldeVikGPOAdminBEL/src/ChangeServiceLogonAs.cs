@@ -120,6 +120,9 @@ namespace SoldeVik.GPOAdmin.BEL
                     manageobj.InvokeMethod("Change", methodparam);
                     // The service is stopped and started so that it runs under the new logon.
                     manageobj.InvokeMethod("StopService", new object[0]);
+                    // StopService returns once the stop is asked for, so the start waits until it has stopped.
+                    using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(gposervicename))
+                        controller.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
                     manageobj.InvokeMethod("StartService", new object[1]);
                 }
             }
