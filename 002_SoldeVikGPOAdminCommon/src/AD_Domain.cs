@@ -16,8 +16,8 @@ namespace SoldeVik.GPOAdmin.Common
         private string _domainController;
         private string _defaultNamingContext;
         private string _xmlPath;
-        private string onlydomainName;
-        string domainCOM;
+        private string _domainCom;
+        string _onlyDomainName;
         private bool _domainValidation;
         private string _GlobalPathToStore;
         private string _backupPath;
@@ -241,14 +241,14 @@ namespace SoldeVik.GPOAdmin.Common
 
         public string ONLYDOMAINNAME
         {
-            get { return domainCOM; }
-            set { domainCOM = value; }
+            get { return _onlyDomainName; }
+            set { _onlyDomainName = value; }
         }
 
         public string DOMAINCOM
         {
-            get { return onlydomainName; }
-            set { onlydomainName = value; }
+            get { return _domainCom; }
+            set { _domainCom = value; }
         }
 
         public string GlobalPath
