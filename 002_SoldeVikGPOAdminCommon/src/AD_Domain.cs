@@ -89,7 +89,6 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 if (ds.Tables[0] != null && ds.Tables[0].Rows != null && ds.Tables[0].Rows.Count > 0)
                 {
-                    DataTable dt = new DataTable();
                     DataRow[] domains = ds.Tables[0].Select("PRIMARY='Yes'");
                     foreach (DataRow domain in domains)
                     {
