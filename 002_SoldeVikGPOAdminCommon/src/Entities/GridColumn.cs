@@ -12,11 +12,11 @@ namespace SoldeVik.GPOAdmin.Common.Entities
         /// <summary>
         /// Columns are visible unless the constructor or a caller turns them off.
         /// </summary>
-        private bool _visbile=true;
+        private bool _visible=true;
         public bool Visible
         {
-            get { return _visbile; }
-            set 	{ _visbile = value;}
+            get { return _visible; }
+            set 	{ _visible = value;}
         }
         public GridColumn(string colName,string headerName,bool visibility,int _displayIndex)
         {
