@@ -36,18 +36,18 @@ namespace SoldeVik.GPOAdmin.Common
 
         public static bool isOSHigherThanWin7()
         {
-            bool isWinSever = false;
+            bool isHigherThanWin7 = false;
             try
             {
                 OperatingSystem os = Environment.OSVersion;
 
                 if (os.Version.Major > 6 || (os.Version.Major == 6 && os.Version.Minor >= 2))
                 {
-                    isWinSever = true;
+                    isHigherThanWin7 = true;
                 }
             }
             catch(Exception ex) { }
-            return isWinSever;
+            return isHigherThanWin7;
         }
 
         /// <summary>
