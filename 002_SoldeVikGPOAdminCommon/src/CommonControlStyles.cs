@@ -17,23 +17,23 @@ namespace SoldeVik.GPOAdmin.Common
         {
 		   try
            { 
-                   DataGridViewCellStyle style = new DataGridViewCellStyle();
-                     DataGridViewCellStyle style3 = new DataGridViewCellStyle();
+                   DataGridViewCellStyle headerStyle = new DataGridViewCellStyle();
+                     DataGridViewCellStyle alternatingRowStyle = new DataGridViewCellStyle();
                 
                      // This is overwritten with white further down, and the later value is the one
                      // shown.
                      control.BackgroundColor = System.Drawing.Color.FromArgb(247, 247, 247);
 
-                     style.BackColor = Color.FromArgb(204, 204, 204);
-                     style.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
-                     style.ForeColor = SystemColors.WindowText;
-                     style.SelectionBackColor = Color.FromArgb(0,104,139);
-                     style.SelectionForeColor = Color.Black;
-                     style.WrapMode = DataGridViewTriState.True;
-                     style3.BackColor = Color.FromArgb(232, 238, 238);
+                     headerStyle.BackColor = Color.FromArgb(204, 204, 204);
+                     headerStyle.Font = new Font("Tahoma", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+                     headerStyle.ForeColor = SystemColors.WindowText;
+                     headerStyle.SelectionBackColor = Color.FromArgb(0,104,139);
+                     headerStyle.SelectionForeColor = Color.Black;
+                     headerStyle.WrapMode = DataGridViewTriState.True;
+                     alternatingRowStyle.BackColor = Color.FromArgb(232, 238, 238);
 
-                     control.ColumnHeadersDefaultCellStyle = style;
-                     control.AlternatingRowsDefaultCellStyle = style3;
+                     control.ColumnHeadersDefaultCellStyle = headerStyle;
+                     control.AlternatingRowsDefaultCellStyle = alternatingRowStyle;
                      // This is replaced by DisableResizing below, so headers end up fixed at 22
                      // pixels.
                      control.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
