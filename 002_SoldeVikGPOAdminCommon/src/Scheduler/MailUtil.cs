@@ -58,10 +58,10 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
             string Username = string.Empty;
             string mailpassword = string.Empty;
             string IpAddress = string.Empty;
-            string FromEmailAdress = string.Empty;
+            string FromEmailAddress = string.Empty;
             string Authentication = string.Empty;
             int intPortNo = 25; 
-            bool conformSSL = false;
+            bool useSsl = false;
             try
             {
                 if (ToAddressList.Count == 0)
@@ -73,7 +73,7 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                 {
 
-                    FromEmailAdress = dt.Rows[0]["FROM_ADDRESS"].ToString();
+                    FromEmailAddress = dt.Rows[0]["FROM_ADDRESS"].ToString();
                     IpAddress = dt.Rows[0]["SERVERIP"].ToString();
 
                     if (dt.Rows[0]["SMTPAuthentication"].ToString().ToUpper() == "Y")
@@ -81,7 +81,7 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                         Authentication = "Y";
                         mailpassword = Encryption.Decrypt(dt.Rows[0]["SMTPPassword"].ToString(), true);
                         Username = Encryption.Decrypt(dt.Rows[0]["SMTPUserName"].ToString(), true);
-                        conformSSL = dt.Rows[0]["SSL"].ToString() == "Y";
+                        useSsl = dt.Rows[0]["SSL"].ToString() == "Y";
                     }
                     intPortNo = Int32.Parse(dt.Rows[0]["PORTNO"].ToString());
 
@@ -100,10 +100,10 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                             foreach (string strKey in dict.Keys)
                                 parameters.MailTemplateBody = parameters.MailTemplateBody.Replace(strKey, dict[strKey]);
 
-                            foreach (string strKey1 in dict.Keys)
-                                parameters.MailTemplateSubject = parameters.MailTemplateSubject.Replace(strKey1, dict[strKey1]);
+                            foreach (string strKey in dict.Keys)
+                                parameters.MailTemplateSubject = parameters.MailTemplateSubject.Replace(strKey, dict[strKey]);
 
-                            MailMessageObj.From = new MailAddress(FromEmailAdress);//From
+                            MailMessageObj.From = new MailAddress(FromEmailAddress);//From
                             MailMessageObj.Subject = parameters.MailTemplateSubject; // Subject
                             MailMessageObj.Body = parameters.MailTemplateBody; //Body
 
@@ -116,7 +116,7 @@ namespace SoldeVik.GPOAdmin.Common.Scheduler
                                 smtpObj.DeliveryMethod = SmtpDeliveryMethod.Network;
                                 smtpObj.UseDefaultCredentials = true;
                                 smtpObj.Credentials = new System.Net.NetworkCredential(Username, mailpassword);
-                                smtpObj.EnableSsl = conformSSL;
+                                smtpObj.EnableSsl = useSsl;
                             }
                             smtpObj.Port = intPortNo;
                             using (smtpObj)
