@@ -17,11 +17,11 @@ namespace SoldeVik.GPOAdmin.Common
         public static List<ContextMenuItem> customContextMenuMain(DataRow dRowSelected, bool isWFAdmin,bool gpoEnabled)
         {
             List<ContextMenuItem> menus = new List<ContextMenuItem>();
-            List<ContextMenuItem> ls;
+            List<ContextMenuItem> generalItems;
             if (isWFAdmin)
-                ls =  AppConstants.ContextMenutItems["General"].ToList<ContextMenuItem>();
+                generalItems =  AppConstants.ContextMenutItems["General"].ToList<ContextMenuItem>();
             else
-                ls = AppConstants.ContextMenutItems["GeneralUser"].ToList<ContextMenuItem>();
+                generalItems = AppConstants.ContextMenutItems["GeneralUser"].ToList<ContextMenuItem>();
 
             // If the "Cloaked" column is missing the exception is swallowed and the menu stays
             // unchanged; only the admin list has a Cloak item to turn into UnCloak.
@@ -29,10 +29,10 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 if (dRowSelected["Cloaked"] != null)
                 {
-                    int cloakIndex = ls.FindIndex(m => m.ItemText == "Cloak");
+                    int cloakIndex = generalItems.FindIndex(m => m.ItemText == "Cloak");
                     if (dRowSelected["Cloaked"].ToString().ToUpper()== "YES" && cloakIndex >= 0)
                     {
-                        ls[cloakIndex] = new ContextMenuItem() { ItemText = "UnCloak", ImagePath = "Iamge2.jpg" };
+                        generalItems[cloakIndex] = new ContextMenuItem() { ItemText = "UnCloak", ImagePath = "Iamge2.jpg" };
 
                     }
                 }
@@ -49,7 +49,7 @@ namespace SoldeVik.GPOAdmin.Common
             {
                 menus.Add(new ContextMenuItem() { ItemText = "Enable", ImagePath = "Iamge1.jpg" });
             }
-            menus.AddRange(ls);
+            menus.AddRange(generalItems);
 
             if (dRowSelected["Locked"].ToString().ToUpper() == "YES")
             {
@@ -69,8 +69,8 @@ namespace SoldeVik.GPOAdmin.Common
                 }
                 else if (dRowSelected["Status"].ToString().ToUpper().Contains(AppConstants.commons.CheckedOut.ToString().ToUpper()))
                 {
-                    List<ContextMenuItem> menu1 = AppConstants.ContextMenutItems["Checkout"];
-                    return menu1.Concat(menus).ToList<ContextMenuItem>();
+                    List<ContextMenuItem> menu = AppConstants.ContextMenutItems["Checkout"];
+                    return menu.Concat(menus).ToList<ContextMenuItem>();
 
                 }
                 else
