@@ -130,9 +130,9 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 scriptProc.StartInfo.Domain = objAdDomain.DomainName;
                 scriptProc.StartInfo.UserName = objAdDomain.UserName;
-                LogError.Publish("Step 30: Before the ConvetToSecureString method");
-                scriptProc.StartInfo.Password = General.ConvetToSecureString(objAdDomain.Password);
-                LogError.Publish("Step 34: After the ConvetToSecureString method");
+                LogError.Publish("Step 30: Before the ConvertToSecureString method");
+                scriptProc.StartInfo.Password = General.ConvertToSecureString(objAdDomain.Password);
+                LogError.Publish("Step 34: After the ConvertToSecureString method");
                 scriptProc.StartInfo.UseShellExecute = false;
                 LogError.Publish("Step 35: scriptProc.StartInfo.UseShellExecute");
                 LogError.Publish("Step 36: IsOpenPrompt" + IsOpenPrompt);

@@ -95,7 +95,7 @@ namespace SoldeVik.GPOAdmin.Common
             return dtStatus;
         }
 
-        public static SecureString ConvetToSecureString(string password)
+        public static SecureString ConvertToSecureString(string password)
         {
             SecureString secure = new SecureString();
             foreach (char c in password ?? "")
