@@ -571,14 +571,14 @@ namespace SoldeVik.GPOAdmin.Common
             {"SELECT", "Select"},{"permGPOApply", "Apply"},{"permGPORead", "Read"},{"permGPOEdit", "Edit Settings"},{"permGPOEditSecurityAndDelete", "Edit Settings,Delete,Modify Security"},{"permGPOCustom", "Custom"}
         };
 
-        public static List<string> MenuStipWFAdmin = new List<string>() { "Connect", "Replication", "Configure WorkFlow" };
+        public static List<string> MenuStripWFAdmin = new List<string>() { "Connect", "Replication", "Configure WorkFlow" };
 
-        public static List<string> MenuStipWFUser = new List<string>() { "Connect" };
+        public static List<string> MenuStripWFUser = new List<string>() { "Connect" };
 
         /// <summary>
         /// This has the same entries as ScopeNodesTypes except the linked and unlinked ones.
         /// </summary>
-        public static Dictionary<string, string> MenuStipOthers = new Dictionary<string, string>() 
+        public static Dictionary<string, string> MenuStripOthers = new Dictionary<string, string>() 
         {{"LOCKED", "Locked"}, {"CHECKEDOUTGPOS", "Checked Out GPOs"} ,{"CHECKEDOUTBYME", "Checked Out by Me"},
             {"DISABLEDGPOS", "Disabled GPOs"},{"DELETEDGPOS", "Deleted GPOs"},{"SCHEDULEBKPS", "Scheduled Backups"},{"DUPLICATEGPOS", "Duplicate Name GPOs"},
             {"NOSECURITYFILTERING", "GPOs Without Apply Permission"},{"ORPHANEDGPOS", "Orphaned GPOs in Domain SYSVOL"}

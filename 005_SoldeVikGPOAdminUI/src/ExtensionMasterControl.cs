@@ -214,7 +214,7 @@ namespace SoldeVik.GPOAdmin_UI
                     // configuration items, the More menu and the Deleted GPOs filter.
                     if (wfConfig.isExecutor || (wfConfig.isApprover && WFConfiguration.isWfDisabled))
                     {
-                        foreach (string item in AppConstants.MenuStipWFAdmin)
+                        foreach (string item in AppConstants.MenuStripWFAdmin)
                         {
                             tsmiConfiguration.DropDownItems.Add(item);
                         }
@@ -223,7 +223,7 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                     else
                     {
-                        foreach (string item in AppConstants.MenuStipWFUser)
+                        foreach (string item in AppConstants.MenuStripWFUser)
                         {
                             tsmiConfiguration.DropDownItems.Add(item);
                         }
@@ -236,7 +236,7 @@ namespace SoldeVik.GPOAdmin_UI
                     tsmiConfiguration.DropDownItems.Clear();
                     tsWorkflow.DropDownItems.Add("My Requests");
                     tsWorkflow.DropDownItems.Add("Scheduled GPO");
-                    foreach (string item in AppConstants.MenuStipWFUser)
+                    foreach (string item in AppConstants.MenuStripWFUser)
                     {
                         tsmiConfiguration.DropDownItems.Add(item);
                     }
