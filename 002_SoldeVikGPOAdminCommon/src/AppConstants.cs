@@ -114,7 +114,7 @@ namespace SoldeVik.GPOAdmin.Common
         public enum ReturnTags { GPO_LOCK_SETTINGS };
 
         /// <summary>
-        /// Each name is a key of ContextMenutItems.
+        /// Each name is a key of ContextMenuItems.
         /// </summary>
         public enum wfRequestStatuses { Linked, Executor, Request, View };
         #endregion
@@ -294,7 +294,7 @@ namespace SoldeVik.GPOAdmin.Common
         /// The keys are view names and are matched case-sensitively, so "Checkout" and "CheckedOut"
         /// are separate entries. Each key holds the ordered list of menu items for that view.
         /// </summary>
-        public static Dictionary<string, List<ContextMenuItem>> ContextMenutItems = new Dictionary<string, List<ContextMenuItem>>()
+        public static Dictionary<string, List<ContextMenuItem>> ContextMenuItems = new Dictionary<string, List<ContextMenuItem>>()
         {{"Main" , new List<ContextMenuItem>() {
             new ContextMenuItem() {
                 // ImagePath is only a file name with no folder.
@@ -474,7 +474,7 @@ namespace SoldeVik.GPOAdmin.Common
         };
 
         /// <summary>
-        /// Unlike the "General" entry in ContextMenutItems, this list has Refresh and does not have
+        /// Unlike the "General" entry in ContextMenuItems, this list has Refresh and does not have
         /// Export or Restore From Backup.
         /// </summary>
         public static List<string> ContextMenuListGeneral = new List<string>(){ "Edit", "Link", "Import", "BackUp", "WMI Filters", "Security Filters","Lock", "Cloak",
@@ -489,7 +489,7 @@ namespace SoldeVik.GPOAdmin.Common
         public static List<string> ContextMenuListTemplates = new List<string>() { "Edit", "View", "Delete" };
         public static List<string> ContextMenuListGrid = new List<string>() { "Create GPO", "Paste", "Refresh", "Backup All GPOs", "Save All GPO Reports" };
         /// <summary>
-        /// This uses "Remove" where the "Deleted" view in ContextMenutItems uses "Delete".
+        /// This uses "Remove" where the "Deleted" view in ContextMenuItems uses "Delete".
         /// </summary>
         public static List<string> ContextMenuListRestoreDeleted = new List<string>() { "Restore", "View Report", "Remove" };
 

@@ -19,9 +19,9 @@ namespace SoldeVik.GPOAdmin.Common
             List<ContextMenuItem> menus = new List<ContextMenuItem>();
             List<ContextMenuItem> generalItems;
             if (isWFAdmin)
-                generalItems =  AppConstants.ContextMenutItems["General"].ToList<ContextMenuItem>();
+                generalItems =  AppConstants.ContextMenuItems["General"].ToList<ContextMenuItem>();
             else
-                generalItems = AppConstants.ContextMenutItems["GeneralUser"].ToList<ContextMenuItem>();
+                generalItems = AppConstants.ContextMenuItems["GeneralUser"].ToList<ContextMenuItem>();
 
             // If the "Cloaked" column is missing the exception is swallowed and the menu stays
             // unchanged; only the admin list has a Cloak item to turn into UnCloak.
@@ -54,7 +54,7 @@ namespace SoldeVik.GPOAdmin.Common
             if (dRowSelected["Locked"].ToString().ToUpper() == "YES")
             {
                 if (isWFAdmin)
-                    return AppConstants.ContextMenutItems["Lock"];
+                    return AppConstants.ContextMenuItems["Lock"];
                 else
                     return null;
             }
@@ -64,12 +64,12 @@ namespace SoldeVik.GPOAdmin.Common
                 // somewhere in the status text.
                 if (dRowSelected["Status"].ToString().ToUpper() == AppConstants.commons.Available.ToString().ToUpper())
                 {
-                    List<ContextMenuItem> menu = AppConstants.ContextMenutItems["Available"];
+                    List<ContextMenuItem> menu = AppConstants.ContextMenuItems["Available"];
                     return menu.Concat(menus).ToList<ContextMenuItem>();
                 }
                 else if (dRowSelected["Status"].ToString().ToUpper().Contains(AppConstants.commons.CheckedOut.ToString().ToUpper()))
                 {
-                    List<ContextMenuItem> menu = AppConstants.ContextMenutItems["Checkout"];
+                    List<ContextMenuItem> menu = AppConstants.ContextMenuItems["Checkout"];
                     return menu.Concat(menus).ToList<ContextMenuItem>();
 
                 }

@@ -19,7 +19,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         /// The empty setter ignores assignment, so the title is fixed.
         /// </summary>
         public string FormTitle { get { return "Checked Out Group Policy Objects"; } set { } }
-        public List<ContextMenuItem> ContextMenuSource { get { return AppConstants.ContextMenutItems["CheckedOut"]; } set { } }
+        public List<ContextMenuItem> ContextMenuSource { get { return AppConstants.ContextMenuItems["CheckedOut"]; } set { } }
 
         public System.Data.DataTable GetFormData()
         {

@@ -35,7 +35,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             get
             {
                 if (isWFAdmin)
-                    return AppConstants.ContextMenutItems["Cloak"];
+                    return AppConstants.ContextMenuItems["Cloak"];
                 // A null menu source means non-admins get no context menu here.
                 return null;
             }

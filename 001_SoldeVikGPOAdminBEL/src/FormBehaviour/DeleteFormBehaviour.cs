@@ -61,7 +61,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["Deleted"];
+                return AppConstants.ContextMenuItems["Deleted"];
             }
             set
             {

@@ -42,8 +42,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                // The "Disabled" key must be present in ContextMenutItems, or the indexer throws.
-                return AppConstants.ContextMenutItems["Disabled"];
+                // The "Disabled" key must be present in ContextMenuItems, or the indexer throws.
+                return AppConstants.ContextMenuItems["Disabled"];
             }
             set
             {

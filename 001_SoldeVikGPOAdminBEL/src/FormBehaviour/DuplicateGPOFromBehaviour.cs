@@ -42,7 +42,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["Duplicate"];
+                return AppConstants.ContextMenuItems["Duplicate"];
             }
             set
             { }

@@ -38,7 +38,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             get
             {
                 // Every form type uses the menu for linked GPOs, even the settings-flag views.
-                return AppConstants.ContextMenutItems[AppConstants.wfRequestStatuses.Linked.ToString()];
+                return AppConstants.ContextMenuItems[AppConstants.wfRequestStatuses.Linked.ToString()];
             }
             set
             {

@@ -43,8 +43,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                // The "Linked" key must be present in ContextMenutItems, or the indexer throws.
-                return AppConstants.ContextMenutItems["Linked"];
+                // The "Linked" key must be present in ContextMenuItems, or the indexer throws.
+                return AppConstants.ContextMenuItems["Linked"];
             }
             set
             {

@@ -33,7 +33,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["Lock"];
+                return AppConstants.ContextMenuItems["Lock"];
             }
             set
             {

@@ -39,7 +39,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                List<ContextMenuItem> lstCntxMenu= AppConstants.ContextMenutItems["Main"];
+                List<ContextMenuItem> lstCntxMenu= AppConstants.ContextMenuItems["Main"];
                 return lstCntxMenu;
             }
             set

@@ -32,7 +32,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["CheckedOut"];
+                return AppConstants.ContextMenuItems["CheckedOut"];
             }
             set
             {

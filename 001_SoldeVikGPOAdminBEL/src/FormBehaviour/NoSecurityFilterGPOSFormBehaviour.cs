@@ -28,7 +28,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["NoSecurityFilter"];
+                return AppConstants.ContextMenuItems["NoSecurityFilter"];
             }
             set
             {

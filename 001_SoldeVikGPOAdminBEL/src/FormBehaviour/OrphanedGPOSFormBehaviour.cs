@@ -30,7 +30,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["ORPHANED"];
+                return AppConstants.ContextMenuItems["ORPHANED"];
             }
             set
             {

@@ -38,10 +38,10 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                 // items here.
                 if (isWFAdmin && WFConfiguration.Execute)
                 {
-                    return AppConstants.ContextMenutItems["Executor"];
+                    return AppConstants.ContextMenuItems["Executor"];
                 }
                 else
-                    return AppConstants.ContextMenutItems["Request"];
+                    return AppConstants.ContextMenuItems["Request"];
             }
             set
             {

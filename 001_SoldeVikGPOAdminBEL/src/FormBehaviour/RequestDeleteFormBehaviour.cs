@@ -35,8 +35,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             get
             {
                 return isWFAdmin&&WFConfiguration.Execute ?
-                   AppConstants.ContextMenutItems[AppConstants.wfRequestStatuses.Executor.ToString()].Concat(AppConstants.ContextMenutItems[AppConstants.wfRequestStatuses.View.ToString()]).ToList()
-                   : AppConstants.ContextMenutItems[AppConstants.wfRequestStatuses.Request.ToString()].Concat(AppConstants.ContextMenutItems[AppConstants.wfRequestStatuses.View.ToString()]).ToList();
+                   AppConstants.ContextMenuItems[AppConstants.wfRequestStatuses.Executor.ToString()].Concat(AppConstants.ContextMenuItems[AppConstants.wfRequestStatuses.View.ToString()]).ToList()
+                   : AppConstants.ContextMenuItems[AppConstants.wfRequestStatuses.Request.ToString()].Concat(AppConstants.ContextMenuItems[AppConstants.wfRequestStatuses.View.ToString()]).ToList();
             }
             set
             {

@@ -39,10 +39,10 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                 // compare items appended.
                 if (isWFAdmin && WFConfiguration.Execute)
                 {
-                    return AppConstants.ContextMenutItems["Executor"].Concat(AppConstants.ContextMenutItems["Compare"]).ToList<ContextMenuItem>();
+                    return AppConstants.ContextMenuItems["Executor"].Concat(AppConstants.ContextMenuItems["Compare"]).ToList<ContextMenuItem>();
                 }
                 else
-                    return AppConstants.ContextMenutItems["Request"].Concat(AppConstants.ContextMenutItems["Compare"]).ToList<ContextMenuItem>();
+                    return AppConstants.ContextMenuItems["Request"].Concat(AppConstants.ContextMenuItems["Compare"]).ToList<ContextMenuItem>();
             }
             set
             {

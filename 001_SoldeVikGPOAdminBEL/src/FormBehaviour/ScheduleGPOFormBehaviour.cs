@@ -30,10 +30,10 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             {
                 if (isWFAdmin && WFConfiguration.Execute)
                 {
-                    return AppConstants.ContextMenutItems["Executor"].Concat(AppConstants.ContextMenutItems["View"]).ToList();
+                    return AppConstants.ContextMenuItems["Executor"].Concat(AppConstants.ContextMenuItems["View"]).ToList();
                 }
                 else
-                { return AppConstants.ContextMenutItems["Request"].Concat(AppConstants.ContextMenutItems["View"]).ToList(); }
+                { return AppConstants.ContextMenuItems["Request"].Concat(AppConstants.ContextMenuItems["View"]).ToList(); }
             }
             set { }
         }

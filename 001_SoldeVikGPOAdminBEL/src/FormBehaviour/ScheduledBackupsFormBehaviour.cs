@@ -32,7 +32,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["Schedule"];
+                return AppConstants.ContextMenuItems["Schedule"];
             }
             set
             {

@@ -40,7 +40,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                return AppConstants.ContextMenutItems["Linked"];
+                return AppConstants.ContextMenuItems["Linked"];
             }
             set
             {
