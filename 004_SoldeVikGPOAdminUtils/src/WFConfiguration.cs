@@ -21,7 +21,7 @@ namespace SoldeVik.GPOAdmin.Utils
         public static bool Execute { get; set; }
         public static bool isWfDisabled { get; set; }
         public static bool isExecutorExists = false;
-        public static bool isDoaminAdmin { get; set; }
+        public static bool isDomainAdmin { get; set; }
         public static bool isNormalUser { get; set; }
         public static AD_Domain DomainDetails { get; set; }
         /// <summary>
@@ -38,7 +38,7 @@ namespace SoldeVik.GPOAdmin.Utils
                 Execute = false;
                 isWfDisabled = false;
                 isExecutorExists = false;
-                isDoaminAdmin = false;
+                isDomainAdmin = false;
                 try
                 {
 
@@ -80,13 +80,13 @@ namespace SoldeVik.GPOAdmin.Utils
                 // unchanged, so an admin alone stays REQUESTOR while the workflow is enabled.
                 if (AdObjectsDL.isExistsInAdmins(objADDomain, userName))
                 {
-                    isDoaminAdmin = true;
+                    isDomainAdmin = true;
                     isNormalUser = false;
                     isExecutor = true;
                 }
                 if (AdObjectsDL.isExistsInDomainAdmins(objADDomain, userName))
                 {
-                    isDoaminAdmin = true;
+                    isDomainAdmin = true;
                     isNormalUser = false;
                     isExecutor = true;
                 }

@@ -122,7 +122,7 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     tsmiDeleteGPOAudit.Enabled = false;
                 }
-                else if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
+                else if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                 {
                     tsmiDeleteGPOAudit.Enabled = false;
                 }
@@ -173,7 +173,7 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         tsmiCreateWMIFilter.Enabled = false;
                     }
-                    else if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
+                    else if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                     {
                         tsmiCreateWMIFilter.Enabled = false;
                     }
@@ -187,7 +187,7 @@ namespace SoldeVik.GPOAdmin_UI
                         tsmiRestoreDeleted.Enabled = false;
                         tsmiResoreBackup.Enabled = false;
                     }
-                    else if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
+                    else if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                     {
                         tsmiRestoreDeleted.Enabled = false;
                         tsmiResoreBackup.Enabled = false;
@@ -205,7 +205,7 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                     // Approvers who are not domain admins also get "My Requests" in the workflow
                     // menu.
-                    if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
+                    if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                     {
                         tsWorkflow.DropDownItems.Add("My Requests");
                     }
@@ -1033,7 +1033,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 // menu built as non-admin (false). Everyone else gets IS_WF_Admin.
                                 DynamicControlsBinding.ContextMenuBind(cmsRow, CustomContextMenu.customContextMenuMain(((DataRowView)grdMasterGpoControl.Rows[hit.RowIndex].DataBoundItem).Row, false, GpoADDL.getGPOStatus(AdDomain, MasterGridSelectedID)));
                             }
-                            else if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
+                            else if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                             {
                                 DynamicControlsBinding.ContextMenuBind(cmsRow, CustomContextMenu.customContextMenuMain(((DataRowView)grdMasterGpoControl.Rows[hit.RowIndex].DataBoundItem).Row, false, GpoADDL.getGPOStatus(AdDomain, MasterGridSelectedID)));
                             }
@@ -1055,7 +1055,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     }
                                 }
                             }
-                            else if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
+                            else if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                             {
                                 foreach (ToolStripItem item in cmsRow.Items)
                                 {

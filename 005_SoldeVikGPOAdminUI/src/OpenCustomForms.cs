@@ -496,7 +496,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     {
                                         iswfadmin = actionParameter.isWfAdmin;
                                     }
-                                    else if (WFConfiguration.isDoaminAdmin)
+                                    else if (WFConfiguration.isDomainAdmin)
                                     {
                                         iswfadmin = true;
                                     }
@@ -612,7 +612,7 @@ namespace SoldeVik.GPOAdmin_UI
                             // approval. A grid without the ModifiedBy column counts as none.
                             if (WFConfiguration.Execute || !dRow.Table.Columns.Contains("ModifiedBy") || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (dcSettings == null || dcSettings.Count == 0)))
                             {
-                                if (WFConfiguration.isDoaminAdmin)
+                                if (WFConfiguration.isDomainAdmin)
                                 {
                                     if (dRow["RequestStatus"].ToString().ToUpper() == "REJECTED")
                                     {

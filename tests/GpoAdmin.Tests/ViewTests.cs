@@ -116,11 +116,11 @@ namespace GpoAdmin.Tests
             scheduled.WriteXml(domain.GlobalPath + AppConstants.wfScheduleReqGlobalPath);
             AD_Domain requestor = new AD_Domain { UserName = "requestor1", GlobalPath = folder };
 
-            WFConfiguration.isDoaminAdmin = true;
+            WFConfiguration.isDomainAdmin = true;
             WFConfiguration.Execute = true;
             Assert.Equal(new[] { "New Policy" }, View(AppConstants.FormType.RequestCreate));
             Assert.Equal(new[] { "Gone Policy", "Later Policy" }, View(AppConstants.FormType.ScheduleGPO));
-            WFConfiguration.isDoaminAdmin = false;
+            WFConfiguration.isDomainAdmin = false;
             WFConfiguration.isExecutorExists = true;
             Assert.Empty(View(AppConstants.FormType.RequestCreate));
             Assert.Equal(new[] { "Sales Policy" }, View(AppConstants.FormType.RequestModify));

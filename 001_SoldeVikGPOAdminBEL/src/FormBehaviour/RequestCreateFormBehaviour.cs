@@ -97,7 +97,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                     LogError.Publish(exDataBlank.Message);
                                 }
                                 // Domain admins see every remaining request unfiltered.
-                                if (WFConfiguration.isDoaminAdmin)
+                                if (WFConfiguration.isDomainAdmin)
                                     return dt;
                                 else if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)
                                 {

@@ -77,7 +77,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                 dtDeleteRequests = dsResults.Tables["GPO_DELETE_REQUESTS"];
 
                                 // Domain admins see every request, unfiltered.
-                                if (WFConfiguration.isDoaminAdmin)
+                                if (WFConfiguration.isDomainAdmin)
                                     return dtDeleteRequests;
 
                                 if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)

@@ -82,7 +82,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                 _FileStream.Close();
                                 dt = dsRequests.Tables["GPO_MODIFY_REQUESTS"];
                                 // Domain admins see every request unfiltered.
-                                if (WFConfiguration.isDoaminAdmin)
+                                if (WFConfiguration.isDomainAdmin)
                                     return dt;
                                 else if (WFConfiguration.Execute && WFConfiguration.isExecutorExists)
                                 {
