@@ -175,14 +175,12 @@ namespace SoldeVik.GPOAdmin.Utils
             DataSet ds = null;
             try
             {
-                string fileRead = AppConstants.localSettingsXml;
-                ds = XmlHelper.ReadXml(fileRead);
+                ds = XmlHelper.ReadXml(AppConstants.localSettingsXml);
 
                 Encryption ecm = new Encryption();
-                string val = "Yes";
                 // Only the first row marked PRIMARY is used; with none, drLocal[0] throws and
                 // AuditLogPath keeps its prior value.
-                DataRow[] drLocal = ds.Tables[0].Select("PRIMARY='" + val + "'");
+                DataRow[] drLocal = ds.Tables[0].Select("PRIMARY='Yes'");
                 // The stored path is encrypted; the suffix is appended only after decryption.
                 AuditLogPath = ecm.TripleDESDecrypt(drLocal[0]["AUDITPATH"].ToString());
                 AuditLogPath = AuditLogPath + AppConstants.AuditPath;
