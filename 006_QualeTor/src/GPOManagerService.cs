@@ -145,7 +145,7 @@ namespace QualeTor
             try
             {
                 objJobCheck = new JobCheck();
-                objJobCheck.isDeploymentJobSheduled();
+                objJobCheck.runScheduledDeployments();
             }
             catch (Exception e)
             {
@@ -174,9 +174,9 @@ namespace QualeTor
                 if (!flag)
                 {
                     flag = true;
-                    objJobCheck.isDeploymentJobSheduled();
+                    objJobCheck.runScheduledDeployments();
                 }
-                objJobCheck.isBackupJobSheduled();
+                objJobCheck.runScheduledBackups();
             }
             catch (Exception ex)
             {
@@ -199,7 +199,7 @@ namespace QualeTor
                 // lets the other run on the same tick.
                 try
                 {
-                           objJobCheck.isDeploymentJobSheduled();
+                           objJobCheck.runScheduledDeployments();
                 }
                 catch (Exception ex)
                 {
@@ -208,7 +208,7 @@ namespace QualeTor
             
                 try
                 {
-                    objJobCheck.isBackupJobSheduled();
+                    objJobCheck.runScheduledBackups();
                 }
                 catch (Exception ex)
                 {
@@ -285,7 +285,7 @@ namespace QualeTor
         /// <summary>
         /// Back UP Job
         /// </summary>
-        public void isBackupJobSheduled()
+        public void runScheduledBackups()
         {
 
             DataTable dtLocalSettings = Table_Schemas.GPO_APP_SETTINGS_LOCAL();
@@ -442,7 +442,7 @@ namespace QualeTor
         /// <summary>
         /// Deployment Job
         /// </summary>
-        public void isDeploymentJobSheduled()
+        public void runScheduledDeployments()
         {
             DataSet dtsLocalRequestCollections = null;
             DataRow[] drApprovedRequests = null;

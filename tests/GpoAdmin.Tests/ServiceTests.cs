@@ -77,7 +77,7 @@ namespace GpoAdmin.Tests
             DateTime now = DateTime.Now, first = now.AddHours(-hoursAgo);
             Gpo_Xml_BL.scheduleBackup("Sales Policy", GpoADDL.getGpoIdByName(domain, "Sales Policy"), bkp, frequency, first.ToShortDateString(), first.ToString("HH"), now.ToString("mm"), "scheduled");
 
-            new JobCheck().isBackupJobSheduled();
+            new JobCheck().runScheduledBackups();
 
             string[] backups = Directory.GetDirectories(bkp);
             Assert.Single(backups);
@@ -93,8 +93,8 @@ namespace GpoAdmin.Tests
             ScheduleCreate(name, DateTime.Now);
             try
             {
-                new JobCheck().isDeploymentJobSheduled();
-                new JobCheck().isDeploymentJobSheduled();
+                new JobCheck().runScheduledDeployments();
+                new JobCheck().runScheduledDeployments();
                 Assert.Equal(AppConstants.WorkFlowStatus.Executed.ToString(), RequestStatus());
             }
             finally
@@ -117,8 +117,8 @@ namespace GpoAdmin.Tests
             ScheduleCreate(name, later);
 
             JobCheck tick = new JobCheck();
-            tick.isDeploymentJobSheduled();
-            tick.isBackupJobSheduled();
+            tick.runScheduledDeployments();
+            tick.runScheduledBackups();
 
             Assert.Empty(Directory.GetFileSystemEntries(bkp));
             Assert.Equal(AppConstants.WorkFlowStatus.Scheduled.ToString(), RequestStatus());

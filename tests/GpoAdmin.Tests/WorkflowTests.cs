@@ -216,7 +216,7 @@ namespace GpoAdmin.Tests
             AppConstants.localSettingsXml = Path.Combine(folder, "Administrator.xml");
             try
             {
-                new JobCheck().isDeploymentJobSheduled();
+                new JobCheck().runScheduledDeployments();
             }
             finally
             {
