@@ -69,8 +69,8 @@ namespace QualeTor
             base.Install(stateSaver);
             // The name must equal serviceInstaller1.ServiceName, or the service just registered
             // cannot be found to start.
-            ServiceController objServivecontroller = new ServiceController("GPOManagerService");
-            objServivecontroller.Start();
+            ServiceController objServiceController = new ServiceController("GPOManagerService");
+            objServiceController.Start();
         }
 
         public override void Uninstall(System.Collections.IDictionary stateSaver)
@@ -81,8 +81,8 @@ namespace QualeTor
             base.Uninstall(stateSaver);
             try
             {
-                ServiceController objServivecontroller = new ServiceController("GPOManagerService");
-                objServivecontroller.Stop();
+                ServiceController objServiceController = new ServiceController("GPOManagerService");
+                objServiceController.Stop();
             }
             catch (Exception ex)
             {
@@ -451,13 +451,13 @@ namespace QualeTor
                 DataTable dtAppSettings = XmlHelper.ReadXml(AppConstants.localSettingsXml, "");
                 if (dtAppSettings != null)
                 {
-                    Encryption objEncrsypt = new Encryption();
+                    Encryption objEncrypt = new Encryption();
                     // The network path is read encrypted from the PRIMARY settings row. With no such
                     // row this throws, and the outer catch logs it, so no requests run on that tick.
-                    dtsLocalRequestCollections = XmlHelper.ReadXml(objEncrsypt.TripleDESDecrypt(dtAppSettings.Select("PRIMARY='Yes'")[0]["NETWORKPATH"].ToString())
+                    dtsLocalRequestCollections = XmlHelper.ReadXml(objEncrypt.TripleDESDecrypt(dtAppSettings.Select("PRIMARY='Yes'")[0]["NETWORKPATH"].ToString())
                         + AppConstants.globalFolder + AppConstants.wfScheduleReqGlobalPath);
 
-                    objEncrsypt = null;
+                    objEncrypt = null;
 
                     foreach (DataTable tbl in dtsLocalRequestCollections.Tables)
                     {
@@ -504,7 +504,7 @@ namespace QualeTor
                                                     // row is skipped without logging.
                                                     if (AdObjectsDL.isExistsInAdmins(this.objAdDomain, this.objAdDomain.UserName) || AdObjectsDL.isExistsInDomainAdmins(this.objAdDomain, this.objAdDomain.UserName))
                                                     {
-                                                        ServiceBL objServce = null;
+                                                        ServiceBL objServiceBL = null;
                                                         try
                                                         {
                                                             // The source table's name selects the operation. Any
@@ -524,8 +524,8 @@ namespace QualeTor
                                                             }
 
                                                             
-                                                            objServce = new ServiceBL();
-                                                            objServce.ExecuteSchedule(objFormType, this.objAdDomain, dRow);
+                                                            objServiceBL = new ServiceBL();
+                                                            objServiceBL.ExecuteSchedule(objFormType, this.objAdDomain, dRow);
                                                         }
                                                         catch (Exception ex)
                                                         {
@@ -533,7 +533,7 @@ namespace QualeTor
                                                         }
                                                         finally 
                                                         {
-                                                            objServce = null;
+                                                            objServiceBL = null;
                                                         }
                                                         
                                                     }
