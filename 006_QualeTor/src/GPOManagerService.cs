@@ -164,16 +164,16 @@ namespace QualeTor
             tTimer = new System.Threading.Timer(timerCallBack, autoevent, 60000, 60000);
 
         }
-        bool flag = false;
+        bool deploymentRunning = false;
         private void _timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             JobCheck objJobCheck = null;
             try
             {
                 objJobCheck = new JobCheck();
-                if (!flag)
+                if (!deploymentRunning)
                 {
-                    flag = true;
+                    deploymentRunning = true;
                     objJobCheck.runScheduledDeployments();
                 }
                 objJobCheck.runScheduledBackups();
@@ -184,12 +184,12 @@ namespace QualeTor
             }
             finally
             {
-                flag = false;
+                deploymentRunning = false;
                 objJobCheck.Dispose();
             }
         }
         
-        private void Check(object sender)
+        private void Check(object state)
         {
             JobCheck objJobCheck = null;
             try
