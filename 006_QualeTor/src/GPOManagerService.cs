@@ -86,7 +86,6 @@ namespace QualeTor
             }
             catch (Exception ex)
             {
-                string str = ex.Message;
             }
         }
 
