@@ -24,10 +24,10 @@ namespace OpenExe
                 AppConstants.localSettingsXml = cioncDirPath + "\\" + "Settings.xml";
                 if(File.Exists(AppConstants.localSettingsXml))
                 {
-                    AD_Domain obj=new AD_Domain(AppConstants.localSettingsXml);
-                    if(obj.DomainValidation)
+                    AD_Domain objAdDomain=new AD_Domain(AppConstants.localSettingsXml);
+                    if(objAdDomain.DomainValidation)
                     {
-                        OpenGPMC(obj);
+                        OpenGPMC(objAdDomain);
                     }
                     else
                     {
@@ -41,8 +41,8 @@ namespace OpenExe
                             // AD_Domain reflects the file as it stands then. The one-second pause
                             // comes before that read.
                             Thread.Sleep(1000);
-                            AD_Domain obj1 = new AD_Domain(AppConstants.localSettingsXml);
-                            OpenGPMC(obj1);
+                            AD_Domain objNewAdDomain = new AD_Domain(AppConstants.localSettingsXml);
+                            OpenGPMC(objNewAdDomain);
                         }
                     }
                 }
@@ -59,8 +59,8 @@ namespace OpenExe
                     if (frm.isSubmitted)
                     {
                         Thread.Sleep(1000);
-                        AD_Domain obj = new AD_Domain(AppConstants.localSettingsXml);
-                        OpenGPMC(obj);
+                        AD_Domain objAdDomain = new AD_Domain(AppConstants.localSettingsXml);
+                        OpenGPMC(objAdDomain);
                     }
                 }
             }
@@ -107,13 +107,13 @@ namespace OpenExe
             {
                 // The settings are read fresh here. The step is skipped silently when the file
                 // does not exist.
-                FileInfo dir = new FileInfo(Path.GetFullPath(AppConstants.localSettingsXml));
-                bool exists = dir.Exists;
+                FileInfo settingsFile = new FileInfo(Path.GetFullPath(AppConstants.localSettingsXml));
+                bool exists = settingsFile.Exists;
                 if (exists)
                 {
-                    AD_Domain obj = new AD_Domain(AppConstants.localSettingsXml);
+                    AD_Domain objAdDomain = new AD_Domain(AppConstants.localSettingsXml);
                     ChangeServiceLogonAs chgLogonAs = new ChangeServiceLogonAs();
-                    chgLogonAs.setlogonas(obj.UserName, obj.Password, obj.DomainName);
+                    chgLogonAs.setlogonas(objAdDomain.UserName, objAdDomain.Password, objAdDomain.DomainName);
                 }
             }
             catch(Exception ex)
