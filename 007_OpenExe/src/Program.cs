@@ -108,8 +108,7 @@ namespace OpenExe
                 // The settings are read fresh here. The step is skipped silently when the file
                 // does not exist.
                 FileInfo settingsFile = new FileInfo(Path.GetFullPath(AppConstants.localSettingsXml));
-                bool exists = settingsFile.Exists;
-                if (exists)
+                if (settingsFile.Exists)
                 {
                     AD_Domain objAdDomain = new AD_Domain(AppConstants.localSettingsXml);
                     ChangeServiceLogonAs chgLogonAs = new ChangeServiceLogonAs();
