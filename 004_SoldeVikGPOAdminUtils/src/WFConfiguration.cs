@@ -21,7 +21,7 @@ namespace SoldeVik.GPOAdmin.Utils
         public static bool Execute { get; set; }
         public static bool isWfDisabled { get; set; }
         public static bool isExecutorExists = false;
-        public static bool isDoaminAdmin { get; set; }
+        public static bool isDomainAdmin { get; set; }
         public static bool isNormalUser { get; set; }
         public static AD_Domain DomainDetails { get; set; }
         /// <summary>
@@ -38,7 +38,7 @@ namespace SoldeVik.GPOAdmin.Utils
                 Execute = false;
                 isWfDisabled = false;
                 isExecutorExists = false;
-                isDoaminAdmin = false;
+                isDomainAdmin = false;
                 try
                 {
 
@@ -80,13 +80,13 @@ namespace SoldeVik.GPOAdmin.Utils
                 // unchanged, so an admin alone stays REQUESTOR while the workflow is enabled.
                 if (AdObjectsDL.isExistsInAdmins(objADDomain, userName))
                 {
-                    isDoaminAdmin = true;
+                    isDomainAdmin = true;
                     isNormalUser = false;
                     isExecutor = true;
                 }
                 if (AdObjectsDL.isExistsInDomainAdmins(objADDomain, userName))
                 {
-                    isDoaminAdmin = true;
+                    isDomainAdmin = true;
                     isNormalUser = false;
                     isExecutor = true;
                 }
@@ -175,14 +175,12 @@ namespace SoldeVik.GPOAdmin.Utils
             DataSet ds = null;
             try
             {
-                string fileRead = AppConstants.localSettingsXml;
-                ds = XmlHelper.ReadXml(fileRead);
+                ds = XmlHelper.ReadXml(AppConstants.localSettingsXml);
 
                 Encryption ecm = new Encryption();
-                string val = "Yes";
                 // Only the first row marked PRIMARY is used; with none, drLocal[0] throws and
                 // AuditLogPath keeps its prior value.
-                DataRow[] drLocal = ds.Tables[0].Select("PRIMARY='" + val + "'");
+                DataRow[] drLocal = ds.Tables[0].Select("PRIMARY='Yes'");
                 // The stored path is encrypted; the suffix is appended only after decryption.
                 AuditLogPath = ecm.TripleDESDecrypt(drLocal[0]["AUDITPATH"].ToString());
                 AuditLogPath = AuditLogPath + AppConstants.AuditPath;

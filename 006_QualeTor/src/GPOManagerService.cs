@@ -69,8 +69,8 @@ namespace QualeTor
             base.Install(stateSaver);
             // The name must equal serviceInstaller1.ServiceName, or the service just registered
             // cannot be found to start.
-            ServiceController objServivecontroller = new ServiceController("GPOManagerService");
-            objServivecontroller.Start();
+            ServiceController objServiceController = new ServiceController("GPOManagerService");
+            objServiceController.Start();
         }
 
         public override void Uninstall(System.Collections.IDictionary stateSaver)
@@ -81,12 +81,11 @@ namespace QualeTor
             base.Uninstall(stateSaver);
             try
             {
-                ServiceController objServivecontroller = new ServiceController("GPOManagerService");
-                objServivecontroller.Stop();
+                ServiceController objServiceController = new ServiceController("GPOManagerService");
+                objServiceController.Stop();
             }
             catch (Exception ex)
             {
-                string str = ex.Message;
             }
         }
 
@@ -145,7 +144,7 @@ namespace QualeTor
             try
             {
                 objJobCheck = new JobCheck();
-                objJobCheck.isDeploymentJobSheduled();
+                objJobCheck.runScheduledDeployments();
             }
             catch (Exception e)
             {
@@ -164,19 +163,19 @@ namespace QualeTor
             tTimer = new System.Threading.Timer(timerCallBack, autoevent, 60000, 60000);
 
         }
-        bool flag = false;
+        bool deploymentRunning = false;
         private void _timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             JobCheck objJobCheck = null;
             try
             {
                 objJobCheck = new JobCheck();
-                if (!flag)
+                if (!deploymentRunning)
                 {
-                    flag = true;
-                    objJobCheck.isDeploymentJobSheduled();
+                    deploymentRunning = true;
+                    objJobCheck.runScheduledDeployments();
                 }
-                objJobCheck.isBackupJobSheduled();
+                objJobCheck.runScheduledBackups();
             }
             catch (Exception ex)
             {
@@ -184,12 +183,12 @@ namespace QualeTor
             }
             finally
             {
-                flag = false;
+                deploymentRunning = false;
                 objJobCheck.Dispose();
             }
         }
         
-        private void Check(object sender)
+        private void Check(object state)
         {
             JobCheck objJobCheck = null;
             try
@@ -199,7 +198,7 @@ namespace QualeTor
                 // lets the other run on the same tick.
                 try
                 {
-                           objJobCheck.isDeploymentJobSheduled();
+                           objJobCheck.runScheduledDeployments();
                 }
                 catch (Exception ex)
                 {
@@ -208,7 +207,7 @@ namespace QualeTor
             
                 try
                 {
-                    objJobCheck.isBackupJobSheduled();
+                    objJobCheck.runScheduledBackups();
                 }
                 catch (Exception ex)
                 {
@@ -285,7 +284,7 @@ namespace QualeTor
         /// <summary>
         /// Back UP Job
         /// </summary>
-        public void isBackupJobSheduled()
+        public void runScheduledBackups()
         {
 
             DataTable dtLocalSettings = Table_Schemas.GPO_APP_SETTINGS_LOCAL();
@@ -442,7 +441,7 @@ namespace QualeTor
         /// <summary>
         /// Deployment Job
         /// </summary>
-        public void isDeploymentJobSheduled()
+        public void runScheduledDeployments()
         {
             DataSet dtsLocalRequestCollections = null;
             DataRow[] drApprovedRequests = null;
@@ -451,13 +450,13 @@ namespace QualeTor
                 DataTable dtAppSettings = XmlHelper.ReadXml(AppConstants.localSettingsXml, "");
                 if (dtAppSettings != null)
                 {
-                    Encryption objEncrsypt = new Encryption();
+                    Encryption objEncrypt = new Encryption();
                     // The network path is read encrypted from the PRIMARY settings row. With no such
                     // row this throws, and the outer catch logs it, so no requests run on that tick.
-                    dtsLocalRequestCollections = XmlHelper.ReadXml(objEncrsypt.TripleDESDecrypt(dtAppSettings.Select("PRIMARY='Yes'")[0]["NETWORKPATH"].ToString())
+                    dtsLocalRequestCollections = XmlHelper.ReadXml(objEncrypt.TripleDESDecrypt(dtAppSettings.Select("PRIMARY='Yes'")[0]["NETWORKPATH"].ToString())
                         + AppConstants.globalFolder + AppConstants.wfScheduleReqGlobalPath);
 
-                    objEncrsypt = null;
+                    objEncrypt = null;
 
                     foreach (DataTable tbl in dtsLocalRequestCollections.Tables)
                     {
@@ -504,7 +503,7 @@ namespace QualeTor
                                                     // row is skipped without logging.
                                                     if (AdObjectsDL.isExistsInAdmins(this.objAdDomain, this.objAdDomain.UserName) || AdObjectsDL.isExistsInDomainAdmins(this.objAdDomain, this.objAdDomain.UserName))
                                                     {
-                                                        ServiceBL objServce = null;
+                                                        ServiceBL objServiceBL = null;
                                                         try
                                                         {
                                                             // The source table's name selects the operation. Any
@@ -524,8 +523,8 @@ namespace QualeTor
                                                             }
 
                                                             
-                                                            objServce = new ServiceBL();
-                                                            objServce.ExecuteSchedule(objFormType, this.objAdDomain, dRow);
+                                                            objServiceBL = new ServiceBL();
+                                                            objServiceBL.ExecuteSchedule(objFormType, this.objAdDomain, dRow);
                                                         }
                                                         catch (Exception ex)
                                                         {
@@ -533,7 +532,7 @@ namespace QualeTor
                                                         }
                                                         finally 
                                                         {
-                                                            objServce = null;
+                                                            objServiceBL = null;
                                                         }
                                                         
                                                     }
