@@ -21,7 +21,7 @@ namespace GpoAdmin.Tests
                 { AppConstants.FormType.DeleteForm, "DeleteFormBehaviour" }, { AppConstants.FormType.ScheduledBackups, "ScheduledBackupsFormBehaviour" },
                 { AppConstants.FormType.RequestCreate, "RequestCreateFormBehaviour" }, { AppConstants.FormType.RequestModify, "RequestModifyFormBehaviour" },
                 { AppConstants.FormType.RequestDelete, "RequestDeleteFormBehaviour" }, { AppConstants.FormType.ScheduleGPO, "ScheduleGPOFormBehaviour" },
-                { AppConstants.FormType.MyRequests, "MyRequestFormBehaviour" }, { AppConstants.FormType.DupicateForm, "DuplicateGPOFromBehaviour" },
+                { AppConstants.FormType.MyRequests, "MyRequestFormBehaviour" }, { AppConstants.FormType.DupicateForm, "DuplicateGPOFormBehaviour" },
                 { AppConstants.FormType.NoSecurityFiltering, "NoSecurityFilterGPOSFormBehaviour" }, { AppConstants.FormType.ORPANEDGPOS, "OrphanedGPOSFormBehaviour" },
             };
             // The panel maps a node's text back to its FormType the same way (ExtensionMasterControl.onFormLoad).

@@ -78,7 +78,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                     behaviour = new MyCheckOutFormBehaviour();
                     break;
                 case AppConstants.FormType.DupicateForm:
-                    behaviour = new DuplicateGPOFromBehaviour();
+                    behaviour = new DuplicateGPOFormBehaviour();
                     break;
                 case AppConstants.FormType.NoSecurityFiltering:
                     behaviour = new NoSecurityFilterGPOSFormBehaviour();

@@ -12,7 +12,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
     /// <summary>
     /// List view of the GPOs whose display name is shared with at least one other GPO.
     /// </summary>
-    class DuplicateGPOFromBehaviour : CommonFormBehaviour, IFormBehaviour
+    class DuplicateGPOFormBehaviour : CommonFormBehaviour, IFormBehaviour
     {
         #region IFormBehaviour members
 
