@@ -113,7 +113,7 @@ namespace SoldeVik.GPOAdmin.BEL
         /// Same check as the overload above, but the caller supplies the backup XML, and the GPO's
         /// OU links are also saved with each new version.
         /// </summary>
-        public void IntelligentBackupAgent(AD_Domain objADDomain, string GPOID, string GPOName, string xmBkp, string Comments, string changedBy)
+        public void IntelligentBackupAgent(AD_Domain objADDomain, string GPOID, string GPOName, string xmlBkp, string Comments, string changedBy)
         {
             bool checkchanges = false;
             string backupID = string.Empty;
@@ -125,15 +125,15 @@ namespace SoldeVik.GPOAdmin.BEL
                 XMLAD = GPO_LOCAL_MOD.GetADGPOxml(objADDomain, GPOID);
                 
 
-                if (XMLAD != null && xmBkp != null)
+                if (XMLAD != null && xmlBkp != null)
                 {
                     if (XMLAD != null)
                     {
                         dsAD = XmlHelper.ReadXmlToDs(XMLAD);
                     }
 
-                    if (xmBkp != null)
-                        dsBKP = XmlHelper.ReadXmlToDs(xmBkp);
+                    if (xmlBkp != null)
+                        dsBKP = XmlHelper.ReadXmlToDs(xmlBkp);
 
                     if (dsBKP != null && dsBKP.Tables != null && dsBKP.Tables.Contains("User") && dsBKP.Tables.Contains("Computer"))
                     {
@@ -150,13 +150,13 @@ namespace SoldeVik.GPOAdmin.BEL
                         checkchanges = true;
 
                 }
-                else if (xmBkp == null)
+                else if (xmlBkp == null)
                     checkchanges = true;
 
                 if (checkchanges)
                 {
                     backupID = GPO_AD.createVersion(objADDomain, GPOID, objADDomain.GlobalPath, Comments, GPOID);
-                    writeChangesetAudit(GPOID, backupID, GPOName, "GPM System Audit", changedBy, XMLAD, xmBkp, objADDomain.GlobalPath + AppConstants.gpoAuditsettingsGlobal);
+                    writeChangesetAudit(GPOID, backupID, GPOName, "GPM System Audit", changedBy, XMLAD, xmlBkp, objADDomain.GlobalPath + AppConstants.gpoAuditsettingsGlobal);
                     // Must run after createVersion, because the links file goes into the folder
                     // named by the new backupID.
                     writeOupaths(objADDomain, GPOID, backupID, objADDomain.GlobalPath);
@@ -223,7 +223,7 @@ namespace SoldeVik.GPOAdmin.BEL
             {
                 // An empty string comes back when either XML fails to parse, and the row is still
                 // written.
-                string SummayofChanges = CompareXmlData(xml1, xml2);
+                string summaryOfChanges = CompareXmlData(xml1, xml2);
 
                 DataTable dt = Table_Schemas.GPO_CHANGES_AUDIT();
 
@@ -239,7 +239,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 row["BACKUP_ID"] = backupId;
                 row["GPO_ID"] = gpoId;
                 row["DESCRIPTION"] = Description;
-                row["CHANGE_SUMMARY"] = SummayofChanges;
+                row["CHANGE_SUMMARY"] = summaryOfChanges;
                 row["CHANGED_BY"] = changedBy;
 
                 dt.Rows.Add(row);

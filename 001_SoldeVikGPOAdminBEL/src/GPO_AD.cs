@@ -37,7 +37,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 DataSet gpoappsettings = Table_Schemas.GPO_APP_SETTINGS("1");
                 gpoappsettings = XmlHelper.ReadXml(appsettingsPath, gpoappsettings);
 
-                DataTable gpoCoalkedsettings = XmlHelper.ReadXml(_gpoAppSettingsPath + AppConstants.gpoCloakSettingsGlobal, Table_Schemas.GPO_CLOAK_SETTINGS());
+                DataTable gpoCloakedSettings = XmlHelper.ReadXml(_gpoAppSettingsPath + AppConstants.gpoCloakSettingsGlobal, Table_Schemas.GPO_CLOAK_SETTINGS());
 
                 dtAllGPOs.Clear();
 
@@ -84,14 +84,14 @@ namespace SoldeVik.GPOAdmin.BEL
                                                                        .Select("GPO_ID='" + sr.Properties["name"][0].ToString() + "'");
                                     }
                                 }
-                                if (gpoCoalkedsettings != null)
+                                if (gpoCloakedSettings != null)
                                 {
-                                    if (gpoCoalkedsettings.Rows.Count > 0)
+                                    if (gpoCloakedSettings.Rows.Count > 0)
                                     {
                                         // Only rows explicitly marked with the cloaked value
                                         // match, so a GPO with no row or with any other value
                                         // counts as not cloaked.
-                                        drCloakedSettings = gpoCoalkedsettings.Select("GPO_ID='" + sr.Properties["name"][0].ToString() + "' AND Cloaked='"+AppConstants.GPO_CLOAK.CLOAK.ToString()+"'");
+                                        drCloakedSettings = gpoCloakedSettings.Select("GPO_ID='" + sr.Properties["name"][0].ToString() + "' AND Cloaked='"+AppConstants.GPO_CLOAK.CLOAK.ToString()+"'");
 
                                     }
                                 }
@@ -190,7 +190,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 DataSet gpoappsettings = Table_Schemas.GPO_APP_SETTINGS("1");
                 gpoappsettings = XmlHelper.ReadXml(appsettingsPath, gpoappsettings);
 
-                DataTable gpoCoalkedsettings = XmlHelper.ReadXml(objADDomain.GlobalPath + AppConstants.gpoCloakSettingsGlobal, Table_Schemas.GPO_CLOAK_SETTINGS());
+                DataTable gpoCloakedSettings = XmlHelper.ReadXml(objADDomain.GlobalPath + AppConstants.gpoCloakSettingsGlobal, Table_Schemas.GPO_CLOAK_SETTINGS());
 
                 // Rows are collected first and removed after the loop, because removing from Rows
                 // while enumerating it throws.
@@ -205,7 +205,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         try
                         {
-                            drCloakedSettings = gpoCoalkedsettings.Select("GPO_ID='" + row["GPO_ID"].ToString() + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAK.ToString() + "'");
+                            drCloakedSettings = gpoCloakedSettings.Select("GPO_ID='" + row["GPO_ID"].ToString() + "' AND Cloaked='" + AppConstants.GPO_CLOAK.CLOAK.ToString() + "'");
 
                             if (drCloakedSettings.Length > 0)
                             {

@@ -110,7 +110,7 @@ namespace SoldeVik.GPOAdmin.BEL
         /// Appends a backup schedule row to the local settings file. The result is a message string
         /// rather than an empty string.
         /// </summary>
-        public static string scheduleBackup(string gponame, string gpoId, string path, string scheduleFreq, string sheduleDate, string scheduleHr, string scheduleMin, string comments)
+        public static string scheduleBackup(string gponame, string gpoId, string path, string scheduleFreq, string scheduleDate, string scheduleHr, string scheduleMin, string comments)
         {
             DataRow dr;
             string result;
@@ -151,7 +151,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 dr["Gpo Name"] = gponame;
                 dr["Path"] = path;
                 dr["Frequency"] = scheduleFreq;
-                dr["Date"] = sheduleDate;
+                dr["Date"] = scheduleDate;
                 dr["Hours"] = scheduleHr;
                 dr["Minutes"] = scheduleMin;
                 dr["Comments"] = comments;
@@ -173,7 +173,7 @@ namespace SoldeVik.GPOAdmin.BEL
         /// Records the check-out status, copy GUID and user for GpoId. Unlike lockGPO, the file is
         /// read without checking that it exists, so a missing file ends up in the error path.
         /// </summary>
-        public static string gpoCheckedStatus(string _xmlPath, string GpoId, AppConstants.GPO_Checked_Status Status, string copyGuid, string changedBY)
+        public static string gpoCheckedStatus(string _xmlPath, string GpoId, AppConstants.GPO_Checked_Status Status, string copyGuid, string changedBy)
         {
             try
             {
@@ -189,7 +189,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 {
                     dsExisting.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + GpoId + "'")[0]["Status"] = Status;
                     dsExisting.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + GpoId + "'")[0]["CopyGUID"] = copyGuid;
-                    dsExisting.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + GpoId + "'")[0]["StatusChangedBy"] = changedBY;
+                    dsExisting.Tables["GPO_STATUS_SETTINGS"].Select("GPO_ID='" + GpoId + "'")[0]["StatusChangedBy"] = changedBy;
 
                     
                 }
@@ -202,7 +202,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     dr["GPO_ID"] = GpoId;
                     dr["Status"] = Status;
                     dr["CopyGUID"] = copyGuid;
-                    dr["StatusChangedBy"] = changedBY;
+                    dr["StatusChangedBy"] = changedBy;
 
                     dsExisting.Tables["GPO_STATUS_SETTINGS"].Rows.Add(dr);                    
                 }

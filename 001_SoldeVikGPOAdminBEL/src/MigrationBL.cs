@@ -78,20 +78,20 @@ namespace SoldeVik.GPOAdmin.BEL
             {
                 LogError.Publish("Import step 22: Enter the createEnvironmentFromXML");
                 LogError.Publish("Import step 23: Before the SpecialSpacesCMDPath method");
-                string tempoaltePath = General.SpecialSpacesCMDPath(templatePath);
+                string cmdTemplatePath = General.SpecialSpacesCMDPath(templatePath);
                 LogError.Publish("Import step 24: After the SpecialSpacesCMDPath method");
                 Process scriptProc = new Process();
                 scriptProc.StartInfo.FileName = "cmd.exe";
                 LogError.Publish("Import step 25: cmd.exe");
                 templateName = StripQuotes(templateName);
-                string args = "/C cscript CreateEnvironmentFromXML.wsf /xml:" + tempoaltePath + "\"\\" + templateName + "\" /Domain:" + objAdDomain.DomainName + "  /dc:" + objAdDomain.DomainController;
+                string args = "/C cscript CreateEnvironmentFromXML.wsf /xml:" + cmdTemplatePath + "\"\\" + templateName + "\" /Domain:" + objAdDomain.DomainName + "  /dc:" + objAdDomain.DomainController;
                 LogError.Publish("Import step 25: args path : " + args);
 
                 LogError.Publish("Import step 26: Check the path exist  :  " + templatePath + "\\" + AppConstants.migrationTableName);
                 if (File.Exists(templatePath + "\\" + AppConstants.migrationTableName))
                 {
                     LogError.Publish("Import step 27: path exist : " + templatePath + "\\" + AppConstants.migrationTableName);
-                    args = args + " /MigrationTable:" + tempoaltePath + "\"\\" + AppConstants.migrationTableName + "\" ";
+                    args = args + " /MigrationTable:" + cmdTemplatePath + "\"\\" + AppConstants.migrationTableName + "\" ";
                     LogError.Publish("Import step 28: args overload : " + args);
                 }
                 LogError.Publish("Import step 29: ExcludePerms : " + ExcludePerms);

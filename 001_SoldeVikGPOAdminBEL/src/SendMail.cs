@@ -60,9 +60,9 @@ namespace SoldeVik.GPOAdmin.BEL
                 if (dt != null && dt.Rows != null && dt.Rows[0]["Notifications"].ToString().ToUpper() != AppConstants.Email_Notifications_Enum.AVAILABLE.ToString().ToUpper())
                     return;
                 // No rows in SMTPsettings.xml means no mail, but the cleanup below still runs.
-                DataTable dstSmtpStings = XmlHelper.ReadXml(objAdDomain.GlobalPath + "\\SMTPsettings.xml", "");
+                DataTable dtSmtpSettings = XmlHelper.ReadXml(objAdDomain.GlobalPath + "\\SMTPsettings.xml", "");
 
-                if (dstSmtpStings != null && dstSmtpStings.Rows != null && dstSmtpStings.Rows.Count > 0)
+                if (dtSmtpSettings != null && dtSmtpSettings.Rows != null && dtSmtpSettings.Rows.Count > 0)
                 {
                     Scheduler.MailTemplateParams tmpParam = new Scheduler.MailTemplateParams(TemplateName.ToString(), objAdDomain);
                     tmpParam["REQUEST_TYPE"] = request.ToString();
@@ -86,7 +86,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 // A null config or SMTP table throws here and lands in the catch; clearing
                 // objAdDomain clears this worker's copy only.
                 dt.Dispose();
-                dstSmtpStings.Dispose();
+                dtSmtpSettings.Dispose();
                 objAdDomain = null;
                 
                 
