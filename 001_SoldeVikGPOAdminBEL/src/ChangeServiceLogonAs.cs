@@ -50,11 +50,11 @@ namespace SoldeVik.GPOAdmin.BEL
                 ManagementObject oManagementObject = new ManagementObject(path);
                 oManagementObject.Get();
 
-                string s = oManagementObject["startname"].ToString();
+                string startName = oManagementObject["startname"].ToString();
 
                 // This is a substring test on the start name, so a user whose name appears inside
                 // another account name is treated as already set.
-                if (s.Contains(username))
+                if (startName.Contains(username))
                 {
                     isUserExists = true;
                 }
@@ -78,10 +78,10 @@ namespace SoldeVik.GPOAdmin.BEL
             {
                 if (!string.IsNullOrEmpty(username))
                 {
-                    LsaWrapper lWra = new LsaWrapper();
+                    LsaWrapper lsaWrapper = new LsaWrapper();
                     // Without this right, the service would not be able to start under the new
                     // account.
-                    lWra.SetRight(username, "SeServiceLogonRight");
+                    lsaWrapper.SetRight(username, "SeServiceLogonRight");
                     isUserAdded = true;
                 }
 

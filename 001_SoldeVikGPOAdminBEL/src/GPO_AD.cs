@@ -224,8 +224,8 @@ namespace SoldeVik.GPOAdmin.BEL
                     try
                     {
                         // A missing lock table throws here and is swallowed, so the row is kept.
-                        DataRow[] drLink = gpoappsettings.Tables["GPO_LOCK_SETTINGS"].Select("GPO_ID='" + row["GPO_ID"].ToString() + "'");
-                        if (drLink.Length > 0)
+                        DataRow[] drLockSettings = gpoappsettings.Tables["GPO_LOCK_SETTINGS"].Select("GPO_ID='" + row["GPO_ID"].ToString() + "'");
+                        if (drLockSettings.Length > 0)
                         {
                             drList.Add(row);
                             continue;
@@ -377,7 +377,7 @@ namespace SoldeVik.GPOAdmin.BEL
         public static DataTable searchGPO(AD_Domain objADDomain, string gpoName, string _gpoAppSettingsPath)
         {
             DataTable dtAllGPOs = Table_Schemas.getShowAllGPO_Schema();
-            DirectoryEntry gdpch = null;
+            DirectoryEntry searchRoot = null;
                 try
                 {
                     _gpoAppSettingsPath += AppConstants.gpoAppsettingsGlobal;
@@ -393,8 +393,8 @@ namespace SoldeVik.GPOAdmin.BEL
                     }
 
                     DirectorySearcher ds = null;
-                    gdpch = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
-                    ds = new DirectorySearcher(gdpch);
+                    searchRoot = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
+                    ds = new DirectorySearcher(searchRoot);
                     ds.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
 
                     SearchResultCollection src = ds.FindAll();
@@ -457,10 +457,10 @@ namespace SoldeVik.GPOAdmin.BEL
                 {
                     // The search root is closed in finally so that it is released even when the
                     // search fails.
-                    if (gdpch != null)
+                    if (searchRoot != null)
                     {
-                        gdpch.Close();
-                        gdpch.Dispose();
+                        searchRoot.Close();
+                        searchRoot.Dispose();
                     }
                 }
 

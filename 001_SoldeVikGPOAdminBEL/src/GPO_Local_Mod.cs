@@ -241,14 +241,14 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 gpmSearchCriteria.Add(GPMSearchProperty.gpmSearchPropertyGPOID, GPMSearchOperation.gpmEquals, gpoId);
 
-                GPMGPOCollection gpmGPO = gpmDomain.SearchGPOs(gpmSearchCriteria);
-                foreach (GPMGPO gpm1 in gpmGPO)
+                GPMGPOCollection gpmGPOs = gpmDomain.SearchGPOs(gpmSearchCriteria);
+                foreach (GPMGPO gpmGpo in gpmGPOs)
                 {
                     try
                     {
                         object constant = null;
                         object data = null;
-                        GPMResult gpmResult = gpm1.GenerateReport(GPMReportType.gpmReportXML, ref constant, ref data);
+                        GPMResult gpmResult = gpmGpo.GenerateReport(GPMReportType.gpmReportXML, ref constant, ref data);
                         return gpmResult.Result.ToString();
                     }
                     catch (Exception e) { }
@@ -262,12 +262,12 @@ namespace SoldeVik.GPOAdmin.BEL
         }
 
         /// <summary>
-        /// Produces an HTML report, not XML, despite the variable name. On error it logs and
+        /// Produces an HTML report, not XML. On error it logs and
         /// returns an empty string rather than null.
         /// </summary>
         public static string GetBackupReport(string bkpGPOId, AD_Domain objADDomain,string bkpDirPath)
         {
-            string xml = string.Empty;
+            string htmlReport = string.Empty;
             try
             {
                 GPM GPMObj = new GPM();
@@ -280,13 +280,13 @@ namespace SoldeVik.GPOAdmin.BEL
                 // bkpGPOId must be a backup id, not a GPO id, because GetBackup looks the backup
                 // up by its own id.
                 GPMResult gpmResult = objBackupDir.GetBackup(bkpGPOId).GenerateReport(GPMReportType.gpmReportHTML, ref objTypeValue, ref objResultData);
-                xml = (string)gpmResult.Result;
+                htmlReport = (string)gpmResult.Result;
             }
             catch (Exception ex)
             {
                 Logger.LogError.Publish(ex.Message);
             }
-            return xml;
+            return htmlReport;
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace SoldeVik.GPOAdmin.BEL
         /// </summary>
         public static string DeleteBackupGPO(List<string> lstGPOS, AD_Domain objADDomain, string bkpDirPath)
         {
-            string xml = string.Empty;
+            string lastError = string.Empty;
             try
             {
                 GPM GPMObj = new GPM();
@@ -309,9 +309,9 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         objBackupDir.GetBackup(lstGPOS[i]).Delete();
                     }
-                    catch (Exception ex) { xml = ex.Message; }
+                    catch (Exception ex) { lastError = ex.Message; }
                 }
-                return xml == string.Empty ? "Deleted Successfully" : xml;
+                return lastError == string.Empty ? "Deleted Successfully" : lastError;
             }
             catch (Exception ex)
             {

@@ -125,11 +125,11 @@ namespace SoldeVik.GPOAdmin.BEL
         }
         public static DataTable GPO_CLOAK_SETTINGS()
         {
-            var tblGPOAppSettings = new DataTable("GPO_CLOAK_SETTINGS")
+            var tblCloakSettings = new DataTable("GPO_CLOAK_SETTINGS")
             {
                 Columns = { "GPO_ID", "Gpo Name", "Cloaked", "CloakedBy" }
             };
-            return tblGPOAppSettings;
+            return tblCloakSettings;
         }
 
         public static DataTable GPO_PROPERTIES()
@@ -214,10 +214,10 @@ namespace SoldeVik.GPOAdmin.BEL
         }
 
         /// <summary>
-        /// This overload ignores abc and drops the Status and Cloaked columns. It also spells the
+        /// This overload ignores code and drops the Status and Cloaked columns. It also spells the
         /// name column "Gpo Name", not "GPO Name", so the two layouts do not share that key.
         /// </summary>
-        public static DataTable getShowAllGPO_Schema(string abc)
+        public static DataTable getShowAllGPO_Schema(string code)
         {
             DataTable dtShowGpos = new DataTable()
             {
@@ -327,7 +327,7 @@ namespace SoldeVik.GPOAdmin.BEL
         /// </summary>
         public static DataTable getScheduleRequests()
         {
-            DataTable dtMYRequests = new DataTable("GPO__SCHEDULE_REQUESTS")
+            DataTable dtScheduleRequests = new DataTable("GPO__SCHEDULE_REQUESTS")
             {
                 Columns = { "Id", "Gpo Name", "Request Type", "RequestStatus", 
                                     "Requested By", "Templates ID", "Gpo Status ID", 
@@ -337,7 +337,7 @@ namespace SoldeVik.GPOAdmin.BEL
                                     "GPO_ID","COPY_ID"
                           }
             };
-            return dtMYRequests;
+            return dtScheduleRequests;
         }
 
         public static DataTable getWFConfig()

@@ -82,10 +82,10 @@ namespace SoldeVik.GPOAdmin.BEL
                 // Quotes and percent signs are stripped so the path cannot close the quoted
                 // argument or expand variables inside cmd.exe. A null path becomes empty.
                 string safeGpoPath = (gpoPath ?? string.Empty).Replace("\"", string.Empty).Replace("%", string.Empty);
-                string domType = Environment.SystemDirectory + "\\gpme.msc";
+                string gpmePath = Environment.SystemDirectory + "\\gpme.msc";
                 // gpme.msc is the domain policy editor. When it is missing, the local gpedit.msc
                 // is used instead.
-                if (System.IO.File.Exists(domType))
+                if (System.IO.File.Exists(gpmePath))
                 {
                     p.StartInfo.Arguments = " /C gpme.msc  /gpobject:\"" + safeGpoPath + "\"";
                 }
@@ -97,9 +97,9 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 //get initial versions of GPOs
                 //variables are updated in this method and also checked at process exit
-                KeyValuePair<int, int> KPairVersions = GpoADDL.GPOSysVolVersions(objAdDomain, gpoId);
-                userVersion = KPairVersions.Key;
-                computerVersion = KPairVersions.Value;
+                KeyValuePair<int, int> initialVersions = GpoADDL.GPOSysVolVersions(objAdDomain, gpoId);
+                userVersion = initialVersions.Key;
+                computerVersion = initialVersions.Value;
 
                 // EnableRaisingEvents must be true or Exited never fires. Because WaitForExit
                 // blocks, the exit handling runs before edit_GPO returns.
