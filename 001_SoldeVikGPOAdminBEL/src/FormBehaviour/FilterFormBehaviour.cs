@@ -48,36 +48,36 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         public DataTable GetFormData()
         {
             // A table of this view's own: the shared dtAllGpos stays the full GPO list of the other views.
-            DataTable dtAllGpos = Table_Schemas.getShowAllGPO_Schema("1");
+            DataTable dtGpos = Table_Schemas.getShowAllGPO_Schema("1");
 
            // Custom methods invoking
            if (formType == AppConstants.FormType.DOMAINLINKEDGPOS )
            {
-               return AdObjectsDL.getDomainLinkedGPO(objAdDomain, dtAllGpos);    
+               return AdObjectsDL.getDomainLinkedGPO(objAdDomain, dtGpos);    
            }
            else if (formType ==AppConstants.FormType.SITELINKEDGPOS)
            {
-               return AdObjectsDL.getSiteLinkedGPO(objAdDomain, dtAllGpos);
+               return AdObjectsDL.getSiteLinkedGPO(objAdDomain, dtGpos);
            }
            else if (formType == AppConstants.FormType.OULINKEDGPOS)
            {
-               return AdObjectsDL.getOULinkedGPO(objAdDomain, dtAllGpos);
+               return AdObjectsDL.getOULinkedGPO(objAdDomain, dtGpos);
            }
            else if (formType == AppConstants.FormType.USERSETTINGDISABLEDGPO)
            {
                // A Settings column is added here because only the settings-flag queries fill it.
-               dtAllGpos.Columns.Add("Settings");
+               dtGpos.Columns.Add("Settings");
                // flags 1 (user settings disabled) or 3 (both disabled).
-               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=1)))");
+               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=1)))");
            }
            else if (formType == AppConstants.FormType.COMPUTERSETTINGDISABLEDGPO)
            {
-               dtAllGpos.Columns.Add("Settings");
+               dtGpos.Columns.Add("Settings");
                // flags 2 (computer settings disabled) or 3 (both disabled).
-               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtAllGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=2)))");
+               return AdObjectsDL.getGPOBySettingFlags(objAdDomain, dtGpos, "(&(objectClass=groupPolicyContainer)(|(flags=3)(flags=2)))");
            }
            else
-           return dtAllGpos;
+           return dtGpos;
         }
 
         public void CustomGridColumns(System.Windows.Forms.DataGridView dgv)

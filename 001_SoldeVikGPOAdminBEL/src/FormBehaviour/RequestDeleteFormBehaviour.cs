@@ -58,7 +58,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                 {
 
                     bool isDone = false;
-                    int dynamiceWaitTime = 0;
+                    int noOfretries = 0;
                     while (!isDone)
                     {
                         try
@@ -104,7 +104,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                             // After the first few busy attempts, waiting about five seconds
                             // between them, the user is told to try later and the loop ends; any
                             // other error ends it at once.
-                            if (exc.Message.ToLower().Contains("because it is being used by another process") && dynamiceWaitTime > 4)
+                            if (exc.Message.ToLower().Contains("because it is being used by another process") && noOfretries > 4)
                             {
                                 MessageBox.Show("System is busy. Please try after sometime");
                                 break;
@@ -113,7 +113,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                                 if (!exc.Message.ToLower().Contains("because it is being used by another process"))
                                     break;
                         }
-                        dynamiceWaitTime += 1;
+                        noOfretries += 1;
 
                         // Waits only between attempts on a busy file.
                         if (!isDone)

@@ -43,8 +43,8 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             // A table of this view's own, so the shared dtAllGpos stays the domain GPO list of the
             // views that read it.
-            DataTable dtAllGpos = Table_Schemas.GPO_APP_SETTINGS_LOCAL();
-            return GpoAppSettings_Xml_DL.getScheduledBackups(dtAllGpos);
+            DataTable dtSchedules = Table_Schemas.GPO_APP_SETTINGS_LOCAL();
+            return GpoAppSettings_Xml_DL.getScheduledBackups(dtSchedules);
         }
 
         public void CustomGridColumns(System.Windows.Forms.DataGridView dgv)
