@@ -76,7 +76,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors(objAdDomain, requesterName), objAdDomain, tmpParam);
                     }
-                    else if (!getApproverlist(objAdDomain) && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
+                    else if (!hasApprovers(objAdDomain) && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
                     {
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors_AsApprovers(objAdDomain, requesterName), objAdDomain, tmpParam);                        
                     }
@@ -101,16 +101,16 @@ namespace SoldeVik.GPOAdmin.BEL
         /// <summary>
         /// True when the approvers group has at least one member.
         /// </summary>
-        protected static bool getApproverlist(AD_Domain objAdDomain)
+        protected static bool hasApprovers(AD_Domain objAdDomain)
         {
-            bool IsTrue=false;
+            bool approversFound=false;
             System.Collections.Generic.Dictionary<string, string> users = new System.Collections.Generic.Dictionary<string, string>();
             users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
             if (users.Count > 0)
             { 
-                IsTrue=true; 
+                approversFound=true; 
             }
-            return IsTrue;
+            return approversFound;
         }
     }
      
