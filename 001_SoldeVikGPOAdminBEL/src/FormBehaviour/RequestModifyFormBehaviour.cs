@@ -59,12 +59,12 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
             {
                 try
                 {
-                    bool @readSuccess = false;
+                    bool readSuccess = false;
                     int noOfretries = 0;
 
                     // Retries only while the file is locked by another process; any other error
                     // leaves the loop at once.
-                    while (!@readSuccess)
+                    while (!readSuccess)
                     {
                         try
                         {
@@ -75,7 +75,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                             {
                                 // Set before parsing so a later failure inside the block cannot
                                 // restart the loop after the stream was opened.
-                                @readSuccess = true;
+                                readSuccess = true;
 
                                 DataSet dsRequests = Table_Schemas.getWF_GPORequests();
                                 dsRequests.ReadXml(_FileStream);
@@ -122,7 +122,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
                         noOfretries++;
                         // Blocks the calling thread; when run on the UI thread the window stops
                         // responding during each wait.
-                        if (!@readSuccess)
+                        if (!readSuccess)
                             Thread.Sleep(5000);
                     }
                 }
