@@ -43,8 +43,8 @@ namespace SoldeVik.GPOAdmin.BEL
         {
             bool checkchanges=false;
             string backupID = string.Empty;
-            var dsAD = (DataSet)null;
-            var dsBKP = (DataSet)null;
+            DataSet dsAD = null;
+            DataSet dsBKP = null;
             // A null comment falls back to "GPM Auto-Backup"; an empty string is kept as it is.
             Comments = Comments == null ? "GPM Auto-Backup" : Comments;
             try
@@ -278,9 +278,6 @@ namespace SoldeVik.GPOAdmin.BEL
 
                 XmlNodeList xnlExtensions1 = xmlDoc1.GetElementsByTagName("Extension");
                 XmlNodeList xnlExtensions2 = xmlDoc2.GetElementsByTagName("Extension");
-
-                // This list is filled but not read afterwards.
-                List<XmlNode> ListUserConfig = new List<XmlNode>(xmlDoc1.GetElementsByTagName("Extension").OfType<XmlNode>());
 
                 foreach (XmlNode xnlCurr in xnlExtensions1)
                 {

@@ -232,7 +232,7 @@ namespace SoldeVik.GPOAdmin.BEL
 
             try
             {
-                gpm = null; gpm = new GPM();
+                gpm = new GPM();
                 gpmConstants = gpm.GetConstants();
                 gpmDomain = gpm.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete,
                     gpmConstants.UseAnyDC);

@@ -55,8 +55,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 LogError.Publish("Step 41: after the startProcess method");
                 LogError.Publish("Step 41: after the startProcess method");
 
-                string argsOverload = "";
-                argsOverload = "/C cscript CreateMigrationTable.wsf " + templatePath + "\"\\" + AppConstants.migrationTableName + "\" /Domain:" + objAdDomain.DomainName + " /AllGPOs /Overwrite ";
+                string argsOverload = "/C cscript CreateMigrationTable.wsf " + templatePath + "\"\\" + AppConstants.migrationTableName + "\" /Domain:" + objAdDomain.DomainName + " /AllGPOs /Overwrite ";
                 argsOverload = EscapeCmdMetacharacters(argsOverload);
 
                 LogError.Publish("Step 42: args:::  " + argsOverload);

@@ -104,8 +104,7 @@ namespace SoldeVik.GPOAdmin.BEL
         protected static bool hasApprovers(AD_Domain objAdDomain)
         {
             bool approversFound=false;
-            System.Collections.Generic.Dictionary<string, string> users = new System.Collections.Generic.Dictionary<string, string>();
-            users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
+            Dictionary<string, string> users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
             if (users.Count > 0)
             { 
                 approversFound=true; 

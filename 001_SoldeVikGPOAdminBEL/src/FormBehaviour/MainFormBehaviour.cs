@@ -39,8 +39,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                List<ContextMenuItem> lstCntxMenu= AppConstants.ContextMenutItems["Main"];
-                return lstCntxMenu;
+                return AppConstants.ContextMenutItems["Main"];
             }
             set
             {
