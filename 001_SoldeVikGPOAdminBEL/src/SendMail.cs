@@ -60,9 +60,9 @@ namespace SoldeVik.GPOAdmin.BEL
                 if (dt != null && dt.Rows != null && dt.Rows[0]["Notifications"].ToString().ToUpper() != AppConstants.Email_Notifications_Enum.AVAILABLE.ToString().ToUpper())
                     return;
                 // No rows in SMTPsettings.xml means no mail, but the cleanup below still runs.
-                DataTable dstSmtpStings = XmlHelper.ReadXml(objAdDomain.GlobalPath + "\\SMTPsettings.xml", "");
+                DataTable dtSmtpSettings = XmlHelper.ReadXml(objAdDomain.GlobalPath + "\\SMTPsettings.xml", "");
 
-                if (dstSmtpStings != null && dstSmtpStings.Rows != null && dstSmtpStings.Rows.Count > 0)
+                if (dtSmtpSettings != null && dtSmtpSettings.Rows != null && dtSmtpSettings.Rows.Count > 0)
                 {
                     Scheduler.MailTemplateParams tmpParam = new Scheduler.MailTemplateParams(TemplateName.ToString(), objAdDomain);
                     tmpParam["REQUEST_TYPE"] = request.ToString();
@@ -76,7 +76,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     {
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors(objAdDomain, requesterName), objAdDomain, tmpParam);
                     }
-                    else if (!getApproverlist(objAdDomain) && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
+                    else if (!hasApprovers(objAdDomain) && SoldeVik.GPOAdmin.Utils.WFConfiguration.isExecutorExists)
                     {
                         Scheduler.MailUtil.SendMail(AdObjectsDL.getEmailExecutors_AsApprovers(objAdDomain, requesterName), objAdDomain, tmpParam);                        
                     }
@@ -86,7 +86,7 @@ namespace SoldeVik.GPOAdmin.BEL
                 // A null config or SMTP table throws here and lands in the catch; clearing
                 // objAdDomain clears this worker's copy only.
                 dt.Dispose();
-                dstSmtpStings.Dispose();
+                dtSmtpSettings.Dispose();
                 objAdDomain = null;
                 
                 
@@ -101,16 +101,15 @@ namespace SoldeVik.GPOAdmin.BEL
         /// <summary>
         /// True when the approvers group has at least one member.
         /// </summary>
-        protected static bool getApproverlist(AD_Domain objAdDomain)
+        protected static bool hasApprovers(AD_Domain objAdDomain)
         {
-            bool IsTrue=false;
-            System.Collections.Generic.Dictionary<string, string> users = new System.Collections.Generic.Dictionary<string, string>();
-            users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
+            bool approversFound=false;
+            Dictionary<string, string> users = AdObjectsDL.getGroupMembers(objAdDomain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
             if (users.Count > 0)
             { 
-                IsTrue=true; 
+                approversFound=true; 
             }
-            return IsTrue;
+            return approversFound;
         }
     }
      

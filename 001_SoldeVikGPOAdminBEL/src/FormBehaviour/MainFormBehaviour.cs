@@ -39,8 +39,7 @@ namespace SoldeVik.GPOAdmin.BEL.FormBehaviour
         {
             get
             {
-                List<ContextMenuItem> lstCntxMenu= AppConstants.ContextMenuItems["Main"];
-                return lstCntxMenu;
+                return AppConstants.ContextMenuItems["Main"];
             }
             set
             {
