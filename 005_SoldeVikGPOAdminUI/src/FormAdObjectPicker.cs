@@ -12,7 +12,7 @@ namespace SoldeVik.GPOAdmin_UI
 {
     /// <summary>
     /// Picks users, groups or computers from the directory, one node per object under a node per
-    /// kind. The choice is read back from lstSelectedPahs (ADsPaths), Name (the object name; it
+    /// kind. The choice is read back from lstSelectedPaths (ADsPaths), Name (the object name; it
     /// hides the form's own Name), DistinguishedName and SelectedObjects (name to ADsPath).
     /// </summary>
     public class FormAdObjectPicker : BaseForm
@@ -20,7 +20,7 @@ namespace SoldeVik.GPOAdmin_UI
         private bool singleSelect;
         public TreeView tvObjects;
         public DataTable dtObjects = Table_Schemas.adObjects();
-        public List<string> lstSelectedPahs = new List<string>();
+        public List<string> lstSelectedPaths = new List<string>();
         public Dictionary<string, string> SelectedObjects = new Dictionary<string, string>();
         public new string Name { get; private set; }
         public string DistinguishedName { get; private set; }
@@ -91,7 +91,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// </summary>
         public int AcceptSelection()
         {
-            lstSelectedPahs.Clear();
+            lstSelectedPaths.Clear();
             SelectedObjects.Clear();
             Name = null;
             DistinguishedName = null;
@@ -110,7 +110,7 @@ namespace SoldeVik.GPOAdmin_UI
             }
             foreach (TreeNode node in picked)
             {
-                lstSelectedPahs.Add(node.Name);
+                lstSelectedPaths.Add(node.Name);
                 SelectedObjects[node.Text] = node.Name;
             }
             if (picked.Count > 0)

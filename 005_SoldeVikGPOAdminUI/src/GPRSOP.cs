@@ -48,7 +48,7 @@ namespace SoldeVik.GPOAdmin_UI
             // The picker is kept after its first use, so reopening it costs no rebuild. A
             // selection left over from an earlier pick still counts when this check runs again.
             frmUserPicker.ShowDialog();
-            if (frmUserPicker.lstSelectedPahs.Count > 0 )
+            if (frmUserPicker.lstSelectedPaths.Count > 0 )
             {
                 txtUser1.Text = frmUserPicker.Name;
             }
@@ -63,7 +63,7 @@ namespace SoldeVik.GPOAdmin_UI
             }
             Cursor.Current = Cursors.Default;
             frmComputerPicker.ShowDialog();
-            if (frmComputerPicker.lstSelectedPahs.Count > 0)
+            if (frmComputerPicker.lstSelectedPaths.Count > 0)
             {
                 txtComputer1.Text = frmComputerPicker.Name;
                 // The distinguished name rides on the label's SpecialAttr and is read back as

@@ -55,7 +55,7 @@ namespace SoldeVik.GPOAdmin_UI
             if (picker.ShowDialog() != DialogResult.OK)
                 return;
             Dictionary<string, string> users = new Dictionary<string, string>();
-            foreach (string path in picker.lstSelectedPahs)
+            foreach (string path in picker.lstSelectedPaths)
             {
                 foreach (DataRow dr in picker.dtObjects.Select("PATH='" + path.Replace("'", "''") + "'"))
                     users[dr["Name"].ToString()] = dr["DN"].ToString();

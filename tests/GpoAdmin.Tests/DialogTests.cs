@@ -76,7 +76,7 @@ namespace GpoAdmin.Tests
             Assert.Equal(1, picker.AcceptSelection());
             Assert.Equal("requestor1", picker.Name);
             Assert.StartsWith("CN=requestor1,OU=Sales,", picker.DistinguishedName);
-            Assert.Single(picker.lstSelectedPahs);
+            Assert.Single(picker.lstSelectedPaths);
         }
 
         [Fact]

@@ -83,7 +83,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             frmUserPicker.ShowDialog();
             // A name is copied only when the picker holds at least one selection. Otherwise the
             // text box keeps its previous value.
-            if (frmUserPicker.lstSelectedPahs.Count > 0)
+            if (frmUserPicker.lstSelectedPaths.Count > 0)
             {
                 txtUser1.Text = (frmUserPicker.Name);
             }
@@ -104,7 +104,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             }
             Cursor.Current = Cursors.Default;
             frmComputerPicker.ShowDialog();
-            if (frmComputerPicker.lstSelectedPahs.Count > 0)
+            if (frmComputerPicker.lstSelectedPaths.Count > 0)
             {
                 txtComputer1.Text = (frmComputerPicker.Name);
                 // The distinguished name is kept beside the display name because the query sends
@@ -297,7 +297,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             Cursor.Current = Cursors.Default;
             frmComputerPicker.ShowDialog();
             // This fills the second computer slot from the same shared picker used for the first.
-            if (frmComputerPicker.lstSelectedPahs.Count > 0)
+            if (frmComputerPicker.lstSelectedPaths.Count > 0)
             {
                 txtComputer2.Text = (frmComputerPicker.Name);
                 lblComp2.SpecialAttr = (frmComputerPicker.DistinguishedName);
@@ -319,7 +319,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             frmUserPicker.ShowDialog();
             // This fills the second user slot. No distinguished name is stored for users, only the
             // display name.
-            if (frmUserPicker.lstSelectedPahs.Count > 0)
+            if (frmUserPicker.lstSelectedPaths.Count > 0)
             {
                 txtUser2.Text = (frmUserPicker.Name);
             }
