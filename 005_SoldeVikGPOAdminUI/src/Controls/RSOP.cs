@@ -18,7 +18,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
         private FormAdObjectPicker frmComputerPicker;
         private FormAdObjectPicker frmUserPicker;
         // The two diffed reports last shown (Mono's WebBrowser keeps no document to read them back from).
-        public string left1 = string.Empty, right1 = string.Empty;
+        public string leftHtml = string.Empty, rightHtml = string.Empty;
 
         public RSOP()
         {
@@ -130,27 +130,27 @@ namespace SoldeVik.GPOAdmin_UI.Controls
                 Cursor.Current = Cursors.WaitCursor;
                 if (FormValid())
                 {
-                    RSOPObject _rsopLogg = new RSOPObject();
-                    _rsopLogg.UserName = txtUser1.Text;
-                    _rsopLogg.ComputerName = txtComputer1.Text;
+                    RSOPObject rsopQuery = new RSOPObject();
+                    rsopQuery.UserName = txtUser1.Text;
+                    rsopQuery.ComputerName = txtComputer1.Text;
                     // SpecialAttr holds the distinguished name stored by the computer picker. It
                     // stays as the designer set it until a computer has been picked.
-                    _rsopLogg.ComputerSOM = lblComp1.SpecialAttr;
+                    rsopQuery.ComputerSOM = lblComp1.SpecialAttr;
                     
                     // Index 0 is "Logging" and index 1 is "Planning", following the designer's
                     // item order. Reordering the items changes which mode is sent.
                     if (cBoxMode.SelectedIndex == 0)
                     {
-                        _rsopLogg.Mode = RSOPObject.ModeEnum.LOGGING;
+                        rsopQuery.Mode = RSOPObject.ModeEnum.LOGGING;
                     }
                     else
                     {
-                        _rsopLogg.Mode = RSOPObject.ModeEnum.PLANNING;
+                        rsopQuery.Mode = RSOPObject.ModeEnum.PLANNING;
                     }
                     try
                     {
                         //DDL call to retrieve RSOP data
-                        paneOne = GpoADDL.GetRSOPData(this.AdDomain, _rsopLogg);
+                        paneOne = GpoADDL.GetRSOPData(this.AdDomain, rsopQuery);
                     }
                     catch (Exception ex)
                     {
@@ -176,23 +176,23 @@ namespace SoldeVik.GPOAdmin_UI.Controls
                     // A fresh object is built so that no user, computer or SOM value from the
                     // first query carries into the second. Mode is set again because the new
                     // object does not have it.
-                    _rsopLogg = new RSOPObject();
+                    rsopQuery = new RSOPObject();
                     if (cBoxMode.SelectedIndex == 0)
                     {
-                        _rsopLogg.Mode = RSOPObject.ModeEnum.LOGGING;
+                        rsopQuery.Mode = RSOPObject.ModeEnum.LOGGING;
                     }
                     else
                     {
-                        _rsopLogg.Mode = RSOPObject.ModeEnum.PLANNING;
+                        rsopQuery.Mode = RSOPObject.ModeEnum.PLANNING;
                     }
-                    _rsopLogg.UserName = txtUser2.Text;
-                    _rsopLogg.ComputerName = txtComputer2.Text;
-                    _rsopLogg.ComputerSOM = lblComp2.SpecialAttr;
+                    rsopQuery.UserName = txtUser2.Text;
+                    rsopQuery.ComputerName = txtComputer2.Text;
+                    rsopQuery.ComputerSOM = lblComp2.SpecialAttr;
                     
                     try
                     {
                         //DDL call to retrieve RSOP data
-                        paneTwo = GpoADDL.GetRSOPData(this.AdDomain, _rsopLogg);
+                        paneTwo = GpoADDL.GetRSOPData(this.AdDomain, rsopQuery);
                     }
                     catch (Exception ex)
                     {
@@ -214,20 +214,20 @@ namespace SoldeVik.GPOAdmin_UI.Controls
 
                     //Preparing HTML and diffs to the both side of the UI
                     HtmlDiff left = new HtmlDiff(paneTwo, paneOne, "red");
-                    left1 = left.Build();
+                    leftHtml = left.Build();
 
                     // The two diffs take the same reports in opposite order, so each browser gets
                     // a view built against the other side's report. Both are built only after both
                     // fetches succeed.
                     HtmlDiff right = new HtmlDiff(paneOne, paneTwo, "red");
-                    right1 = right.Build();
+                    rightHtml = right.Build();
 
-                    MemoryStream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(left1));
+                    MemoryStream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(leftHtml));
                     webBrowser1.DocumentStream = stream;
-                    MemoryStream stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(right1));
+                    MemoryStream stream1 = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(rightHtml));
                     webBrowser2.DocumentStream = stream1;
-                    Report.ShowText(webBrowser1, left1);
-                    Report.ShowText(webBrowser2, right1);
+                    Report.ShowText(webBrowser1, leftHtml);
+                    Report.ShowText(webBrowser2, rightHtml);
                     // The report panel stays collapsed from construction until the first
                     // successful compare. The control then grows from 300 to 777 pixels high to
                     // show it.
