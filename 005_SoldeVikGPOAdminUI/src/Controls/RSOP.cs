@@ -85,7 +85,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             // text box keeps its previous value.
             if (frmUserPicker.lstSelectedPaths.Count > 0)
             {
-                txtUser1.Text = (frmUserPicker.Name);
+                txtUser1.Text = frmUserPicker.Name;
             }
         }
         /// <summary>
@@ -106,10 +106,10 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             frmComputerPicker.ShowDialog();
             if (frmComputerPicker.lstSelectedPaths.Count > 0)
             {
-                txtComputer1.Text = (frmComputerPicker.Name);
+                txtComputer1.Text = frmComputerPicker.Name;
                 // The distinguished name is kept beside the display name because the query sends
                 // it as ComputerSOM.
-                lblComp1.SpecialAttr = (frmComputerPicker.DistinguishedName);
+                lblComp1.SpecialAttr = frmComputerPicker.DistinguishedName;
             }
            
         }
@@ -299,8 +299,8 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             // This fills the second computer slot from the same shared picker used for the first.
             if (frmComputerPicker.lstSelectedPaths.Count > 0)
             {
-                txtComputer2.Text = (frmComputerPicker.Name);
-                lblComp2.SpecialAttr = (frmComputerPicker.DistinguishedName);
+                txtComputer2.Text = frmComputerPicker.Name;
+                lblComp2.SpecialAttr = frmComputerPicker.DistinguishedName;
             }
         }
         /// <summary>
@@ -321,7 +321,7 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             // display name.
             if (frmUserPicker.lstSelectedPaths.Count > 0)
             {
-                txtUser2.Text = (frmUserPicker.Name);
+                txtUser2.Text = frmUserPicker.Name;
             }
         }
         /// <summary>
