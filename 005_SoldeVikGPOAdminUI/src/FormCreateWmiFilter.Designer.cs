@@ -147,7 +147,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.dataGridViewWmiFilter.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dataGridViewWmiFilter.Size = new System.Drawing.Size(716, 205);
             this.dataGridViewWmiFilter.TabIndex = 6;
-            this.dataGridViewWmiFilter.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewWmiFilter_RowEnter);
+            this.dataGridViewWmiFilter.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewWmiFilter_CellClick);
             // 
             // TxtWmi_ID
             // 

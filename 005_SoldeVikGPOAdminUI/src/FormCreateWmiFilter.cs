@@ -152,7 +152,7 @@ namespace SoldeVik.GPOAdmin_UI
             StringBuilder strScript = new StringBuilder();
             try
             {
-                // The GUID comes from the hidden box that RowEnter fills, with braces already
+                // The GUID comes from the hidden box that CellClick fills, with braces already
                 // stripped.
                 strScript.AppendLine("Set-GPWmiFilter -Guid '" + TxtWmi_ID.Text.Replace("'", "''")
                     + "' -Name '" + TxtFilterName.Text.Trim().Replace("'", "''") + "'  -Expression '"
@@ -207,7 +207,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                 if ((dataGridViewWmiFilter.Columns != null) && (dataGridViewWmiFilter.Columns.Count > 0))
                 {
-                    // Column 0 is the GUID, which is hidden from view but still read by RowEnter
+                    // Column 0 is the GUID, which is hidden from view but still read by CellClick
                     // through Cells[0].
                     dataGridViewWmiFilter.Columns[0].Visible = false;
                 }                
@@ -283,7 +283,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// column position: GUID, name, description, expression. This order must match the columns
         /// BindWmiFilters adds.
         /// </summary>
-        private void dataGridViewWmiFilter_RowEnter(object sender, DataGridViewCellEventArgs e)
+        private void dataGridViewWmiFilter_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0)
             {

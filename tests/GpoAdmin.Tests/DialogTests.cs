@@ -116,7 +116,7 @@ namespace GpoAdmin.Tests
                 Call(form, "FormCreateWmiFilter_Load", null, EventArgs.Empty);
                 DataGridView grid = (DataGridView)typeof(FormCreateWmiFilter).GetField("dataGridViewWmiFilter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == name).Index;
-                Call(form, "dataGridViewWmiFilter_RowEnter", grid, new DataGridViewCellEventArgs(1, row));
+                Call(form, "dataGridViewWmiFilter_CellClick", grid, new DataGridViewCellEventArgs(1, row));
                 id = ((TextBox)typeof(FormCreateWmiFilter).GetField("TxtWmi_ID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text;
                 Assert.Equal(grid.Rows[row].Cells[0].Value.ToString(), "{" + id + "}");
 
