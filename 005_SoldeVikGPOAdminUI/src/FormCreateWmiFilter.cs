@@ -53,8 +53,7 @@ namespace SoldeVik.GPOAdmin_UI
                 return;
             }
 
-            DataTable dtWMI = new DataTable();
-            dtWMI = (DataTable)dataGridViewWmiFilter.DataSource;
+            DataTable dtWMI = (DataTable)dataGridViewWmiFilter.DataSource;
 
             // Single quotes are doubled so a name containing one still forms a valid DataTable
             // filter literal instead of ending the string early.
@@ -128,7 +127,7 @@ namespace SoldeVik.GPOAdmin_UI
                     + TxtFilterName.Text.Trim().Replace("'", "''") + "' -Expression '" + TxtFilterExpression.Text.Trim().Replace("'", "''")
                     + "' -Description '" + TxtFilterDescription.Text.Trim().Replace("'", "''") + "'");
 
-                System.Collections.ObjectModel.Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
+                Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
                 if (PSOutput != null)
                 {
                     MessageBox.Show("WMI filter created successfully.", "WMI Filter", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -159,7 +158,7 @@ namespace SoldeVik.GPOAdmin_UI
                     + TxtFilterExpression.Text.Trim().Replace("'", "''") + "' -Description '"
                     + TxtFilterDescription.Text.Trim().Replace("'", "''") + "'");
 
-                System.Collections.ObjectModel.Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
+                Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
 
                 if (PSOutput != null)
                 {
@@ -241,7 +240,7 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         foreach (var err in PowerShellInst.Streams.Error)
                         {
-                            strError += err.Exception.Message.ToString();
+                            strError += err.Exception.Message;
                         }
                         // This runtime notice can land on the error stream even when the cmdlet
                         // itself succeeds, so it is removed, and the call throws only when other
