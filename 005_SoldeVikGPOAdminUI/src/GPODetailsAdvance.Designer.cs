@@ -33,7 +33,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.GPOTabs = new System.Windows.Forms.TabControl();
             this.tabSettings = new System.Windows.Forms.TabPage();
             this.splitContainer2 = new System.Windows.Forms.SplitContainer();
-            this.gpM_Button1 = new SoldeVik.GPOAdmin_UI.Controls.GPM_Button();
+            this.btnExportHtml = new SoldeVik.GPOAdmin_UI.Controls.GPM_Button();
             this.btnExport = new SoldeVik.GPOAdmin_UI.Controls.GPM_Button();
             this.webBrowser1 = new System.Windows.Forms.WebBrowser();
             this.tabLink = new System.Windows.Forms.TabPage();
@@ -122,7 +122,7 @@ namespace SoldeVik.GPOAdmin_UI
             // 
             // splitContainer2.Panel1
             // 
-            this.splitContainer2.Panel1.Controls.Add(this.gpM_Button1);
+            this.splitContainer2.Panel1.Controls.Add(this.btnExportHtml);
             this.splitContainer2.Panel1.Controls.Add(this.btnExport);
             // 
             // splitContainer2.Panel2
@@ -132,19 +132,19 @@ namespace SoldeVik.GPOAdmin_UI
             this.splitContainer2.SplitterDistance = 28;
             this.splitContainer2.TabIndex = 0;
             // 
-            // gpM_Button1
+            // btnExportHtml
             // 
-            this.gpM_Button1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(104)))), ((int)(((byte)(139)))));
-            this.gpM_Button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.gpM_Button1.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.gpM_Button1.ForeColor = System.Drawing.Color.White;
-            this.gpM_Button1.Location = new System.Drawing.Point(661, 3);
-            this.gpM_Button1.Name = "gpM_Button1";
-            this.gpM_Button1.Size = new System.Drawing.Size(97, 23);
-            this.gpM_Button1.TabIndex = 1;
-            this.gpM_Button1.Text = "Export HTML";
-            this.gpM_Button1.UseVisualStyleBackColor = false;
-            this.gpM_Button1.Click += new System.EventHandler(this.gpM_Button1_Click);
+            this.btnExportHtml.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(104)))), ((int)(((byte)(139)))));
+            this.btnExportHtml.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnExportHtml.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.btnExportHtml.ForeColor = System.Drawing.Color.White;
+            this.btnExportHtml.Location = new System.Drawing.Point(661, 3);
+            this.btnExportHtml.Name = "btnExportHtml";
+            this.btnExportHtml.Size = new System.Drawing.Size(97, 23);
+            this.btnExportHtml.TabIndex = 1;
+            this.btnExportHtml.Text = "Export HTML";
+            this.btnExportHtml.UseVisualStyleBackColor = false;
+            this.btnExportHtml.Click += new System.EventHandler(this.btnExportHtml_Click);
             // 
             // btnExport
             // 
@@ -265,7 +265,7 @@ namespace SoldeVik.GPOAdmin_UI
         private System.Windows.Forms.SplitContainer splitContainer2;
         private System.Windows.Forms.WebBrowser webBrowser1;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_Button btnExport;
-        private SoldeVik.GPOAdmin_UI.Controls.GPM_Button gpM_Button1;
+        private SoldeVik.GPOAdmin_UI.Controls.GPM_Button btnExportHtml;
         private System.Windows.Forms.TabPage tabLink;
         private System.Windows.Forms.TabPage tabStatus;
         private System.Windows.Forms.Panel pnlStatus;

@@ -277,7 +277,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void gpM_Button1_Click(object sender, EventArgs e)
+        private void btnExportHtml_Click(object sender, EventArgs e)
         {
 
             FolderBrowser browser = new FolderBrowser();
