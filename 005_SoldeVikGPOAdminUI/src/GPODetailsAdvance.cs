@@ -91,7 +91,7 @@ namespace SoldeVik.GPOAdmin_UI
             if (!_Parent.Locked)
             {
                 // Filtering
-                var panel = new Panel { Dock = DockStyle.Fill };
+                var panelFilter = new Panel { Dock = DockStyle.Fill };
                 // Each form is embedded as a borderless child control. With TopLevel false it can
                 // sit inside a panel, and it fills the tab page so its button bar stays in view.
                 var filter = new FormSecurityFilter(_Parent)
@@ -104,8 +104,8 @@ namespace SoldeVik.GPOAdmin_UI
                 // Its close or cancel buttons are hidden because the host window owns closing.
                 filter.btnCancel.Visible = false;
                 filter.Show();
-                panel.Controls.Add(filter);
-                tabFiltering.Controls.Add(panel);
+                panelFilter.Controls.Add(filter);
+                tabFiltering.Controls.Add(panelFilter);
 
                 // Link
                 var panelLink = new Panel { Dock = DockStyle.Fill };
@@ -122,7 +122,7 @@ namespace SoldeVik.GPOAdmin_UI
                 tabLink.Controls.Add(panelLink);
 
                 // Permission
-                var panel1 = new Panel { Dock = DockStyle.Fill };
+                var panelPermission = new Panel { Dock = DockStyle.Fill };
                 var permission = new GPOPermissions(_Parent)
                 {
                     TopLevel = false,
@@ -135,11 +135,11 @@ namespace SoldeVik.GPOAdmin_UI
                 // Collapsing the first panel shows only the permissions part of the form.
                 permission.splitContainer1.Panel1Collapsed = true;
                 permission.Show();
-                panel1.Controls.Add(permission);
-                tabDelegation.Controls.Add(panel1);
+                panelPermission.Controls.Add(permission);
+                tabDelegation.Controls.Add(panelPermission);
 
                 // Versions
-                var panel2 = new Panel { Dock = DockStyle.Fill };
+                var panelVersion = new Panel { Dock = DockStyle.Fill };
                 // The grid is sized explicitly to fit the tab page. Visible and Show are set after
                 // sizing.
                 var version = new History(_Parent, false)
@@ -152,23 +152,23 @@ namespace SoldeVik.GPOAdmin_UI
                 version.setGridViewSize(400, 770);
                 version.Visible = true;
                 version.Show();
-                panel2.Controls.Add(version);
-                tabVersions.Controls.Add(panel2);
+                panelVersion.Controls.Add(version);
+                tabVersions.Controls.Add(panelVersion);
 
                 // Status
-                var form = new FormDetectReplication(_Parent.MasterGridSelectedID)
+                var status = new FormDetectReplication(_Parent.MasterGridSelectedID)
                     {
                         TopLevel = false,
                         FormBorderStyle = FormBorderStyle.None,
                         Dock = DockStyle.Fill,
                         Visible = true
                 };
-                form.Show();
+                status.Show();
                 // Replication status goes into the designer's panel rather than a new one.
-                pnlStatus.Controls.Add(form);
+                pnlStatus.Controls.Add(status);
                 // Mono's ShowDialog disables every open form, the embedded ones too; once shown
                 // they are enabled again.
-                Shown += (s, e) => filter.Enabled = link.Enabled = permission.Enabled = version.Enabled = form.Enabled = true;
+                Shown += (s, e) => filter.Enabled = link.Enabled = permission.Enabled = version.Enabled = status.Enabled = true;
             }
             else
             {
