@@ -191,7 +191,7 @@ namespace SoldeVik.GPOAdmin_UI
         {
             // The result keeps everything up to and including the summary div unchanged. Only the
             // text after the div is highlighted.
-            string newHtmlColTxt = string.Empty;
+            string highlightedHtml = string.Empty;
             try
             {
                 const string pattern = @"(?(<[^>]*>)(?([^\w\W])|(<[^>]*>))|(?(&nbsp;)(&nbsp;)|([^\w\W])))";
@@ -199,7 +199,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // The summary div is kept as found, so a copy's hidden summary stays hidden. A report
                 // without it throws, and the exception propagates to FillTabs, which displays its message.
                 string[] splitHtmlTxt = Regex.Split(htmlText, "(<div class=\"gposummary\"[^>]*>)");
-                newHtmlColTxt += splitHtmlTxt[0] + splitHtmlTxt[1];
+                highlightedHtml += splitHtmlTxt[0] + splitHtmlTxt[1];
 
                 // Split with IgnoreCase. Matching is case-insensitive, and so is the containment
                 // test below, which uppercases both sides.
@@ -210,18 +210,18 @@ namespace SoldeVik.GPOAdmin_UI
                     // copied untouched, so markup is never wrapped.
                     if (splitArr[i].StartsWith("<") || splitArr[i].Equals("\r\n"))
                     {
-                        newHtmlColTxt += splitArr[i];
+                        highlightedHtml += splitArr[i];
                     }
                     else if (splitArr[i].ToUpper().Contains(searchString.ToUpper()))
                     {
                         // Matching text pieces are wrapped in bold yellow on black, as a whole
                         // piece rather than only the matched substring.
-                        newHtmlColTxt += "<b><font color=yellow style='background-color: #000000'>" +
+                        highlightedHtml += "<b><font color=yellow style='background-color: #000000'>" +
                                          splitArr[i] + "</font></b>";
                     }
                     else
                     {
-                        newHtmlColTxt += splitArr[i];
+                        highlightedHtml += splitArr[i];
                     }
                 }
             }
@@ -229,7 +229,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 throw;
             }
-            return newHtmlColTxt;
+            return highlightedHtml;
         }
 
         /// <summary>
