@@ -53,8 +53,7 @@ namespace SoldeVik.GPOAdmin_UI
                 return;
             }
 
-            DataTable dtWMI = new DataTable();
-            dtWMI = (DataTable)dataGridViewWmiFilter.DataSource;
+            DataTable dtWMI = (DataTable)dataGridViewWmiFilter.DataSource;
 
             // Single quotes are doubled so a name containing one still forms a valid DataTable
             // filter literal instead of ending the string early.
@@ -128,7 +127,7 @@ namespace SoldeVik.GPOAdmin_UI
                     + TxtFilterName.Text.Trim().Replace("'", "''") + "' -Expression '" + TxtFilterExpression.Text.Trim().Replace("'", "''")
                     + "' -Description '" + TxtFilterDescription.Text.Trim().Replace("'", "''") + "'");
 
-                System.Collections.ObjectModel.Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
+                Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
                 if (PSOutput != null)
                 {
                     MessageBox.Show("WMI filter created successfully.", "WMI Filter", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -152,14 +151,14 @@ namespace SoldeVik.GPOAdmin_UI
             StringBuilder strScript = new StringBuilder();
             try
             {
-                // The GUID comes from the hidden box that RowEnter fills, with braces already
+                // The GUID comes from the hidden box that CellClick fills, with braces already
                 // stripped.
                 strScript.AppendLine("Set-GPWmiFilter -Guid '" + TxtWmi_ID.Text.Replace("'", "''")
                     + "' -Name '" + TxtFilterName.Text.Trim().Replace("'", "''") + "'  -Expression '"
                     + TxtFilterExpression.Text.Trim().Replace("'", "''") + "' -Description '"
                     + TxtFilterDescription.Text.Trim().Replace("'", "''") + "'");
 
-                System.Collections.ObjectModel.Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
+                Collection<PSObject> PSOutput = ExecutePowerShellScript(strScript.ToString());
 
                 if (PSOutput != null)
                 {
@@ -207,7 +206,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                 if ((dataGridViewWmiFilter.Columns != null) && (dataGridViewWmiFilter.Columns.Count > 0))
                 {
-                    // Column 0 is the GUID, which is hidden from view but still read by RowEnter
+                    // Column 0 is the GUID, which is hidden from view but still read by CellClick
                     // through Cells[0].
                     dataGridViewWmiFilter.Columns[0].Visible = false;
                 }                
@@ -241,7 +240,7 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         foreach (var err in PowerShellInst.Streams.Error)
                         {
-                            strError += err.Exception.Message.ToString();
+                            strError += err.Exception.Message;
                         }
                         // This runtime notice can land on the error stream even when the cmdlet
                         // itself succeeds, so it is removed, and the call throws only when other
@@ -283,7 +282,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// column position: GUID, name, description, expression. This order must match the columns
         /// BindWmiFilters adds.
         /// </summary>
-        private void dataGridViewWmiFilter_RowEnter(object sender, DataGridViewCellEventArgs e)
+        private void dataGridViewWmiFilter_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0)
             {

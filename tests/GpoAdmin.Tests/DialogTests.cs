@@ -76,7 +76,7 @@ namespace GpoAdmin.Tests
             Assert.Equal(1, picker.AcceptSelection());
             Assert.Equal("requestor1", picker.Name);
             Assert.StartsWith("CN=requestor1,OU=Sales,", picker.DistinguishedName);
-            Assert.Single(picker.lstSelectedPahs);
+            Assert.Single(picker.lstSelectedPaths);
         }
 
         [Fact]
@@ -116,7 +116,7 @@ namespace GpoAdmin.Tests
                 Call(form, "FormCreateWmiFilter_Load", null, EventArgs.Empty);
                 DataGridView grid = (DataGridView)typeof(FormCreateWmiFilter).GetField("dataGridViewWmiFilter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[1].Value.ToString() == name).Index;
-                Call(form, "dataGridViewWmiFilter_RowEnter", grid, new DataGridViewCellEventArgs(1, row));
+                Call(form, "dataGridViewWmiFilter_CellClick", grid, new DataGridViewCellEventArgs(1, row));
                 id = ((TextBox)typeof(FormCreateWmiFilter).GetField("TxtWmi_ID", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Text;
                 Assert.Equal(grid.Rows[row].Cells[0].Value.ToString(), "{" + id + "}");
 
