@@ -20,7 +20,7 @@ namespace SoldeVik.GPOAdmin_UI
     /// GPO status, delete (backed up to the repository's Del folder first), check-in and undo of a
     /// checked-out copy, restore of a deleted GPO, orphan folders, backup schedules and workflow
     /// requests. Dialog actions are answered with "CUSTOMACTION" so that the panel hands them to
-    /// OpenCustomForms.customFormAcion. The answer is otherwise a message for the user ("" = none),
+    /// OpenCustomForms.customFormAction. The answer is otherwise a message for the user ("" = none),
     /// and isLoadBack tells the panel whether to reload.
     /// </summary>
     public static class ContextMenuActionHandler

@@ -267,7 +267,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// ShowDialog blocks until the progress form closes, so this is meant to run on its own
         /// thread. Activate runs only after the form has closed.
         /// </summary>
-        public static void ThreadProcProgrss(object data)
+        public static void ThreadProcProgress(object data)
         {
             try
             {
@@ -514,7 +514,7 @@ namespace SoldeVik.GPOAdmin_UI
                             try
                             {
                                 // Building the snapshot reads the selection and queries the domain
-                                // for a copy. A failure is only logged, so customFormAcion may
+                                // for a copy. A failure is only logged, so customFormAction may
                                 // receive the snapshot built on an earlier call.
                                 gridselItems = new MasterGridSelectedItems(MasterGridSelectedID, MasterGridSelectedGPOPath, MasterGridCopyGPOID, MasterGridSelectedGPOName, dtGposonLoad);
                             }
@@ -522,7 +522,7 @@ namespace SoldeVik.GPOAdmin_UI
                             {
                                 SoldeVik.Logger.LogError.Publish(ex.Message);
                             }
-                            OpenCustomForms.customFormAcion(actionType, drRow, actionParms, gridselItems, ref LoadStatus);
+                            OpenCustomForms.customFormAction(actionType, drRow, actionParms, gridselItems, ref LoadStatus);
                         }
                         else if (returnMessage != "" && returnMessage != null)
                             MessageBox.Show(returnMessage, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);

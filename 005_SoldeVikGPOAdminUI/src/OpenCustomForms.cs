@@ -25,7 +25,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// caller which grid or namespace to rebind afterwards, and is left unchanged when nothing
         /// needs reloading.
         /// </summary>
-        public static string customFormAcion(AppConstants.ContextMenuItemAction action, DataRow dRow, ContextMenuItemActionParameter actionParameter, MasterGridSelectedItems gridselItems, ref AppConstants.LOADING isLoadBack)
+        public static string customFormAction(AppConstants.ContextMenuItemAction action, DataRow dRow, ContextMenuItemActionParameter actionParameter, MasterGridSelectedItems gridselItems, ref AppConstants.LOADING isLoadBack)
         {
 
             try
@@ -188,7 +188,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 }
                                 catch (Exception ex)
                                 {
-                                    LogError.Publish("Exception in customFormAcion" + ex.Message);
+                                    LogError.Publish("Exception in customFormAction" + ex.Message);
                                     LogError.Publish(ex.Message);
                                     // A sharing violation (.NET and Mono wordings) is retried every
                                     // 5 seconds and gives up with the busy message on the sixth
@@ -486,7 +486,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     // The backup runs on this UI thread and blocks it. The
                                     // progress dialog therefore gets its own thread and message
                                     // loop, and that thread is ended once the backup returns.
-                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgrss));
+                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgress));
                                     t.Start("Backup in Progress Please Wait..");
                                     bool iswfadmin = false;
                                     // With workflow enabled, the caller's workflow-admin flag is
@@ -544,7 +544,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 if (MessageBox.Show("Proceed Getting All GPO Reports?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                 {
                                     storedPath = folder.path;
-                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgrss));
+                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgress));
                                     t.Start("GPO Reports in Progress Please Wait..");
                                     // This lets the UI thread process pending messages before the
                                     // long blocking report download starts.
@@ -711,7 +711,7 @@ namespace SoldeVik.GPOAdmin_UI
             }
             catch (Exception ex)
             {
-                LogError.Publish("Exception1 in customFormAcion" + ex.Message);
+                LogError.Publish("Exception1 in customFormAction" + ex.Message);
             }
 
             return null;
@@ -743,7 +743,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// This is the thread body for the progress dialog. ShowDialog blocks until the thread is
         /// ended or the dialog closes, so the calling thread never waits on it.
         /// </summary>
-        public static void ThreadProcProgrss(object data)
+        public static void ThreadProcProgress(object data)
         {
             ProgressForm newFrm = new ProgressForm(data.ToString());
             newFrm.StartPosition = FormStartPosition.CenterParent;

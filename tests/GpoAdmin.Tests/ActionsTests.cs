@@ -69,7 +69,7 @@ namespace GpoAdmin.Tests
         {
             Assert.Equal("CUSTOMACTION", Perform(AppConstants.ContextMenuItemAction.CheckOut, row));
             AppConstants.LOADING loading = AppConstants.LOADING.None;
-            OpenCustomForms.customFormAcion(AppConstants.ContextMenuItemAction.CheckOut, row, new ContextMenuItemActionParameter { Domain = domain, FormType = AppConstants.FormType.MainForm, isWfAdmin = true }, null, ref loading);
+            OpenCustomForms.customFormAction(AppConstants.ContextMenuItemAction.CheckOut, row, new ContextMenuItemActionParameter { Domain = domain, FormType = AppConstants.FormType.MainForm, isWfAdmin = true }, null, ref loading);
             created.Add(row["Gpo Name"] + "_" + AppConstants.commons.Copy_of_ + row["GPO_ID"]);
             Assert.Equal(AppConstants.GPO_Checked_Status.CheckedOut.ToString(), Status(row)["Status"]);
             return Status(row)["CopyGUID"].ToString();
