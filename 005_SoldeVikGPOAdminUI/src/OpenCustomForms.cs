@@ -94,7 +94,7 @@ namespace SoldeVik.GPOAdmin_UI
                             DataSet gpo_app_ds = Table_Schemas.GPO_APP_SETTINGS("1");
                             bool isdone = false;
                             bool isComplete = false;
-                            int timer = 0;
+                            int attempts = 0;
                             while (!isdone)
                             {
                                 try
@@ -194,12 +194,12 @@ namespace SoldeVik.GPOAdmin_UI
                                     // 5 seconds and gives up with the busy message on the sixth
                                     // failed attempt; any other error gives up at once.
                                     bool busy = ex.Message.ToLower().Contains("because it is being used by another process") || ex.Message.ToLower().Contains("sharing violation");
-                                    if (!busy || timer > 4)
+                                    if (!busy || attempts > 4)
                                     {
                                         MessageBox.Show(busy ? "System is busy. Please try after sometime" : ex.Message);
                                         break;
                                     }
-                                    timer++;
+                                    attempts++;
                                     Thread.Sleep(5000);
                                 }
                             }
@@ -214,9 +214,9 @@ namespace SoldeVik.GPOAdmin_UI
                             #region "Editing GPO"
                             // The editor is pointed at the copy's policy container, not the live
                             // policy. Edits therefore stay on the copy until they are deployed.
-                            string tempGpolDapath = "LDAP://" + actionParameter.Domain.DomainControllerComplete + "/cn=" + copyguid + ",cn=policies,cn=system," + General.buildDCPath(actionParameter.Domain.DomainName);
+                            string copyLdapPath = "LDAP://" + actionParameter.Domain.DomainControllerComplete + "/cn=" + copyguid + ",cn=policies,cn=system," + General.buildDCPath(actionParameter.Domain.DomainName);
 
-                            bMasterContextMenu.bMasterContextMenu_Click("EDIT_GPO", tempGpolDapath, dRow["GPO_ID"].ToString(), actionParameter.Domain, copyguid, null);
+                            bMasterContextMenu.bMasterContextMenu_Click("EDIT_GPO", copyLdapPath, dRow["GPO_ID"].ToString(), actionParameter.Domain, copyguid, null);
 
                             isLoadBack = AppConstants.LOADING.Partial;
                             // The audit folder is created on first use, so the per-day file can be
@@ -229,11 +229,11 @@ namespace SoldeVik.GPOAdmin_UI
                             // There is one audit file per day, named with the day, the abbreviated
                             // month and the four-digit year. Every edit on that day is appended to
                             // the same file.
-                            string mydate = AppConstants.wfAuditingGlobalPath + System.DateTime.Now.ToString("dd MMM yyyy") + ".xml";
+                            string auditFileName = AppConstants.wfAuditingGlobalPath + System.DateTime.Now.ToString("dd MMM yyyy") + ".xml";
                             DataTable dt = new DataTable();
                             // The empty audit schema is passed in when the file is read, which
                             // gives the table its columns even if the file does not exist yet.
-                            auditingTable = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + mydate, GPOAuditDt());
+                            auditingTable = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + auditFileName, GPOAuditDt());
                             DataRow dr2 = null;
                             // If the file held no GPO_AUDIT_TBL, a fresh schema is used. Any other
                             // tables read from the file are then not written back.
@@ -266,7 +266,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                             dr2["Date"] = DateTime.Now;
                             auditingTable.Tables["GPO_AUDIT_TBL"].Rows.Add(dr2);
-                            string flag = XmlHelper.WriteXml(auditingTable, WFConfiguration.AuditLogPath + mydate);
+                            string flag = XmlHelper.WriteXml(auditingTable, WFConfiguration.AuditLogPath + auditFileName);
                             Cursor.Current = Cursors.Default;
                             #endregion
                             #endregion
@@ -400,17 +400,17 @@ namespace SoldeVik.GPOAdmin_UI
                             // The copy suffix is removed from the copy's report so that the policy
                             // name is not flagged as a difference.
                             htmlText1 = General.replaceHtmlText(htmlText1, "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString(), "");
-                            string HtmlText2 = GPO_AD.ViewGPOReport(actionParameter.Domain, dRow["GPO_ID"].ToString());
+                            string htmlText2 = GPO_AD.ViewGPOReport(actionParameter.Domain, dRow["GPO_ID"].ToString());
                             if (!string.IsNullOrEmpty(htmlText1))
                             {
                                 htmlText1 = General.replaceHtmlText(htmlText1, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                             }
-                            if (!string.IsNullOrEmpty(HtmlText2))
+                            if (!string.IsNullOrEmpty(htmlText2))
                             {
-                                HtmlText2 = General.replaceHtmlText(HtmlText2, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
+                                htmlText2 = General.replaceHtmlText(htmlText2, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                             }
                             // The copy's report is passed first and the live report second.
-                            compare(htmlText1, HtmlText2);
+                            compare(htmlText1, htmlText2);
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ScheduleBackup:
@@ -764,21 +764,21 @@ namespace SoldeVik.GPOAdmin_UI
         /// the first text differs from the second. The second view marks in green the reverse
         /// direction. The first view is labeled "Live" and the second "CheckedOut".
         /// </summary>
-        public static void compare(string htmlText1, string HtmlText2)
+        public static void compare(string htmlText1, string htmlText2)
         {
             try
             {
                 // An empty report only triggers the error message here. The diff and form are
                 // still built afterwards.
-                if (htmlText1 == "" || HtmlText2 == "")
+                if (htmlText1 == "" || htmlText2 == "")
                 {
                     MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                    HtmlDiff diff = new HtmlDiff(htmlText1, HtmlText2, "red");
+                    HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
                     FormCompare fcompare = new FormCompare();
                     fcompare.htmlTextOld = temp;
-                    diff = new HtmlDiff(HtmlText2, htmlText1, "green");
+                    diff = new HtmlDiff(htmlText2, htmlText1, "green");
                     temp = diff.Build();
                     fcompare.lblOld.Text = "Live";
                     fcompare.lblNew.Text = "CheckedOut";
@@ -797,20 +797,20 @@ namespace SoldeVik.GPOAdmin_UI
         /// Works like the two-argument overload, but the caller supplies the labels. LabelOld goes
         /// over the red view of the first text, and LabelNew over the green view of the second.
         /// </summary>
-        public static void compare(string htmlText1, string HtmlText2, string LabelNew, string LabelOld)
+        public static void compare(string htmlText1, string htmlText2, string LabelNew, string LabelOld)
         {
             try
             {
-                if (htmlText1 == "" || HtmlText2 == "")
+                if (htmlText1 == "" || htmlText2 == "")
                 {
                     MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
-                    HtmlDiff diff = new HtmlDiff(htmlText1, HtmlText2, "red");
+                    HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
                     FormCompare fcompare = new FormCompare();
                     fcompare.htmlTextOld = temp;
-                    diff = new HtmlDiff(HtmlText2, htmlText1, "green");
+                    diff = new HtmlDiff(htmlText2, htmlText1, "green");
                     temp = diff.Build();
                     fcompare.lblOld.Text = LabelOld;
                     fcompare.lblNew.Text = LabelNew;
@@ -834,17 +834,17 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 string htmlText1 = GPO_AD.ViewGPOReport(objAdDomain, gpoidFirst);
-                string HtmlText2 = GPO_AD.ViewGPOReport(objAdDomain, gpoIdSecond);
-                if (htmlText1 == "" || HtmlText2 == "")
+                string htmlText2 = GPO_AD.ViewGPOReport(objAdDomain, gpoIdSecond);
+                if (htmlText1 == "" || htmlText2 == "")
                 {
                     MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
-                HtmlDiff diff = new HtmlDiff(htmlText1, HtmlText2, "red");
+                HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
                     FormCompare fcompare = new FormCompare();
                     fcompare.htmlTextOld = temp;
-                    diff = new HtmlDiff(HtmlText2, htmlText1, "green");
+                    diff = new HtmlDiff(htmlText2, htmlText1, "green");
                     temp = diff.Build();
                     fcompare.lblOld.Text = LabelSecond;
                     fcompare.lblNew.Text = LabelFirst;
