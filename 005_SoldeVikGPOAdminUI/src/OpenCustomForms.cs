@@ -87,9 +87,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                             #region "GPO CHECKOUT"
                             #region Checkout
-                            bool appsetting = false;
                             string copyguid = string.Empty;
-                            string copyandDeploy = "";
                             bool checkedbyme = false;
                             DataSet gpo_app_ds = Table_Schemas.GPO_APP_SETTINGS("1");
                             bool isdone = false;
@@ -230,7 +228,6 @@ namespace SoldeVik.GPOAdmin_UI
                             // month and the four-digit year. Every edit on that day is appended to
                             // the same file.
                             string auditFileName = AppConstants.wfAuditingGlobalPath + System.DateTime.Now.ToString("dd MMM yyyy") + ".xml";
-                            DataTable dt = new DataTable();
                             // The empty audit schema is passed in when the file is read, which
                             // gives the table its columns even if the file does not exist yet.
                             auditingTable = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + auditFileName, GPOAuditDt());
@@ -266,7 +263,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                             dr2["Date"] = DateTime.Now;
                             auditingTable.Tables["GPO_AUDIT_TBL"].Rows.Add(dr2);
-                            string flag = XmlHelper.WriteXml(auditingTable, WFConfiguration.AuditLogPath + auditFileName);
+                            XmlHelper.WriteXml(auditingTable, WFConfiguration.AuditLogPath + auditFileName);
                             Cursor.Current = Cursors.Default;
                             #endregion
                             #endregion
@@ -375,7 +372,7 @@ namespace SoldeVik.GPOAdmin_UI
                             // the form has already been constructed.
                             if (!actionParameter.isWfAdmin)
                             {
-                                MessageBox.Show(Resources.ACCESS_DENIED.ToString(), "Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show(Resources.ACCESS_DENIED, "Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                             else
                             {
@@ -603,7 +600,6 @@ namespace SoldeVik.GPOAdmin_UI
                             // is empty.
                             if (dRow.Table.Columns.Contains("ModifiedBy") && string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()))
                             {
-                                string groupname = AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString();
                                 dcSettings = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
                             }
                             // Scheduling is allowed in three cases: the Execute setting is on, the
@@ -772,7 +768,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // still built afterwards.
                 if (htmlText1 == "" || htmlText2 == "")
                 {
-                    MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.REPORT_ERROR, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                     HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
@@ -803,7 +799,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 if (htmlText1 == "" || htmlText2 == "")
                 {
-                    MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.REPORT_ERROR, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
                     HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
@@ -837,7 +833,7 @@ namespace SoldeVik.GPOAdmin_UI
                 string htmlText2 = GPO_AD.ViewGPOReport(objAdDomain, gpoIdSecond);
                 if (htmlText1 == "" || htmlText2 == "")
                 {
-                    MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.REPORT_ERROR, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
                 HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
