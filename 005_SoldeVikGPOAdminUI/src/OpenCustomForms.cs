@@ -155,7 +155,7 @@ namespace SoldeVik.GPOAdmin_UI
                                         if (!checkedbyme)
                                         {
                                             // The duplicate's name must match the naming rule used
-                                            // on line 106 and in GPO_DIFFERENCE, or later lookups
+                                            // above and in CompareWithLive, or later lookups
                                             // of the copy will fail.
                                             Dictionary<string, string> dc = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
                                             // Only the first dictionary entry is used. A non-empty
@@ -171,7 +171,7 @@ namespace SoldeVik.GPOAdmin_UI
                                                 fs.Close();
                                                 MessageBox.Show(dc == null ? "The copy of the GPO could not be created" : dc.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                 // This break leaves the while loop, not the switch.
-                                                // isComplete stays false, so the step at line 150
+                                                // isComplete stays false, so the check after the loop
                                                 // stops the action before editing starts.
                                                 break;
                                             }
