@@ -157,19 +157,19 @@ namespace SoldeVik.GPOAdmin_UI
                                             // The duplicate's name must match the naming rule used
                                             // above and in CompareWithLive, or later lookups
                                             // of the copy will fail.
-                                            Dictionary<string, string> dc = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
+                                            Dictionary<string, string> duplicate = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
                                             // Only the first dictionary entry is used. A non-empty
                                             // key is the new copy's GUID. An empty key means
                                             // creation failed, and the value holds the message to
                                             // show.
-                                            if (dc != null && dc.ToList()[0].Key != "")
+                                            if (duplicate != null && duplicate.ToList()[0].Key != "")
                                             {
-                                                copyguid = dc.ToList()[0].Key;
+                                                copyguid = duplicate.ToList()[0].Key;
                                             }
                                             else
                                             {
                                                 fs.Close();
-                                                MessageBox.Show(dc == null ? "The copy of the GPO could not be created" : dc.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                MessageBox.Show(duplicate == null ? "The copy of the GPO could not be created" : duplicate.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                 // This break leaves the while loop, not the switch.
                                                 // isComplete stays false, so the check after the loop
                                                 // stops the action before editing starts.
@@ -595,18 +595,18 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     case AppConstants.ContextMenuItemAction.Schedule:
                         {
-                            Dictionary<string, string> dcSettings = null;
+                            Dictionary<string, string> approvers = null;
                             // Approvers are looked up only when the ModifiedBy column exists and
                             // is empty.
                             if (dRow.Table.Columns.Contains("ModifiedBy") && string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()))
                             {
-                                dcSettings = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
+                                approvers = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
                             }
                             // Scheduling is allowed in three cases: the Execute setting is on, the
                             // request already has a ModifiedBy, or it has none and there are no
                             // approvers to approve it. Otherwise the request still awaits
                             // approval. A grid without the ModifiedBy column counts as none.
-                            if (WFConfiguration.Execute || !dRow.Table.Columns.Contains("ModifiedBy") || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (dcSettings == null || dcSettings.Count == 0)))
+                            if (WFConfiguration.Execute || !dRow.Table.Columns.Contains("ModifiedBy") || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (approvers == null || approvers.Count == 0)))
                             {
                                 if (WFConfiguration.isDoaminAdmin)
                                 {
