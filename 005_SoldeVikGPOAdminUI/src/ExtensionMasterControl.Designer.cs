@@ -57,7 +57,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.tsmiBackupRestore = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiBackupall = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiRestoreDeleted = new System.Windows.Forms.ToolStripMenuItem();
-            this.tsmiResoreBackup = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiRestoreBackup = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiReports = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem24 = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiShowReports = new System.Windows.Forms.ToolStripMenuItem();
@@ -506,7 +506,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.tsmiBackupRestore.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiBackupall,
             this.tsmiRestoreDeleted,
-            this.tsmiResoreBackup});
+            this.tsmiRestoreBackup});
             this.tsmiBackupRestore.ForeColor = System.Drawing.Color.Black;
             this.tsmiBackupRestore.Name = "tsmiBackupRestore";
             this.tsmiBackupRestore.Size = new System.Drawing.Size(105, 26);
@@ -524,11 +524,11 @@ namespace SoldeVik.GPOAdmin_UI
             this.tsmiRestoreDeleted.Size = new System.Drawing.Size(206, 22);
             this.tsmiRestoreDeleted.Text = "Restore Deleted GPOs";
             // 
-            // tsmiResoreBackup
+            // tsmiRestoreBackup
             // 
-            this.tsmiResoreBackup.Name = "tsmiResoreBackup";
-            this.tsmiResoreBackup.Size = new System.Drawing.Size(206, 22);
-            this.tsmiResoreBackup.Text = "Restore All From Backup";
+            this.tsmiRestoreBackup.Name = "tsmiRestoreBackup";
+            this.tsmiRestoreBackup.Size = new System.Drawing.Size(206, 22);
+            this.tsmiRestoreBackup.Text = "Restore All From Backup";
             // 
             // tsmiReports
             // 
@@ -1962,7 +1962,7 @@ namespace SoldeVik.GPOAdmin_UI
         private System.Windows.Forms.ToolStripMenuItem tsmiGrantPermonALL;
         private SoldeVik.GPOAdmin_UI.Controls.GPM_MenuStrip MenuStripTop;
         private System.Windows.Forms.ToolStripMenuItem tsmiShowReports;
-        private System.Windows.Forms.ToolStripMenuItem tsmiResoreBackup;
+        private System.Windows.Forms.ToolStripMenuItem tsmiRestoreBackup;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem25;
         private System.Windows.Forms.ToolStripMenuItem tsmiImpMigData;
         private System.Windows.Forms.ProgressBar progressBarBottom;

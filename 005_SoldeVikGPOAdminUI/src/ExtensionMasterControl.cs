@@ -185,17 +185,17 @@ namespace SoldeVik.GPOAdmin_UI
                     if (WFConfiguration.isNormalUser)
                     {
                         tsmiRestoreDeleted.Enabled = false;
-                        tsmiResoreBackup.Enabled = false;
+                        tsmiRestoreBackup.Enabled = false;
                     }
                     else if (!WFConfiguration.isDoaminAdmin && wfConfig.isApprover)
                     {
                         tsmiRestoreDeleted.Enabled = false;
-                        tsmiResoreBackup.Enabled = false;
+                        tsmiRestoreBackup.Enabled = false;
                     }
                     else
                     {
                         tsmiRestoreDeleted.Enabled = true;
-                        tsmiResoreBackup.Enabled = true;
+                        tsmiRestoreBackup.Enabled = true;
                     }
 
                     tsWorkflow.DropDownItems.Clear();
@@ -242,7 +242,7 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                     tsOther.Enabled = false;
                     tsmiRestoreDeleted.Enabled = false;
-                    tsmiResoreBackup.Enabled = false;
+                    tsmiRestoreBackup.Enabled = false;
                     tsmiCreateWMIFilter.Enabled = false;
                 }
 
