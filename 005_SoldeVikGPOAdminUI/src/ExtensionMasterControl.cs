@@ -55,7 +55,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// GPO named "Sales" with ID "X", the result is "Sales_" + that text + "X". The result is
         /// looked up by name in MasterGridCopyGPOID.
         /// </summary>
-        private string copyId = string.Concat("{0}_", AppConstants.commons.Copy_of_.ToString(), "{1}");
+        private string copyNameFormat = string.Concat("{0}_", AppConstants.commons.Copy_of_.ToString(), "{1}");
         public ExtensionMasterControl(string _nodeType)
         {
             InitializeComponent();
@@ -838,11 +838,11 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 try
                 {
-                    string _gpoId = string.Format(copyId, MasterGridSelectedGPOName, MasterGridSelectedID);
-                    string cpyGpotag = GpoADDL.getGpoIdByName(AdDomain, _gpoId);
-                    if (!string.IsNullOrEmpty(cpyGpotag))
+                    string copyName = string.Format(copyNameFormat, MasterGridSelectedGPOName, MasterGridSelectedID);
+                    string copyGpoId = GpoADDL.getGpoIdByName(AdDomain, copyName);
+                    if (!string.IsNullOrEmpty(copyGpoId))
                     {
-                        return _gpoId;
+                        return copyName;
                     }
                     return "";
                 }
