@@ -1130,7 +1130,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     {
                                         if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString())
                                         {
-                                            if (getstatus(grdMasterGpoControl.Rows[hit.RowIndex].Cells["GPO_ID"].Value.ToString()))
+                                            if (isCheckedOutWithCopy(grdMasterGpoControl.Rows[hit.RowIndex].Cells["GPO_ID"].Value.ToString()))
                                             {
 
                                                 cmsRow.Items.Clear();
@@ -1199,7 +1199,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// (case-insensitive) and a non-empty CopyGUID. A missing file, missing table or no
         /// matching row gives false.
         /// </summary>
-        protected bool getstatus(string gpoid)
+        protected bool isCheckedOutWithCopy(string gpoid)
         {
             bool retVal = false;
             try
@@ -1215,19 +1215,19 @@ namespace SoldeVik.GPOAdmin_UI
                 // gpoid is placed between single quotes in the DataTable filter, so it is matched
                 // as a string literal.
                 string filterExpression = "GPO_ID = '" + gpoid + "'";
-                DataRow[] AppsettingsRows = dsGPOStatus.Tables["GPO_STATUS_SETTINGS"].Select(filterExpression);
-                if (AppsettingsRows != null)
+                DataRow[] statusRows = dsGPOStatus.Tables["GPO_STATUS_SETTINGS"].Select(filterExpression);
+                if (statusRows != null)
                 {
                     // With duplicate rows for one GPO, the last row wins.
-                    foreach (DataRow appduplicateRow in AppsettingsRows)
+                    foreach (DataRow statusRow in statusRows)
                     {
-                        Status = appduplicateRow["Status"].ToString();
-                        CopyGuid = appduplicateRow["CopyGUID"].ToString();
+                        Status = statusRow["Status"].ToString();
+                        CopyGuid = statusRow["CopyGUID"].ToString();
 
                     }
                 }                
 
-                if ((AppsettingsRows != null) && (Status.ToUpper() == "CHECKEDOUT"))
+                if ((statusRows != null) && (Status.ToUpper() == "CHECKEDOUT"))
                 {
                     if (!string.IsNullOrEmpty(CopyGuid))
                     {
