@@ -1753,7 +1753,7 @@ namespace SoldeVik.GPOAdmin_UI
             // and re-entering stops the timer.
             this.gridRowContextMenuTimer.Interval = 1000;
             this.gridRowContextMenuTimer.Start();
-            gridRowContextMenuTimer.Tick += new EventHandler(gridRowContextMenutimer_Tick);
+            gridRowContextMenuTimer.Tick += new EventHandler(gridRowContextMenuTimer_Tick);
         }
 
         protected void cmsRow_MouseEnter(object sender, EventArgs e)
@@ -1761,7 +1761,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.gridRowContextMenuTimer.Stop();
         }
 
-        protected void gridRowContextMenutimer_Tick(object sender, EventArgs e)
+        protected void gridRowContextMenuTimer_Tick(object sender, EventArgs e)
         {
             cmsRow.Close();
             gridRowContextMenuTimer.Stop();
