@@ -1577,7 +1577,7 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else
                 {
-                    MessageBox.Show(Properties.Resources.SELECT_TWO_GPOS.ToString(), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(Properties.Resources.SELECT_TWO_GPOS, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             catch (Exception ex)
@@ -1777,9 +1777,9 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void txtMainSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // 13 is the carriage return sent by Enter, so Enter searches the same way as the
+            // Enter sends a carriage return, so Enter searches the same way as the
             // search button.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 btnSearch_Click(null, null);
             }
