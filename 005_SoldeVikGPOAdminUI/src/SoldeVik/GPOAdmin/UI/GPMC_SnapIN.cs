@@ -124,9 +124,9 @@ namespace SoldeVik.GPOAdmin.UI
         {
             try
             {
-                ScopeNode sn1 = new ScopeNode();
-                createScopeNode(sn1, 2, "GPO Management");
-                extensionRootNode.Children.Add(sn1);
+                ScopeNode gpoManagementNode = new ScopeNode();
+                createScopeNode(gpoManagementNode, 2, "GPO Management");
+                extensionRootNode.Children.Add(gpoManagementNode);
 
                 Dictionary<string, string> dic;
                 // WFConfiguration is built before the checks below because they read its static
@@ -145,25 +145,25 @@ namespace SoldeVik.GPOAdmin.UI
                         foreach (string val in dic.Values)
                         {
 
-                            ScopeNode sn11 = new ScopeNode();
-                            createScopeNode(sn11, 2, val);
-                            fillMasterForm(sn11);
-                            sn1.Children.Add(sn11);
+                            ScopeNode childNode = new ScopeNode();
+                            createScopeNode(childNode, 2, val);
+                            fillMasterForm(childNode);
+                            gpoManagementNode.Children.Add(childNode);
                         }
 
-                        ScopeNode sn111 = new ScopeNode();
-                        createScopeNode(sn111, 2, "Cloaked (Hide)");
-                        fillMasterForm(sn111);
-                        sn1.Children.Add(sn111);
+                        ScopeNode cloakedNode = new ScopeNode();
+                        createScopeNode(cloakedNode, 2, "Cloaked (Hide)");
+                        fillMasterForm(cloakedNode);
+                        gpoManagementNode.Children.Add(cloakedNode);
 
                         // A Requestor also gets "My Requests", but only when an executor exists to
                         // act on the requests.
                         if(WFConfiguration.maxPermissionType==WFConfiguration.WF_ContributerType.REQUESTOR && WFConfiguration.isExecutorExists)
                         {
-                             ScopeNode sn112 = new ScopeNode();
-                             createScopeNode(sn112, 2, "My Requests");
-                             fillMasterForm(sn112);
-                             sn1.Children.Add(sn112);
+                             ScopeNode myRequestsNode = new ScopeNode();
+                             createScopeNode(myRequestsNode, 2, "My Requests");
+                             fillMasterForm(myRequestsNode);
+                             gpoManagementNode.Children.Add(myRequestsNode);
 
                         }
 
@@ -171,10 +171,10 @@ namespace SoldeVik.GPOAdmin.UI
                     else if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.None )
                     {
                        
-                        ScopeNode sn112 = new ScopeNode();
-                        createScopeNode(sn112, 2, "My Requests");
-                        fillMasterForm(sn112);
-                        sn1.Children.Add(sn112);
+                        ScopeNode myRequestsNode = new ScopeNode();
+                        createScopeNode(myRequestsNode, 2, "My Requests");
+                        fillMasterForm(myRequestsNode);
+                        gpoManagementNode.Children.Add(myRequestsNode);
                         
                     }
                 }
@@ -185,10 +185,10 @@ namespace SoldeVik.GPOAdmin.UI
                     // "Main Form" is skipped because the root node already shows the main control.
                     if (val != "Main Form")
                     {
-                        ScopeNode sn11 = new ScopeNode();
-                        createScopeNode(sn11, 2, val);
-                        fillMasterForm(sn11);
-                        sn1.Children.Add(sn11);
+                        ScopeNode childNode = new ScopeNode();
+                        createScopeNode(childNode, 2, val);
+                        fillMasterForm(childNode);
+                        gpoManagementNode.Children.Add(childNode);
                     }
                 }
             }
