@@ -89,9 +89,9 @@ namespace SoldeVik.GPOAdmin.UI
                 // Clears any default actions so "Connect As Different User" is the only action on
                 // the root.
                 extensionRootNode.ActionsPaneItems.Clear();
-                Action pinAction = new Action("Connect As Different User", "Properties the application");
-                pinAction.Triggered += new Action.ActionEventHandler(Properties_Triggered);
-                extensionRootNode.ActionsPaneItems.Add(pinAction);
+                Action connectAction = new Action("Connect As Different User", "Properties the application");
+                connectAction.Triggered += new Action.ActionEventHandler(ConnectAsDifferentUser_Triggered);
+                extensionRootNode.ActionsPaneItems.Add(connectAction);
 
                 extensionRootNode.EnabledStandardVerbs = StandardVerbs.None;
                 bindNameSpace();
@@ -219,14 +219,14 @@ namespace SoldeVik.GPOAdmin.UI
             }
         }
 
-        private void Properties_Triggered(object sender, ActionEventArgs e)
+        private void ConnectAsDifferentUser_Triggered(object sender, ActionEventArgs e)
         {
             try
             {
-                Form_Doamin_Credentials cc = new Form_Doamin_Credentials();
-                cc.ShowDialog();
-                cc.Dispose();
-                if (cc.isSubmitted)
+                Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                credentialsForm.ShowDialog();
+                credentialsForm.Dispose();
+                if (credentialsForm.isSubmitted)
                     BindNameSpace();
 
             }
