@@ -66,17 +66,10 @@ namespace SoldeVik.GPOAdmin.UI
                     // The order of these adds sets the image indexes: logo=0, search_picker=1,
                     // GpoContainer=2, adgpm=3. The createScopeNode calls depend on 2 and 3, so
                     // reordering changes the icons.
-                    Bitmap image1 = Resources.logo;
-                    SmallImages.Add(image1);
-
-                    Bitmap image2 = Resources.search_picker;
-                    SmallImages.Add(image2);
-
-                    Bitmap image3 = Resources.GpoContainer;
-                    SmallImages.Add(image3);
-
-                    Bitmap image4 = Resources.adgpm;
-                    SmallImages.Add(image4);
+                    SmallImages.Add(Resources.logo);
+                    SmallImages.Add(Resources.search_picker);
+                    SmallImages.Add(Resources.GpoContainer);
+                    SmallImages.Add(Resources.adgpm);
                 }
                 catch (Exception)
                 {
@@ -132,7 +125,7 @@ namespace SoldeVik.GPOAdmin.UI
                 // WFConfiguration is built before the checks below because they read its static
                 // maxPermissionType and isExecutorExists.
                 AD_Domain ad = new AD_Domain(AppConstants.localSettingsXml);
-                WFConfiguration wfc = new WFConfiguration(ad.UserName, ad);
+                new WFConfiguration(ad.UserName, ad);
                 // With an empty or null user name, no workflow or "My Requests" nodes are added.
                 // Only the ScopeNodesTypes entries below appear.
                 if (ad.UserName != null && ad.UserName != "")
