@@ -62,16 +62,16 @@ public class MasterControl_Host_Control : UserControl
             // dialog was submitted; a cancelled dialog leaves the host empty.
             if (!domain.DomainValidation)
             {
-                Form_Doamin_Credentials infoFrm = new Form_Doamin_Credentials();
-                infoFrm.ShowDialog();
-                infoFrm.Dispose();
-                if (infoFrm.isSubmitted)
+                Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                credentialsForm.ShowDialog();
+                credentialsForm.Dispose();
+                if (credentialsForm.isSubmitted)
                 {
                     // The dialog is expected to have stored the entered domain in
                     // WFConfiguration.DomainDetails before returning.
                     domain = WFConfiguration.DomainDetails;
-                    ExtensionMasterControl formuc = new ExtensionMasterControl(AppConstants.AppName);
-                    Controls.Add(formuc);
+                    ExtensionMasterControl masterControl = new ExtensionMasterControl(AppConstants.AppName);
+                    Controls.Add(masterControl);
                 }
             }
             else
@@ -79,8 +79,8 @@ public class MasterControl_Host_Control : UserControl
                 // Valid stored settings are published globally so the panel reads the same domain
                 // as the dialog path would.
                 WFConfiguration.DomainDetails = domain;
-                ExtensionMasterControl formuc = new ExtensionMasterControl(AppConstants.AppName);
-                Controls.Add(formuc);
+                ExtensionMasterControl masterControl = new ExtensionMasterControl(AppConstants.AppName);
+                Controls.Add(masterControl);
             }
             
         }
@@ -98,7 +98,7 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
         try
         {
             InitializeComponent();
-            ParentChanged += new EventHandler(MasterControl_Host_Control_ParentChanged);
+            ParentChanged += new EventHandler(MasterControl_Host_Child_Control_ParentChanged);
         }
         catch (Exception ex)
         {
@@ -106,7 +106,7 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
         }
     }
 
-     void MasterControl_Host_Control_ParentChanged(object sender, EventArgs e)
+     void MasterControl_Host_Child_Control_ParentChanged(object sender, EventArgs e)
      {
          try
          {
@@ -128,9 +128,9 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
              if (Parent != null)
              {
                  Size = Parent.ClientSize;
-                 // formuc is null until Initialize adds it, so an early resize throws here and is
+                 // masterControl is null until Initialize adds it, so an early resize throws here and is
                  // swallowed by the catch.
-                 formuc.Size = Parent.ClientSize;
+                 masterControl.Size = Parent.ClientSize;
              }
          }
          catch (Exception)
@@ -142,7 +142,7 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
      private void InitializeComponent()
      {
      }
-     ExtensionMasterControl formuc;
+     ExtensionMasterControl masterControl;
      public string nodeType;
      public void Initialize(FormView view) 
      {
@@ -155,21 +155,21 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
              AD_Domain domain = new AD_Domain(AppConstants.localSettingsXml);
              if (!domain.DomainValidation)
              {
-                 Form_Doamin_Credentials infoFrm = new Form_Doamin_Credentials();
-                 infoFrm.ShowDialog();
-                 infoFrm.Dispose();
-                 if (infoFrm.isSubmitted)
+                 Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                 credentialsForm.ShowDialog();
+                 credentialsForm.Dispose();
+                 if (credentialsForm.isSubmitted)
                  {
                      domain = WFConfiguration.DomainDetails;
-                     formuc = new ExtensionMasterControl(nodeType);
-                     Controls.Add(formuc);
+                     masterControl = new ExtensionMasterControl(nodeType);
+                     Controls.Add(masterControl);
                  }
              }
              else
              {
                  WFConfiguration.DomainDetails = domain;
-                 formuc = new ExtensionMasterControl(nodeType);
-                 Controls.Add(formuc);
+                 masterControl = new ExtensionMasterControl(nodeType);
+                 Controls.Add(masterControl);
              }
          }
          catch (Exception ex)
