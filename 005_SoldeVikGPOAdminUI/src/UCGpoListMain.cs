@@ -294,12 +294,12 @@ namespace SoldeVik.GPOAdmin_UI
                 if (grdMasterGpoControl.Columns["img"] == null)
                 {
                     System.Drawing.Bitmap img = Resources.gpoFull;
-                    DataGridViewImageColumn dgvim = new DataGridViewImageColumn();
+                    DataGridViewImageColumn imageColumn = new DataGridViewImageColumn();
 
-                    dgvim.Image = img;
-                    dgvim.Name = "img";
-                    dgvim.HeaderText = "";
-                    grdMasterGpoControl.Columns.Insert(0, dgvim);
+                    imageColumn.Image = img;
+                    imageColumn.Name = "img";
+                    imageColumn.HeaderText = "";
+                    grdMasterGpoControl.Columns.Insert(0, imageColumn);
 
                     // A fixed 20 pixel width with AutoSizeMode None keeps the grid's Fill mode
                     // from stretching the icon column.
@@ -454,12 +454,12 @@ namespace SoldeVik.GPOAdmin_UI
         /// This function will compare
         /// </summary>
         /// <param name="htmlText1"></param>
-        /// <param name="HtmlText2"></param>
-        public void compare(string htmlText1, string HtmlText2)
+        /// <param name="htmlText2"></param>
+        public void compare(string htmlText1, string htmlText2)
         {
             try
             {
-                var diff = new HtmlDiff(htmlText1, HtmlText2);
+                var diff = new HtmlDiff(htmlText1, htmlText2);
                 string res = diff.Build();
                 Report report = new Report();
                 report.htmlText = res;
@@ -511,16 +511,16 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 cms.Close();
                 cmsGrid.Close();
-                string menuClickid = string.Empty;
+                string gpoId = string.Empty;
                 try
                 {
                     // Index 1 is the first bound column, because index 0 holds the inserted image
                     // column.
-                    menuClickid = grdMasterGpoControl.SelectedRows[0].Cells[1].Value.ToString();
+                    gpoId = grdMasterGpoControl.SelectedRows[0].Cells[1].Value.ToString();
                     // The working copy is found by name, formed as the GPO name, "_", the Copy_of_
                     // constant and the value from column 1. If the lookup fails, the catch below
                     // leaves gridselItems unchanged.
-                    MasterGridCopyGPOID = GpoADDL.getGpoIdByName(objAdDomain, MasterGridSelectedGPOName + "_" + AppConstants.commons.Copy_of_ + menuClickid);
+                    MasterGridCopyGPOID = GpoADDL.getGpoIdByName(objAdDomain, MasterGridSelectedGPOName + "_" + AppConstants.commons.Copy_of_ + gpoId);
 
                     // gridselItems is built from the selected row's ID, path, copy ID and name,
                     // together with the current table.
