@@ -293,10 +293,9 @@ namespace SoldeVik.GPOAdmin_UI
                 // This guard keeps repeated fillGrid calls from inserting a second image column.
                 if (grdMasterGpoControl.Columns["img"] == null)
                 {
-                    System.Drawing.Bitmap img = Resources.gpoFull;
                     DataGridViewImageColumn imageColumn = new DataGridViewImageColumn();
 
-                    imageColumn.Image = img;
+                    imageColumn.Image = Resources.gpoFull;
                     imageColumn.Name = "img";
                     imageColumn.HeaderText = "";
                     grdMasterGpoControl.Columns.Insert(0, imageColumn);
@@ -316,8 +315,7 @@ namespace SoldeVik.GPOAdmin_UI
                         if (!GpoADDL.getGPOStatus(objAdDomain, row.Cells["GPO_ID"].Value.ToString()))
                         {
                             DataGridViewImageCell cell = row.Cells["img"] as DataGridViewImageCell;
-                            System.Drawing.Bitmap img = Resources.gpoDisabled;
-                            cell.Value = img;
+                            cell.Value = Resources.gpoDisabled;
                         }
                     }
                 }
