@@ -55,7 +55,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// GPO named "Sales" with ID "X", the result is "Sales_" + that text + "X". The result is
         /// looked up by name in MasterGridCopyGPOID.
         /// </summary>
-        private string copyId = string.Concat("{0}_", AppConstants.commons.Copy_of_.ToString(), "{1}");
+        private string copyNameFormat = string.Concat("{0}_", AppConstants.commons.Copy_of_.ToString(), "{1}");
         public ExtensionMasterControl(string _nodeType)
         {
             InitializeComponent();
@@ -185,17 +185,17 @@ namespace SoldeVik.GPOAdmin_UI
                     if (WFConfiguration.isNormalUser)
                     {
                         tsmiRestoreDeleted.Enabled = false;
-                        tsmiResoreBackup.Enabled = false;
+                        tsmiRestoreBackup.Enabled = false;
                     }
                     else if (!WFConfiguration.isDomainAdmin && wfConfig.isApprover)
                     {
                         tsmiRestoreDeleted.Enabled = false;
-                        tsmiResoreBackup.Enabled = false;
+                        tsmiRestoreBackup.Enabled = false;
                     }
                     else
                     {
                         tsmiRestoreDeleted.Enabled = true;
-                        tsmiResoreBackup.Enabled = true;
+                        tsmiRestoreBackup.Enabled = true;
                     }
 
                     tsWorkflow.DropDownItems.Clear();
@@ -242,7 +242,7 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                     tsOther.Enabled = false;
                     tsmiRestoreDeleted.Enabled = false;
-                    tsmiResoreBackup.Enabled = false;
+                    tsmiRestoreBackup.Enabled = false;
                     tsmiCreateWMIFilter.Enabled = false;
                 }
 
@@ -267,7 +267,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// ShowDialog blocks until the progress form closes, so this is meant to run on its own
         /// thread. Activate runs only after the form has closed.
         /// </summary>
-        public static void ThreadProcProgrss(object data)
+        public static void ThreadProcProgress(object data)
         {
             try
             {
@@ -514,7 +514,7 @@ namespace SoldeVik.GPOAdmin_UI
                             try
                             {
                                 // Building the snapshot reads the selection and queries the domain
-                                // for a copy. A failure is only logged, so customFormAcion may
+                                // for a copy. A failure is only logged, so customFormAction may
                                 // receive the snapshot built on an earlier call.
                                 gridselItems = new MasterGridSelectedItems(MasterGridSelectedID, MasterGridSelectedGPOPath, MasterGridCopyGPOID, MasterGridSelectedGPOName, dtGposonLoad);
                             }
@@ -522,7 +522,7 @@ namespace SoldeVik.GPOAdmin_UI
                             {
                                 SoldeVik.Logger.LogError.Publish(ex.Message);
                             }
-                            OpenCustomForms.customFormAcion(actionType, drRow, actionParms, gridselItems, ref LoadStatus);
+                            OpenCustomForms.customFormAction(actionType, drRow, actionParms, gridselItems, ref LoadStatus);
                         }
                         else if (returnMessage != "" && returnMessage != null)
                             MessageBox.Show(returnMessage, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -596,15 +596,15 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         cmsRow.Hide();
                         cmsGrid.Hide();
-                        DataTable dtGpoReportInheritanceContianer = new DataTable();
-                        dtGpoReportInheritanceContianer.Columns.Add("Distinguished Name", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Path", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Inheritance Blocked", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("When Created", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("When Changed", typeof(string));
-                        dtGpoReportInheritanceContianer = AdObjectsDL.getGPOBlockedInheritanceOU(AdDomain, dtGpoReportInheritanceContianer);
+                        DataTable dtBlockedInheritance = new DataTable();
+                        dtBlockedInheritance.Columns.Add("Distinguished Name", typeof(string));
+                        dtBlockedInheritance.Columns.Add("Path", typeof(string));
+                        dtBlockedInheritance.Columns.Add("Inheritance Blocked", typeof(string));
+                        dtBlockedInheritance.Columns.Add("When Created", typeof(string));
+                        dtBlockedInheritance.Columns.Add("When Changed", typeof(string));
+                        dtBlockedInheritance = AdObjectsDL.getGPOBlockedInheritanceOU(AdDomain, dtBlockedInheritance);
                         FormReportDomainLinkedGPO frmDmLinked = new FormReportDomainLinkedGPO();
-                        frmDmLinked.dtDomainLinkedGpo = dtGpoReportInheritanceContianer;
+                        frmDmLinked.dtDomainLinkedGpo = dtBlockedInheritance;
                         frmDmLinked.lblReportHeading.Text = "GPO Blocked Inheritance Containers Report";
                         frmDmLinked.Text = "GPO Blocked Inheritance Containers Report";
                         frmDmLinked.ShowDialog(this);
@@ -640,16 +640,16 @@ namespace SoldeVik.GPOAdmin_UI
                             LDAPQuery = "(&(objectClass=groupPolicyContainer)(flags=3))";
                             headerText = "All Settings Disabled GPOs Report";
                         }
-                        DataTable dtGpoReportInheritanceContianer = new DataTable();
-                        dtGpoReportInheritanceContianer.Columns.Add("GPO_ID", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Gpo Name", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Created On", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Last Modified On", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Path", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Settings", typeof(string));
-                        dtGpoReportInheritanceContianer = AdObjectsDL.getGPOBySettingFlags(AdDomain, dtGpoReportInheritanceContianer, LDAPQuery);
+                        DataTable dtSettingsDisabled = new DataTable();
+                        dtSettingsDisabled.Columns.Add("GPO_ID", typeof(string));
+                        dtSettingsDisabled.Columns.Add("Gpo Name", typeof(string));
+                        dtSettingsDisabled.Columns.Add("Created On", typeof(string));
+                        dtSettingsDisabled.Columns.Add("Last Modified On", typeof(string));
+                        dtSettingsDisabled.Columns.Add("Path", typeof(string));
+                        dtSettingsDisabled.Columns.Add("Settings", typeof(string));
+                        dtSettingsDisabled = AdObjectsDL.getGPOBySettingFlags(AdDomain, dtSettingsDisabled, LDAPQuery);
                         FormReportDomainLinkedGPO frmDmLinked = new FormReportDomainLinkedGPO();
-                        frmDmLinked.dtDomainLinkedGpo = dtGpoReportInheritanceContianer;
+                        frmDmLinked.dtDomainLinkedGpo = dtSettingsDisabled;
                         frmDmLinked.lblReportHeading.Text = headerText;
                         frmDmLinked.Text = headerText;
                         frmDmLinked.ShowDialog(this);
@@ -658,15 +658,15 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         cmsRow.Hide();
                         cmsGrid.Hide();
-                        DataTable dtGpoReportInheritanceContianer = new DataTable();
-                        dtGpoReportInheritanceContianer.Columns.Add("GPO_ID", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Gpo Name", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Created On", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Last Modified On", typeof(string));
-                        dtGpoReportInheritanceContianer.Columns.Add("Path", typeof(string));
-                        dtGpoReportInheritanceContianer = AdObjectsDL.getUnlinkedGPO(AdDomain, dtGpoReportInheritanceContianer,IS_WF_Admin, Table_Schemas.GPO_CLOAK_SETTINGS());
+                        DataTable dtUnlinked = new DataTable();
+                        dtUnlinked.Columns.Add("GPO_ID", typeof(string));
+                        dtUnlinked.Columns.Add("Gpo Name", typeof(string));
+                        dtUnlinked.Columns.Add("Created On", typeof(string));
+                        dtUnlinked.Columns.Add("Last Modified On", typeof(string));
+                        dtUnlinked.Columns.Add("Path", typeof(string));
+                        dtUnlinked = AdObjectsDL.getUnlinkedGPO(AdDomain, dtUnlinked,IS_WF_Admin, Table_Schemas.GPO_CLOAK_SETTINGS());
                         FormReportDomainLinkedGPO frmDmLinked = new FormReportDomainLinkedGPO();
-                        frmDmLinked.dtDomainLinkedGpo = dtGpoReportInheritanceContianer;
+                        frmDmLinked.dtDomainLinkedGpo = dtUnlinked;
                         frmDmLinked.lblReportHeading.Text = "Unlinked GPOs Report";
                         frmDmLinked.Text = "Unlinked GPOs Report";
                         frmDmLinked.ShowDialog(this);
@@ -838,11 +838,11 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 try
                 {
-                    string _gpoId = string.Format(copyId, MasterGridSelectedGPOName, MasterGridSelectedID);
-                    string cpyGpotag = GpoADDL.getGpoIdByName(AdDomain, _gpoId);
-                    if (!string.IsNullOrEmpty(cpyGpotag))
+                    string copyName = string.Format(copyNameFormat, MasterGridSelectedGPOName, MasterGridSelectedID);
+                    string copyGpoId = GpoADDL.getGpoIdByName(AdDomain, copyName);
+                    if (!string.IsNullOrEmpty(copyGpoId))
                     {
-                        return _gpoId;
+                        return copyName;
                     }
                     return "";
                 }
@@ -1130,7 +1130,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     {
                                         if (grdMasterGpoControl.Rows[hit.RowIndex].Cells["RequestStatus"].Value.ToString() == AppConstants.WorkFlowStatus.Requested.ToString())
                                         {
-                                            if (getstatus(grdMasterGpoControl.Rows[hit.RowIndex].Cells["GPO_ID"].Value.ToString()))
+                                            if (isCheckedOutWithCopy(grdMasterGpoControl.Rows[hit.RowIndex].Cells["GPO_ID"].Value.ToString()))
                                             {
 
                                                 cmsRow.Items.Clear();
@@ -1199,7 +1199,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// (case-insensitive) and a non-empty CopyGUID. A missing file, missing table or no
         /// matching row gives false.
         /// </summary>
-        protected bool getstatus(string gpoid)
+        protected bool isCheckedOutWithCopy(string gpoid)
         {
             bool retVal = false;
             try
@@ -1215,19 +1215,19 @@ namespace SoldeVik.GPOAdmin_UI
                 // gpoid is placed between single quotes in the DataTable filter, so it is matched
                 // as a string literal.
                 string filterExpression = "GPO_ID = '" + gpoid + "'";
-                DataRow[] AppsettingsRows = dsGPOStatus.Tables["GPO_STATUS_SETTINGS"].Select(filterExpression);
-                if (AppsettingsRows != null)
+                DataRow[] statusRows = dsGPOStatus.Tables["GPO_STATUS_SETTINGS"].Select(filterExpression);
+                if (statusRows != null)
                 {
                     // With duplicate rows for one GPO, the last row wins.
-                    foreach (DataRow appduplicateRow in AppsettingsRows)
+                    foreach (DataRow statusRow in statusRows)
                     {
-                        Status = appduplicateRow["Status"].ToString();
-                        CopyGuid = appduplicateRow["CopyGUID"].ToString();
+                        Status = statusRow["Status"].ToString();
+                        CopyGuid = statusRow["CopyGUID"].ToString();
 
                     }
                 }                
 
-                if ((AppsettingsRows != null) && (Status.ToUpper() == "CHECKEDOUT"))
+                if ((statusRows != null) && (Status.ToUpper() == "CHECKEDOUT"))
                 {
                     if (!string.IsNullOrEmpty(CopyGuid))
                     {
@@ -1577,7 +1577,7 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else
                 {
-                    MessageBox.Show(Properties.Resources.SELECT_TWO_GPOS.ToString(), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    MessageBox.Show(Properties.Resources.SELECT_TWO_GPOS, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             catch (Exception ex)
@@ -1753,7 +1753,7 @@ namespace SoldeVik.GPOAdmin_UI
             // and re-entering stops the timer.
             this.gridRowContextMenuTimer.Interval = 1000;
             this.gridRowContextMenuTimer.Start();
-            gridRowContextMenuTimer.Tick += new EventHandler(gridRowContextMenutimer_Tick);
+            gridRowContextMenuTimer.Tick += new EventHandler(gridRowContextMenuTimer_Tick);
         }
 
         protected void cmsRow_MouseEnter(object sender, EventArgs e)
@@ -1761,7 +1761,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.gridRowContextMenuTimer.Stop();
         }
 
-        protected void gridRowContextMenutimer_Tick(object sender, EventArgs e)
+        protected void gridRowContextMenuTimer_Tick(object sender, EventArgs e)
         {
             cmsRow.Close();
             gridRowContextMenuTimer.Stop();
@@ -1777,9 +1777,9 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void txtMainSearch_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // 13 is the carriage return sent by Enter, so Enter searches the same way as the
+            // Enter sends a carriage return, so Enter searches the same way as the
             // search button.
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 btnSearch_Click(null, null);
             }

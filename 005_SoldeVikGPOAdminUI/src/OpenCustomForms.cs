@@ -25,7 +25,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// caller which grid or namespace to rebind afterwards, and is left unchanged when nothing
         /// needs reloading.
         /// </summary>
-        public static string customFormAcion(AppConstants.ContextMenuItemAction action, DataRow dRow, ContextMenuItemActionParameter actionParameter, MasterGridSelectedItems gridselItems, ref AppConstants.LOADING isLoadBack)
+        public static string customFormAction(AppConstants.ContextMenuItemAction action, DataRow dRow, ContextMenuItemActionParameter actionParameter, MasterGridSelectedItems gridselItems, ref AppConstants.LOADING isLoadBack)
         {
 
             try
@@ -87,14 +87,12 @@ namespace SoldeVik.GPOAdmin_UI
 
                             #region "GPO CHECKOUT"
                             #region Checkout
-                            bool appsetting = false;
                             string copyguid = string.Empty;
-                            string copyandDeploy = "";
                             bool checkedbyme = false;
                             DataSet gpo_app_ds = Table_Schemas.GPO_APP_SETTINGS("1");
                             bool isdone = false;
                             bool isComplete = false;
-                            int timer = 0;
+                            int attempts = 0;
                             while (!isdone)
                             {
                                 try
@@ -157,23 +155,23 @@ namespace SoldeVik.GPOAdmin_UI
                                         if (!checkedbyme)
                                         {
                                             // The duplicate's name must match the naming rule used
-                                            // on line 106 and in GPO_DIFFERENCE, or later lookups
+                                            // above and in CompareWithLive, or later lookups
                                             // of the copy will fail.
-                                            Dictionary<string, string> dc = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
+                                            Dictionary<string, string> duplicate = GpoADDL.createGPODuplicate(actionParameter.Domain, dRow["GPO_ID"].ToString(), dRow["GPO Name"].ToString() + "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString());
                                             // Only the first dictionary entry is used. A non-empty
                                             // key is the new copy's GUID. An empty key means
                                             // creation failed, and the value holds the message to
                                             // show.
-                                            if (dc != null && dc.ToList()[0].Key != "")
+                                            if (duplicate != null && duplicate.ToList()[0].Key != "")
                                             {
-                                                copyguid = dc.ToList()[0].Key;
+                                                copyguid = duplicate.ToList()[0].Key;
                                             }
                                             else
                                             {
                                                 fs.Close();
-                                                MessageBox.Show(dc == null ? "The copy of the GPO could not be created" : dc.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                MessageBox.Show(duplicate == null ? "The copy of the GPO could not be created" : duplicate.ToList()[0].Value, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                 // This break leaves the while loop, not the switch.
-                                                // isComplete stays false, so the step at line 150
+                                                // isComplete stays false, so the check after the loop
                                                 // stops the action before editing starts.
                                                 break;
                                             }
@@ -188,18 +186,18 @@ namespace SoldeVik.GPOAdmin_UI
                                 }
                                 catch (Exception ex)
                                 {
-                                    LogError.Publish("Exception in customFormAcion" + ex.Message);
+                                    LogError.Publish("Exception in customFormAction" + ex.Message);
                                     LogError.Publish(ex.Message);
                                     // A sharing violation (.NET and Mono wordings) is retried every
                                     // 5 seconds and gives up with the busy message on the sixth
                                     // failed attempt; any other error gives up at once.
                                     bool busy = ex.Message.ToLower().Contains("because it is being used by another process") || ex.Message.ToLower().Contains("sharing violation");
-                                    if (!busy || timer > 4)
+                                    if (!busy || attempts > 4)
                                     {
                                         MessageBox.Show(busy ? "System is busy. Please try after sometime" : ex.Message);
                                         break;
                                     }
-                                    timer++;
+                                    attempts++;
                                     Thread.Sleep(5000);
                                 }
                             }
@@ -214,9 +212,9 @@ namespace SoldeVik.GPOAdmin_UI
                             #region "Editing GPO"
                             // The editor is pointed at the copy's policy container, not the live
                             // policy. Edits therefore stay on the copy until they are deployed.
-                            string tempGpolDapath = "LDAP://" + actionParameter.Domain.DomainControllerComplete + "/cn=" + copyguid + ",cn=policies,cn=system," + General.buildDCPath(actionParameter.Domain.DomainName);
+                            string copyLdapPath = "LDAP://" + actionParameter.Domain.DomainControllerComplete + "/cn=" + copyguid + ",cn=policies,cn=system," + General.buildDCPath(actionParameter.Domain.DomainName);
 
-                            bMasterContextMenu.bMasterContextMenu_Click("EDIT_GPO", tempGpolDapath, dRow["GPO_ID"].ToString(), actionParameter.Domain, copyguid, null);
+                            bMasterContextMenu.bMasterContextMenu_Click("EDIT_GPO", copyLdapPath, dRow["GPO_ID"].ToString(), actionParameter.Domain, copyguid, null);
 
                             isLoadBack = AppConstants.LOADING.Partial;
                             // The audit folder is created on first use, so the per-day file can be
@@ -229,11 +227,10 @@ namespace SoldeVik.GPOAdmin_UI
                             // There is one audit file per day, named with the day, the abbreviated
                             // month and the four-digit year. Every edit on that day is appended to
                             // the same file.
-                            string mydate = AppConstants.wfAuditingGlobalPath + System.DateTime.Now.ToString("dd MMM yyyy") + ".xml";
-                            DataTable dt = new DataTable();
+                            string auditFileName = AppConstants.wfAuditingGlobalPath + System.DateTime.Now.ToString("dd MMM yyyy") + ".xml";
                             // The empty audit schema is passed in when the file is read, which
                             // gives the table its columns even if the file does not exist yet.
-                            auditingTable = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + mydate, GPOAuditDt());
+                            auditingTable = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + auditFileName, GPOAuditDt());
                             DataRow dr2 = null;
                             // If the file held no GPO_AUDIT_TBL, a fresh schema is used. Any other
                             // tables read from the file are then not written back.
@@ -266,7 +263,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                             dr2["Date"] = DateTime.Now;
                             auditingTable.Tables["GPO_AUDIT_TBL"].Rows.Add(dr2);
-                            string flag = XmlHelper.WriteXml(auditingTable, WFConfiguration.AuditLogPath + mydate);
+                            XmlHelper.WriteXml(auditingTable, WFConfiguration.AuditLogPath + auditFileName);
                             Cursor.Current = Cursors.Default;
                             #endregion
                             #endregion
@@ -375,7 +372,7 @@ namespace SoldeVik.GPOAdmin_UI
                             // the form has already been constructed.
                             if (!actionParameter.isWfAdmin)
                             {
-                                MessageBox.Show(Resources.ACCESS_DENIED.ToString(), "Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                MessageBox.Show(Resources.ACCESS_DENIED, "Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             }
                             else
                             {
@@ -400,17 +397,17 @@ namespace SoldeVik.GPOAdmin_UI
                             // The copy suffix is removed from the copy's report so that the policy
                             // name is not flagged as a difference.
                             htmlText1 = General.replaceHtmlText(htmlText1, "_" + AppConstants.commons.Copy_of_ + dRow["GPO_ID"].ToString(), "");
-                            string HtmlText2 = GPO_AD.ViewGPOReport(actionParameter.Domain, dRow["GPO_ID"].ToString());
+                            string htmlText2 = GPO_AD.ViewGPOReport(actionParameter.Domain, dRow["GPO_ID"].ToString());
                             if (!string.IsNullOrEmpty(htmlText1))
                             {
                                 htmlText1 = General.replaceHtmlText(htmlText1, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                             }
-                            if (!string.IsNullOrEmpty(HtmlText2))
+                            if (!string.IsNullOrEmpty(htmlText2))
                             {
-                                HtmlText2 = General.replaceHtmlText(HtmlText2, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
+                                htmlText2 = General.replaceHtmlText(htmlText2, "<div class=\"gposummary\">", "<div class=\"gposummary\" style=\"display: none;\">");
                             }
                             // The copy's report is passed first and the live report second.
-                            compare(htmlText1, HtmlText2);
+                            compare(htmlText1, htmlText2);
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ScheduleBackup:
@@ -486,7 +483,7 @@ namespace SoldeVik.GPOAdmin_UI
                                     // The backup runs on this UI thread and blocks it. The
                                     // progress dialog therefore gets its own thread and message
                                     // loop, and that thread is ended once the backup returns.
-                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgrss));
+                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgress));
                                     t.Start("Backup in Progress Please Wait..");
                                     bool iswfadmin = false;
                                     // With workflow enabled, the caller's workflow-admin flag is
@@ -544,7 +541,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 if (MessageBox.Show("Proceed Getting All GPO Reports?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                 {
                                     storedPath = folder.path;
-                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgrss));
+                                    Thread t = new Thread(new ParameterizedThreadStart(ThreadProcProgress));
                                     t.Start("GPO Reports in Progress Please Wait..");
                                     // This lets the UI thread process pending messages before the
                                     // long blocking report download starts.
@@ -598,19 +595,18 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     case AppConstants.ContextMenuItemAction.Schedule:
                         {
-                            Dictionary<string, string> dcSettings = null;
+                            Dictionary<string, string> approvers = null;
                             // Approvers are looked up only when the ModifiedBy column exists and
                             // is empty.
                             if (dRow.Table.Columns.Contains("ModifiedBy") && string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()))
                             {
-                                string groupname = AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString();
-                                dcSettings = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
+                                approvers = AdObjectsDL.getGroupMembers(actionParameter.Domain, AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_APPROVERS.ToString());
                             }
                             // Scheduling is allowed in three cases: the Execute setting is on, the
                             // request already has a ModifiedBy, or it has none and there are no
                             // approvers to approve it. Otherwise the request still awaits
                             // approval. A grid without the ModifiedBy column counts as none.
-                            if (WFConfiguration.Execute || !dRow.Table.Columns.Contains("ModifiedBy") || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (dcSettings == null || dcSettings.Count == 0)))
+                            if (WFConfiguration.Execute || !dRow.Table.Columns.Contains("ModifiedBy") || !string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) || (string.IsNullOrEmpty(dRow["ModifiedBy"].ToString()) && (approvers == null || approvers.Count == 0)))
                             {
                                 if (WFConfiguration.isDomainAdmin)
                                 {
@@ -711,7 +707,7 @@ namespace SoldeVik.GPOAdmin_UI
             }
             catch (Exception ex)
             {
-                LogError.Publish("Exception1 in customFormAcion" + ex.Message);
+                LogError.Publish("Exception1 in customFormAction" + ex.Message);
             }
 
             return null;
@@ -743,7 +739,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// This is the thread body for the progress dialog. ShowDialog blocks until the thread is
         /// ended or the dialog closes, so the calling thread never waits on it.
         /// </summary>
-        public static void ThreadProcProgrss(object data)
+        public static void ThreadProcProgress(object data)
         {
             ProgressForm newFrm = new ProgressForm(data.ToString());
             newFrm.StartPosition = FormStartPosition.CenterParent;
@@ -764,21 +760,21 @@ namespace SoldeVik.GPOAdmin_UI
         /// the first text differs from the second. The second view marks in green the reverse
         /// direction. The first view is labeled "Live" and the second "CheckedOut".
         /// </summary>
-        public static void compare(string htmlText1, string HtmlText2)
+        public static void compare(string htmlText1, string htmlText2)
         {
             try
             {
                 // An empty report only triggers the error message here. The diff and form are
                 // still built afterwards.
-                if (htmlText1 == "" || HtmlText2 == "")
+                if (htmlText1 == "" || htmlText2 == "")
                 {
-                    MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.REPORT_ERROR, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                    HtmlDiff diff = new HtmlDiff(htmlText1, HtmlText2, "red");
+                    HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
                     FormCompare fcompare = new FormCompare();
                     fcompare.htmlTextOld = temp;
-                    diff = new HtmlDiff(HtmlText2, htmlText1, "green");
+                    diff = new HtmlDiff(htmlText2, htmlText1, "green");
                     temp = diff.Build();
                     fcompare.lblOld.Text = "Live";
                     fcompare.lblNew.Text = "CheckedOut";
@@ -797,20 +793,20 @@ namespace SoldeVik.GPOAdmin_UI
         /// Works like the two-argument overload, but the caller supplies the labels. LabelOld goes
         /// over the red view of the first text, and LabelNew over the green view of the second.
         /// </summary>
-        public static void compare(string htmlText1, string HtmlText2, string LabelNew, string LabelOld)
+        public static void compare(string htmlText1, string htmlText2, string LabelNew, string LabelOld)
         {
             try
             {
-                if (htmlText1 == "" || HtmlText2 == "")
+                if (htmlText1 == "" || htmlText2 == "")
                 {
-                    MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.REPORT_ERROR, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
-                    HtmlDiff diff = new HtmlDiff(htmlText1, HtmlText2, "red");
+                    HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
                     FormCompare fcompare = new FormCompare();
                     fcompare.htmlTextOld = temp;
-                    diff = new HtmlDiff(HtmlText2, htmlText1, "green");
+                    diff = new HtmlDiff(htmlText2, htmlText1, "green");
                     temp = diff.Build();
                     fcompare.lblOld.Text = LabelOld;
                     fcompare.lblNew.Text = LabelNew;
@@ -834,17 +830,17 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 string htmlText1 = GPO_AD.ViewGPOReport(objAdDomain, gpoidFirst);
-                string HtmlText2 = GPO_AD.ViewGPOReport(objAdDomain, gpoIdSecond);
-                if (htmlText1 == "" || HtmlText2 == "")
+                string htmlText2 = GPO_AD.ViewGPOReport(objAdDomain, gpoIdSecond);
+                if (htmlText1 == "" || htmlText2 == "")
                 {
-                    MessageBox.Show(Resources.REPORT_ERROR.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(Resources.REPORT_ERROR, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 
-                HtmlDiff diff = new HtmlDiff(htmlText1, HtmlText2, "red");
+                HtmlDiff diff = new HtmlDiff(htmlText1, htmlText2, "red");
                     string temp = diff.Build();
                     FormCompare fcompare = new FormCompare();
                     fcompare.htmlTextOld = temp;
-                    diff = new HtmlDiff(HtmlText2, htmlText1, "green");
+                    diff = new HtmlDiff(htmlText2, htmlText1, "green");
                     temp = diff.Build();
                     fcompare.lblOld.Text = LabelSecond;
                     fcompare.lblNew.Text = LabelFirst;

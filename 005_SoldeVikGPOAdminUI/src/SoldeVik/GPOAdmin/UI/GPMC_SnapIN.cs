@@ -66,17 +66,10 @@ namespace SoldeVik.GPOAdmin.UI
                     // The order of these adds sets the image indexes: logo=0, search_picker=1,
                     // GpoContainer=2, adgpm=3. The createScopeNode calls depend on 2 and 3, so
                     // reordering changes the icons.
-                    Bitmap image1 = Resources.logo;
-                    SmallImages.Add(image1);
-
-                    Bitmap image2 = Resources.search_picker;
-                    SmallImages.Add(image2);
-
-                    Bitmap image3 = Resources.GpoContainer;
-                    SmallImages.Add(image3);
-
-                    Bitmap image4 = Resources.adgpm;
-                    SmallImages.Add(image4);
+                    SmallImages.Add(Resources.logo);
+                    SmallImages.Add(Resources.search_picker);
+                    SmallImages.Add(Resources.GpoContainer);
+                    SmallImages.Add(Resources.adgpm);
                 }
                 catch (Exception)
                 {
@@ -89,9 +82,9 @@ namespace SoldeVik.GPOAdmin.UI
                 // Clears any default actions so "Connect As Different User" is the only action on
                 // the root.
                 extensionRootNode.ActionsPaneItems.Clear();
-                Action pinAction = new Action("Connect As Different User", "Properties the application");
-                pinAction.Triggered += new Action.ActionEventHandler(Properties_Triggered);
-                extensionRootNode.ActionsPaneItems.Add(pinAction);
+                Action connectAction = new Action("Connect As Different User", "Properties the application");
+                connectAction.Triggered += new Action.ActionEventHandler(ConnectAsDifferentUser_Triggered);
+                extensionRootNode.ActionsPaneItems.Add(connectAction);
 
                 extensionRootNode.EnabledStandardVerbs = StandardVerbs.None;
                 bindNameSpace();
@@ -124,15 +117,15 @@ namespace SoldeVik.GPOAdmin.UI
         {
             try
             {
-                ScopeNode sn1 = new ScopeNode();
-                createScopeNode(sn1, 2, "GPO Management");
-                extensionRootNode.Children.Add(sn1);
+                ScopeNode gpoManagementNode = new ScopeNode();
+                createScopeNode(gpoManagementNode, 2, "GPO Management");
+                extensionRootNode.Children.Add(gpoManagementNode);
 
                 Dictionary<string, string> dic;
                 // WFConfiguration is built before the checks below because they read its static
                 // maxPermissionType and isExecutorExists.
                 AD_Domain ad = new AD_Domain(AppConstants.localSettingsXml);
-                WFConfiguration wfc = new WFConfiguration(ad.UserName, ad);
+                new WFConfiguration(ad.UserName, ad);
                 // With an empty or null user name, no workflow or "My Requests" nodes are added.
                 // Only the ScopeNodesTypes entries below appear.
                 if (ad.UserName != null && ad.UserName != "")
@@ -145,25 +138,25 @@ namespace SoldeVik.GPOAdmin.UI
                         foreach (string val in dic.Values)
                         {
 
-                            ScopeNode sn11 = new ScopeNode();
-                            createScopeNode(sn11, 2, val);
-                            fillMasterForm(sn11);
-                            sn1.Children.Add(sn11);
+                            ScopeNode childNode = new ScopeNode();
+                            createScopeNode(childNode, 2, val);
+                            fillMasterForm(childNode);
+                            gpoManagementNode.Children.Add(childNode);
                         }
 
-                        ScopeNode sn111 = new ScopeNode();
-                        createScopeNode(sn111, 2, "Cloaked (Hide)");
-                        fillMasterForm(sn111);
-                        sn1.Children.Add(sn111);
+                        ScopeNode cloakedNode = new ScopeNode();
+                        createScopeNode(cloakedNode, 2, "Cloaked (Hide)");
+                        fillMasterForm(cloakedNode);
+                        gpoManagementNode.Children.Add(cloakedNode);
 
                         // A Requestor also gets "My Requests", but only when an executor exists to
                         // act on the requests.
                         if(WFConfiguration.maxPermissionType==WFConfiguration.WF_ContributerType.REQUESTOR && WFConfiguration.isExecutorExists)
                         {
-                             ScopeNode sn112 = new ScopeNode();
-                             createScopeNode(sn112, 2, "My Requests");
-                             fillMasterForm(sn112);
-                             sn1.Children.Add(sn112);
+                             ScopeNode myRequestsNode = new ScopeNode();
+                             createScopeNode(myRequestsNode, 2, "My Requests");
+                             fillMasterForm(myRequestsNode);
+                             gpoManagementNode.Children.Add(myRequestsNode);
 
                         }
 
@@ -171,10 +164,10 @@ namespace SoldeVik.GPOAdmin.UI
                     else if (WFConfiguration.maxPermissionType == WFConfiguration.WF_ContributerType.None )
                     {
                        
-                        ScopeNode sn112 = new ScopeNode();
-                        createScopeNode(sn112, 2, "My Requests");
-                        fillMasterForm(sn112);
-                        sn1.Children.Add(sn112);
+                        ScopeNode myRequestsNode = new ScopeNode();
+                        createScopeNode(myRequestsNode, 2, "My Requests");
+                        fillMasterForm(myRequestsNode);
+                        gpoManagementNode.Children.Add(myRequestsNode);
                         
                     }
                 }
@@ -185,10 +178,10 @@ namespace SoldeVik.GPOAdmin.UI
                     // "Main Form" is skipped because the root node already shows the main control.
                     if (val != "Main Form")
                     {
-                        ScopeNode sn11 = new ScopeNode();
-                        createScopeNode(sn11, 2, val);
-                        fillMasterForm(sn11);
-                        sn1.Children.Add(sn11);
+                        ScopeNode childNode = new ScopeNode();
+                        createScopeNode(childNode, 2, val);
+                        fillMasterForm(childNode);
+                        gpoManagementNode.Children.Add(childNode);
                     }
                 }
             }
@@ -219,14 +212,14 @@ namespace SoldeVik.GPOAdmin.UI
             }
         }
 
-        private void Properties_Triggered(object sender, ActionEventArgs e)
+        private void ConnectAsDifferentUser_Triggered(object sender, ActionEventArgs e)
         {
             try
             {
-                Form_Doamin_Credentials cc = new Form_Doamin_Credentials();
-                cc.ShowDialog();
-                cc.Dispose();
-                if (cc.isSubmitted)
+                Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                credentialsForm.ShowDialog();
+                credentialsForm.Dispose();
+                if (credentialsForm.isSubmitted)
                     BindNameSpace();
 
             }
