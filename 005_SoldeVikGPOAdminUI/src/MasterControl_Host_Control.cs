@@ -62,7 +62,7 @@ public class MasterControl_Host_Control : UserControl
             // dialog was submitted; a cancelled dialog leaves the host empty.
             if (!domain.DomainValidation)
             {
-                Form_Doamin_Credentials infoFrm = new Form_Doamin_Credentials();
+                Form_Domain_Credentials infoFrm = new Form_Domain_Credentials();
                 infoFrm.ShowDialog();
                 infoFrm.Dispose();
                 if (infoFrm.isSubmitted)
@@ -155,7 +155,7 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
              AD_Domain domain = new AD_Domain(AppConstants.localSettingsXml);
              if (!domain.DomainValidation)
              {
-                 Form_Doamin_Credentials infoFrm = new Form_Doamin_Credentials();
+                 Form_Domain_Credentials infoFrm = new Form_Domain_Credentials();
                  infoFrm.ShowDialog();
                  infoFrm.Dispose();
                  if (infoFrm.isSubmitted)

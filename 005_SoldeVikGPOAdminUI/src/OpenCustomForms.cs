@@ -422,7 +422,7 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     case AppConstants.ContextMenuItemAction.Connect:
                         {
-                            Form_Doamin_Credentials form_Doamin = new Form_Doamin_Credentials();
+                            Form_Domain_Credentials form_Doamin = new Form_Domain_Credentials();
                             form_Doamin.ShowDialog();
 
                             // The namespace is rebound only when new credentials were submitted.

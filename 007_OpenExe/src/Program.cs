@@ -31,7 +31,7 @@ namespace OpenExe
                     }
                     else
                     {
-                        Form_Doamin_Credentials frm = new Form_Doamin_Credentials();
+                        Form_Domain_Credentials frm = new Form_Domain_Credentials();
                         frm.txtPassword.Text = "";
                         frm.lblInfoMessage.Text = "";
                         frm.ShowDialog();
@@ -53,7 +53,7 @@ namespace OpenExe
                     if(!Directory.Exists(cioncDirPath))
                                         Directory.CreateDirectory(cioncDirPath);
                                     
-                    Form_Doamin_Credentials frm = new Form_Doamin_Credentials();
+                    Form_Domain_Credentials frm = new Form_Domain_Credentials();
                     frm.txtPassword.Text = "";
                     frm.ShowDialog();
                     if (frm.isSubmitted)

@@ -54,23 +54,23 @@ namespace GpoAdmin.Tests
             Directory.Delete(folder, true);
         }
 
-        private static object Call(Form_Doamin_Credentials form, string handler)
+        private static object Call(Form_Domain_Credentials form, string handler)
         {
-            MethodInfo m = typeof(Form_Doamin_Credentials).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo m = typeof(Form_Domain_Credentials).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
             return m.Invoke(form, m.GetParameters().Length == 0 ? null : new object[] { null, EventArgs.Empty });
         }
 
-        private static void Type(Form_Doamin_Credentials form, string field, string text)
+        private static void Type(Form_Domain_Credentials form, string field, string text)
         {
-            ((System.Windows.Forms.Control)typeof(Form_Doamin_Credentials).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form)).Text = text;
+            ((System.Windows.Forms.Control)typeof(Form_Domain_Credentials).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form)).Text = text;
         }
 
         // The dialog as it opens (Load, then Shown), with the user's entries on both tabs.
-        private Form_Doamin_Credentials Open(string user, string password)
+        private Form_Domain_Credentials Open(string user, string password)
         {
-            Form_Doamin_Credentials form = new Form_Doamin_Credentials();
-            Call(form, "Form_Doamin_Credentials_Load");
-            Call(form, "Form_Doamin_Credentials_Shown");
+            Form_Domain_Credentials form = new Form_Domain_Credentials();
+            Call(form, "Form_Domain_Credentials_Load");
+            Call(form, "Form_Domain_Credentials_Shown");
             Assert.Equal("", form.lblInfoMessage.Text);
             if (user == null)
                 return form;
@@ -85,7 +85,7 @@ namespace GpoAdmin.Tests
         [Fact]
         public void SubmitWritesSettingsThatAdDomainValidatesAndResubmitKeepsTheRepository()
         {
-            Form_Doamin_Credentials form = Open("CORP\\Administrator", Password);
+            Form_Domain_Credentials form = Open("CORP\\Administrator", Password);
             Call(form, "btnShowDCS_Click");
             Call(form, "btnSubmit_Click");
 
@@ -99,7 +99,7 @@ namespace GpoAdmin.Tests
             Assert.Equal(repository, AdObjectsDL.checkNetworkShareVolume("corp.test", "Administrator", Password));
 
             // Opened again it is prefilled from the settings (repository with its folder) and submits as is.
-            Form_Doamin_Credentials again = Open(null, null);
+            Form_Domain_Credentials again = Open(null, null);
             Call(again, "btnSubmit_Click");
             Assert.True(again.isSubmitted, again.lblInfoMessage.Text);
             Assert.Equal(repository + AppConstants.globalFolder, new AD_Domain(AppConstants.localSettingsXml).GlobalPath);
@@ -108,7 +108,7 @@ namespace GpoAdmin.Tests
         [Fact]
         public void EmptyUserNameOrWrongPasswordIsRefusedAndWritesNothing()
         {
-            Form_Doamin_Credentials form = Open("", Password);
+            Form_Domain_Credentials form = Open("", Password);
             Call(form, "btnSubmit_Click");
             Assert.Equal("Please Enter User Name", form.lblInfoMessage.Text);
 

@@ -7,7 +7,7 @@ namespace SoldeVik.GPOAdmin_UI.Base
 {
     /// <summary>
     /// UserControl twin of BaseForm: every control shares one cached domain and configuration, so a
-    /// reset on one (Form_Doamin_Credentials does it through a new BaseUC) clears them for all.
+    /// reset on one (Form_Domain_Credentials does it through a new BaseUC) clears them for all.
     /// </summary>
     public class BaseUC : UserControl, IBase
     {

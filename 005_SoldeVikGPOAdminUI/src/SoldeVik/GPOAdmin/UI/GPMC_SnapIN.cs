@@ -223,7 +223,7 @@ namespace SoldeVik.GPOAdmin.UI
         {
             try
             {
-                Form_Doamin_Credentials cc = new Form_Doamin_Credentials();
+                Form_Domain_Credentials cc = new Form_Domain_Credentials();
                 cc.ShowDialog();
                 cc.Dispose();
                 if (cc.isSubmitted)

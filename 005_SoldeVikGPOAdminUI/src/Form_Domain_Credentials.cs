@@ -24,7 +24,7 @@ namespace SoldeVik.GPOAdmin_UI
     /// <summary>
     /// UI for Providing Domain Credentials
     /// </summary>
-    public partial class Form_Doamin_Credentials : BaseForm
+    public partial class Form_Domain_Credentials : BaseForm
     {
         #region Variables
 
@@ -34,7 +34,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         #region Constructor
 
-        public Form_Doamin_Credentials()
+        public Form_Domain_Credentials()
         {
             InitializeComponent();
         }
@@ -45,7 +45,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         #region Form Events
 
-        private void Form_Doamin_Credentials_Load(object sender, EventArgs e)
+        private void Form_Domain_Credentials_Load(object sender, EventArgs e)
         {
             try
             {
@@ -1589,7 +1589,7 @@ namespace SoldeVik.GPOAdmin_UI
             return sucess;
         }
 
-        private void Form_Doamin_Credentials_Shown(object sender, EventArgs e)
+        private void Form_Domain_Credentials_Shown(object sender, EventArgs e)
         {
             try
             {

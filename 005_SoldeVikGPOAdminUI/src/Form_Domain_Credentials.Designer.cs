@@ -1,6 +1,6 @@
 namespace SoldeVik.GPOAdmin_UI
 {
-    partial class Form_Doamin_Credentials
+    partial class Form_Domain_Credentials
     {
         /// <summary>
         /// Required designer variable.
@@ -752,7 +752,7 @@ namespace SoldeVik.GPOAdmin_UI
             this.btnSubmit.UseVisualStyleBackColor = true;
             this.btnSubmit.Click += new System.EventHandler(this.btnSubmit_Click);
             // 
-            // Form_Doamin_Credentials
+            // Form_Domain_Credentials
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -765,11 +765,11 @@ namespace SoldeVik.GPOAdmin_UI
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form_Doamin_Credentials";
+            this.Name = "Form_Domain_Credentials";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Domain Credentials";
-            this.Load += new System.EventHandler(this.Form_Doamin_Credentials_Load);
-            this.Shown += new System.EventHandler(this.Form_Doamin_Credentials_Shown);
+            this.Load += new System.EventHandler(this.Form_Domain_Credentials_Load);
+            this.Shown += new System.EventHandler(this.Form_Domain_Credentials_Shown);
             this.tabConnection.ResumeLayout(false);
             this.tabPage1.ResumeLayout(false);
             this.tabPage1.PerformLayout();
