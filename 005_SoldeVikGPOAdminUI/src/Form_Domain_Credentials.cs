@@ -554,7 +554,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         protected bool GrantUserLogOnAsAService()
         {
-            bool rightRevoked= false;
+            bool rightGranted= false;
             try
             {
                 if (!string.IsNullOrEmpty(txtUserName.Text))
@@ -562,12 +562,12 @@ namespace SoldeVik.GPOAdmin_UI
 
                     LsaWrapper lsaWrapper = new LsaWrapper();
                     lsaWrapper.SetRight(txtUserName.Text, "SeServiceLogonRight");
-                    rightRevoked = true;
+                    rightGranted = true;
                 }else  if (!string.IsNullOrEmpty(txt_un.Text))
                 {
                     LsaWrapper lsaWrapper = new LsaWrapper();
                     lsaWrapper.SetRight(txt_un.Text, "SeServiceLogonRight");
-                    rightRevoked = true;
+                    rightGranted = true;
                 }
                 
 
@@ -577,7 +577,7 @@ namespace SoldeVik.GPOAdmin_UI
                 SoldeVik.Logger.LogError.Publish(ex);
                 
             }
-            return rightRevoked;
+            return rightGranted;
         }
         protected void setserviceuser()
         {
@@ -1019,9 +1019,9 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 try
                 {
-                    string valvdatatxtdomcontrol = selectedDomainController();
-                    string valvdatatxt_dc = selectedDomainController_manually();
-                    if (!string.IsNullOrEmpty(valvdatatxtdomcontrol))
+                    string selectedDC = selectedDomainController();
+                    string selectedDC_manually = selectedDomainController_manually();
+                    if (!string.IsNullOrEmpty(selectedDC))
                     {
                         DirectoryEntry LdapConnection = new DirectoryEntry("LDAP://" + selectedDomainController() + "/" + General.buildDCPath(cmbDomainName.Text), get_username(txtUserName.Text), txtPassword.Text);
 
@@ -1035,7 +1035,7 @@ namespace SoldeVik.GPOAdmin_UI
                             return false;
                         }
                     }
-                    else if (!string.IsNullOrEmpty(valvdatatxt_dc))
+                    else if (!string.IsNullOrEmpty(selectedDC_manually))
                     {
                         SoldeVik.Logger.LogError.Publish("Validating domain controller in manually adding domain");
                         tabConnection.SelectedIndex = 3;
@@ -1540,9 +1540,9 @@ namespace SoldeVik.GPOAdmin_UI
         /// <returns></returns>
         private bool ConnectToDomainController()
         {
-            bool sucess = false;
+            bool success = false;
             Cursor.Current = Cursors.WaitCursor;
-            int temp = 0;
+            int inaccessibleCount = 0;
             try
             {
                 foreach (DataGridViewRow r in dgvDCS.Rows)
@@ -1553,7 +1553,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             if (LdapConnection.Name != null)
                             {
-                                sucess = true;
+                                success = true;
                                 DataGridViewCheckBoxCell cell = r.Cells[1] as DataGridViewCheckBoxCell;
                                 cell.Value = true;
                                 dgvDCS.Refresh();
@@ -1565,15 +1565,15 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         lblInfoMessage.Text = r.Cells[0].Value.ToString() + " is inaccessible. Trying other DC please wait...";
                         lblInfoMessage.Refresh();
-                        sucess = false;
-                        temp++;
+                        success = false;
+                        inaccessibleCount++;
                     }
                 }
-                if (dgvDCS.Rows.Count == temp)
+                if (dgvDCS.Rows.Count == inaccessibleCount)
                 {
                     lblInfoMessage.Text = "All Domain Controllers are inaccessible.";
                     lblInfoMessage.Refresh();
-                    temp = 0;
+                    inaccessibleCount = 0;
                 }
 
             }
@@ -1583,10 +1583,10 @@ namespace SoldeVik.GPOAdmin_UI
                 tabConnection.SelectedIndex = 0;
                 lblInfoMessage.Text = "Invalid Domain Controller";
                 txtDomainController.Focus();
-                sucess = false;
+                success = false;
             }
             Cursor.Current = Cursors.Default;
-            return sucess;
+            return success;
         }
 
         private void Form_Domain_Credentials_Shown(object sender, EventArgs e)
