@@ -52,7 +52,6 @@ namespace SoldeVik.GPOAdmin_UI
                 SoldeVik.Logger.LogError.Publish("Step 1: Form Load");
                 //to get the current forest details
                 SoldeVik.Logger.LogError.Publish("Step 2: Before GetCurrentForest method");
-                string ForestName=string.Empty ;
                 Forest currForest = Forest.GetCurrentForest();
                 DomainCollection DomainCollection = currForest.Domains;
                 Dictionary<string, string> dict = new Dictionary<string, string>();
@@ -82,7 +81,6 @@ namespace SoldeVik.GPOAdmin_UI
                 SoldeVik.Logger.LogError.Publish("Step 10:  Names of Domain in CurrentForest");
                 SoldeVik.Logger.LogError.Publish("Step 11 :  Names of Domain in CurrentForest : " + DomainCollection.Count.ToString()); 
                 string forest_domainname = "";
-                int domainCount = 0;
 
                 foreach (Domain objDom in DomainCollection)
                 {
@@ -95,7 +93,6 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             SoldeVik.Logger.LogError.Publish("Schema name ::" + currForest.Schema.Name);
                         }
-                        domainCount++;
                     }
                     catch (Exception ex)
                     {
@@ -120,7 +117,6 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                     else
                     {
-                        FileInfo[] dr_valid = di.GetFiles("Validation.xml");
                         if (dr.Length != 0)
                         {
                             DataSet dscheck = getdomainsetting();
@@ -663,10 +659,7 @@ namespace SoldeVik.GPOAdmin_UI
             if (domainname_username.Contains('\\'))
             {
                 string[] split = domainname_username.Split('\\');
-                string domainname = split[0].ToString();
-
-                string username = split[1].ToString();
-                return username;
+                return split[1];
             }
             else
             {
@@ -871,7 +864,6 @@ namespace SoldeVik.GPOAdmin_UI
                         {
 
                             DataRow currentRow = dtsup.Rows[i];
-                            string s = currentRow["DOMAIN"].ToString();
                             if (currentRow["DOMAIN"].ToString() == cmbDomainName.Text)
                             {
                                 currentRow.Delete();
@@ -1640,8 +1632,6 @@ namespace SoldeVik.GPOAdmin_UI
                                 }
                                 else
                                 {
-                                    string username = domainset[0]["USERNAME"].ToString();
-
                                     Encryption encyMgr = new Encryption();
                                     txtUserName.Text = cmbDomainName.Text + "\\" + encyMgr.TripleDESDecrypt(domainset[0]["USERNAME"].ToString());
                                     txtPassword.Text = encyMgr.TripleDESDecrypt(domainset[0]["PASSWORD"].ToString());
