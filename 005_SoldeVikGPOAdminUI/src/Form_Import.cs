@@ -29,7 +29,7 @@ namespace SoldeVik.GPOAdmin_UI
         string htmlText; 
      
         ContextMenuStrip cmsGrid = new ContextMenuStrip();
-        DataGridView grdVersionControl2 = new DataGridView();
+        DataGridView grdVersionControl = new DataGridView();
 
         public Form_Import(MasterGridSelectedItems parent, AppConstants.FORM_TYPES Type)   
         {   
@@ -49,7 +49,7 @@ namespace SoldeVik.GPOAdmin_UI
             try
             {
                 cmsGrid.ItemClicked += new ToolStripItemClickedEventHandler(cmsGrid_ItemClicked);
-                grdVersionControl2.MouseDown += new MouseEventHandler(grdVersionControl2_MouseDown);
+                grdVersionControl.MouseDown += new MouseEventHandler(grdVersionControl_MouseDown);
                 cmsGrid.Items.Clear();
 
                 if (type == AppConstants.FORM_TYPES.IMPORT) // menu Backup and Restore -> Import/ Menu Import
@@ -272,19 +272,19 @@ namespace SoldeVik.GPOAdmin_UI
             // The panel is cleared first because the View action puts a browser there; the same
             // grid instance is re-added, so its handlers and style stay attached.
             splitContainer1.Panel2.Controls.Clear();
-            splitContainer1.Panel2.Controls.Add(grdVersionControl2);
-            CommonControlStyles.gridStyle(grdVersionControl2);
-            grdVersionControl2.DataSource = dtVersions;
+            splitContainer1.Panel2.Controls.Add(grdVersionControl);
+            CommonControlStyles.gridStyle(grdVersionControl);
+            grdVersionControl.DataSource = dtVersions;
             // Column 0 holds the backup ID read by every action as Cells[0]; it is hidden, not
             // removed, so those reads keep working. Columns 0 and 5 must exist or this throws.
-            grdVersionControl2.Columns[0].Visible = false;
-			grdVersionControl2.Columns[5].Visible = false;
-            grdVersionControl2.AutoResizeColumns();
+            grdVersionControl.Columns[0].Visible = false;
+			grdVersionControl.Columns[5].Visible = false;
+            grdVersionControl.AutoResizeColumns();
             if (this.Parent != null)
             {
-                grdVersionControl2.Width = this.Parent.ClientSize.Width;
+                grdVersionControl.Width = this.Parent.ClientSize.Width;
             }
-            General.LastGridColumnFill(grdVersionControl2);
+            General.LastGridColumnFill(grdVersionControl);
         }
 
         /// <summary>
@@ -292,19 +292,19 @@ namespace SoldeVik.GPOAdmin_UI
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void grdVersionControl2_MouseDown(object sender, MouseEventArgs e)
+        private void grdVersionControl_MouseDown(object sender, MouseEventArgs e)
         {
             try
             {
                 if (e.Button == MouseButtons.Right)
                 {
-                    DataGridView.HitTestInfo hitTestInfo = grdVersionControl2.HitTest(e.X, e.Y);
+                    DataGridView.HitTestInfo hitTestInfo = grdVersionControl.HitTest(e.X, e.Y);
                     if (hitTestInfo.Type == DataGridViewHitTestType.Cell)
                     {
                         // Setting CurrentCell before showing the menu makes the right-clicked row
                         // part of the selection that the menu actions read.
-                        grdVersionControl2.CurrentCell = grdVersionControl2[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
-                        cmsGrid.Show(grdVersionControl2, e.X, e.Y);
+                        grdVersionControl.CurrentCell = grdVersionControl[hitTestInfo.ColumnIndex, hitTestInfo.RowIndex];
+                        cmsGrid.Show(grdVersionControl, e.X, e.Y);
                         this.BringToFront();
                     }
                 }
@@ -332,7 +332,7 @@ namespace SoldeVik.GPOAdmin_UI
 
                 // With no rows there is nothing to act on, so even Back and Export do nothing
                 // while the grid is empty.
-                if (grdVersionControl2 == null || grdVersionControl2.Rows == null || grdVersionControl2.Rows.Count == 0)
+                if (grdVersionControl == null || grdVersionControl.Rows == null || grdVersionControl.Rows.Count == 0)
                 {
                     { return; }
                 }
@@ -349,7 +349,7 @@ namespace SoldeVik.GPOAdmin_UI
                         // the live policy exists even if the import fails.
                         Audits.IntelligentBackupAgent(AdDomain, _Parent.MasterGridSelectedID, _Parent.MasterGridSelectedGPOName, "GPO Imported", AdDomain.UserName);
                         // Only the first selected row is imported even when several are selected.
-                        strMessage = GpoADDL.ImportGpoSettings(_Parent.MasterGridSelectedID, grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
+                        strMessage = GpoADDL.ImportGpoSettings(_Parent.MasterGridSelectedID, grdVersionControl.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
                         MessageBox.Show(strMessage, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
@@ -358,11 +358,11 @@ namespace SoldeVik.GPOAdmin_UI
                     if (MessageBox.Show(Properties.Resources.CONFIRM_DELETE, Properties.Resources.ALERT_BOX_HEADER.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         List<string> listID = new List<string>();
-                        for (int row = 0; row < grdVersionControl2.SelectedRows.Count; row++)
+                        for (int row = 0; row < grdVersionControl.SelectedRows.Count; row++)
                         {
                             // All selected rows are deleted in one call, so multi-select deletes
                             // are supported here, unlike Apply and View.
-                            listID.Add(grdVersionControl2.SelectedRows[row].Cells[0].Value.ToString());
+                            listID.Add(grdVersionControl.SelectedRows[row].Cells[0].Value.ToString());
                         }
                         // Deleted policies live under the global path rather than the chosen
                         // folder, so the folder used depends on the form type.
@@ -380,15 +380,15 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else if (e.ClickedItem.ToString().ToUpper().Trim() == AppConstants.commons.VIEW.ToString()) // View
                 {
-                    if (grdVersionControl2.SelectedRows != null && grdVersionControl2.SelectedRows.Count == 1)
+                    if (grdVersionControl.SelectedRows != null && grdVersionControl.SelectedRows.Count == 1)
                     {
                         if (type != AppConstants.FORM_TYPES.RESTORE_DELETED)
                         {
-                            htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
+                            htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
                         }
                         else
                         {
-                            htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, AdDomain.GlobalPath + AppConstants.delStoreLocPath);
+                            htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, AdDomain.GlobalPath + AppConstants.delStoreLocPath);
                         }
                         WebBrowser browser = new WebBrowser();
                         browser.Dock = DockStyle.Fill;
@@ -404,7 +404,7 @@ namespace SoldeVik.GPOAdmin_UI
                         toolStripMenuTop.Items[toolStripMenuTop.Items.Count - 1].Visible = true;
                         toolStripMenuTop.Items[toolStripMenuTop.Items.Count - 2].Visible = true;
                     }
-                    else if (grdVersionControl2.SelectedRows.Count > 1)
+                    else if (grdVersionControl.SelectedRows.Count > 1)
                     {
                         MessageBox.Show(Properties.Resources.SELECT_ONLY_ONE_GPO, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
@@ -421,18 +421,18 @@ namespace SoldeVik.GPOAdmin_UI
                             // Every selected backup is restored, each after an audit snapshot of
                             // its own GPO (columns Gpo Name and GPO ID), but only the message from
                             // the last one survives in strMessage and is shown.
-                            for (int row = 0; row < grdVersionControl2.SelectedRows.Count; row++)
+                            for (int row = 0; row < grdVersionControl.SelectedRows.Count; row++)
                             {
-                                Audits.IntelligentBackupAgent(AdDomain, grdVersionControl2.SelectedRows[row].Cells[5].Value.ToString(), grdVersionControl2.SelectedRows[row].Cells[1].Value.ToString(), "GPO Restored", AdDomain.UserName);
-                                strMessage = GpoADDL.RestoreBackupGPO(grdVersionControl2.SelectedRows[row].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
+                                Audits.IntelligentBackupAgent(AdDomain, grdVersionControl.SelectedRows[row].Cells[5].Value.ToString(), grdVersionControl.SelectedRows[row].Cells[1].Value.ToString(), "GPO Restored", AdDomain.UserName);
+                                strMessage = GpoADDL.RestoreBackupGPO(grdVersionControl.SelectedRows[row].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
                             }
                         }
                         else
                         {
-                            strMessage = GpoADDL.RestoreBackupGPO(grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, AdDomain.GlobalPath + AppConstants.delStoreLocPath);
+                            strMessage = GpoADDL.RestoreBackupGPO(grdVersionControl.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, AdDomain.GlobalPath + AppConstants.delStoreLocPath);
                             // After a deleted policy is restored, its stored copy is removed so it
                             // no longer appears in this list.
-                            GPO_LOCAL_MOD.DeleteBackupGPO(new List<string>() { grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString() }, AdDomain, AdDomain.GlobalPath + AppConstants.delStoreLocPath);
+                            GPO_LOCAL_MOD.DeleteBackupGPO(new List<string>() { grdVersionControl.SelectedRows[0].Cells[0].Value.ToString() }, AdDomain, AdDomain.GlobalPath + AppConstants.delStoreLocPath);
                             GPO_LOCAL_MOD.ImportBackupGPO(AdDomain, "", AdDomain.GlobalPath + AppConstants.delStoreLocPath);
 
                         }
@@ -449,12 +449,12 @@ namespace SoldeVik.GPOAdmin_UI
 
                     try
                     {
-                        if (grdVersionControl2.SelectedRows != null && grdVersionControl2.SelectedRows.Count == 1)
+                        if (grdVersionControl.SelectedRows != null && grdVersionControl.SelectedRows.Count == 1)
                         {
                             // This local shadows the field, so the compared report is not what
                             // Export writes. It always reads from the chosen folder, even for
                             // deleted policies.
-                            string htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl2.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
+                            string htmlText = GPO_LOCAL_MOD.GetBackupReport(grdVersionControl.SelectedRows[0].Cells[0].Value.ToString(), AdDomain, txtBkpPath.Text);
                             string htmlText1 = GPO_AD.ViewGPOReport(AdDomain, _Parent.MasterGridSelectedID); //getting gp live report from gpo view grid
                             // An empty report from either side is treated as a failed comparison
                             // instead of comparing against nothing.
@@ -468,7 +468,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
 
                         }
-                        else if (grdVersionControl2.SelectedRows.Count > 1)
+                        else if (grdVersionControl.SelectedRows.Count > 1)
                         {
                             MessageBox.Show(Properties.Resources.SELECT_ONLY_ONE_GPO, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }

@@ -203,7 +203,7 @@ namespace GpoAdmin.Tests
             // The reload that follows Restore and Delete.
             typeof(Form_Import).GetMethod("fillVersionGrid", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null).Invoke(form, new object[] { false });
 
-            DataGridView grid = (DataGridView)typeof(Form_Import).GetField("grdVersionControl2", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            DataGridView grid = (DataGridView)typeof(Form_Import).GetField("grdVersionControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             Assert.Equal(gpoName, ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Single()["Gpo Name"]);
         }
 
