@@ -334,7 +334,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // while the grid is empty.
                 if (grdVersionControl == null || grdVersionControl.Rows == null || grdVersionControl.Rows.Count == 0)
                 {
-                    { return; }
+                    return;
                 }
 
                 // Menu text is compared in upper case against the enum names, so item captions
@@ -342,7 +342,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // are matched by exact text.
                 if (e.ClickedItem.ToString().ToUpper().Trim() == AppConstants.commons.IMPORT.ToString()) // Apply
                 {
-                    if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.CONFIRM_APPLY.ToString(), SoldeVik.GPOAdmin_UI.Properties.Resources.ALERT_BOX_HEADER.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                    if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.CONFIRM_APPLY, SoldeVik.GPOAdmin_UI.Properties.Resources.ALERT_BOX_HEADER, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         Audits = new Audit();
                         // The audit backup is taken before the settings are imported, so a copy of
@@ -355,7 +355,7 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else if (e.ClickedItem.ToString().ToUpper().Trim() == AppConstants.commons.DELETE.ToString())  // Delete
                 {
-                    if (MessageBox.Show(Properties.Resources.CONFIRM_DELETE, Properties.Resources.ALERT_BOX_HEADER.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                    if (MessageBox.Show(Properties.Resources.CONFIRM_DELETE, Properties.Resources.ALERT_BOX_HEADER, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         List<string> listID = new List<string>();
                         for (int row = 0; row < grdVersionControl.SelectedRows.Count; row++)
@@ -412,7 +412,7 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 else if (e.ClickedItem.ToString().ToUpper().Trim() == AppConstants.commons.RESTORE.ToString())  // Restore
                 {
-                    if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.CONFIRM_RESTORE.ToString(), SoldeVik.GPOAdmin_UI.Properties.Resources.ALERT_BOX_HEADER.ToString(), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+                    if (MessageBox.Show(SoldeVik.GPOAdmin_UI.Properties.Resources.CONFIRM_RESTORE, SoldeVik.GPOAdmin_UI.Properties.Resources.ALERT_BOX_HEADER, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                     {
                         if (type != AppConstants.FORM_TYPES.RESTORE_DELETED)
                         {
