@@ -6,13 +6,13 @@ namespace SoldeVik.GPOAdmin_UI
 {
     /// <summary>
     /// Asks for a folder. The caller sets lblInfo and txtPath, shows the dialog and reads path
-    /// when flag is true (OK pressed on an existing folder).
+    /// when pathSelected is true (OK pressed on an existing folder).
     /// </summary>
     public class FolderBrowser : Form
     {
         public Label lblInfo;
         public TextBox txtPath;
-        public bool flag = false;
+        public bool pathSelected = false;
         public string path = string.Empty;
 
         public FolderBrowser()
@@ -59,9 +59,9 @@ namespace SoldeVik.GPOAdmin_UI
         public bool SelectPath(string folder)
         {
             folder = folder.Trim().TrimEnd('\\', '/');
-            flag = folder != "" && Directory.Exists(folder);
-            path = flag ? folder : string.Empty;
-            return flag;
+            pathSelected = folder != "" && Directory.Exists(folder);
+            path = pathSelected ? folder : string.Empty;
+            return pathSelected;
         }
     }
 }

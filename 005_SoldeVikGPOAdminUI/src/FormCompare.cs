@@ -62,7 +62,7 @@ namespace SoldeVik.GPOAdmin_UI
             string fileName = "\\" + lblOld.Text + " Compared with " + lblNew.Text + ".html";
             // Writes only when the dialog reports a chosen folder. WriteAllText overwrites any
             // existing file with the same name.
-            if (fb.flag)
+            if (fb.pathSelected)
             {
                 System.IO.File.WriteAllText(fb.path + fileName, htmlTextOld);
                 MessageBox.Show("Successfully Saved", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -78,7 +78,7 @@ namespace SoldeVik.GPOAdmin_UI
             // The label order is reversed from the first export, so the two reports get different
             // file names.
             string fileName = "\\" + lblNew.Text + " Compared with " + lblOld.Text + ".html";
-            if (fb.flag)
+            if (fb.pathSelected)
             {
                 System.IO.File.WriteAllText(fb.path + fileName, htmlTextNew);
                 MessageBox.Show("Successfully Saved", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);

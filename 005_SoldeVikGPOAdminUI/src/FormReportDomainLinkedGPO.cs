@@ -54,7 +54,7 @@ namespace SoldeVik.GPOAdmin_UI
                 FolderBrowser fb = new FolderBrowser();
                 fb.lblInfo.Text = "Location to Store the Report";
                 fb.ShowDialog();
-                if (fb.flag)
+                if (fb.pathSelected)
                 {
                     File.WriteAllText(fb.path + "\\" + lblReportHeading.Text + ".csv", ToCsv(dtDomainLinkedGpo));
                     MessageBox.Show("Successfully Saved", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -522,7 +522,7 @@ namespace SoldeVik.GPOAdmin_UI
                 // replaces the earlier one.
                 string filename = @"\FileName.html";
 
-                if (fb.flag == true)
+                if (fb.pathSelected == true)
                 {
                     // If no report has been viewed, htmlText is still null and an empty file is
                     // written.

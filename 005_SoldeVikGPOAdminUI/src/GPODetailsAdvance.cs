@@ -245,9 +245,9 @@ namespace SoldeVik.GPOAdmin_UI
                     browser.lblInfo.Text = "Location to Store GPO Report";
                     browser.txtPath.Text = AdDomain.BackupPath + AppConstants.ReportsFolderName;
                     browser.ShowDialog();
-                    // flag is true only when a folder was confirmed in the dialog. Otherwise
+                    // pathSelected is true only when a folder was confirmed in the dialog. Otherwise
                     // nothing is written.
-                    if (browser.flag)
+                    if (browser.pathSelected)
                     {
                         string gpoId = string.Empty;
                         // The same ID resolution as FillTabs, so the XML comes from the GPO whose
@@ -288,7 +288,7 @@ namespace SoldeVik.GPOAdmin_UI
             // chosen folder path. For example, "C:\Reports" plus "Default.html" gives
             // "C:\Reports\Default.html".
             string fileName = @"\" + _Parent.MasterGridSelectedGPOName + ".html";
-            if (browser.flag)
+            if (browser.pathSelected)
             {
                 // Writes the in-memory report, including highlighting, and overwrites any existing
                 // file with the same name.

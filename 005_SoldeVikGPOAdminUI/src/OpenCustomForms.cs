@@ -479,7 +479,7 @@ namespace SoldeVik.GPOAdmin_UI
                             folder.lblInfo.Text = "Location to Store All Backups";
                             folder.txtPath.Text = actionParameter.Domain.BackupPath;
                             folder.ShowDialog();
-                            if (folder.flag)
+                            if (folder.pathSelected)
                             {
                                 if (MessageBox.Show("Proceed Getting All GPO Backups?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                 {
@@ -516,7 +516,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 folder.lblInfo.Text = "Location to Store GPO Report";
                                 folder.txtPath.Text = actionParameter.Domain.BackupPath;
                                 folder.ShowDialog();
-                                if (folder.flag)
+                                if (folder.pathSelected)
                                 {
                                     string message = GpoADDL.downloadGPOReport(actionParameter.Domain, gridselItems.MasterGridSelectedID, folder.path, AppConstants.FileType.HTML);
                                     MessageBox.Show(message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -539,7 +539,7 @@ namespace SoldeVik.GPOAdmin_UI
                             folder.lblInfo.Text = "Location to Store All GPO Reports";
                             folder.txtPath.Text = storedPath;
                             folder.ShowDialog();
-                            if (folder.flag)
+                            if (folder.pathSelected)
                             {
                                 if (MessageBox.Show("Proceed Getting All GPO Reports?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                 {

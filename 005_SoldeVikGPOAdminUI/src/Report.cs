@@ -114,7 +114,7 @@ namespace SoldeVik.GPOAdmin_UI
                 FolderBrowser fb = new FolderBrowser();
                 fb.lblInfo.Text = "Location to Store GP Report";
                 fb.ShowDialog();
-                if (fb.flag)
+                if (fb.pathSelected)
                 {
                     File.WriteAllText(fb.path + "\\" + lblName.Text + ".html", htmlText);
                     MessageBox.Show("Successfully Saved", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
