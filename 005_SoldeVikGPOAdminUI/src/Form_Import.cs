@@ -139,8 +139,8 @@ namespace SoldeVik.GPOAdmin_UI
         /// <summary>
         /// Autoloading the  gpo back up if the properties file has gpo backup path or Table value has BackupPath(DAL wise)
         /// </summary>
-        /// <param name="flag"></param>
-        private void AutoLoadBackupData(bool flag)
+        /// <param name="closeIfEmpty"></param>
+        private void AutoLoadBackupData(bool closeIfEmpty)
         {
             try
             {
@@ -149,7 +149,7 @@ namespace SoldeVik.GPOAdmin_UI
                 if (AdDomain.BackupPath != "" && Directory.Exists(AdDomain.BackupPath))
                 {
                     txtBkpPath.Text = AdDomain.BackupPath;
-                    fillVersionGrid(flag);
+                    fillVersionGrid(closeIfEmpty);
                 }
             }
             catch (Exception e)
@@ -184,7 +184,7 @@ namespace SoldeVik.GPOAdmin_UI
                         txtBkpPath.Text = fd.SelectedPath;
                     }
                     // This runs even when the dialog is cancelled, so an existing path already in
-                    // the box is reloaded; the grid is loaded with flag false, so an empty folder
+                    // the box is reloaded; the grid is loaded with closeIfEmpty false, so an empty folder
                     // shows an empty grid instead of closing the form.
                     if (Directory.Exists(txtBkpPath.Text))
                     {
@@ -201,8 +201,8 @@ namespace SoldeVik.GPOAdmin_UI
         /// <summary>
         /// Loading the backup folders 
         /// </summary>
-        /// <param name="flag">Visibility</param>
-        private void fillVersionGrid(bool flag)
+        /// <param name="closeIfEmpty">whether an empty result closes the form</param>
+        private void fillVersionGrid(bool closeIfEmpty)
         {
             try
             {
@@ -216,7 +216,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             // Only backups whose GPO ID contains the selected policy's ID,
                             // ignoring case, are kept. CopyToDataTable throws when no row matches,
-                            // and the catch turns that into null, which the flag check below
+                            // and the catch turns that into null, which the closeIfEmpty check below
                             // treats as "no backups".
                             dtVersions = dtVersions.AsEnumerable().Where(dr => dr.Field<string>("GPO ID").ToUpper().Contains(_Parent.MasterGridSelectedID.ToUpper())).CopyToDataTable();
                             toolStripMenuTop.Enabled = true;
@@ -231,9 +231,9 @@ namespace SoldeVik.GPOAdmin_UI
                         dtVersions = null;
                     }
                 }
-                if (flag == true)
+                if (closeIfEmpty == true)
                 {
-                    // With flag true (Import and Restore From Backup) an empty result ends the
+                    // With closeIfEmpty true (Import and Restore From Backup) an empty result ends the
                     // form at once, so the user never sees an empty grid; Close here can run from
                     // the constructor before the form is shown.
                     if (dtVersions == null || dtVersions.Rows == null || dtVersions.Rows.Count == 0)
