@@ -33,7 +33,7 @@ namespace SoldeVik.GPOAdmin_UI
         string WFID;
         string TableName;
         string RequestType;
-        string TabName;
+        string RequestTypeTable;
 
         protected override void Dispose(bool disposing)
         {            
@@ -337,12 +337,12 @@ namespace SoldeVik.GPOAdmin_UI
                             {
                                 DataSet ds1 = XmlHelper.ReadXml(AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath, Table_Schemas.getWF_GPORequests());
                                 if (RequestType == "Create")
-                                    TabName = "GPO_CREATE_REQUESTS";
+                                    RequestTypeTable = "GPO_CREATE_REQUESTS";
                                 else if (RequestType == "Modify")
-                                    TabName = "GPO_MODIFY_REQUESTS";
+                                    RequestTypeTable = "GPO_MODIFY_REQUESTS";
                                 else if (RequestType == "Delete")
-                                    TabName = "GPO_DELETE_REQUESTS";
-                                DataRow drSchedule = ds1.Tables[TabName].Select("Id='" + WFID + "'")[0];
+                                    RequestTypeTable = "GPO_DELETE_REQUESTS";
+                                DataRow drSchedule = ds1.Tables[RequestTypeTable].Select("Id='" + WFID + "'")[0];
                                 drSchedule["RequestStatus"] = AppConstants.WorkFlowStatus.Scheduled.ToString();
                                 drSchedule["Date"] = calScheduleDate.Value.ToString();
                                 drSchedule["Time"] = calTime.Text;
@@ -381,7 +381,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                             else
                             {
-                                NewAuditRow["Gpo Name"] = dsTable.Tables[TabName].Select("Id='" + WFID + "'")[0]["Gpo Name"].ToString();
+                                NewAuditRow["Gpo Name"] = dsTable.Tables[RequestTypeTable].Select("Id='" + WFID + "'")[0]["Gpo Name"].ToString();
                             }
                             NewAuditRow["Templates Name"] = "";
                             NewAuditRow["Templates ID"] = "";
