@@ -236,11 +236,9 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 RequestComments.comment = txtComments.Text.Trim();
                 lblVald.Text = "";
-                DataSet dsTable = new DataSet();
-                dsTable = Table_Schemas.getWF_GPORequests();
+                DataSet dsTable = Table_Schemas.getWF_GPORequests();
                 if (ValidateDate())
                 {
-                    String sdate = calScheduleDate.Value.ToString();
                     bool isfile = false;
                     int counttry = 0;
                     while (!isfile)
@@ -361,10 +359,8 @@ namespace SoldeVik.GPOAdmin_UI
                                 Directory.CreateDirectory(WFConfiguration.AuditLogPath);
                             }
 
-                            DataSet GpoAuditDs = new DataSet();
                             String file = AppConstants.wfAuditingGlobalPath + DateTime.Now.ToString("dd MMM yyyy") + ".xml";
-                            DataTable GpoAuditTable = new DataTable();
-                            GpoAuditDs = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + file, GPOAuditDt());
+                            DataSet GpoAuditDs = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + file, GPOAuditDt());
                             DataRow NewAuditRow = null;
                             if (GpoAuditDs.Tables["GPO_AUDIT_TBL"] != null)
                             {
