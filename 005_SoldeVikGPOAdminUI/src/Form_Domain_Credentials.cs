@@ -306,12 +306,12 @@ namespace SoldeVik.GPOAdmin_UI
                         drConnectionSettings["USERNAME"] = encyMgr.TripleDESEncrypt(get_username(txtUserName.Text));
                         drConnectionSettings["PASSWORD"] = encyMgr.TripleDESEncrypt(txtPassword.Text);
 
-                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                         }
 
-                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtAuditLogPath.Text = txtAuditLogPath.Text.Substring(0, txtAuditLogPath.Text.LastIndexOf("\\"));
                         }
@@ -362,12 +362,12 @@ namespace SoldeVik.GPOAdmin_UI
                             ds.Tables[0].Rows[domain_index]["USERNAME"] = encyMgr.TripleDESEncrypt(get_username(txtUserName.Text));
                             ds.Tables[0].Rows[domain_index]["PASSWORD"] = encyMgr.TripleDESEncrypt(txtPassword.Text);
 
-                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                             {
                                 txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                             }
 
-                            if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                            if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder))
                             {
                                 txtAuditLogPath.Text = txtAuditLogPath.Text.Substring(0, txtAuditLogPath.Text.LastIndexOf("\\"));
                             }
@@ -412,7 +412,7 @@ namespace SoldeVik.GPOAdmin_UI
                             username_name.InnerText = encyMgr.TripleDESEncrypt(get_username(txtUserName.Text));
                             pwd.InnerText = encyMgr.TripleDESEncrypt(txtPassword.Text);
 
-                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                             {
                                 txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                             }
@@ -438,16 +438,16 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                     }
 
-                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder.ToString());
+                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder);
 
                     isSubmitted = true;
                     submitDomainController();
 
                     //create a audit folder
-                    Directory.CreateDirectory(txtAuditLogPath.Text + AppConstants.AuditFolder.ToString());
+                    Directory.CreateDirectory(txtAuditLogPath.Text + AppConstants.AuditFolder);
 
                     //create a audit folder in the network folder
-                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder.ToString());
+                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder);
                     //createnetwork folder with security
                     AdObjectsDL.createNetworkShareVolume(new AD_Domain(AppConstants.localSettingsXml), txtNetworkPath.Text);
                      GPOcreatexmlfile();
@@ -479,12 +479,12 @@ namespace SoldeVik.GPOAdmin_UI
                         SoldeVik.Logger.LogError.Publish("DOMAIN Controller :" + txt_dc.Text);
                         drConnectionSettings["PASSWORD"] = encyMgr.TripleDESEncrypt(txt_pwd.Text);
 
-                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                         }
 
-                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtAuditLogPath.Text = txtAuditLogPath.Text.Substring(0, txtAuditLogPath.Text.LastIndexOf("\\"));
                         }
@@ -508,12 +508,12 @@ namespace SoldeVik.GPOAdmin_UI
                         SoldeVik.Logger.LogError.Publish("Before submitting the domain controller value");
 
                         //create a folder in the nework
-                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder.ToString());
+                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder);
                         isSubmitted = true;
                         submitDomainController_manually();
                         createvalidation("manual");
 
-                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder.ToString());
+                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder);
 
                         GPOcreatexmlfile();
 
@@ -675,11 +675,11 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                DirectoryInfo di = new DirectoryInfo(txtNetworkPath.Text + AppConstants.globalFolder.ToString());
+                DirectoryInfo di = new DirectoryInfo(txtNetworkPath.Text + AppConstants.globalFolder);
                 FileInfo[] dr = di.GetFiles("GpoWFRequests.xml");
                 if (dr.Length == 0)
                 {
-                    string filename = txtNetworkPath.Text + AppConstants.globalFolder.ToString();
+                    string filename = txtNetworkPath.Text + AppConstants.globalFolder;
                     DataSet dsgeneral = Table_Schemas.getWF_GPORequests();
                     DataRow nr = dsgeneral.Tables["GPO_CREATE_REQUESTS"].NewRow();
 
