@@ -123,7 +123,7 @@ namespace SoldeVik.GPOAdmin_UI
                             string check_domainname = getprimaryDomainName(dscheck);
                             if (dscheck.Tables[0].Rows.Count > 0)
                             {
-                                int chkIndx = getIndexOfKey(dict, check_domainname);
+                                int chkIndx = getIndexOfValue(dict, check_domainname);
                                 cmbDomainName.SelectedIndex = chkIndx;
                             }
                             else
@@ -216,7 +216,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// <param name="tempDict"></param>
         /// <param name="searchvalue"></param>
         /// <returns></returns>
-        private int getIndexOfKey(Dictionary<string,string> tempDict, string searchvalue)
+        private int getIndexOfValue(Dictionary<string,string> tempDict, string searchvalue)
         {
             int indx = -1;
             foreach(string vl in tempDict.Values)
