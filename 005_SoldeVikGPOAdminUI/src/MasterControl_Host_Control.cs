@@ -62,7 +62,7 @@ public class MasterControl_Host_Control : UserControl
             // dialog was submitted; a cancelled dialog leaves the host empty.
             if (!domain.DomainValidation)
             {
-                Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                Form_Domain_Credentials credentialsForm = new Form_Domain_Credentials();
                 credentialsForm.ShowDialog();
                 credentialsForm.Dispose();
                 if (credentialsForm.isSubmitted)
@@ -155,7 +155,7 @@ public class MasterControl_Host_Child_Control : UserControl, IFormViewControl
              AD_Domain domain = new AD_Domain(AppConstants.localSettingsXml);
              if (!domain.DomainValidation)
              {
-                 Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                 Form_Domain_Credentials credentialsForm = new Form_Domain_Credentials();
                  credentialsForm.ShowDialog();
                  credentialsForm.Dispose();
                  if (credentialsForm.isSubmitted)

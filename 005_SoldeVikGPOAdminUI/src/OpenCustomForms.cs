@@ -419,11 +419,11 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     case AppConstants.ContextMenuItemAction.Connect:
                         {
-                            Form_Doamin_Credentials form_Doamin = new Form_Doamin_Credentials();
-                            form_Doamin.ShowDialog();
+                            Form_Domain_Credentials credentialsForm = new Form_Domain_Credentials();
+                            credentialsForm.ShowDialog();
 
                             // The namespace is rebound only when new credentials were submitted.
-                            if (form_Doamin.isSubmitted == true)
+                            if (credentialsForm.isSubmitted == true)
                             {
                                 isLoadBack = AppConstants.LOADING.Full;
                             }
@@ -476,7 +476,7 @@ namespace SoldeVik.GPOAdmin_UI
                             folder.lblInfo.Text = "Location to Store All Backups";
                             folder.txtPath.Text = actionParameter.Domain.BackupPath;
                             folder.ShowDialog();
-                            if (folder.flag)
+                            if (folder.pathSelected)
                             {
                                 if (MessageBox.Show("Proceed Getting All GPO Backups?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                 {
@@ -513,7 +513,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 folder.lblInfo.Text = "Location to Store GPO Report";
                                 folder.txtPath.Text = actionParameter.Domain.BackupPath;
                                 folder.ShowDialog();
-                                if (folder.flag)
+                                if (folder.pathSelected)
                                 {
                                     string message = GpoADDL.downloadGPOReport(actionParameter.Domain, gridselItems.MasterGridSelectedID, folder.path, AppConstants.FileType.HTML);
                                     MessageBox.Show(message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -536,7 +536,7 @@ namespace SoldeVik.GPOAdmin_UI
                             folder.lblInfo.Text = "Location to Store All GPO Reports";
                             folder.txtPath.Text = storedPath;
                             folder.ShowDialog();
-                            if (folder.flag)
+                            if (folder.pathSelected)
                             {
                                 if (MessageBox.Show("Proceed Getting All GPO Reports?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                                 {

@@ -216,7 +216,7 @@ namespace SoldeVik.GPOAdmin.UI
         {
             try
             {
-                Form_Doamin_Credentials credentialsForm = new Form_Doamin_Credentials();
+                Form_Domain_Credentials credentialsForm = new Form_Domain_Credentials();
                 credentialsForm.ShowDialog();
                 credentialsForm.Dispose();
                 if (credentialsForm.isSubmitted)

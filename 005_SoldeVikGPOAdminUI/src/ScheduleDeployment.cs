@@ -33,7 +33,7 @@ namespace SoldeVik.GPOAdmin_UI
         string WFID;
         string TableName;
         string RequestType;
-        string TabName;
+        string RequestTypeTable;
 
         protected override void Dispose(bool disposing)
         {            
@@ -236,11 +236,9 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 RequestComments.comment = txtComments.Text.Trim();
                 lblVald.Text = "";
-                DataSet dsTable = new DataSet();
-                dsTable = Table_Schemas.getWF_GPORequests();
+                DataSet dsTable = Table_Schemas.getWF_GPORequests();
                 if (ValidateDate())
                 {
-                    String sdate = calScheduleDate.Value.ToString();
                     bool isfile = false;
                     int counttry = 0;
                     while (!isfile)
@@ -337,12 +335,12 @@ namespace SoldeVik.GPOAdmin_UI
                             {
                                 DataSet ds1 = XmlHelper.ReadXml(AdDomain.GlobalPath + AppConstants.wfScheduleReqGlobalPath, Table_Schemas.getWF_GPORequests());
                                 if (RequestType == "Create")
-                                    TabName = "GPO_CREATE_REQUESTS";
+                                    RequestTypeTable = "GPO_CREATE_REQUESTS";
                                 else if (RequestType == "Modify")
-                                    TabName = "GPO_MODIFY_REQUESTS";
+                                    RequestTypeTable = "GPO_MODIFY_REQUESTS";
                                 else if (RequestType == "Delete")
-                                    TabName = "GPO_DELETE_REQUESTS";
-                                DataRow drSchedule = ds1.Tables[TabName].Select("Id='" + WFID + "'")[0];
+                                    RequestTypeTable = "GPO_DELETE_REQUESTS";
+                                DataRow drSchedule = ds1.Tables[RequestTypeTable].Select("Id='" + WFID + "'")[0];
                                 drSchedule["RequestStatus"] = AppConstants.WorkFlowStatus.Scheduled.ToString();
                                 drSchedule["Date"] = calScheduleDate.Value.ToString();
                                 drSchedule["Time"] = calTime.Text;
@@ -361,10 +359,8 @@ namespace SoldeVik.GPOAdmin_UI
                                 Directory.CreateDirectory(WFConfiguration.AuditLogPath);
                             }
 
-                            DataSet GpoAuditDs = new DataSet();
                             String file = AppConstants.wfAuditingGlobalPath + DateTime.Now.ToString("dd MMM yyyy") + ".xml";
-                            DataTable GpoAuditTable = new DataTable();
-                            GpoAuditDs = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + file, GPOAuditDt());
+                            DataSet GpoAuditDs = XmlHelper.ReadXml(WFConfiguration.AuditLogPath + file, GPOAuditDt());
                             DataRow NewAuditRow = null;
                             if (GpoAuditDs.Tables["GPO_AUDIT_TBL"] != null)
                             {
@@ -381,7 +377,7 @@ namespace SoldeVik.GPOAdmin_UI
                             }
                             else
                             {
-                                NewAuditRow["Gpo Name"] = dsTable.Tables[TabName].Select("Id='" + WFID + "'")[0]["Gpo Name"].ToString();
+                                NewAuditRow["Gpo Name"] = dsTable.Tables[RequestTypeTable].Select("Id='" + WFID + "'")[0]["Gpo Name"].ToString();
                             }
                             NewAuditRow["Templates Name"] = "";
                             NewAuditRow["Templates ID"] = "";

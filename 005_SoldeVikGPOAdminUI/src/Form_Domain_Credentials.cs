@@ -24,7 +24,7 @@ namespace SoldeVik.GPOAdmin_UI
     /// <summary>
     /// UI for Providing Domain Credentials
     /// </summary>
-    public partial class Form_Doamin_Credentials : BaseForm
+    public partial class Form_Domain_Credentials : BaseForm
     {
         #region Variables
 
@@ -34,7 +34,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         #region Constructor
 
-        public Form_Doamin_Credentials()
+        public Form_Domain_Credentials()
         {
             InitializeComponent();
         }
@@ -45,14 +45,13 @@ namespace SoldeVik.GPOAdmin_UI
 
         #region Form Events
 
-        private void Form_Doamin_Credentials_Load(object sender, EventArgs e)
+        private void Form_Domain_Credentials_Load(object sender, EventArgs e)
         {
             try
             {
                 SoldeVik.Logger.LogError.Publish("Step 1: Form Load");
                 //to get the current forest details
                 SoldeVik.Logger.LogError.Publish("Step 2: Before GetCurrentForest method");
-                string ForestName=string.Empty ;
                 Forest currForest = Forest.GetCurrentForest();
                 DomainCollection DomainCollection = currForest.Domains;
                 Dictionary<string, string> dict = new Dictionary<string, string>();
@@ -82,7 +81,6 @@ namespace SoldeVik.GPOAdmin_UI
                 SoldeVik.Logger.LogError.Publish("Step 10:  Names of Domain in CurrentForest");
                 SoldeVik.Logger.LogError.Publish("Step 11 :  Names of Domain in CurrentForest : " + DomainCollection.Count.ToString()); 
                 string forest_domainname = "";
-                int domainCount = 0;
 
                 foreach (Domain objDom in DomainCollection)
                 {
@@ -95,7 +93,6 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             SoldeVik.Logger.LogError.Publish("Schema name ::" + currForest.Schema.Name);
                         }
-                        domainCount++;
                     }
                     catch (Exception ex)
                     {
@@ -120,14 +117,13 @@ namespace SoldeVik.GPOAdmin_UI
                     }
                     else
                     {
-                        FileInfo[] dr_valid = di.GetFiles("Validation.xml");
                         if (dr.Length != 0)
                         {
                             DataSet dscheck = getdomainsetting();
                             string check_domainname = getprimaryDomainName(dscheck);
                             if (dscheck.Tables[0].Rows.Count > 0)
                             {
-                                int chkIndx = getIndexOfKey(dict, check_domainname);
+                                int chkIndx = getIndexOfValue(dict, check_domainname);
                                 cmbDomainName.SelectedIndex = chkIndx;
                             }
                             else
@@ -220,7 +216,7 @@ namespace SoldeVik.GPOAdmin_UI
         /// <param name="tempDict"></param>
         /// <param name="searchvalue"></param>
         /// <returns></returns>
-        private int getIndexOfKey(Dictionary<string,string> tempDict, string searchvalue)
+        private int getIndexOfValue(Dictionary<string,string> tempDict, string searchvalue)
         {
             int indx = -1;
             foreach(string vl in tempDict.Values)
@@ -310,12 +306,12 @@ namespace SoldeVik.GPOAdmin_UI
                         drConnectionSettings["USERNAME"] = encyMgr.TripleDESEncrypt(get_username(txtUserName.Text));
                         drConnectionSettings["PASSWORD"] = encyMgr.TripleDESEncrypt(txtPassword.Text);
 
-                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                         }
 
-                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtAuditLogPath.Text = txtAuditLogPath.Text.Substring(0, txtAuditLogPath.Text.LastIndexOf("\\"));
                         }
@@ -366,12 +362,12 @@ namespace SoldeVik.GPOAdmin_UI
                             ds.Tables[0].Rows[domain_index]["USERNAME"] = encyMgr.TripleDESEncrypt(get_username(txtUserName.Text));
                             ds.Tables[0].Rows[domain_index]["PASSWORD"] = encyMgr.TripleDESEncrypt(txtPassword.Text);
 
-                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                             {
                                 txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                             }
 
-                            if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                            if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder))
                             {
                                 txtAuditLogPath.Text = txtAuditLogPath.Text.Substring(0, txtAuditLogPath.Text.LastIndexOf("\\"));
                             }
@@ -416,7 +412,7 @@ namespace SoldeVik.GPOAdmin_UI
                             username_name.InnerText = encyMgr.TripleDESEncrypt(get_username(txtUserName.Text));
                             pwd.InnerText = encyMgr.TripleDESEncrypt(txtPassword.Text);
 
-                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                            if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                             {
                                 txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                             }
@@ -442,16 +438,16 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                     }
 
-                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder.ToString());
+                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder);
 
                     isSubmitted = true;
                     submitDomainController();
 
                     //create a audit folder
-                    Directory.CreateDirectory(txtAuditLogPath.Text + AppConstants.AuditFolder.ToString());
+                    Directory.CreateDirectory(txtAuditLogPath.Text + AppConstants.AuditFolder);
 
                     //create a audit folder in the network folder
-                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder.ToString());
+                    Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder);
                     //createnetwork folder with security
                     AdObjectsDL.createNetworkShareVolume(new AD_Domain(AppConstants.localSettingsXml), txtNetworkPath.Text);
                      GPOcreatexmlfile();
@@ -483,12 +479,12 @@ namespace SoldeVik.GPOAdmin_UI
                         SoldeVik.Logger.LogError.Publish("DOMAIN Controller :" + txt_dc.Text);
                         drConnectionSettings["PASSWORD"] = encyMgr.TripleDESEncrypt(txt_pwd.Text);
 
-                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtNetworkPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtNetworkPath.Text = txtNetworkPath.Text.Substring(0, txtNetworkPath.Text.LastIndexOf("\\"));
                         }
 
-                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder.ToString()))
+                        if (txtAuditLogPath.Text.Contains(AppConstants.globalFolder))
                         {
                             txtAuditLogPath.Text = txtAuditLogPath.Text.Substring(0, txtAuditLogPath.Text.LastIndexOf("\\"));
                         }
@@ -512,12 +508,12 @@ namespace SoldeVik.GPOAdmin_UI
                         SoldeVik.Logger.LogError.Publish("Before submitting the domain controller value");
 
                         //create a folder in the nework
-                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder.ToString());
+                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.globalFolder);
                         isSubmitted = true;
                         submitDomainController_manually();
                         createvalidation("manual");
 
-                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder.ToString());
+                        Directory.CreateDirectory(txtNetworkPath.Text + AppConstants.AuditFolder);
 
                         GPOcreatexmlfile();
 
@@ -554,7 +550,7 @@ namespace SoldeVik.GPOAdmin_UI
 
         protected bool GrantUserLogOnAsAService()
         {
-            bool rightRevoked= false;
+            bool rightGranted= false;
             try
             {
                 if (!string.IsNullOrEmpty(txtUserName.Text))
@@ -562,12 +558,12 @@ namespace SoldeVik.GPOAdmin_UI
 
                     LsaWrapper lsaWrapper = new LsaWrapper();
                     lsaWrapper.SetRight(txtUserName.Text, "SeServiceLogonRight");
-                    rightRevoked = true;
+                    rightGranted = true;
                 }else  if (!string.IsNullOrEmpty(txt_un.Text))
                 {
                     LsaWrapper lsaWrapper = new LsaWrapper();
                     lsaWrapper.SetRight(txt_un.Text, "SeServiceLogonRight");
-                    rightRevoked = true;
+                    rightGranted = true;
                 }
                 
 
@@ -577,7 +573,7 @@ namespace SoldeVik.GPOAdmin_UI
                 SoldeVik.Logger.LogError.Publish(ex);
                 
             }
-            return rightRevoked;
+            return rightGranted;
         }
         protected void setserviceuser()
         {
@@ -663,10 +659,7 @@ namespace SoldeVik.GPOAdmin_UI
             if (domainname_username.Contains('\\'))
             {
                 string[] split = domainname_username.Split('\\');
-                string domainname = split[0].ToString();
-
-                string username = split[1].ToString();
-                return username;
+                return split[1];
             }
             else
             {
@@ -682,11 +675,11 @@ namespace SoldeVik.GPOAdmin_UI
         {
             try
             {
-                DirectoryInfo di = new DirectoryInfo(txtNetworkPath.Text + AppConstants.globalFolder.ToString());
+                DirectoryInfo di = new DirectoryInfo(txtNetworkPath.Text + AppConstants.globalFolder);
                 FileInfo[] dr = di.GetFiles("GpoWFRequests.xml");
                 if (dr.Length == 0)
                 {
-                    string filename = txtNetworkPath.Text + AppConstants.globalFolder.ToString();
+                    string filename = txtNetworkPath.Text + AppConstants.globalFolder;
                     DataSet dsgeneral = Table_Schemas.getWF_GPORequests();
                     DataRow nr = dsgeneral.Tables["GPO_CREATE_REQUESTS"].NewRow();
 
@@ -871,7 +864,6 @@ namespace SoldeVik.GPOAdmin_UI
                         {
 
                             DataRow currentRow = dtsup.Rows[i];
-                            string s = currentRow["DOMAIN"].ToString();
                             if (currentRow["DOMAIN"].ToString() == cmbDomainName.Text)
                             {
                                 currentRow.Delete();
@@ -1019,9 +1011,9 @@ namespace SoldeVik.GPOAdmin_UI
                 }
                 try
                 {
-                    string valvdatatxtdomcontrol = selectedDomainController();
-                    string valvdatatxt_dc = selectedDomainController_manually();
-                    if (!string.IsNullOrEmpty(valvdatatxtdomcontrol))
+                    string selectedDC = selectedDomainController();
+                    string selectedDC_manually = selectedDomainController_manually();
+                    if (!string.IsNullOrEmpty(selectedDC))
                     {
                         DirectoryEntry LdapConnection = new DirectoryEntry("LDAP://" + selectedDomainController() + "/" + General.buildDCPath(cmbDomainName.Text), get_username(txtUserName.Text), txtPassword.Text);
 
@@ -1035,7 +1027,7 @@ namespace SoldeVik.GPOAdmin_UI
                             return false;
                         }
                     }
-                    else if (!string.IsNullOrEmpty(valvdatatxt_dc))
+                    else if (!string.IsNullOrEmpty(selectedDC_manually))
                     {
                         SoldeVik.Logger.LogError.Publish("Validating domain controller in manually adding domain");
                         tabConnection.SelectedIndex = 3;
@@ -1540,9 +1532,9 @@ namespace SoldeVik.GPOAdmin_UI
         /// <returns></returns>
         private bool ConnectToDomainController()
         {
-            bool sucess = false;
+            bool success = false;
             Cursor.Current = Cursors.WaitCursor;
-            int temp = 0;
+            int inaccessibleCount = 0;
             try
             {
                 foreach (DataGridViewRow r in dgvDCS.Rows)
@@ -1553,7 +1545,7 @@ namespace SoldeVik.GPOAdmin_UI
                         {
                             if (LdapConnection.Name != null)
                             {
-                                sucess = true;
+                                success = true;
                                 DataGridViewCheckBoxCell cell = r.Cells[1] as DataGridViewCheckBoxCell;
                                 cell.Value = true;
                                 dgvDCS.Refresh();
@@ -1565,15 +1557,15 @@ namespace SoldeVik.GPOAdmin_UI
                     {
                         lblInfoMessage.Text = r.Cells[0].Value.ToString() + " is inaccessible. Trying other DC please wait...";
                         lblInfoMessage.Refresh();
-                        sucess = false;
-                        temp++;
+                        success = false;
+                        inaccessibleCount++;
                     }
                 }
-                if (dgvDCS.Rows.Count == temp)
+                if (dgvDCS.Rows.Count == inaccessibleCount)
                 {
                     lblInfoMessage.Text = "All Domain Controllers are inaccessible.";
                     lblInfoMessage.Refresh();
-                    temp = 0;
+                    inaccessibleCount = 0;
                 }
 
             }
@@ -1583,13 +1575,13 @@ namespace SoldeVik.GPOAdmin_UI
                 tabConnection.SelectedIndex = 0;
                 lblInfoMessage.Text = "Invalid Domain Controller";
                 txtDomainController.Focus();
-                sucess = false;
+                success = false;
             }
             Cursor.Current = Cursors.Default;
-            return sucess;
+            return success;
         }
 
-        private void Form_Doamin_Credentials_Shown(object sender, EventArgs e)
+        private void Form_Domain_Credentials_Shown(object sender, EventArgs e)
         {
             try
             {
@@ -1640,8 +1632,6 @@ namespace SoldeVik.GPOAdmin_UI
                                 }
                                 else
                                 {
-                                    string username = domainset[0]["USERNAME"].ToString();
-
                                     Encryption encyMgr = new Encryption();
                                     txtUserName.Text = cmbDomainName.Text + "\\" + encyMgr.TripleDESDecrypt(domainset[0]["USERNAME"].ToString());
                                     txtPassword.Text = encyMgr.TripleDESDecrypt(domainset[0]["PASSWORD"].ToString());
