@@ -96,7 +96,7 @@ namespace SoldeVik.GPOAdmin.DAL
             string paths = string.Empty;
             GPMSearchCriteria SearchCriteria = null;
             IGPMDomain objDomain = null;
-            IGPMGPOCollection RetObj = null;
+            IGPMGPOCollection collection = null;
             int bkpCount = 0, totalCount = 0;
             // Lock and cloak settings are read once from the shared global path before the loop.
             // Either may be null when the file is absent, and both null checks below depend on
@@ -113,9 +113,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 // Checked-out working copies carry Copy_of_ in their display name and are
                 // excluded from the bulk backup.
                 SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opNotContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
-                RetObj = objDomain.SearchGPOs(SearchCriteria);
+                collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -188,7 +188,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 objGPM = null;
                 objDomain = null;
                 SearchCriteria = null;
-                RetObj = null;
+                collection = null;
             }
 
             return paths;
@@ -206,7 +206,7 @@ namespace SoldeVik.GPOAdmin.DAL
             IGPMConstants constants = null;
             IGPMDomain objDomain = null;
             GPMSearchCriteria SearchCriteria = null;
-            IGPMGPOCollection RetObj = null;
+            IGPMGPOCollection collection = null;
             try
             {
                 objGPM = new GPMClass();
@@ -214,9 +214,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 SearchCriteria = objGPM.CreateSearchCriteria();
 
-                RetObj = objDomain.SearchGPOs(SearchCriteria);
+                collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -246,7 +246,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 objGPM = null;
                 objDomain = null;
                 SearchCriteria = null;
-                RetObj = null;
+                collection = null;
                 constants = null;
             }
 
@@ -264,10 +264,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(GPMSearchProperty.gpoID, GPMSearchOperation.opEquals, ExportGpoId);
 
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
-                if (RetObj.Count >= 1)
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO gpo = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     object objTempGPO = null;
                     object objTempWMI = null;
                     // The source GPO is backed up into the application base directory as a
@@ -310,14 +310,14 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, Gpo);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     // Setting DisplayName writes the new name straight to the directory. No
                     // uniqueness check is made here.
-                    RetObj1.DisplayName = newName;
+                    gpo.DisplayName = newName;
                     result = "Gpo Renamed Successfully";
                 }
 
@@ -341,15 +341,15 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, gpoID);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     // Working copies (Copy_of_) and orphan placeholders (ORPHANEDPREFIX) get
                     // no "Deleted" version, so only real policies can later be restored from the
                     // deleted store. A failed backup throws, and the GPO is then not deleted.
-                    if (!RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()) && !RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
+                    if (!gpo.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()) && !gpo.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
                     {
                         createVersion(objADDomain, gpoID, objADDomain.GlobalPath + AppConstants.delStoreLocPath, "Deleted");
                     }
@@ -357,7 +357,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     //Save the Ou Links
                     RemoveGPOLink(objADDomain, gpoID);
 
-                    RetObj1.Delete();
+                    gpo.Delete();
 
                     return "GPO Deleted Successfully";
                 }
@@ -428,9 +428,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(DomainName, "", constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -468,9 +468,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(DomainName, "", constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -487,7 +487,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     }
                 }
                 Res[0] = deleted.ToString();
-                Res[1] = RetObj.Count.ToString();
+                Res[1] = collection.Count.ToString();
                 objGPM = null;
                 SearchCriteria = null;
 
@@ -518,34 +518,34 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     dr["DOMAIN"] = objADDomain.DomainName;
-                    dr["CREATED"] = RetObj1.CreationTime;
-                    dr["USERVERSION"] = string.Format(verFormat, RetObj1.UserDSVersionNumber, RetObj1.UserSysvolVersionNumber);
-                    dr["COMPUTERVERSION"] = string.Format(verFormat, RetObj1.ComputerDSVersionNumber, RetObj1.ComputerSysvolVersionNumber);
-                    dr["UNIQUEID"] = RetObj1.ID;
+                    dr["CREATED"] = gpo.CreationTime;
+                    dr["USERVERSION"] = string.Format(verFormat, gpo.UserDSVersionNumber, gpo.UserSysvolVersionNumber);
+                    dr["COMPUTERVERSION"] = string.Format(verFormat, gpo.ComputerDSVersionNumber, gpo.ComputerSysvolVersionNumber);
+                    dr["UNIQUEID"] = gpo.ID;
 
 
                     // The two enabled flags map onto four statuses. Computer-only enabled becomes
                     // Computer_Config_Settings_Enable, and user-only enabled becomes
                     // User_Config_Settings_Enable.
-                    if (!RetObj1.IsComputerEnabled() && !RetObj1.IsUserEnabled())
+                    if (!gpo.IsComputerEnabled() && !gpo.IsUserEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.All_Settings_Disabled).ToString();
                     }
-                    else if (RetObj1.IsComputerEnabled() && RetObj1.IsUserEnabled())
+                    else if (gpo.IsComputerEnabled() && gpo.IsUserEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.All_Enable).ToString();
                     }
-                    else if (RetObj1.IsComputerEnabled())
+                    else if (gpo.IsComputerEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.Computer_Config_Settings_Enable).ToString();
                     }
-                    else if (RetObj1.IsUserEnabled())
+                    else if (gpo.IsUserEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.User_Config_Settings_Enable).ToString();
                     }
@@ -572,17 +572,17 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
-                    objGPOData.Name = RetObj1.DisplayName;
-                    objGPOData.ID = RetObj1.ID;
-                    objGPOData.ADVersionUser = RetObj1.UserDSVersionNumber;
-                    objGPOData.ADVersionComputer = RetObj1.ComputerDSVersionNumber;
-                    objGPOData.SYSVolVersionUser = RetObj1.UserSysvolVersionNumber;
-                    objGPOData.SYSVolVersionComputer = RetObj1.ComputerSysvolVersionNumber;
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
+                    objGPOData.Name = gpo.DisplayName;
+                    objGPOData.ID = gpo.ID;
+                    objGPOData.ADVersionUser = gpo.UserDSVersionNumber;
+                    objGPOData.ADVersionComputer = gpo.ComputerDSVersionNumber;
+                    objGPOData.SYSVolVersionUser = gpo.UserSysvolVersionNumber;
+                    objGPOData.SYSVolVersionComputer = gpo.ComputerSysvolVersionNumber;
                 }
             }
             catch (Exception e)
@@ -659,32 +659,32 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     if (gpoStatus == (int)AppConstants.GPO_STATUS.All_Settings_Disabled)
                     {
-                        RetObj1.SetComputerEnabled(false);
-                        RetObj1.SetUserEnabled(false);
+                        gpo.SetComputerEnabled(false);
+                        gpo.SetUserEnabled(false);
                     }
                     else if (gpoStatus == (int)AppConstants.GPO_STATUS.All_Enable)
                     {
-                        RetObj1.SetComputerEnabled(true);
-                        RetObj1.SetUserEnabled(true);
+                        gpo.SetComputerEnabled(true);
+                        gpo.SetUserEnabled(true);
                     }
                     else if (gpoStatus == (int)AppConstants.GPO_STATUS.Computer_Config_Settings_Enable)
                     {
-                        RetObj1.SetComputerEnabled(true);
-                        RetObj1.SetUserEnabled(false);
+                        gpo.SetComputerEnabled(true);
+                        gpo.SetUserEnabled(false);
                     }
                     else if (gpoStatus == (int)AppConstants.GPO_STATUS.User_Config_Settings_Enable)
                     {
                         // User_Config_Settings_Enable keeps user settings on and turns computer
                         // settings off. It is the inverse of Computer_Config_Settings_Enable above.
-                        RetObj1.SetUserEnabled(true);
-                        RetObj1.SetComputerEnabled(false);
+                        gpo.SetUserEnabled(true);
+                        gpo.SetComputerEnabled(false);
                     }
                 }
             }
@@ -710,9 +710,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
 
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -761,10 +761,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
 
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
                 IGPMSOMCollection somCollection;
                 DataRow[] drRemovingItem;
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -1656,11 +1656,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
-                if (RetObj.Count >= 1)
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
-                    return new KeyValuePair<int, int>(int.Parse(RetObj1.UserDSVersionNumber.ToString()), int.Parse(RetObj1.ComputerDSVersionNumber.ToString()));
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
+                    return new KeyValuePair<int, int>(int.Parse(gpo.UserDSVersionNumber.ToString()), int.Parse(gpo.ComputerDSVersionNumber.ToString()));
                 }
             }
             catch (Exception e)
