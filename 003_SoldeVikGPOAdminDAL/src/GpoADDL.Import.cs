@@ -27,8 +27,8 @@ namespace SoldeVik.GPOAdmin.DAL
 
             GPMGPO gpobj = objDomain.GetGPO(gpoId);
 
-            object gmpErr = null;
-            object gmpErrText = null;
+            object migrationTable = null;
+            object gpmProgress = null;
             object gpmCancel = null;
 
             GPMBackup gpobkp = backupDIR.GetBackup(gpoBKPID);
@@ -36,8 +36,8 @@ namespace SoldeVik.GPOAdmin.DAL
             // Import replaces the GPO's settings but not its links, which is why the links are
             // rebuilt below; OverallStatus throws when the import failed.
             gpobj.Import(0, gpobkp,
-                         ref gmpErr,
-                         ref gmpErrText,
+                         ref migrationTable,
+                         ref gpmProgress,
                          out gpmCancel).OverallStatus();
 
             List<string> linkedOus = new List<string>();

@@ -39,9 +39,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    object objTempGPO = null;
-                    object objTempWMI = null;
-                    rslt = gpo.Backup(bkpDirectory, Comments, ref objTempGPO, ref objTempWMI);
+                    object objProgress = null;
+                    object objCancel = null;
+                    rslt = gpo.Backup(bkpDirectory, Comments, ref objProgress, ref objCancel);
                     // OverallStatus throws if the backup failed, which sends control to the outer
                     // catch before the backup id is read.
                     rslt.OverallStatus();
@@ -142,9 +142,9 @@ namespace SoldeVik.GPOAdmin.DAL
                         // returned ratio, for example "7/9 Backup Successfull", is measured
                         // against those.
                         totalCount++;
-                        object objTempGPO = null;
-                        object objTempWMI = null;
-                        IGPMResult rslt = item.Backup(bkpDirectory, "", ref objTempGPO, ref objTempWMI);
+                        object objProgress = null;
+                        object objCancel = null;
+                        IGPMResult rslt = item.Backup(bkpDirectory, "", ref objProgress, ref objCancel);
                         // bkpCount counts only non-null results. A backup that throws leaves
                         // totalCount incremented but bkpCount not, which lowers the ratio.
                         if (rslt != null)
@@ -228,9 +228,9 @@ namespace SoldeVik.GPOAdmin.DAL
                         if (item.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()))
                             continue;
 
-                        object objTempGPO = null;
-                        object objTempWMI = null;
-                        item.Backup(bkpDirectory, "", ref objTempGPO, ref objTempWMI);
+                        object objProgress = null;
+                        object objCancel = null;
+                        item.Backup(bkpDirectory, "", ref objProgress, ref objCancel);
                     }
                     catch (Exception)
                     {
@@ -268,12 +268,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    object objTempGPO = null;
-                    object objTempWMI = null;
+                    object objProgress = null;
+                    object objCancel = null;
                     // The source GPO is backed up into the application base directory as a
                     // temporary step. Its settings are imported into the target, and then that
                     // temporary backup is deleted.
-                    IGPMResult rslt = gpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objTempGPO, ref objTempWMI);
+                    IGPMResult rslt = gpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objProgress, ref objCancel);
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
                     // ImportGpoSettings takes the target GPO id first and the backup id second.
                     // The backup directory must match the one used for Backup just above.
@@ -611,9 +611,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    object objTempGPO = null;
-                    object objTempWMI = null;
-                    rslt = gpo.Backup(bkpDirectory, Comments, ref objTempGPO, ref objTempWMI);
+                    object objProgress = null;
+                    object objCancel = null;
+                    rslt = gpo.Backup(bkpDirectory, Comments, ref objProgress, ref objCancel);
                     rslt.OverallStatus();
 
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
@@ -807,12 +807,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMBackupDir objBkpDir = objGPM.GetBackupDir(backupPath);
 
                 IGPMResult rslt;
-                object objTempGPO = null;
-                object objTempWMI = null;
+                object objProgress = null;
+                object objCancel = null;
 
                 // The restore validates against no particular DC and returns after OverallStatus,
                 // which throws if the restore result reports a failure.
-                rslt = objDomain.RestoreGPO(objBkpDir.GetBackup(gpoBkpId), constants.DoNotValidateDC, ref objTempGPO, ref objTempWMI);
+                rslt = objDomain.RestoreGPO(objBkpDir.GetBackup(gpoBkpId), constants.DoNotValidateDC, ref objProgress, ref objCancel);
                 // OverallStatus throws on a failed operation, so the catch below returns the
                 // exception text instead of the success string.
                 rslt.OverallStatus();
@@ -1049,12 +1049,12 @@ namespace SoldeVik.GPOAdmin.DAL
                             IGPMGPO sourceGpo = (IGPMGPO)collection[1];
 
 
-                            object objTempGPO = null;
-                            object objTempWMI = null;
+                            object objProgress = null;
+                            object objCancel = null;
                             // The source settings reach the target through a temporary backup in
                             // the application directory, which is deleted afterwards even if that
                             // delete fails silently.
-                            IGPMResult rslt = sourceGpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objTempGPO, ref objTempWMI);
+                            IGPMResult rslt = sourceGpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objProgress, ref objCancel);
                             IGPMBackup backup = (IGPMBackup)rslt.Result;
                             ImportGpoSettings(targetGpo.ID.ToString(), backup.ID.ToString(), objADDomain, AppDomain.CurrentDomain.BaseDirectory.ToString());
                             try
@@ -2438,11 +2438,11 @@ namespace SoldeVik.GPOAdmin.DAL
 
                     try
                     {
-                        object objTempGPO = null;
-                        object objTempWMI = null;
+                        object objProgress = null;
+                        object objCancel = null;
                         // The report is HTML, so the text match also hits markup, not only setting
                         // values. Case is ignored.
-                        IGPMResult rslt = gpo.GenerateReport(GPMReportType.repHTML, ref objTempGPO, ref objTempWMI);
+                        IGPMResult rslt = gpo.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
                         xmlReport = (string)rslt.Result;
                         if (!string.IsNullOrEmpty(xmlReport) && xmlReport.ToUpper().Contains(searchQuery.ToUpper()))
                         {
@@ -2494,9 +2494,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 // Added to any flag set above, including the no-computer flag.
                 objRSOP.PlanningFlags |= 131072;
                 objRSOP.CreateQueryResults();
-                object objTemporaryZero = null;
-                object objTemporaryOne = null;
-                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objTemporaryZero, ref objTemporaryOne);
+                object objProgress = null;
+                object objCancel = null;
+                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
                 result = rslt.Result.ToString();
 
             }
@@ -2516,9 +2516,9 @@ namespace SoldeVik.GPOAdmin.DAL
 
                 // The query must be run before GenerateReport, which reports on those results.
                 objRSOP.CreateQueryResults();
-                object objTemporaryZero = null;
-                object objTemporaryOne = null;
-                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objTemporaryZero, ref objTemporaryOne);
+                object objProgress = null;
+                object objCancel = null;
+                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
                 result = rslt.Result.ToString();
             }
 
