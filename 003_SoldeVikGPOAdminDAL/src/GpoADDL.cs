@@ -1710,15 +1710,15 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 IGPMGPO objGPO = objDomain.GetGPO(gpoId);
                 GPMSecurityInfo objSecInfo = objGPO.GetSecurityInfo();
-                foreach (GPMPermission permssion in objSecInfo)
+                foreach (GPMPermission permission in objSecInfo)
                 {
-                    if ((int)permssion.Permission == 65536)
+                    if ((int)permission.Permission == 65536)
                     {
-                        if (filterID == permssion.Trustee.TrusteeSid)
+                        if (filterID == permission.Trustee.TrusteeSid)
                         {
                             // The change is written back right after the first match, and the loop
                             // stops then, so only one entry per SID is removed.
-                            objSecInfo.Remove(permssion);
+                            objSecInfo.Remove(permission);
                             objGPO.SetSecurityInfo(objSecInfo);
                             break;
                         }
@@ -1893,9 +1893,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 foreach (IGPMGPO item in collection)
                 {
                     objSecInfo = item.GetSecurityInfo();
-                    foreach (IGPMPermission permssion in objSecInfo)
+                    foreach (IGPMPermission permission in objSecInfo)
                     {
-                        if ((int)permssion.Permission == 65536)
+                        if ((int)permission.Permission == 65536)
                         {
                             DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID + "'");
                             foreach (DataRow row in drRemovingItem)
@@ -2086,15 +2086,15 @@ namespace SoldeVik.GPOAdmin.DAL
                     IGPMGPO item = (IGPMGPO)gpoCollection[1];
                     IGPMSecurityInfo objSecInfo = item.GetSecurityInfo();
 
-                    foreach (IGPMPermission permssion in objSecInfo)
+                    foreach (IGPMPermission permission in objSecInfo)
                     {
                         try
                         {
-                            DataRow drPermssion = dtPermission.NewRow();
-                            drPermssion["NAME"] = permssion.Trustee.TrusteeName;
-                            drPermssion["PERMISSION"] = permssion.Permission;
-                            drPermssion["INHERITED"] = permssion.Inherited;
-                            dtPermission.Rows.Add(drPermssion);
+                            DataRow drPermission = dtPermission.NewRow();
+                            drPermission["NAME"] = permission.Trustee.TrusteeName;
+                            drPermission["PERMISSION"] = permission.Permission;
+                            drPermission["INHERITED"] = permission.Inherited;
+                            dtPermission.Rows.Add(drPermission);
                         }
                         catch (Exception)
                         {
@@ -2167,13 +2167,13 @@ namespace SoldeVik.GPOAdmin.DAL
 
                     // Trustees are matched by exact name. Each entry removed comes from the same
                     // set that is written back below.
-                    foreach (GPMPermission permssion in objSecInfo)
+                    foreach (GPMPermission permission in objSecInfo)
                     {
                         try
                         {
-                            if (lstPermission.Contains(permssion.Trustee.TrusteeName))
+                            if (lstPermission.Contains(permission.Trustee.TrusteeName))
                             {
-                                objSecInfo.Remove(permssion);
+                                objSecInfo.Remove(permission);
                             }
                         }
                         catch (Exception)
@@ -2323,19 +2323,19 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMSOM item = objDomain.GetSOM("");
                 IGPMSecurityInfo objSecInfo = item.GetSecurityInfo();
 
-                foreach (IGPMPermission permssion in objSecInfo)
+                foreach (IGPMPermission permission in objSecInfo)
                 {
                     try
                     {
-                        DataRow drPermssion = dtPermission.NewRow();
-                        drPermssion["NAME"] = permssion.Trustee.TrusteeName;
+                        DataRow drPermission = dtPermission.NewRow();
+                        drPermission["NAME"] = permission.Trustee.TrusteeName;
                         // Only permission values that are defined members of GPMPermissionType are
                         // listed. Others are dropped.
-                        if (Enum.IsDefined(typeof(GPMPermissionType), permssion.Permission))
+                        if (Enum.IsDefined(typeof(GPMPermissionType), permission.Permission))
                         {
-                            drPermssion["PERMISSION"] = permssion.Permission;
-                            drPermssion["INHERITED"] = permssion.Inherited;
-                            dtPermission.Rows.Add(drPermssion);
+                            drPermission["PERMISSION"] = permission.Permission;
+                            drPermission["INHERITED"] = permission.Inherited;
+                            dtPermission.Rows.Add(drPermission);
                         }
 
                     }
