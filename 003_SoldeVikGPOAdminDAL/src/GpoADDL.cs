@@ -1686,7 +1686,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     // Only trustees with this permission value are reported, keyed by SID with the
                     // trustee name as value.
-                    if ((int)perm.Permission == 65536)
+                    if (perm.Permission == GPMPermissionType.permGPOApply)
                     {
                         lstPermission.Add(perm.Trustee.TrusteeSid, perm.Trustee.TrusteeName);
                     }
@@ -1712,7 +1712,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 GPMSecurityInfo objSecInfo = objGPO.GetSecurityInfo();
                 foreach (GPMPermission permission in objSecInfo)
                 {
-                    if ((int)permission.Permission == 65536)
+                    if (permission.Permission == GPMPermissionType.permGPOApply)
                     {
                         if (filterID == permission.Trustee.TrusteeSid)
                         {
@@ -1895,7 +1895,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     objSecInfo = item.GetSecurityInfo();
                     foreach (IGPMPermission permission in objSecInfo)
                     {
-                        if ((int)permission.Permission == 65536)
+                        if (permission.Permission == GPMPermissionType.permGPOApply)
                         {
                             DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID + "'");
                             foreach (DataRow row in drRemovingItem)
