@@ -1237,28 +1237,28 @@ namespace SoldeVik.GPOAdmin.DAL
                     searchCriteria = objGPM.CreateSearchCriteria();
                     searchCriteria.Add(GPMSearchProperty.somLinks, GPMSearchOperation.opContains, item);
                     IGPMSOMCollection somCollection = objDomain.SearchSOMs(searchCriteria);
-                    foreach (IGPMSOM item2 in somCollection)
+                    foreach (IGPMSOM som in somCollection)
                     {
-                        IGPMGPOLinksCollection itemCol = item2.GetGPOLinks();
-                        foreach (IGPMGPOLink item3 in itemCol)
+                        IGPMGPOLinksCollection links = som.GetGPOLinks();
+                        foreach (IGPMGPOLink link in links)
                         {
                             try
                             {
                                 // The GpoId and OUPath pair is the key. A link already present in
                                 // the table is not added again, even though each SOM is visited
                                 // once per linked GPO. Only links of the container at ouPath are added.
-                                DataRow[] drR = dtGpoLinks.Select("GpoId='" + item3.GPOID + "' AND OUPath='" + item2.Path + "'");
-                                if (drR != null && drR.Length == 0 && string.Equals(item2.Path, ouPath, StringComparison.OrdinalIgnoreCase))
+                                DataRow[] drR = dtGpoLinks.Select("GpoId='" + link.GPOID + "' AND OUPath='" + som.Path + "'");
+                                if (drR != null && drR.Length == 0 && string.Equals(som.Path, ouPath, StringComparison.OrdinalIgnoreCase))
                                 {
                                     DataRow dRow = dtGpoLinks.NewRow();
-                                    dRow["GpoId"] = item3.GPOID;
+                                    dRow["GpoId"] = link.GPOID;
                                     // Each new row costs a separate lookup by id to fetch the
                                     // name.
-                                    dRow["Gpo Name"] = getGpoNameById(objADDomain, item3.GPOID.ToString());
-                                    dRow["OUPath"] = item2.Path;
-                                    dRow["Container"] = item2.Name;
-                                    dRow["Enabled"] = item3.Enabled;
-                                    dRow["Enforced"] = item3.Enforced;
+                                    dRow["Gpo Name"] = getGpoNameById(objADDomain, link.GPOID.ToString());
+                                    dRow["OUPath"] = som.Path;
+                                    dRow["Container"] = som.Name;
+                                    dRow["Enabled"] = link.Enabled;
+                                    dRow["Enforced"] = link.Enforced;
                                     dtGpoLinks.Rows.Add(dRow);
                                 }
                             }
@@ -1295,22 +1295,22 @@ namespace SoldeVik.GPOAdmin.DAL
                     searchCriteria = objGPM.CreateSearchCriteria();
                     searchCriteria.Add(GPMSearchProperty.somLinks, GPMSearchOperation.opContains, item);
                     IGPMSOMCollection somCollection = objDomain.SearchSOMs(searchCriteria);
-                    foreach (IGPMSOM item2 in somCollection)
+                    foreach (IGPMSOM som in somCollection)
                     {
-                        IGPMGPOLinksCollection itemCol = item2.GetGPOLinks();
-                        foreach (IGPMGPOLink item3 in itemCol)
+                        IGPMGPOLinksCollection links = som.GetGPOLinks();
+                        foreach (IGPMGPOLink link in links)
                         {
                             try
                             {
                                 // The id compare ignores case, because the SOM's link list holds
                                 // links for every GPO, not just this one.
-                                if (item3.GPOID.ToUpper() == GPOID.ToUpper())
+                                if (link.GPOID.ToUpper() == GPOID.ToUpper())
                                 {
                                     DataRow dRow = dtGpoLinks.NewRow();
-                                    dRow["Path"] = item2.Path;
-                                    dRow["Location"] = item2.Name;
-                                    dRow["Enabled"] = item3.Enabled;
-                                    dRow["Enforced"] = item3.Enforced;
+                                    dRow["Path"] = som.Path;
+                                    dRow["Location"] = som.Name;
+                                    dRow["Enabled"] = link.Enabled;
+                                    dRow["Enforced"] = link.Enforced;
                                     dtGpoLinks.Rows.Add(dRow);
                                 }
                             }
