@@ -25,7 +25,7 @@ namespace SoldeVik.GPOAdmin.DAL
         public static string backupGPO(GPOADMIN.AD_Domain objADDomain, string gpoID, string bkpDirectory, string Comments)
         {
             IGPM objGPM;
-            string rsltGpoID = string.Empty;
+            string backupId = string.Empty;
             try
             {
                 objGPM = new GPMClass();
@@ -47,7 +47,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     rslt.OverallStatus();
 
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
-                    rsltGpoID = backup.ID;
+                    backupId = backup.ID;
                     gpo = null;
                 }
 
@@ -67,8 +67,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         // The link export goes into a subfolder named after the backup id, next to
                         // the backup itself, so a later restore finds OULinks.xml at
                         // backupPath\backupId.
-                        Startup_Directories.FolderCheck(bkpDirectory + "\\" + rsltGpoID);
-                        dtGpoLinks.WriteXml(bkpDirectory + "\\" + rsltGpoID + "\\" + "OULinks.xml");
+                        Startup_Directories.FolderCheck(bkpDirectory + "\\" + backupId);
+                        dtGpoLinks.WriteXml(bkpDirectory + "\\" + backupId + "\\" + "OULinks.xml");
                     }
                 }
                 catch (Exception)
@@ -93,7 +93,7 @@ namespace SoldeVik.GPOAdmin.DAL
         public static string backupAllGPO(GPOADMIN.AD_Domain objADDomain, string bkpDirectory, DataSet lockSchema, DataTable dtSchemaCloak, bool isWfAdmin)
         {
             GPM objGPM = null;
-            string paths = string.Empty;
+            string result = string.Empty;
             GPMSearchCriteria SearchCriteria = null;
             IGPMDomain objDomain = null;
             IGPMGPOCollection collection = null;
@@ -151,9 +151,9 @@ namespace SoldeVik.GPOAdmin.DAL
                             bkpCount++;
 
                         //build the path
-                        string gpoBkpPath = string.Empty;
+                        string backupId = string.Empty;
                         IGPMBackup backup = (IGPMBackup)rslt.Result;
-                        gpoBkpPath = backup.ID;
+                        backupId = backup.ID;
 
                         //Ou Links Exports
                         DataTable dtGpoLinks = new DataTable();
@@ -166,8 +166,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         searchGPOLinks(objADDomain, dtGpoLinks, item.ID);
                         if (dtGpoLinks != null)
                         {
-                            Startup_Directories.FolderCheck(bkpDirectory + "\\" + gpoBkpPath);
-                            dtGpoLinks.WriteXml(bkpDirectory + "\\" + gpoBkpPath + "\\" + "OULinks.xml");
+                            Startup_Directories.FolderCheck(bkpDirectory + "\\" + backupId);
+                            dtGpoLinks.WriteXml(bkpDirectory + "\\" + backupId + "\\" + "OULinks.xml");
                         }
                     }
                     catch (Exception)
@@ -177,7 +177,7 @@ namespace SoldeVik.GPOAdmin.DAL
 
                 // The result reads as "backed up/attempted", for example 3 of 4 attempted gives
                 // "3/4 Backup Successfull".
-                paths = bkpCount + "/" + totalCount + " Backup Successfull";
+                result = bkpCount + "/" + totalCount + " Backup Successfull";
             }
             catch (Exception e)
             {
@@ -191,7 +191,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 collection = null;
             }
 
-            return paths;
+            return result;
 
         }
 
@@ -617,7 +617,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     rslt.OverallStatus();
 
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
-                    string gpoBkpPath = backup.ID;
+                    string backupId = backup.ID;
                     //OU links
                     DataTable dtGpoLinks = new DataTable();
 
@@ -634,8 +634,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         {
                             // The link folder is keyed by the backup id, unlike RemoveGPOLink,
                             // which keys its folder by the GPO id.
-                            Startup_Directories.FolderCheck(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + gpoBkpPath);
-                            dtGpoLinks.WriteXml(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + gpoBkpPath + "\\" + "OULinks.xml");
+                            Startup_Directories.FolderCheck(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + backupId);
+                            dtGpoLinks.WriteXml(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + backupId + "\\" + "OULinks.xml");
                         }
                     }
                     catch (Exception)
@@ -941,8 +941,8 @@ namespace SoldeVik.GPOAdmin.DAL
                 // path. The count is 0 when the folder is missing or on error.
                 IGPMBackupDir objBackupDir = objGPM.GetBackupDir(objAdDomain.GlobalPath + "\\" + gpoId);
                 GPMSearchCriteria objSearchCriteria = objGPM.CreateSearchCriteria();
-                IGPMBackupCollection objGPOsAll = objBackupDir.SearchBackups(objSearchCriteria);
-                return objGPOsAll.Count;
+                IGPMBackupCollection objBackups = objBackupDir.SearchBackups(objSearchCriteria);
+                return objBackups.Count;
             }
             catch (Exception s)
             {
@@ -957,10 +957,10 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // Comments go through the managed Group Policy API, not COM, because Description
                 // is settable there.
-                GPDomain objGPMDomain1 = new GPDomain(objADDomain.DomainName);
-                GPSearchCriteria SearchCriteria1 = new GPSearchCriteria();
-                SearchCriteria1.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
-                GpoCollection objGpoCollection = objGPMDomain1.SearchGpos(SearchCriteria1);
+                GPDomain gpDomain = new GPDomain(objADDomain.DomainName);
+                GPSearchCriteria searchCriteria = new GPSearchCriteria();
+                searchCriteria.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
+                GpoCollection objGpoCollection = gpDomain.SearchGpos(searchCriteria);
 
                 // When no GPO matches, nothing is written and the success text is still returned.
                 if (objGpoCollection.Count > 0)
@@ -988,10 +988,10 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                GPDomain objGPMDomain1 = new GPDomain(objADDomain.DomainName);
-                GPSearchCriteria SearchCriteria1 = new GPSearchCriteria();
-                SearchCriteria1.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
-                GpoCollection objGpoCollection = objGPMDomain1.SearchGpos(SearchCriteria1);
+                GPDomain gpDomain = new GPDomain(objADDomain.DomainName);
+                GPSearchCriteria searchCriteria = new GPSearchCriteria();
+                searchCriteria.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
+                GpoCollection objGpoCollection = gpDomain.SearchGpos(searchCriteria);
 
                 if (objGpoCollection.Count > 0)
                 {
@@ -1752,8 +1752,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         // Each value is an LDAP path. CreatePermission takes the object's SID as the
                         // trustee; a domain SID cannot be translated to an account name here.
                         DirectoryEntry ent = new DirectoryEntry(item.Value, objADDomain.UserName, objADDomain.Password);
-                        string name = new SecurityIdentifier((byte[])ent.Properties["objectSID"].Value, 0).Value;
-                        GPMPermission objPerm = objGPM.CreatePermission(name, GPMPermissionType.permGPOApply, false);
+                        string sid = new SecurityIdentifier((byte[])ent.Properties["objectSID"].Value, 0).Value;
+                        GPMPermission objPerm = objGPM.CreatePermission(sid, GPMPermissionType.permGPOApply, false);
                         objSecInfo.Add(objPerm);
                         ent.Close();
                         ent.Dispose();
@@ -1941,7 +1941,7 @@ namespace SoldeVik.GPOAdmin.DAL
                         // Reading Name forces the directory entry to bind. Only "no such object"
                         // means no policy container exists for this folder, and the catch records
                         // the folder as orphaned; any other bind failure ends the listing.
-                        string nam = entry.Name;
+                        string name = entry.Name;
                     }
                     catch (DirectoryServicesCOMException e) when (e.ErrorCode == unchecked((int)0x80072030))
                     {
@@ -2420,7 +2420,7 @@ namespace SoldeVik.GPOAdmin.DAL
         public static DataTable StringBasedSearch(GPOADMIN.AD_Domain objADDomain, DataTable dtGpos, string searchQuery)
         {
             DataTable outPut = dtGpos.Clone();
-            string xmlReport = string.Empty;
+            string htmlReport = string.Empty;
             foreach (DataRow row in dtGpos.Rows)
             {
                 try
@@ -2443,8 +2443,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         // The report is HTML, so the text match also hits markup, not only setting
                         // values. Case is ignored.
                         IGPMResult rslt = gpo.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
-                        xmlReport = (string)rslt.Result;
-                        if (!string.IsNullOrEmpty(xmlReport) && xmlReport.ToUpper().Contains(searchQuery.ToUpper()))
+                        htmlReport = (string)rslt.Result;
+                        if (!string.IsNullOrEmpty(htmlReport) && htmlReport.ToUpper().Contains(searchQuery.ToUpper()))
                         {
                             outPut.Rows.Add(row.ItemArray);
                         }
