@@ -91,7 +91,7 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                DirectoryEntry deADObject = new DirectoryEntry(result.GetDirectoryEntry().Path.ToString(), objADDomain.UserName, objADDomain.Password);
+                DirectoryEntry deADObject = new DirectoryEntry(result.GetDirectoryEntry().Path, objADDomain.UserName, objADDomain.Password);
 
                 DirectorySearcher vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = filter;
@@ -177,11 +177,11 @@ namespace SoldeVik.GPOAdmin.DAL
                         currentNode = new TreeNode();
                         currentNode.Text = rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString();
                         // The node key is the full ADsPath, and the DN is shown as its tooltip.
-                        currentNode.Name = rootResult.Path.ToString();
+                        currentNode.Name = rootResult.Path;
                         currentNode.ToolTipText = rootResult.Properties[AppConstants.commons.distinguishedname.ToString()][0].ToString();
                         dr = dt.NewRow();
                         dr["Name"] = rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString();
-                        dr[AppConstants.commons.PATH.ToString()] = rootResult.Path.ToString();
+                        dr[AppConstants.commons.PATH.ToString()] = rootResult.Path;
                         dr["DN"] = rootResult.Properties[AppConstants.commons.distinguishedname.ToString()][0].ToString();
                         dt.Rows.Add(dr);
                         parent.Nodes.Add(currentNode);

@@ -77,7 +77,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 Logger.LogError.Publish(exc1);
                 // Failures come back as the exception message in place of the success text, so
                 // callers tell them apart only by comparing the string.
-                return exc1.Message.ToString();
+                return exc1.Message;
             }
         }
     }

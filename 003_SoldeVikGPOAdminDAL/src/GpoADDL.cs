@@ -82,7 +82,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             finally
             {
@@ -181,7 +181,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
             finally
             {
@@ -277,7 +277,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
                     // ImportGpoSettings takes the target GPO id first and the backup id second.
                     // The backup directory must match the one used for Backup just above.
-                    ImportGpoSettings(importGpoId, backup.ID.ToString(), objADDomain, AppDomain.CurrentDomain.BaseDirectory.ToString());
+                    ImportGpoSettings(importGpoId, backup.ID, objADDomain, AppDomain.CurrentDomain.BaseDirectory);
                     //Delete the backup
                     backup.Delete();
                 }
@@ -368,7 +368,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
             // An empty string means no GPO matched the id. The success text is returned only after
             // an actual delete.
@@ -447,7 +447,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
             return "Cleared Successfully";
         }
@@ -691,7 +691,7 @@ namespace SoldeVik.GPOAdmin.DAL
             catch (Exception e)
             {
                 LogError.Publish(e);
-                return e.Message.ToString();
+                return e.Message;
             }
             return "";
 
@@ -727,7 +727,7 @@ namespace SoldeVik.GPOAdmin.DAL
                             // The table's GPO_ID values are expected in upper case, since the GPMC
                             // id is upper-cased for the match. Only the first matching row is
                             // removed.
-                            DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToString().ToUpper() + "'");
+                            DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToUpper() + "'");
                             if (drRemovingItem.Length > 0)
                             {
                                 dt_GPO.Rows.Remove(drRemovingItem[0]);
@@ -774,7 +774,7 @@ namespace SoldeVik.GPOAdmin.DAL
 
                         if (somCollection.Count == 0)
                         {
-                            drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToString().ToUpper() + "'");
+                            drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToUpper() + "'");
                             if (drRemovingItem.Length > 0)
                             {
                                 dt_GPO.Rows.Remove(drRemovingItem[0]);
@@ -1056,7 +1056,7 @@ namespace SoldeVik.GPOAdmin.DAL
                             // delete fails silently.
                             IGPMResult rslt = sourceGpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objProgress, ref objCancel);
                             IGPMBackup backup = (IGPMBackup)rslt.Result;
-                            ImportGpoSettings(targetGpo.ID.ToString(), backup.ID.ToString(), objADDomain, AppDomain.CurrentDomain.BaseDirectory.ToString());
+                            ImportGpoSettings(targetGpo.ID, backup.ID, objADDomain, AppDomain.CurrentDomain.BaseDirectory);
                             try
                             {
                                 backup.Delete();
@@ -1066,7 +1066,7 @@ namespace SoldeVik.GPOAdmin.DAL
                             }
 
                             SecurityDescriptor sd1 = (SecurityDescriptor)targetGpo.GetSecurityDescriptor(1);
-                            dict.Add(targetGpo.ID.ToString(), sd1.Owner);
+                            dict.Add(targetGpo.ID, sd1.Owner);
                             try
                             {
                                 // Replication is requested so that the new GPO reaches the other
@@ -1085,7 +1085,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     //GPO Name Already Exists
                     IGPMGPO targetGpo = (IGPMGPO)collection[1];
-                    dict.Add(targetGpo.ID.ToString(), "");
+                    dict.Add(targetGpo.ID, "");
                     return dict;
                 }
             }
@@ -1120,10 +1120,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 List<GPOPermissionsConstants> lstPermission = new List<GPOPermissionsConstants>();
                 lstPermission.Add(new GPOPermissionsConstants(AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString(), "permGPOEditSecurityAndDelete", false));
                 lstPermission.Add(new GPOPermissionsConstants("Administrator", "permGPOEditSecurityAndDelete", false));
-                addGPOPermission(objADDomain, newGPO.ID.ToString(), lstPermission);
+                addGPOPermission(objADDomain, newGPO.ID, lstPermission);
                 // On success the GPO id is returned. On failure the exception message is returned,
                 // and callers must tell them apart.
-                return newGPO.ID.ToString();
+                return newGPO.ID;
             }
             catch (Exception e)
             {
@@ -1254,7 +1254,7 @@ namespace SoldeVik.GPOAdmin.DAL
                                     dRow["GpoId"] = link.GPOID;
                                     // Each new row costs a separate lookup by id to fetch the
                                     // name.
-                                    dRow["Gpo Name"] = getGpoNameById(objADDomain, link.GPOID.ToString());
+                                    dRow["Gpo Name"] = getGpoNameById(objADDomain, link.GPOID);
                                     dRow["OUPath"] = som.Path;
                                     dRow["Container"] = som.Name;
                                     dRow["Enabled"] = link.Enabled;
@@ -1359,7 +1359,7 @@ namespace SoldeVik.GPOAdmin.DAL
                                     // This compare is case-sensitive, unlike the unlink path. An
                                     // id given in a different case than GPMC returns is not seen
                                     // as linked and gets a second link.
-                                    if (link.GPOID.ToString() == gpoId)
+                                    if (link.GPOID == gpoId)
                                     {
                                         isLinked = true;
                                         break;
@@ -1660,7 +1660,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    return new KeyValuePair<int, int>(int.Parse(gpo.UserDSVersionNumber.ToString()), int.Parse(gpo.ComputerDSVersionNumber.ToString()));
+                    return new KeyValuePair<int, int>(gpo.UserDSVersionNumber, gpo.ComputerDSVersionNumber);
                 }
             }
             catch (Exception e)

@@ -45,7 +45,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     foreach (DirectoryEntry child in entry.Children)
                     {
                         TreeNode objNode = new TreeNode(child.Name);
-                        switch (child.SchemaClassName.ToString())
+                        switch (child.SchemaClassName)
                         {
                             case "organizationalUnit":
                                 TreeNode childNode = new TreeNode();
@@ -139,7 +139,7 @@ namespace SoldeVik.GPOAdmin.DAL
                         {
                             DataRow _row = dt.NewRow();
                             _row["Name"] = result.Properties["name"][0].ToString();
-                            _row["PATH"] = result.Path.ToString();
+                            _row["PATH"] = result.Path;
                             _row["DN"] = result.Properties["distinguishedName"][0].ToString();
                             // OUs have no type value, so TYPE is left empty.
                             _row["TYPE"] = "";
