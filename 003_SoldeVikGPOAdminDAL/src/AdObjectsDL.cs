@@ -232,10 +232,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 deADObject = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 dtCloakSettings = XmlHelper.ReadXml(objADDomain.GlobalPath + AppConstants.gpoCloakSettingsGlobal, dtCloakSettings);
                 DataRow[] drCloakSettings = null;
-                foreach (SearchResult rootResult in vRoaResults)
+                foreach (SearchResult rootResult in vResults)
                 {
                     try
                     {
@@ -322,11 +322,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deADObject, "(objectClass=" + AppConstants.commons.domainDNS.ToString() + ")");
 
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
                     ArrayList arrList = new ArrayList();
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         foreach (DataRow drLinked in dt_Obj.Rows)
                         {
@@ -379,11 +379,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deConfiguration, "(objectClass=site)");
 
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
                     ArrayList arrList = new ArrayList();
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         foreach (DataRow drLinked in dt_Obj.Rows)
                         {
@@ -431,11 +431,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deADObject, "(objectClass=" + AppConstants.commons.organizationalUnit.ToString() + ")");
                
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
                     ArrayList arrList = new ArrayList();
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         foreach (DataRow drLinked in dt_Obj.Rows)
                         {
@@ -503,11 +503,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deADObject, "(|(objectClass=" + AppConstants.commons.domainDNS.ToString() + ")(objectClass=" + AppConstants.commons.organizationalUnit.ToString() + ")(&(objectClass=organizationalUnit)(gpOptions=1)))");
 
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 int count=0;
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         count = 0;
                         foreach (DataRow drLinked in dt_Obj.Rows)
@@ -567,10 +567,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 // The filter "(OU=*)" matches every object that has an ou attribute, which takes
                 // in the organizational units under the entry path.
                 vSearcher.Filter = "(OU=*)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 string gpoOptions;
                 DataRow dr;
-                foreach (SearchResult rootResult in vRoaResults)
+                foreach (SearchResult rootResult in vResults)
                 {
                     gpoOptions = rootResult.Properties != null && rootResult.Properties[AppConstants.commons.gpoptions.ToString()].Count > 0 ? rootResult.Properties[AppConstants.commons.gpoptions.ToString()][0].ToString() : "";
                     if (gpoOptions != "")
@@ -613,11 +613,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = filter;
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 string flag;
                 DataRow dr;
                 string gpoName;
-                foreach (SearchResult rootResult in vRoaResults)
+                foreach (SearchResult rootResult in vResults)
                 { 
                         // If flags is absent, flag stays "" and the Settings column ends up empty.
                         flag = rootResult.Properties != null && rootResult.Properties["flags"].Count > 0 ? rootResult.Properties["flags"][0].ToString() : "";
@@ -747,16 +747,16 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <summary>
         /// For getting All the WMI filters in AD
         /// </summary>
-        /// <param name="obj_domian"></param>
+        /// <param name="objADDomain"></param>
         /// <param name="lstWmiObjs"></param>
         /// <returns>List</returns>
-        public static Dictionary<string, string> getWMIObjects(AD_Domain obj_domian, Dictionary<string, string> lstWmiObjs)
+        public static Dictionary<string, string> getWMIObjects(AD_Domain objADDomain, Dictionary<string, string> lstWmiObjs)
         {
             DirectoryEntry deADObject = null;
             DirectorySearcher vSearcher = null;
             try
             {
-                deADObject = new DirectoryEntry(obj_domian.EntryPath, obj_domian.UserName, obj_domian.Password);
+                deADObject = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = "(ObjectClass=msWMI-Som)";
                 // The sort makes filters arrive ordered by name, so the dictionary is filled in
@@ -797,13 +797,13 @@ namespace SoldeVik.GPOAdmin.DAL
             return lstWmiObjs;
         }
 
-        public static DataTable getWMIObjects(AD_Domain obj_domian, DataTable dtWMIFilter)
+        public static DataTable getWMIObjects(AD_Domain objADDomain, DataTable dtWMIFilter)
         {
             DirectoryEntry deADObject = null;
             DirectorySearcher vSearcher = null;
             try
             {
-                deADObject = new DirectoryEntry(obj_domian.EntryPath, obj_domian.UserName, obj_domian.Password);
+                deADObject = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
 
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = "(ObjectClass=msWMI-Som)";
