@@ -885,14 +885,14 @@ namespace SoldeVik.GPOAdmin.DAL
         {
              // The group is created as CN=Tortatia_GPOAdmin_Aprrovers directly under the domain root,
              // not inside the application OU.
-             string strOuPath = "LDAP://CN=" + AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString() + "," + General.buildDCPath(objAdDomain.DomainName);
+             string strGroupPath = "LDAP://CN=" + AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString() + "," + General.buildDCPath(objAdDomain.DomainName);
 
             try
             {
                 
                 // Exists is called with no credentials, so it binds as the current user. The
                 // create below uses the stored domain credentials.
-                if (DirectoryEntry.Exists(strOuPath) == false)
+                if (DirectoryEntry.Exists(strGroupPath) == false)
                 {
                     DirectoryEntry dApp = new DirectoryEntry("LDAP://" + General.buildDCPath(objAdDomain.DomainName), objAdDomain.UserName, objAdDomain.Password);
                     // sAMAccountName is set to the same name as the CN before the single commit,
@@ -900,11 +900,11 @@ namespace SoldeVik.GPOAdmin.DAL
                     DirectoryEntry component = dApp.Children.Add("CN=" + (AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString()), AppConstants.commons.group.ToString());
                     component.Properties[AppConstants.commons.sAmAccountName.ToString()].Value = AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString();
                     component.CommitChanges();
-                    return strOuPath;
+                    return strGroupPath;
                 }
                 else
                 {
-                    return strOuPath;
+                    return strGroupPath;
                 }
             }
             catch (Exception ex)
@@ -929,10 +929,10 @@ namespace SoldeVik.GPOAdmin.DAL
                
              // The group path is built as CN=groupName,OU=AppName under the domain. An existing
              // group is returned as it is, without any check of its type.
-             string strOuPath = "LDAP://CN=" + groupName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
+             string strGroupPath = "LDAP://CN=" + groupName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
             try
             {                
-                if (DirectoryEntry.Exists(strOuPath) == false)
+                if (DirectoryEntry.Exists(strGroupPath) == false)
                 {
                     DirectoryEntry dApp = new DirectoryEntry(GroupOUPath, objAdDomain.UserName, objAdDomain.Password);
                     DirectoryEntry component = dApp.Children.Add("CN=" + groupName, AppConstants.commons.group.ToString());
@@ -940,11 +940,11 @@ namespace SoldeVik.GPOAdmin.DAL
                     component.CommitChanges();
                     dApp.Dispose();
                     component.Dispose();
-                    return strOuPath;
+                    return strGroupPath;
                 }
                 else
                 {
-                    return strOuPath;
+                    return strGroupPath;
                 }
             }
             catch (Exception ex)
@@ -1013,7 +1013,7 @@ namespace SoldeVik.GPOAdmin.DAL
         }
         public static int deleteCheckoutGPODuringUninstall(string strDomainName,string strUserName,string strPassword,List<string> CheckOutGpoIDList)
         {
-            string strOuPath = "";
+            string strGpoPath = "";
             int deleteCount=0;
             try
             {
@@ -1021,12 +1021,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     // Each ID must be the policy container's CN as stored under
                     // CN=Policies,CN=System. An ID that does not exist is skipped.
-                    strOuPath = "LDAP://CN=" + gpoID + ",cn=policies,cn=system," + General.buildDCPath(strDomainName);
+                    strGpoPath = "LDAP://CN=" + gpoID + ",cn=policies,cn=system," + General.buildDCPath(strDomainName);
                     try
                     {
-                        if (DirectoryEntry.Exists(strOuPath))
+                        if (DirectoryEntry.Exists(strGpoPath))
                         {
-                            using (DirectoryEntry dApp = new DirectoryEntry(strOuPath, strUserName, strPassword))
+                            using (DirectoryEntry dApp = new DirectoryEntry(strGpoPath, strUserName, strPassword))
                             {
                                 dApp.DeleteTree();
                                 dApp.CommitChanges();
@@ -1055,11 +1055,11 @@ namespace SoldeVik.GPOAdmin.DAL
                
                 // The share is stored as a "volume" object named ShareName inside the application
                 // OU, and its UNC path is kept in uNCName.
-                string strOuPath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
+                string strSharePath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
                 DirectoryEntry dieChild;
                 // If the entry is missing it is created; if it exists, its uNCName and Description
                 // are overwritten with the new values.
-                if (DirectoryEntry.Exists(strOuPath) == false)
+                if (DirectoryEntry.Exists(strSharePath) == false)
                 {                    
                     dieChild = dieOu.Children.Add("CN=" + AppConstants.ShareName, "volume");
                     dieChild.Properties["uNCName"].Value = shareUncPath;
@@ -1069,7 +1069,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 }
                 else
                 {
-                    DirectoryEntry dieChild2 = new DirectoryEntry(strOuPath, objAdDomain.UserName, objAdDomain.Password);                 
+                    DirectoryEntry dieChild2 = new DirectoryEntry(strSharePath, objAdDomain.UserName, objAdDomain.Password);                 
                    
                     dieChild2.Properties["uNCName"].Value = shareUncPath;
                     dieChild2.Properties["Description"].Value = "Description";                
@@ -1088,10 +1088,10 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                string strOuPath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(DomainName);
-                if (DirectoryEntry.Exists(strOuPath) == true)
+                string strSharePath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(DomainName);
+                if (DirectoryEntry.Exists(strSharePath) == true)
                 {
-                    DirectoryEntry dieChild2 = new DirectoryEntry(strOuPath,UserName,Password);                 
+                    DirectoryEntry dieChild2 = new DirectoryEntry(strSharePath,UserName,Password);                 
 
                     // This returns "" when the share entry does not exist or its uNCName cannot be
                     // read.
@@ -1112,9 +1112,9 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // The group is created on first use, so adding members never targets a missing
                 // group.
-                string ouParentPath = createTortatiaGroup(objAdDomain);
+                string grpPath = createTortatiaGroup(objAdDomain);
                   
-                DirectoryEntry deGrp = new DirectoryEntry(ouParentPath, objAdDomain.UserName, objAdDomain.Password);
+                DirectoryEntry deGrp = new DirectoryEntry(grpPath, objAdDomain.UserName, objAdDomain.Password);
                  
                 foreach (KeyValuePair<string, string> pair in lstUserDN)
                 {
@@ -1215,8 +1215,8 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // The group path comes from createTortatiaGroup, so the group is created if it does
                 // not exist. The groupName argument is not used here.
-                string ouPath = createTortatiaGroup(objAdDomain);
-                DirectoryEntry deGrp = new DirectoryEntry(ouPath, objAdDomain.UserName, objAdDomain.Password);               
+                string grpPath = createTortatiaGroup(objAdDomain);
+                DirectoryEntry deGrp = new DirectoryEntry(grpPath, objAdDomain.UserName, objAdDomain.Password);               
                 try
                 {
                     // The DN must match a member value exactly for Remove to take it out. On
@@ -1243,8 +1243,8 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // createGroup also creates the group when it is missing, so removing a member can
                 // create an empty group.
-                string ouPath = createGroup(objAdDomain, groupName);               
-                DirectoryEntry deGrp = new DirectoryEntry(ouPath, objAdDomain.UserName, objAdDomain.Password);
+                string grpPath = createGroup(objAdDomain, groupName);               
+                DirectoryEntry deGrp = new DirectoryEntry(grpPath, objAdDomain.UserName, objAdDomain.Password);
                 try
                 {
                     deGrp.Properties[AppConstants.commons.member.ToString()].Remove(userDN);
