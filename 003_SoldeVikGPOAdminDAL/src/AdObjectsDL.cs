@@ -1210,7 +1210,6 @@ namespace SoldeVik.GPOAdmin.DAL
         }        
         public static string removeTortatiaGrpMembers(AD_Domain objAdDomain, string groupName,string userDN)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 // The group path comes from createTortatiaGroup, so the group is created if it does
@@ -1270,7 +1269,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <param name="userName"></param>
         public static bool isExistsInTortatiaGRP(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 DirectoryEntry deDomain = new DirectoryEntry(objAdDomain.EntryPath, objAdDomain.UserName, objAdDomain.Password);
@@ -1313,7 +1311,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// </summary>
         public static bool isExistsInGROUP(AD_Domain objAdDomain, string userName, string groupName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 DirectoryEntry deDomain = new DirectoryEntry(objAdDomain.EntryPath, objAdDomain.UserName, objAdDomain.Password);
@@ -1385,7 +1382,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <returns></returns>
         public static bool isExistsInTortatiaGRPandAdmins(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 // A member of the Tortatia_GPOAdmin_Aprrovers group returns true without the
@@ -1411,7 +1407,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// </summary>
         public static bool isExistsInAdmins(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {               
                 return isExistsInGROUP(objAdDomain, userName, "Administrators");                
@@ -1430,7 +1425,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <returns></returns>
         public static bool isExistsInDomainAdmins(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 return isExistsInGROUP(objAdDomain, userName, "Domain Admins");

@@ -44,7 +44,6 @@ namespace SoldeVik.GPOAdmin.DAL
                     treeView.Nodes.Add(MyNode);
                     foreach (DirectoryEntry child in entry.Children)
                     {
-                        TreeNode objNode = new TreeNode(child.Name);
                         switch (child.SchemaClassName)
                         {
                             case "organizationalUnit":
@@ -91,7 +90,6 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     foreach (DirectoryEntry child in entry.Children)
                     {
-                        TreeNode objNode = new TreeNode(child.Name);
                         switch (child.SchemaClassName)
                         {
                             case "organizationalUnit":
