@@ -916,7 +916,7 @@ namespace SoldeVik.GPOAdmin.DAL
             return "";
         }
         /// <summary>
-        /// craetes a group given a group name, required for WF u/n fix      
+        /// Creates a group with the given name in the application OU
         /// </summary>
         /// <param name="objAdDomain"></param>
         /// <param name="groupName"></param>
