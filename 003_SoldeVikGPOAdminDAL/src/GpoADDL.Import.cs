@@ -20,10 +20,10 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                GPM g = new GPMClass();
-            GPMConstants gpmConstants = g.GetConstants();
-            GPMDomain objDomain = g.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, gpmConstants.UseAnyDC);
-            GPMBackupDir backupDIR = g.GetBackupDir(bkpDir);
+                GPM objGPM = new GPMClass();
+            GPMConstants gpmConstants = objGPM.GetConstants();
+            GPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, gpmConstants.UseAnyDC);
+            GPMBackupDir backupDIR = objGPM.GetBackupDir(bkpDir);
 
             GPMGPO gpobj = objDomain.GetGPO(gpoId);
 

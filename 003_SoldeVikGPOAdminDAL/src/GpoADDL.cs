@@ -904,8 +904,8 @@ namespace SoldeVik.GPOAdmin.DAL
                             dr["Unique Id"] = gpoObj.ID;
                             // Argument 1 to GetSecurityDescriptor is passed as is. Owner is taken
                             // from the returned descriptor as the GPO owner.
-                            SecurityDescriptor sdNtAccount = (SecurityDescriptor)gpoObj.GetSecurityDescriptor(1);
-                            dr["Owner"] = sdNtAccount.Owner;
+                            SecurityDescriptor sd = (SecurityDescriptor)gpoObj.GetSecurityDescriptor(1);
+                            dr["Owner"] = sd.Owner;
                             dr["Status"] = getGPOStringStatus(gpoObj);
                             dr["Domain"] = gpoObj.DomainName;
                             dr["Comment"] = getGPOComments(objADDomain, GpoId);
@@ -944,9 +944,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMBackupCollection objBackups = objBackupDir.SearchBackups(objSearchCriteria);
                 return objBackups.Count;
             }
-            catch (Exception s)
+            catch (Exception e)
             {
-                LogError.Publish(s.Message);
+                LogError.Publish(e.Message);
             }
             return 0;
         }
@@ -1065,8 +1065,8 @@ namespace SoldeVik.GPOAdmin.DAL
                             {
                             }
 
-                            SecurityDescriptor sd1 = (SecurityDescriptor)targetGpo.GetSecurityDescriptor(1);
-                            dict.Add(targetGpo.ID, sd1.Owner);
+                            SecurityDescriptor sd = (SecurityDescriptor)targetGpo.GetSecurityDescriptor(1);
+                            dict.Add(targetGpo.ID, sd.Owner);
                             try
                             {
                                 // Replication is requested so that the new GPO reaches the other
@@ -1208,8 +1208,8 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    SecurityDescriptor sd1 = (SecurityDescriptor)gpo.GetSecurityDescriptor(1);
-                    return sd1.Owner;
+                    SecurityDescriptor sd = (SecurityDescriptor)gpo.GetSecurityDescriptor(1);
+                    return sd.Owner;
                 }
             }
             catch (Exception e)
@@ -1247,8 +1247,8 @@ namespace SoldeVik.GPOAdmin.DAL
                                 // The GpoId and OUPath pair is the key. A link already present in
                                 // the table is not added again, even though each SOM is visited
                                 // once per linked GPO. Only links of the container at ouPath are added.
-                                DataRow[] drR = dtGpoLinks.Select("GpoId='" + link.GPOID + "' AND OUPath='" + som.Path + "'");
-                                if (drR != null && drR.Length == 0 && string.Equals(som.Path, ouPath, StringComparison.OrdinalIgnoreCase))
+                                DataRow[] drExisting = dtGpoLinks.Select("GpoId='" + link.GPOID + "' AND OUPath='" + som.Path + "'");
+                                if (drExisting != null && drExisting.Length == 0 && string.Equals(som.Path, ouPath, StringComparison.OrdinalIgnoreCase))
                                 {
                                     DataRow dRow = dtGpoLinks.NewRow();
                                     dRow["GpoId"] = link.GPOID;
