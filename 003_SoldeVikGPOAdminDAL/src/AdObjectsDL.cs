@@ -91,7 +91,7 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                DirectoryEntry deADObject = new DirectoryEntry(result.GetDirectoryEntry().Path.ToString(), objADDomain.UserName, objADDomain.Password);
+                DirectoryEntry deADObject = new DirectoryEntry(result.GetDirectoryEntry().Path, objADDomain.UserName, objADDomain.Password);
 
                 DirectorySearcher vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = filter;
@@ -177,11 +177,11 @@ namespace SoldeVik.GPOAdmin.DAL
                         currentNode = new TreeNode();
                         currentNode.Text = rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString();
                         // The node key is the full ADsPath, and the DN is shown as its tooltip.
-                        currentNode.Name = rootResult.Path.ToString();
+                        currentNode.Name = rootResult.Path;
                         currentNode.ToolTipText = rootResult.Properties[AppConstants.commons.distinguishedname.ToString()][0].ToString();
                         dr = dt.NewRow();
                         dr["Name"] = rootResult.Properties[AppConstants.commons.name.ToString()][0].ToString();
-                        dr[AppConstants.commons.PATH.ToString()] = rootResult.Path.ToString();
+                        dr[AppConstants.commons.PATH.ToString()] = rootResult.Path;
                         dr["DN"] = rootResult.Properties[AppConstants.commons.distinguishedname.ToString()][0].ToString();
                         dt.Rows.Add(dr);
                         parent.Nodes.Add(currentNode);
@@ -232,10 +232,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 deADObject = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 dtCloakSettings = XmlHelper.ReadXml(objADDomain.GlobalPath + AppConstants.gpoCloakSettingsGlobal, dtCloakSettings);
                 DataRow[] drCloakSettings = null;
-                foreach (SearchResult rootResult in vRoaResults)
+                foreach (SearchResult rootResult in vResults)
                 {
                     try
                     {
@@ -322,11 +322,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deADObject, "(objectClass=" + AppConstants.commons.domainDNS.ToString() + ")");
 
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
                     ArrayList arrList = new ArrayList();
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         foreach (DataRow drLinked in dt_Obj.Rows)
                         {
@@ -379,11 +379,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deConfiguration, "(objectClass=site)");
 
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
                     ArrayList arrList = new ArrayList();
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         foreach (DataRow drLinked in dt_Obj.Rows)
                         {
@@ -431,11 +431,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deADObject, "(objectClass=" + AppConstants.commons.organizationalUnit.ToString() + ")");
                
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
                     ArrayList arrList = new ArrayList();
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         foreach (DataRow drLinked in dt_Obj.Rows)
                         {
@@ -503,11 +503,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 DataTable dt_Obj = GetLinkedObjects(deADObject, "(|(objectClass=" + AppConstants.commons.domainDNS.ToString() + ")(objectClass=" + AppConstants.commons.organizationalUnit.ToString() + ")(&(objectClass=organizationalUnit)(gpOptions=1)))");
 
                 vSearcher.Filter = "(objectClass=GROUPPOLICYCONTAINER)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 int count=0;
                 if (dt_Obj != null && dt_Obj.Rows.Count > 0)
                 {
-                    foreach (SearchResult rootResult in vRoaResults)
+                    foreach (SearchResult rootResult in vResults)
                     {
                         count = 0;
                         foreach (DataRow drLinked in dt_Obj.Rows)
@@ -567,10 +567,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 // The filter "(OU=*)" matches every object that has an ou attribute, which takes
                 // in the organizational units under the entry path.
                 vSearcher.Filter = "(OU=*)";
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 string gpoOptions;
                 DataRow dr;
-                foreach (SearchResult rootResult in vRoaResults)
+                foreach (SearchResult rootResult in vResults)
                 {
                     gpoOptions = rootResult.Properties != null && rootResult.Properties[AppConstants.commons.gpoptions.ToString()].Count > 0 ? rootResult.Properties[AppConstants.commons.gpoptions.ToString()][0].ToString() : "";
                     if (gpoOptions != "")
@@ -613,11 +613,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = filter;
-                SearchResultCollection vRoaResults = vSearcher.FindAll();
+                SearchResultCollection vResults = vSearcher.FindAll();
                 string flag;
                 DataRow dr;
                 string gpoName;
-                foreach (SearchResult rootResult in vRoaResults)
+                foreach (SearchResult rootResult in vResults)
                 { 
                         // If flags is absent, flag stays "" and the Settings column ends up empty.
                         flag = rootResult.Properties != null && rootResult.Properties["flags"].Count > 0 ? rootResult.Properties["flags"][0].ToString() : "";
@@ -747,16 +747,16 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <summary>
         /// For getting All the WMI filters in AD
         /// </summary>
-        /// <param name="obj_domian"></param>
+        /// <param name="objADDomain"></param>
         /// <param name="lstWmiObjs"></param>
         /// <returns>List</returns>
-        public static Dictionary<string, string> getWMIObjects(AD_Domain obj_domian, Dictionary<string, string> lstWmiObjs)
+        public static Dictionary<string, string> getWMIObjects(AD_Domain objADDomain, Dictionary<string, string> lstWmiObjs)
         {
             DirectoryEntry deADObject = null;
             DirectorySearcher vSearcher = null;
             try
             {
-                deADObject = new DirectoryEntry(obj_domian.EntryPath, obj_domian.UserName, obj_domian.Password);
+                deADObject = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = "(ObjectClass=msWMI-Som)";
                 // The sort makes filters arrive ordered by name, so the dictionary is filled in
@@ -797,13 +797,13 @@ namespace SoldeVik.GPOAdmin.DAL
             return lstWmiObjs;
         }
 
-        public static DataTable getWMIObjects(AD_Domain obj_domian, DataTable dtWMIFilter)
+        public static DataTable getWMIObjects(AD_Domain objADDomain, DataTable dtWMIFilter)
         {
             DirectoryEntry deADObject = null;
             DirectorySearcher vSearcher = null;
             try
             {
-                deADObject = new DirectoryEntry(obj_domian.EntryPath, obj_domian.UserName, obj_domian.Password);
+                deADObject = new DirectoryEntry(objADDomain.EntryPath, objADDomain.UserName, objADDomain.Password);
 
                 vSearcher = new DirectorySearcher(deADObject);
                 vSearcher.Filter = "(ObjectClass=msWMI-Som)";
@@ -885,14 +885,14 @@ namespace SoldeVik.GPOAdmin.DAL
         {
              // The group is created as CN=Tortatia_GPOAdmin_Aprrovers directly under the domain root,
              // not inside the application OU.
-             string strOuPath = "LDAP://CN=" + AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString() + "," + General.buildDCPath(objAdDomain.DomainName);
+             string strGroupPath = "LDAP://CN=" + AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString() + "," + General.buildDCPath(objAdDomain.DomainName);
 
             try
             {
                 
                 // Exists is called with no credentials, so it binds as the current user. The
                 // create below uses the stored domain credentials.
-                if (DirectoryEntry.Exists(strOuPath) == false)
+                if (DirectoryEntry.Exists(strGroupPath) == false)
                 {
                     DirectoryEntry dApp = new DirectoryEntry("LDAP://" + General.buildDCPath(objAdDomain.DomainName), objAdDomain.UserName, objAdDomain.Password);
                     // sAMAccountName is set to the same name as the CN before the single commit,
@@ -900,11 +900,11 @@ namespace SoldeVik.GPOAdmin.DAL
                     DirectoryEntry component = dApp.Children.Add("CN=" + (AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString()), AppConstants.commons.group.ToString());
                     component.Properties[AppConstants.commons.sAmAccountName.ToString()].Value = AppConstants.commons.Tortatia_GPOAdmin_Aprrovers.ToString();
                     component.CommitChanges();
-                    return strOuPath;
+                    return strGroupPath;
                 }
                 else
                 {
-                    return strOuPath;
+                    return strGroupPath;
                 }
             }
             catch (Exception ex)
@@ -916,7 +916,7 @@ namespace SoldeVik.GPOAdmin.DAL
             return "";
         }
         /// <summary>
-        /// craetes a group given a group name, required for WF u/n fix      
+        /// Creates a group with the given name in the application OU
         /// </summary>
         /// <param name="objAdDomain"></param>
         /// <param name="groupName"></param>
@@ -929,10 +929,10 @@ namespace SoldeVik.GPOAdmin.DAL
                
              // The group path is built as CN=groupName,OU=AppName under the domain. An existing
              // group is returned as it is, without any check of its type.
-             string strOuPath = "LDAP://CN=" + groupName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
+             string strGroupPath = "LDAP://CN=" + groupName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
             try
             {                
-                if (DirectoryEntry.Exists(strOuPath) == false)
+                if (DirectoryEntry.Exists(strGroupPath) == false)
                 {
                     DirectoryEntry dApp = new DirectoryEntry(GroupOUPath, objAdDomain.UserName, objAdDomain.Password);
                     DirectoryEntry component = dApp.Children.Add("CN=" + groupName, AppConstants.commons.group.ToString());
@@ -940,11 +940,11 @@ namespace SoldeVik.GPOAdmin.DAL
                     component.CommitChanges();
                     dApp.Dispose();
                     component.Dispose();
-                    return strOuPath;
+                    return strGroupPath;
                 }
                 else
                 {
-                    return strOuPath;
+                    return strGroupPath;
                 }
             }
             catch (Exception ex)
@@ -1013,7 +1013,7 @@ namespace SoldeVik.GPOAdmin.DAL
         }
         public static int deleteCheckoutGPODuringUninstall(string strDomainName,string strUserName,string strPassword,List<string> CheckOutGpoIDList)
         {
-            string strOuPath = "";
+            string strGpoPath = "";
             int deleteCount=0;
             try
             {
@@ -1021,12 +1021,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     // Each ID must be the policy container's CN as stored under
                     // CN=Policies,CN=System. An ID that does not exist is skipped.
-                    strOuPath = "LDAP://CN=" + gpoID + ",cn=policies,cn=system," + General.buildDCPath(strDomainName);
+                    strGpoPath = "LDAP://CN=" + gpoID + ",cn=policies,cn=system," + General.buildDCPath(strDomainName);
                     try
                     {
-                        if (DirectoryEntry.Exists(strOuPath))
+                        if (DirectoryEntry.Exists(strGpoPath))
                         {
-                            using (DirectoryEntry dApp = new DirectoryEntry(strOuPath, strUserName, strPassword))
+                            using (DirectoryEntry dApp = new DirectoryEntry(strGpoPath, strUserName, strPassword))
                             {
                                 dApp.DeleteTree();
                                 dApp.CommitChanges();
@@ -1055,11 +1055,11 @@ namespace SoldeVik.GPOAdmin.DAL
                
                 // The share is stored as a "volume" object named ShareName inside the application
                 // OU, and its UNC path is kept in uNCName.
-                string strOuPath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
+                string strSharePath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(objAdDomain.DomainName);
                 DirectoryEntry dieChild;
                 // If the entry is missing it is created; if it exists, its uNCName and Description
                 // are overwritten with the new values.
-                if (DirectoryEntry.Exists(strOuPath) == false)
+                if (DirectoryEntry.Exists(strSharePath) == false)
                 {                    
                     dieChild = dieOu.Children.Add("CN=" + AppConstants.ShareName, "volume");
                     dieChild.Properties["uNCName"].Value = shareUncPath;
@@ -1069,7 +1069,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 }
                 else
                 {
-                    DirectoryEntry dieChild2 = new DirectoryEntry(strOuPath, objAdDomain.UserName, objAdDomain.Password);                 
+                    DirectoryEntry dieChild2 = new DirectoryEntry(strSharePath, objAdDomain.UserName, objAdDomain.Password);                 
                    
                     dieChild2.Properties["uNCName"].Value = shareUncPath;
                     dieChild2.Properties["Description"].Value = "Description";                
@@ -1088,10 +1088,10 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                string strOuPath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(DomainName);
-                if (DirectoryEntry.Exists(strOuPath) == true)
+                string strSharePath = "LDAP://CN=" + AppConstants.ShareName + ",OU=" + AppConstants.AppName + "," + General.buildDCPath(DomainName);
+                if (DirectoryEntry.Exists(strSharePath) == true)
                 {
-                    DirectoryEntry dieChild2 = new DirectoryEntry(strOuPath,UserName,Password);                 
+                    DirectoryEntry dieChild2 = new DirectoryEntry(strSharePath,UserName,Password);                 
 
                     // This returns "" when the share entry does not exist or its uNCName cannot be
                     // read.
@@ -1112,9 +1112,9 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // The group is created on first use, so adding members never targets a missing
                 // group.
-                string ouParentPath = createTortatiaGroup(objAdDomain);
+                string grpPath = createTortatiaGroup(objAdDomain);
                   
-                DirectoryEntry deGrp = new DirectoryEntry(ouParentPath, objAdDomain.UserName, objAdDomain.Password);
+                DirectoryEntry deGrp = new DirectoryEntry(grpPath, objAdDomain.UserName, objAdDomain.Password);
                  
                 foreach (KeyValuePair<string, string> pair in lstUserDN)
                 {
@@ -1210,13 +1210,12 @@ namespace SoldeVik.GPOAdmin.DAL
         }        
         public static string removeTortatiaGrpMembers(AD_Domain objAdDomain, string groupName,string userDN)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 // The group path comes from createTortatiaGroup, so the group is created if it does
                 // not exist. The groupName argument is not used here.
-                string ouPath = createTortatiaGroup(objAdDomain);
-                DirectoryEntry deGrp = new DirectoryEntry(ouPath, objAdDomain.UserName, objAdDomain.Password);               
+                string grpPath = createTortatiaGroup(objAdDomain);
+                DirectoryEntry deGrp = new DirectoryEntry(grpPath, objAdDomain.UserName, objAdDomain.Password);               
                 try
                 {
                     // The DN must match a member value exactly for Remove to take it out. On
@@ -1243,8 +1242,8 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // createGroup also creates the group when it is missing, so removing a member can
                 // create an empty group.
-                string ouPath = createGroup(objAdDomain, groupName);               
-                DirectoryEntry deGrp = new DirectoryEntry(ouPath, objAdDomain.UserName, objAdDomain.Password);
+                string grpPath = createGroup(objAdDomain, groupName);               
+                DirectoryEntry deGrp = new DirectoryEntry(grpPath, objAdDomain.UserName, objAdDomain.Password);
                 try
                 {
                     deGrp.Properties[AppConstants.commons.member.ToString()].Remove(userDN);
@@ -1270,7 +1269,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <param name="userName"></param>
         public static bool isExistsInTortatiaGRP(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 DirectoryEntry deDomain = new DirectoryEntry(objAdDomain.EntryPath, objAdDomain.UserName, objAdDomain.Password);
@@ -1313,7 +1311,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// </summary>
         public static bool isExistsInGROUP(AD_Domain objAdDomain, string userName, string groupName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 DirectoryEntry deDomain = new DirectoryEntry(objAdDomain.EntryPath, objAdDomain.UserName, objAdDomain.Password);
@@ -1385,7 +1382,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <returns></returns>
         public static bool isExistsInTortatiaGRPandAdmins(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 // A member of the Tortatia_GPOAdmin_Aprrovers group returns true without the
@@ -1411,7 +1407,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// </summary>
         public static bool isExistsInAdmins(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {               
                 return isExistsInGROUP(objAdDomain, userName, "Administrators");                
@@ -1430,7 +1425,6 @@ namespace SoldeVik.GPOAdmin.DAL
         /// <returns></returns>
         public static bool isExistsInDomainAdmins(AD_Domain objAdDomain, string userName)
         {
-            Dictionary<string, string> lstGroupMembers = new Dictionary<string, string>();
             try
             {
                 return isExistsInGROUP(objAdDomain, userName, "Domain Admins");

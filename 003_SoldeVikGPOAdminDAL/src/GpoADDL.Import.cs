@@ -20,15 +20,15 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                GPM g = new GPMClass();
-            GPMConstants gpmConstants = g.GetConstants();
-            GPMDomain objDomain = g.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, gpmConstants.UseAnyDC);
-            GPMBackupDir backupDIR = g.GetBackupDir(bkpDir);
+                GPM objGPM = new GPMClass();
+            GPMConstants gpmConstants = objGPM.GetConstants();
+            GPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, gpmConstants.UseAnyDC);
+            GPMBackupDir backupDIR = objGPM.GetBackupDir(bkpDir);
 
             GPMGPO gpobj = objDomain.GetGPO(gpoId);
 
-            object gmpErr = null;
-            object gmpErrText = null;
+            object migrationTable = null;
+            object gpmProgress = null;
             object gpmCancel = null;
 
             GPMBackup gpobkp = backupDIR.GetBackup(gpoBKPID);
@@ -36,8 +36,8 @@ namespace SoldeVik.GPOAdmin.DAL
             // Import replaces the GPO's settings but not its links, which is why the links are
             // rebuilt below; OverallStatus throws when the import failed.
             gpobj.Import(0, gpobkp,
-                         ref gmpErr,
-                         ref gmpErrText,
+                         ref migrationTable,
+                         ref gpmProgress,
                          out gpmCancel).OverallStatus();
 
             List<string> linkedOus = new List<string>();
@@ -77,7 +77,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 Logger.LogError.Publish(exc1);
                 // Failures come back as the exception message in place of the success text, so
                 // callers tell them apart only by comparing the string.
-                return exc1.Message.ToString();
+                return exc1.Message;
             }
         }
     }

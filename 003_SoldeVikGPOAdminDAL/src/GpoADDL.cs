@@ -25,7 +25,7 @@ namespace SoldeVik.GPOAdmin.DAL
         public static string backupGPO(GPOADMIN.AD_Domain objADDomain, string gpoID, string bkpDirectory, string Comments)
         {
             IGPM objGPM;
-            string rsltGpoID = string.Empty;
+            string backupId = string.Empty;
             try
             {
                 objGPM = new GPMClass();
@@ -39,15 +39,15 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    object objTempGPO = null;
-                    object objTempWMI = null;
-                    rslt = gpo.Backup(bkpDirectory, Comments, ref objTempGPO, ref objTempWMI);
+                    object objProgress = null;
+                    object objCancel = null;
+                    rslt = gpo.Backup(bkpDirectory, Comments, ref objProgress, ref objCancel);
                     // OverallStatus throws if the backup failed, which sends control to the outer
                     // catch before the backup id is read.
                     rslt.OverallStatus();
 
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
-                    rsltGpoID = backup.ID;
+                    backupId = backup.ID;
                     gpo = null;
                 }
 
@@ -67,8 +67,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         // The link export goes into a subfolder named after the backup id, next to
                         // the backup itself, so a later restore finds OULinks.xml at
                         // backupPath\backupId.
-                        Startup_Directories.FolderCheck(bkpDirectory + "\\" + rsltGpoID);
-                        dtGpoLinks.WriteXml(bkpDirectory + "\\" + rsltGpoID + "\\" + "OULinks.xml");
+                        Startup_Directories.FolderCheck(bkpDirectory + "\\" + backupId);
+                        dtGpoLinks.WriteXml(bkpDirectory + "\\" + backupId + "\\" + "OULinks.xml");
                     }
                 }
                 catch (Exception)
@@ -82,7 +82,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception ex)
             {
-                return ex.Message.ToString();
+                return ex.Message;
             }
             finally
             {
@@ -93,10 +93,10 @@ namespace SoldeVik.GPOAdmin.DAL
         public static string backupAllGPO(GPOADMIN.AD_Domain objADDomain, string bkpDirectory, DataSet lockSchema, DataTable dtSchemaCloak, bool isWfAdmin)
         {
             GPM objGPM = null;
-            string paths = string.Empty;
+            string result = string.Empty;
             GPMSearchCriteria SearchCriteria = null;
             IGPMDomain objDomain = null;
-            IGPMGPOCollection RetObj = null;
+            IGPMGPOCollection collection = null;
             int bkpCount = 0, totalCount = 0;
             // Lock and cloak settings are read once from the shared global path before the loop.
             // Either may be null when the file is absent, and both null checks below depend on
@@ -113,9 +113,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 // Checked-out working copies carry Copy_of_ in their display name and are
                 // excluded from the bulk backup.
                 SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opNotContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
-                RetObj = objDomain.SearchGPOs(SearchCriteria);
+                collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -142,18 +142,18 @@ namespace SoldeVik.GPOAdmin.DAL
                         // returned ratio, for example "7/9 Backup Successfull", is measured
                         // against those.
                         totalCount++;
-                        object objTempGPO = null;
-                        object objTempWMI = null;
-                        IGPMResult rslt = item.Backup(bkpDirectory, "", ref objTempGPO, ref objTempWMI);
+                        object objProgress = null;
+                        object objCancel = null;
+                        IGPMResult rslt = item.Backup(bkpDirectory, "", ref objProgress, ref objCancel);
                         // bkpCount counts only non-null results. A backup that throws leaves
                         // totalCount incremented but bkpCount not, which lowers the ratio.
                         if (rslt != null)
                             bkpCount++;
 
                         //build the path
-                        string gpoBkpPath = string.Empty;
+                        string backupId = string.Empty;
                         IGPMBackup backup = (IGPMBackup)rslt.Result;
-                        gpoBkpPath = backup.ID;
+                        backupId = backup.ID;
 
                         //Ou Links Exports
                         DataTable dtGpoLinks = new DataTable();
@@ -166,8 +166,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         searchGPOLinks(objADDomain, dtGpoLinks, item.ID);
                         if (dtGpoLinks != null)
                         {
-                            Startup_Directories.FolderCheck(bkpDirectory + "\\" + gpoBkpPath);
-                            dtGpoLinks.WriteXml(bkpDirectory + "\\" + gpoBkpPath + "\\" + "OULinks.xml");
+                            Startup_Directories.FolderCheck(bkpDirectory + "\\" + backupId);
+                            dtGpoLinks.WriteXml(bkpDirectory + "\\" + backupId + "\\" + "OULinks.xml");
                         }
                     }
                     catch (Exception)
@@ -177,21 +177,21 @@ namespace SoldeVik.GPOAdmin.DAL
 
                 // The result reads as "backed up/attempted", for example 3 of 4 attempted gives
                 // "3/4 Backup Successfull".
-                paths = bkpCount + "/" + totalCount + " Backup Successfull";
+                result = bkpCount + "/" + totalCount + " Backup Successfull";
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
             finally
             {
                 objGPM = null;
                 objDomain = null;
                 SearchCriteria = null;
-                RetObj = null;
+                collection = null;
             }
 
-            return paths;
+            return result;
 
         }
 
@@ -206,7 +206,7 @@ namespace SoldeVik.GPOAdmin.DAL
             IGPMConstants constants = null;
             IGPMDomain objDomain = null;
             GPMSearchCriteria SearchCriteria = null;
-            IGPMGPOCollection RetObj = null;
+            IGPMGPOCollection collection = null;
             try
             {
                 objGPM = new GPMClass();
@@ -214,9 +214,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 SearchCriteria = objGPM.CreateSearchCriteria();
 
-                RetObj = objDomain.SearchGPOs(SearchCriteria);
+                collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -228,9 +228,9 @@ namespace SoldeVik.GPOAdmin.DAL
                         if (item.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()))
                             continue;
 
-                        object objTempGPO = null;
-                        object objTempWMI = null;
-                        item.Backup(bkpDirectory, "", ref objTempGPO, ref objTempWMI);
+                        object objProgress = null;
+                        object objCancel = null;
+                        item.Backup(bkpDirectory, "", ref objProgress, ref objCancel);
                     }
                     catch (Exception)
                     {
@@ -246,7 +246,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 objGPM = null;
                 objDomain = null;
                 SearchCriteria = null;
-                RetObj = null;
+                collection = null;
                 constants = null;
             }
 
@@ -264,20 +264,20 @@ namespace SoldeVik.GPOAdmin.DAL
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(GPMSearchProperty.gpoID, GPMSearchOperation.opEquals, ExportGpoId);
 
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
-                if (RetObj.Count >= 1)
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO gpo = (IGPMGPO)RetObj[1];
-                    object objTempGPO = null;
-                    object objTempWMI = null;
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
+                    object objProgress = null;
+                    object objCancel = null;
                     // The source GPO is backed up into the application base directory as a
                     // temporary step. Its settings are imported into the target, and then that
                     // temporary backup is deleted.
-                    IGPMResult rslt = gpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objTempGPO, ref objTempWMI);
+                    IGPMResult rslt = gpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objProgress, ref objCancel);
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
                     // ImportGpoSettings takes the target GPO id first and the backup id second.
                     // The backup directory must match the one used for Backup just above.
-                    ImportGpoSettings(importGpoId, backup.ID.ToString(), objADDomain, AppDomain.CurrentDomain.BaseDirectory.ToString());
+                    ImportGpoSettings(importGpoId, backup.ID, objADDomain, AppDomain.CurrentDomain.BaseDirectory);
                     //Delete the backup
                     backup.Delete();
                 }
@@ -310,14 +310,14 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, Gpo);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     // Setting DisplayName writes the new name straight to the directory. No
                     // uniqueness check is made here.
-                    RetObj1.DisplayName = newName;
+                    gpo.DisplayName = newName;
                     result = "Gpo Renamed Successfully";
                 }
 
@@ -341,15 +341,15 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, gpoID);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     // Working copies (Copy_of_) and orphan placeholders (ORPHANEDPREFIX) get
                     // no "Deleted" version, so only real policies can later be restored from the
                     // deleted store. A failed backup throws, and the GPO is then not deleted.
-                    if (!RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()) && !RetObj1.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
+                    if (!gpo.DisplayName.Contains(GPOADMIN.AppConstants.commons.Copy_of_.ToString()) && !gpo.DisplayName.Contains(GPOADMIN.AppConstants.commons.ORPHANEDPREFIX.ToString()))
                     {
                         createVersion(objADDomain, gpoID, objADDomain.GlobalPath + AppConstants.delStoreLocPath, "Deleted");
                     }
@@ -357,7 +357,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     //Save the Ou Links
                     RemoveGPOLink(objADDomain, gpoID);
 
-                    RetObj1.Delete();
+                    gpo.Delete();
 
                     return "GPO Deleted Successfully";
                 }
@@ -368,7 +368,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
             // An empty string means no GPO matched the id. The success text is returned only after
             // an actual delete.
@@ -428,9 +428,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(DomainName, "", constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -447,7 +447,7 @@ namespace SoldeVik.GPOAdmin.DAL
             }
             catch (Exception e)
             {
-                return e.Message.ToString();
+                return e.Message;
             }
             return "Cleared Successfully";
         }
@@ -468,9 +468,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(DomainName, "", constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(GPMSearchProperty.gpoDisplayName, GPMSearchOperation.opContains, GPOADMIN.AppConstants.commons.Copy_of_.ToString());
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -487,7 +487,7 @@ namespace SoldeVik.GPOAdmin.DAL
                     }
                 }
                 Res[0] = deleted.ToString();
-                Res[1] = RetObj.Count.ToString();
+                Res[1] = collection.Count.ToString();
                 objGPM = null;
                 SearchCriteria = null;
 
@@ -518,34 +518,34 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     dr["DOMAIN"] = objADDomain.DomainName;
-                    dr["CREATED"] = RetObj1.CreationTime;
-                    dr["USERVERSION"] = string.Format(verFormat, RetObj1.UserDSVersionNumber, RetObj1.UserSysvolVersionNumber);
-                    dr["COMPUTERVERSION"] = string.Format(verFormat, RetObj1.ComputerDSVersionNumber, RetObj1.ComputerSysvolVersionNumber);
-                    dr["UNIQUEID"] = RetObj1.ID;
+                    dr["CREATED"] = gpo.CreationTime;
+                    dr["USERVERSION"] = string.Format(verFormat, gpo.UserDSVersionNumber, gpo.UserSysvolVersionNumber);
+                    dr["COMPUTERVERSION"] = string.Format(verFormat, gpo.ComputerDSVersionNumber, gpo.ComputerSysvolVersionNumber);
+                    dr["UNIQUEID"] = gpo.ID;
 
 
                     // The two enabled flags map onto four statuses. Computer-only enabled becomes
                     // Computer_Config_Settings_Enable, and user-only enabled becomes
                     // User_Config_Settings_Enable.
-                    if (!RetObj1.IsComputerEnabled() && !RetObj1.IsUserEnabled())
+                    if (!gpo.IsComputerEnabled() && !gpo.IsUserEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.All_Settings_Disabled).ToString();
                     }
-                    else if (RetObj1.IsComputerEnabled() && RetObj1.IsUserEnabled())
+                    else if (gpo.IsComputerEnabled() && gpo.IsUserEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.All_Enable).ToString();
                     }
-                    else if (RetObj1.IsComputerEnabled())
+                    else if (gpo.IsComputerEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.Computer_Config_Settings_Enable).ToString();
                     }
-                    else if (RetObj1.IsUserEnabled())
+                    else if (gpo.IsUserEnabled())
                     {
                         dr["GPOSTATUS"] = ((int)AppConstants.GPO_STATUS.User_Config_Settings_Enable).ToString();
                     }
@@ -572,17 +572,17 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
-                    objGPOData.Name = RetObj1.DisplayName;
-                    objGPOData.ID = RetObj1.ID;
-                    objGPOData.ADVersionUser = RetObj1.UserDSVersionNumber;
-                    objGPOData.ADVersionComputer = RetObj1.ComputerDSVersionNumber;
-                    objGPOData.SYSVolVersionUser = RetObj1.UserSysvolVersionNumber;
-                    objGPOData.SYSVolVersionComputer = RetObj1.ComputerSysvolVersionNumber;
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
+                    objGPOData.Name = gpo.DisplayName;
+                    objGPOData.ID = gpo.ID;
+                    objGPOData.ADVersionUser = gpo.UserDSVersionNumber;
+                    objGPOData.ADVersionComputer = gpo.ComputerDSVersionNumber;
+                    objGPOData.SYSVolVersionUser = gpo.UserSysvolVersionNumber;
+                    objGPOData.SYSVolVersionComputer = gpo.ComputerSysvolVersionNumber;
                 }
             }
             catch (Exception e)
@@ -611,13 +611,13 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    object objTempGPO = null;
-                    object objTempWMI = null;
-                    rslt = gpo.Backup(bkpDirectory, Comments, ref objTempGPO, ref objTempWMI);
+                    object objProgress = null;
+                    object objCancel = null;
+                    rslt = gpo.Backup(bkpDirectory, Comments, ref objProgress, ref objCancel);
                     rslt.OverallStatus();
 
                     IGPMBackup backup = (IGPMBackup)rslt.Result;
-                    string gpoBkpPath = backup.ID;
+                    string backupId = backup.ID;
                     //OU links
                     DataTable dtGpoLinks = new DataTable();
 
@@ -634,8 +634,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         {
                             // The link folder is keyed by the backup id, unlike RemoveGPOLink,
                             // which keys its folder by the GPO id.
-                            Startup_Directories.FolderCheck(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + gpoBkpPath);
-                            dtGpoLinks.WriteXml(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + gpoBkpPath + "\\" + "OULinks.xml");
+                            Startup_Directories.FolderCheck(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + backupId);
+                            dtGpoLinks.WriteXml(objADDomain.GlobalPath + AppConstants.delStoreLocPath + "\\" + backupId + "\\" + "OULinks.xml");
                         }
                     }
                     catch (Exception)
@@ -659,39 +659,39 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                if (RetObj.Count >= 1)
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
                     if (gpoStatus == (int)AppConstants.GPO_STATUS.All_Settings_Disabled)
                     {
-                        RetObj1.SetComputerEnabled(false);
-                        RetObj1.SetUserEnabled(false);
+                        gpo.SetComputerEnabled(false);
+                        gpo.SetUserEnabled(false);
                     }
                     else if (gpoStatus == (int)AppConstants.GPO_STATUS.All_Enable)
                     {
-                        RetObj1.SetComputerEnabled(true);
-                        RetObj1.SetUserEnabled(true);
+                        gpo.SetComputerEnabled(true);
+                        gpo.SetUserEnabled(true);
                     }
                     else if (gpoStatus == (int)AppConstants.GPO_STATUS.Computer_Config_Settings_Enable)
                     {
-                        RetObj1.SetComputerEnabled(true);
-                        RetObj1.SetUserEnabled(false);
+                        gpo.SetComputerEnabled(true);
+                        gpo.SetUserEnabled(false);
                     }
                     else if (gpoStatus == (int)AppConstants.GPO_STATUS.User_Config_Settings_Enable)
                     {
                         // User_Config_Settings_Enable keeps user settings on and turns computer
                         // settings off. It is the inverse of Computer_Config_Settings_Enable above.
-                        RetObj1.SetUserEnabled(true);
-                        RetObj1.SetComputerEnabled(false);
+                        gpo.SetUserEnabled(true);
+                        gpo.SetComputerEnabled(false);
                     }
                 }
             }
             catch (Exception e)
             {
                 LogError.Publish(e);
-                return e.Message.ToString();
+                return e.Message;
             }
             return "";
 
@@ -710,9 +710,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
 
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
 
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -727,7 +727,7 @@ namespace SoldeVik.GPOAdmin.DAL
                             // The table's GPO_ID values are expected in upper case, since the GPMC
                             // id is upper-cased for the match. Only the first matching row is
                             // removed.
-                            DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToString().ToUpper() + "'");
+                            DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToUpper() + "'");
                             if (drRemovingItem.Length > 0)
                             {
                                 dt_GPO.Rows.Remove(drRemovingItem[0]);
@@ -761,10 +761,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
 
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
                 IGPMSOMCollection somCollection;
                 DataRow[] drRemovingItem;
-                foreach (IGPMGPO item in RetObj)
+                foreach (IGPMGPO item in collection)
                 {
                     try
                     {
@@ -774,7 +774,7 @@ namespace SoldeVik.GPOAdmin.DAL
 
                         if (somCollection.Count == 0)
                         {
-                            drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToString().ToUpper() + "'");
+                            drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID.ToUpper() + "'");
                             if (drRemovingItem.Length > 0)
                             {
                                 dt_GPO.Rows.Remove(drRemovingItem[0]);
@@ -807,12 +807,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMBackupDir objBkpDir = objGPM.GetBackupDir(backupPath);
 
                 IGPMResult rslt;
-                object objTempGPO = null;
-                object objTempWMI = null;
+                object objProgress = null;
+                object objCancel = null;
 
                 // The restore validates against no particular DC and returns after OverallStatus,
                 // which throws if the restore result reports a failure.
-                rslt = objDomain.RestoreGPO(objBkpDir.GetBackup(gpoBkpId), constants.DoNotValidateDC, ref objTempGPO, ref objTempWMI);
+                rslt = objDomain.RestoreGPO(objBkpDir.GetBackup(gpoBkpId), constants.DoNotValidateDC, ref objProgress, ref objCancel);
                 // OverallStatus throws on a failed operation, so the catch below returns the
                 // exception text instead of the success string.
                 rslt.OverallStatus();
@@ -904,8 +904,8 @@ namespace SoldeVik.GPOAdmin.DAL
                             dr["Unique Id"] = gpoObj.ID;
                             // Argument 1 to GetSecurityDescriptor is passed as is. Owner is taken
                             // from the returned descriptor as the GPO owner.
-                            SecurityDescriptor sdNtAccount = (SecurityDescriptor)gpoObj.GetSecurityDescriptor(1);
-                            dr["Owner"] = sdNtAccount.Owner;
+                            SecurityDescriptor sd = (SecurityDescriptor)gpoObj.GetSecurityDescriptor(1);
+                            dr["Owner"] = sd.Owner;
                             dr["Status"] = getGPOStringStatus(gpoObj);
                             dr["Domain"] = gpoObj.DomainName;
                             dr["Comment"] = getGPOComments(objADDomain, GpoId);
@@ -941,12 +941,12 @@ namespace SoldeVik.GPOAdmin.DAL
                 // path. The count is 0 when the folder is missing or on error.
                 IGPMBackupDir objBackupDir = objGPM.GetBackupDir(objAdDomain.GlobalPath + "\\" + gpoId);
                 GPMSearchCriteria objSearchCriteria = objGPM.CreateSearchCriteria();
-                IGPMBackupCollection objGPOsAll = objBackupDir.SearchBackups(objSearchCriteria);
-                return objGPOsAll.Count;
+                IGPMBackupCollection objBackups = objBackupDir.SearchBackups(objSearchCriteria);
+                return objBackups.Count;
             }
-            catch (Exception s)
+            catch (Exception e)
             {
-                LogError.Publish(s.Message);
+                LogError.Publish(e.Message);
             }
             return 0;
         }
@@ -957,10 +957,10 @@ namespace SoldeVik.GPOAdmin.DAL
             {
                 // Comments go through the managed Group Policy API, not COM, because Description
                 // is settable there.
-                GPDomain objGPMDomain1 = new GPDomain(objADDomain.DomainName);
-                GPSearchCriteria SearchCriteria1 = new GPSearchCriteria();
-                SearchCriteria1.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
-                GpoCollection objGpoCollection = objGPMDomain1.SearchGpos(SearchCriteria1);
+                GPDomain gpDomain = new GPDomain(objADDomain.DomainName);
+                GPSearchCriteria searchCriteria = new GPSearchCriteria();
+                searchCriteria.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
+                GpoCollection objGpoCollection = gpDomain.SearchGpos(searchCriteria);
 
                 // When no GPO matches, nothing is written and the success text is still returned.
                 if (objGpoCollection.Count > 0)
@@ -988,10 +988,10 @@ namespace SoldeVik.GPOAdmin.DAL
         {
             try
             {
-                GPDomain objGPMDomain1 = new GPDomain(objADDomain.DomainName);
-                GPSearchCriteria SearchCriteria1 = new GPSearchCriteria();
-                SearchCriteria1.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
-                GpoCollection objGpoCollection = objGPMDomain1.SearchGpos(SearchCriteria1);
+                GPDomain gpDomain = new GPDomain(objADDomain.DomainName);
+                GPSearchCriteria searchCriteria = new GPSearchCriteria();
+                searchCriteria.Add(SearchProperty.GpoId, SearchOperator.Equals, GpoId);
+                GpoCollection objGpoCollection = gpDomain.SearchGpos(searchCriteria);
 
                 if (objGpoCollection.Count > 0)
                 {
@@ -1049,14 +1049,14 @@ namespace SoldeVik.GPOAdmin.DAL
                             IGPMGPO sourceGpo = (IGPMGPO)collection[1];
 
 
-                            object objTempGPO = null;
-                            object objTempWMI = null;
+                            object objProgress = null;
+                            object objCancel = null;
                             // The source settings reach the target through a temporary backup in
                             // the application directory, which is deleted afterwards even if that
                             // delete fails silently.
-                            IGPMResult rslt = sourceGpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objTempGPO, ref objTempWMI);
+                            IGPMResult rslt = sourceGpo.Backup(AppDomain.CurrentDomain.BaseDirectory, "", ref objProgress, ref objCancel);
                             IGPMBackup backup = (IGPMBackup)rslt.Result;
-                            ImportGpoSettings(targetGpo.ID.ToString(), backup.ID.ToString(), objADDomain, AppDomain.CurrentDomain.BaseDirectory.ToString());
+                            ImportGpoSettings(targetGpo.ID, backup.ID, objADDomain, AppDomain.CurrentDomain.BaseDirectory);
                             try
                             {
                                 backup.Delete();
@@ -1065,8 +1065,8 @@ namespace SoldeVik.GPOAdmin.DAL
                             {
                             }
 
-                            SecurityDescriptor sd1 = (SecurityDescriptor)targetGpo.GetSecurityDescriptor(1);
-                            dict.Add(targetGpo.ID.ToString(), sd1.Owner);
+                            SecurityDescriptor sd = (SecurityDescriptor)targetGpo.GetSecurityDescriptor(1);
+                            dict.Add(targetGpo.ID, sd.Owner);
                             try
                             {
                                 // Replication is requested so that the new GPO reaches the other
@@ -1085,7 +1085,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     //GPO Name Already Exists
                     IGPMGPO targetGpo = (IGPMGPO)collection[1];
-                    dict.Add(targetGpo.ID.ToString(), "");
+                    dict.Add(targetGpo.ID, "");
                     return dict;
                 }
             }
@@ -1120,10 +1120,10 @@ namespace SoldeVik.GPOAdmin.DAL
                 List<GPOPermissionsConstants> lstPermission = new List<GPOPermissionsConstants>();
                 lstPermission.Add(new GPOPermissionsConstants(AppConstants.GPO_WF_GROUP_NAMES.TORTATIA_GPOManager_EXECUTORS.ToString(), "permGPOEditSecurityAndDelete", false));
                 lstPermission.Add(new GPOPermissionsConstants("Administrator", "permGPOEditSecurityAndDelete", false));
-                addGPOPermission(objADDomain, newGPO.ID.ToString(), lstPermission);
+                addGPOPermission(objADDomain, newGPO.ID, lstPermission);
                 // On success the GPO id is returned. On failure the exception message is returned,
                 // and callers must tell them apart.
-                return newGPO.ID.ToString();
+                return newGPO.ID;
             }
             catch (Exception e)
             {
@@ -1208,8 +1208,8 @@ namespace SoldeVik.GPOAdmin.DAL
                 if (collection.Count >= 1)
                 {
                     IGPMGPO gpo = (IGPMGPO)collection[1];
-                    SecurityDescriptor sd1 = (SecurityDescriptor)gpo.GetSecurityDescriptor(1);
-                    return sd1.Owner;
+                    SecurityDescriptor sd = (SecurityDescriptor)gpo.GetSecurityDescriptor(1);
+                    return sd.Owner;
                 }
             }
             catch (Exception e)
@@ -1237,28 +1237,28 @@ namespace SoldeVik.GPOAdmin.DAL
                     searchCriteria = objGPM.CreateSearchCriteria();
                     searchCriteria.Add(GPMSearchProperty.somLinks, GPMSearchOperation.opContains, item);
                     IGPMSOMCollection somCollection = objDomain.SearchSOMs(searchCriteria);
-                    foreach (IGPMSOM item2 in somCollection)
+                    foreach (IGPMSOM som in somCollection)
                     {
-                        IGPMGPOLinksCollection itemCol = item2.GetGPOLinks();
-                        foreach (IGPMGPOLink item3 in itemCol)
+                        IGPMGPOLinksCollection links = som.GetGPOLinks();
+                        foreach (IGPMGPOLink link in links)
                         {
                             try
                             {
                                 // The GpoId and OUPath pair is the key. A link already present in
                                 // the table is not added again, even though each SOM is visited
                                 // once per linked GPO. Only links of the container at ouPath are added.
-                                DataRow[] drR = dtGpoLinks.Select("GpoId='" + item3.GPOID + "' AND OUPath='" + item2.Path + "'");
-                                if (drR != null && drR.Length == 0 && string.Equals(item2.Path, ouPath, StringComparison.OrdinalIgnoreCase))
+                                DataRow[] drExisting = dtGpoLinks.Select("GpoId='" + link.GPOID + "' AND OUPath='" + som.Path + "'");
+                                if (drExisting != null && drExisting.Length == 0 && string.Equals(som.Path, ouPath, StringComparison.OrdinalIgnoreCase))
                                 {
                                     DataRow dRow = dtGpoLinks.NewRow();
-                                    dRow["GpoId"] = item3.GPOID;
+                                    dRow["GpoId"] = link.GPOID;
                                     // Each new row costs a separate lookup by id to fetch the
                                     // name.
-                                    dRow["Gpo Name"] = getGpoNameById(objADDomain, item3.GPOID.ToString());
-                                    dRow["OUPath"] = item2.Path;
-                                    dRow["Container"] = item2.Name;
-                                    dRow["Enabled"] = item3.Enabled;
-                                    dRow["Enforced"] = item3.Enforced;
+                                    dRow["Gpo Name"] = getGpoNameById(objADDomain, link.GPOID);
+                                    dRow["OUPath"] = som.Path;
+                                    dRow["Container"] = som.Name;
+                                    dRow["Enabled"] = link.Enabled;
+                                    dRow["Enforced"] = link.Enforced;
                                     dtGpoLinks.Rows.Add(dRow);
                                 }
                             }
@@ -1295,22 +1295,22 @@ namespace SoldeVik.GPOAdmin.DAL
                     searchCriteria = objGPM.CreateSearchCriteria();
                     searchCriteria.Add(GPMSearchProperty.somLinks, GPMSearchOperation.opContains, item);
                     IGPMSOMCollection somCollection = objDomain.SearchSOMs(searchCriteria);
-                    foreach (IGPMSOM item2 in somCollection)
+                    foreach (IGPMSOM som in somCollection)
                     {
-                        IGPMGPOLinksCollection itemCol = item2.GetGPOLinks();
-                        foreach (IGPMGPOLink item3 in itemCol)
+                        IGPMGPOLinksCollection links = som.GetGPOLinks();
+                        foreach (IGPMGPOLink link in links)
                         {
                             try
                             {
                                 // The id compare ignores case, because the SOM's link list holds
                                 // links for every GPO, not just this one.
-                                if (item3.GPOID.ToUpper() == GPOID.ToUpper())
+                                if (link.GPOID.ToUpper() == GPOID.ToUpper())
                                 {
                                     DataRow dRow = dtGpoLinks.NewRow();
-                                    dRow["Path"] = item2.Path;
-                                    dRow["Location"] = item2.Name;
-                                    dRow["Enabled"] = item3.Enabled;
-                                    dRow["Enforced"] = item3.Enforced;
+                                    dRow["Path"] = som.Path;
+                                    dRow["Location"] = som.Name;
+                                    dRow["Enabled"] = link.Enabled;
+                                    dRow["Enforced"] = link.Enforced;
                                     dtGpoLinks.Rows.Add(dRow);
                                 }
                             }
@@ -1359,7 +1359,7 @@ namespace SoldeVik.GPOAdmin.DAL
                                     // This compare is case-sensitive, unlike the unlink path. An
                                     // id given in a different case than GPMC returns is not seen
                                     // as linked and gets a second link.
-                                    if (link.GPOID.ToString() == gpoId)
+                                    if (link.GPOID == gpoId)
                                     {
                                         isLinked = true;
                                         break;
@@ -1656,11 +1656,11 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 GPMSearchCriteria SearchCriteria = objGPM.CreateSearchCriteria();
                 SearchCriteria.Add(constants.SearchPropertyGPOID, constants.SearchOpEquals, GpoId);
-                IGPMGPOCollection RetObj = objDomain.SearchGPOs(SearchCriteria);
-                if (RetObj.Count >= 1)
+                IGPMGPOCollection collection = objDomain.SearchGPOs(SearchCriteria);
+                if (collection.Count >= 1)
                 {
-                    IGPMGPO RetObj1 = (IGPMGPO)RetObj[1];
-                    return new KeyValuePair<int, int>(int.Parse(RetObj1.UserDSVersionNumber.ToString()), int.Parse(RetObj1.ComputerDSVersionNumber.ToString()));
+                    IGPMGPO gpo = (IGPMGPO)collection[1];
+                    return new KeyValuePair<int, int>(gpo.UserDSVersionNumber, gpo.ComputerDSVersionNumber);
                 }
             }
             catch (Exception e)
@@ -1686,7 +1686,7 @@ namespace SoldeVik.GPOAdmin.DAL
                 {
                     // Only trustees with this permission value are reported, keyed by SID with the
                     // trustee name as value.
-                    if ((int)perm.Permission == 65536)
+                    if (perm.Permission == GPMPermissionType.permGPOApply)
                     {
                         lstPermission.Add(perm.Trustee.TrusteeSid, perm.Trustee.TrusteeName);
                     }
@@ -1710,15 +1710,15 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMDomain objDomain = objGPM.GetDomain(objADDomain.DomainName, objADDomain.DomainControllerComplete, constants.UseAnyDC);
                 IGPMGPO objGPO = objDomain.GetGPO(gpoId);
                 GPMSecurityInfo objSecInfo = objGPO.GetSecurityInfo();
-                foreach (GPMPermission permssion in objSecInfo)
+                foreach (GPMPermission permission in objSecInfo)
                 {
-                    if ((int)permssion.Permission == 65536)
+                    if (permission.Permission == GPMPermissionType.permGPOApply)
                     {
-                        if (filterID == permssion.Trustee.TrusteeSid)
+                        if (filterID == permission.Trustee.TrusteeSid)
                         {
                             // The change is written back right after the first match, and the loop
                             // stops then, so only one entry per SID is removed.
-                            objSecInfo.Remove(permssion);
+                            objSecInfo.Remove(permission);
                             objGPO.SetSecurityInfo(objSecInfo);
                             break;
                         }
@@ -1752,8 +1752,8 @@ namespace SoldeVik.GPOAdmin.DAL
                         // Each value is an LDAP path. CreatePermission takes the object's SID as the
                         // trustee; a domain SID cannot be translated to an account name here.
                         DirectoryEntry ent = new DirectoryEntry(item.Value, objADDomain.UserName, objADDomain.Password);
-                        string name = new SecurityIdentifier((byte[])ent.Properties["objectSID"].Value, 0).Value;
-                        GPMPermission objPerm = objGPM.CreatePermission(name, GPMPermissionType.permGPOApply, false);
+                        string sid = new SecurityIdentifier((byte[])ent.Properties["objectSID"].Value, 0).Value;
+                        GPMPermission objPerm = objGPM.CreatePermission(sid, GPMPermissionType.permGPOApply, false);
                         objSecInfo.Add(objPerm);
                         ent.Close();
                         ent.Dispose();
@@ -1893,9 +1893,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 foreach (IGPMGPO item in collection)
                 {
                     objSecInfo = item.GetSecurityInfo();
-                    foreach (IGPMPermission permssion in objSecInfo)
+                    foreach (IGPMPermission permission in objSecInfo)
                     {
-                        if ((int)permssion.Permission == 65536)
+                        if (permission.Permission == GPMPermissionType.permGPOApply)
                         {
                             DataRow[] drRemovingItem = dt_GPO.Select("GPO_ID='" + item.ID + "'");
                             foreach (DataRow row in drRemovingItem)
@@ -1941,7 +1941,7 @@ namespace SoldeVik.GPOAdmin.DAL
                         // Reading Name forces the directory entry to bind. Only "no such object"
                         // means no policy container exists for this folder, and the catch records
                         // the folder as orphaned; any other bind failure ends the listing.
-                        string nam = entry.Name;
+                        string name = entry.Name;
                     }
                     catch (DirectoryServicesCOMException e) when (e.ErrorCode == unchecked((int)0x80072030))
                     {
@@ -2086,15 +2086,15 @@ namespace SoldeVik.GPOAdmin.DAL
                     IGPMGPO item = (IGPMGPO)gpoCollection[1];
                     IGPMSecurityInfo objSecInfo = item.GetSecurityInfo();
 
-                    foreach (IGPMPermission permssion in objSecInfo)
+                    foreach (IGPMPermission permission in objSecInfo)
                     {
                         try
                         {
-                            DataRow drPermssion = dtPermission.NewRow();
-                            drPermssion["NAME"] = permssion.Trustee.TrusteeName;
-                            drPermssion["PERMISSION"] = permssion.Permission;
-                            drPermssion["INHERITED"] = permssion.Inherited;
-                            dtPermission.Rows.Add(drPermssion);
+                            DataRow drPermission = dtPermission.NewRow();
+                            drPermission["NAME"] = permission.Trustee.TrusteeName;
+                            drPermission["PERMISSION"] = permission.Permission;
+                            drPermission["INHERITED"] = permission.Inherited;
+                            dtPermission.Rows.Add(drPermission);
                         }
                         catch (Exception)
                         {
@@ -2167,13 +2167,13 @@ namespace SoldeVik.GPOAdmin.DAL
 
                     // Trustees are matched by exact name. Each entry removed comes from the same
                     // set that is written back below.
-                    foreach (GPMPermission permssion in objSecInfo)
+                    foreach (GPMPermission permission in objSecInfo)
                     {
                         try
                         {
-                            if (lstPermission.Contains(permssion.Trustee.TrusteeName))
+                            if (lstPermission.Contains(permission.Trustee.TrusteeName))
                             {
-                                objSecInfo.Remove(permssion);
+                                objSecInfo.Remove(permission);
                             }
                         }
                         catch (Exception)
@@ -2323,19 +2323,19 @@ namespace SoldeVik.GPOAdmin.DAL
                 IGPMSOM item = objDomain.GetSOM("");
                 IGPMSecurityInfo objSecInfo = item.GetSecurityInfo();
 
-                foreach (IGPMPermission permssion in objSecInfo)
+                foreach (IGPMPermission permission in objSecInfo)
                 {
                     try
                     {
-                        DataRow drPermssion = dtPermission.NewRow();
-                        drPermssion["NAME"] = permssion.Trustee.TrusteeName;
+                        DataRow drPermission = dtPermission.NewRow();
+                        drPermission["NAME"] = permission.Trustee.TrusteeName;
                         // Only permission values that are defined members of GPMPermissionType are
                         // listed. Others are dropped.
-                        if (Enum.IsDefined(typeof(GPMPermissionType), permssion.Permission))
+                        if (Enum.IsDefined(typeof(GPMPermissionType), permission.Permission))
                         {
-                            drPermssion["PERMISSION"] = permssion.Permission;
-                            drPermssion["INHERITED"] = permssion.Inherited;
-                            dtPermission.Rows.Add(drPermssion);
+                            drPermission["PERMISSION"] = permission.Permission;
+                            drPermission["INHERITED"] = permission.Inherited;
+                            dtPermission.Rows.Add(drPermission);
                         }
 
                     }
@@ -2420,7 +2420,7 @@ namespace SoldeVik.GPOAdmin.DAL
         public static DataTable StringBasedSearch(GPOADMIN.AD_Domain objADDomain, DataTable dtGpos, string searchQuery)
         {
             DataTable outPut = dtGpos.Clone();
-            string xmlReport = string.Empty;
+            string htmlReport = string.Empty;
             foreach (DataRow row in dtGpos.Rows)
             {
                 try
@@ -2438,13 +2438,13 @@ namespace SoldeVik.GPOAdmin.DAL
 
                     try
                     {
-                        object objTempGPO = null;
-                        object objTempWMI = null;
+                        object objProgress = null;
+                        object objCancel = null;
                         // The report is HTML, so the text match also hits markup, not only setting
                         // values. Case is ignored.
-                        IGPMResult rslt = gpo.GenerateReport(GPMReportType.repHTML, ref objTempGPO, ref objTempWMI);
-                        xmlReport = (string)rslt.Result;
-                        if (!string.IsNullOrEmpty(xmlReport) && xmlReport.ToUpper().Contains(searchQuery.ToUpper()))
+                        IGPMResult rslt = gpo.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
+                        htmlReport = (string)rslt.Result;
+                        if (!string.IsNullOrEmpty(htmlReport) && htmlReport.ToUpper().Contains(searchQuery.ToUpper()))
                         {
                             outPut.Rows.Add(row.ItemArray);
                         }
@@ -2494,9 +2494,9 @@ namespace SoldeVik.GPOAdmin.DAL
                 // Added to any flag set above, including the no-computer flag.
                 objRSOP.PlanningFlags |= 131072;
                 objRSOP.CreateQueryResults();
-                object objTemporaryZero = null;
-                object objTemporaryOne = null;
-                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objTemporaryZero, ref objTemporaryOne);
+                object objProgress = null;
+                object objCancel = null;
+                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
                 result = rslt.Result.ToString();
 
             }
@@ -2516,9 +2516,9 @@ namespace SoldeVik.GPOAdmin.DAL
 
                 // The query must be run before GenerateReport, which reports on those results.
                 objRSOP.CreateQueryResults();
-                object objTemporaryZero = null;
-                object objTemporaryOne = null;
-                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objTemporaryZero, ref objTemporaryOne);
+                object objProgress = null;
+                object objCancel = null;
+                IGPMResult rslt = objRSOP.GenerateReport(GPMReportType.repHTML, ref objProgress, ref objCancel);
                 result = rslt.Result.ToString();
             }
 
