@@ -120,9 +120,7 @@ namespace SoldeVik.GPOAdmin.BEL
                     manageobj.InvokeMethod("Change", methodparam);
                     // The service is stopped and started so that it runs under the new logon.
                     manageobj.InvokeMethod("StopService", new object[0]);
-                    // StopService returns once the stop is asked for, so the start waits until it has stopped.
-                    using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(gposervicename))
-                        controller.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                    waitForStop(gposervicename);
                     manageobj.InvokeMethod("StartService", new object[1]);
                 }
             }
@@ -131,5 +129,14 @@ namespace SoldeVik.GPOAdmin.BEL
    
         }
 
+        /// <summary>
+        /// StopService returns once the stop is asked for, so a start after it first waits (up to
+        /// 30 s) until the service has stopped.
+        /// </summary>
+        public static void waitForStop(string serviceName)
+        {
+            using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(serviceName))
+                controller.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+        }
     }
 }

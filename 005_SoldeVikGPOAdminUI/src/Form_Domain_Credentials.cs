@@ -13,7 +13,6 @@ using SoldeVik.GPOAdmin.Utils;
 using SoldeVik.GPOAdmin_UI.Base;
 using System.DirectoryServices.ActiveDirectory;
 using System.Management;
-using System.ServiceProcess;
 using System.Xml;
 using System.Linq;
 using System.Xml.Serialization;
@@ -592,9 +591,7 @@ namespace SoldeVik.GPOAdmin_UI
                     service.InvokeMethod("Change", new object[] { null, null, null, null, null, null, txtUserName.Text,txtPassword.Text, null, null, null });
                     //Restarting the service to affect the changes
                     service.InvokeMethod("StopService", new object[] { });
-                    //StopService returns once the stop is asked for, so the start waits until it has stopped
-                    using (ServiceController controller = new ServiceController(serviceName))
-                        controller.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                    ChangeServiceLogonAs.waitForStop(serviceName);
                     service.InvokeMethod("StartService", new object[] { null });
                 }
                 else if (!string.IsNullOrEmpty(txt_un.Text) && !string.IsNullOrEmpty(txt_pwd.Text))
@@ -610,9 +607,7 @@ namespace SoldeVik.GPOAdmin_UI
                     service.InvokeMethod("Change", new object[] { null, null, null, null, null, null, txt_un.Text, txt_pwd.Text, null, null, null });
                     //Restarting the service to affect the changes
                     service.InvokeMethod("StopService", new object[] { });
-                    //StopService returns once the stop is asked for, so the start waits until it has stopped
-                    using (ServiceController controller = new ServiceController(serviceName))
-                        controller.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                    ChangeServiceLogonAs.waitForStop(serviceName);
                     service.InvokeMethod("StartService", new object[] { null });
                 }
                 
