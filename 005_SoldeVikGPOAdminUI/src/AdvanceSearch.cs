@@ -98,6 +98,7 @@ namespace SoldeVik.GPOAdmin_UI
             report.lblName.Text = row["GPO Name"].ToString();
             report.fillBrowser();
             report.ShowDialog(this);
+            report.Dispose();
         }
     }
 }

@@ -532,16 +532,19 @@ namespace SoldeVik.GPOAdmin_UI
                         FormCreateWmiFilter formWmi = new FormCreateWmiFilter();
                         formWmi.adDomain = AdDomain;
                         formWmi.ShowDialog(this);
+                        formWmi.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiDeleteGPOAudit")
                     {
                         FormAudit frmAudit = new FormAudit();
                         frmAudit.ShowDialog(this);
+                        frmAudit.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiShowGPOAudit")
                     {
                         FormAuditReport frmAudit = new FormAuditReport();
                         frmAudit.ShowDialog(this);
+                        frmAudit.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiDomainLinkedGPO")
                     {
@@ -557,6 +560,7 @@ namespace SoldeVik.GPOAdmin_UI
                         FormReportDomainLinkedGPO frmDmLinked = new FormReportDomainLinkedGPO();
                         frmDmLinked.dtDomainLinkedGpo = dtDomainLinked;
                         frmDmLinked.ShowDialog(this);
+                        frmDmLinked.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiSiteLinkedGPOs")
                     {
@@ -574,6 +578,7 @@ namespace SoldeVik.GPOAdmin_UI
                         frmSiteLinked.lblReportHeading.Text = "Site Linked GPOs Report";
                         frmSiteLinked.Text = "Site Linked GPOs Report";
                         frmSiteLinked.ShowDialog(this);
+                        frmSiteLinked.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiOULinkedGPO")
                     {
@@ -591,6 +596,7 @@ namespace SoldeVik.GPOAdmin_UI
                         frmDmLinked.lblReportHeading.Text = "OU Linked GPOs Report";
                         frmDmLinked.Text = "OU Linked GPOs Report";
                         frmDmLinked.ShowDialog(this);
+                        frmDmLinked.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiGPOBlockedInheritanceContainers")
                     {
@@ -608,6 +614,7 @@ namespace SoldeVik.GPOAdmin_UI
                         frmDmLinked.lblReportHeading.Text = "GPO Blocked Inheritance Containers Report";
                         frmDmLinked.Text = "GPO Blocked Inheritance Containers Report";
                         frmDmLinked.ShowDialog(this);
+                        frmDmLinked.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiAllSettingsDisabledGPOs" || e.ClickedItem.Name == "tsmiUserSettingsDisabledGPOs" || e.ClickedItem.Name == "tsmiComputerSettingsDisabledGPOs")
                     {
@@ -653,6 +660,7 @@ namespace SoldeVik.GPOAdmin_UI
                         frmDmLinked.lblReportHeading.Text = headerText;
                         frmDmLinked.Text = headerText;
                         frmDmLinked.ShowDialog(this);
+                        frmDmLinked.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiUnlinkedGPOs")
                     {
@@ -670,6 +678,7 @@ namespace SoldeVik.GPOAdmin_UI
                         frmDmLinked.lblReportHeading.Text = "Unlinked GPOs Report";
                         frmDmLinked.Text = "Unlinked GPOs Report";
                         frmDmLinked.ShowDialog(this);
+                        frmDmLinked.Dispose();
                     }
                     else if (e.ClickedItem.Name == "tsmiAllLinkedGPOs")
                     {
@@ -687,6 +696,7 @@ namespace SoldeVik.GPOAdmin_UI
                         frmDmLinked.lblReportHeading.Text = "All linked GPOs Report";
                         frmDmLinked.Text = "All linked GPOs Report";
                         frmDmLinked.ShowDialog(this);
+                        frmDmLinked.Dispose();
                     }
                 }
             }
@@ -1546,6 +1556,7 @@ namespace SoldeVik.GPOAdmin_UI
             {
                 FormWFConfiguration frmWF = new FormWFConfiguration();
                 frmWF.ShowDialog();
+                frmWF.Dispose();
             }
             catch (Exception ex)
             {
@@ -1628,6 +1639,7 @@ namespace SoldeVik.GPOAdmin_UI
                     GPODetailsAdvance frm = new GPODetailsAdvance(gridselItems);
                     frm.StartPosition = FormStartPosition.CenterScreen;
                     frm.ShowDialog();
+                    frm.Dispose();
                 }
             }
             catch (Exception ex)

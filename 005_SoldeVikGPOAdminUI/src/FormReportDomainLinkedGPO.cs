@@ -54,6 +54,7 @@ namespace SoldeVik.GPOAdmin_UI
                 FolderBrowser fb = new FolderBrowser();
                 fb.lblInfo.Text = "Location to Store the Report";
                 fb.ShowDialog();
+                fb.Dispose();
                 if (fb.pathSelected)
                 {
                     File.WriteAllText(fb.path + "\\" + lblReportHeading.Text + ".csv", ToCsv(dtDomainLinkedGpo));

@@ -94,6 +94,7 @@ namespace SoldeVik.GPOAdmin_UI
             DataRowView row = (DataRowView)grdReports.SelectedRows[0].DataBoundItem;
             Report report = OpenReport(row["PATH"].ToString());
             report.ShowDialog(this);
+            report.Dispose();
         }
 
         /// <summary>

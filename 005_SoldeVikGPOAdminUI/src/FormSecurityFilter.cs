@@ -58,10 +58,12 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            FormAdObjectPicker picker = new FormAdObjectPicker(AppConstants.PICKER_TYPES.ALL, false);
-            if (picker.ShowDialog() == DialogResult.OK && picker.SelectedObjects.Count > 0)
+            using (FormAdObjectPicker picker = new FormAdObjectPicker(AppConstants.PICKER_TYPES.ALL, false))
             {
-                MessageBox.Show(AddFilters(picker.SelectedObjects), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (picker.ShowDialog() == DialogResult.OK && picker.SelectedObjects.Count > 0)
+                {
+                    MessageBox.Show(AddFilters(picker.SelectedObjects), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
             }
         }
 

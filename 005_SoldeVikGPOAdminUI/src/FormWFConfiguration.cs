@@ -259,6 +259,7 @@ namespace SoldeVik.GPOAdmin_UI
                 SMTPConfiguration SMTPConfig = new SMTPConfiguration();
                 // Shown modally, so this form waits until the mail settings dialog is closed.
                 SMTPConfig.ShowDialog();
+                SMTPConfig.Dispose();
             }
             catch (Exception ex)
             {

@@ -518,6 +518,7 @@ namespace SoldeVik.GPOAdmin_UI
                 fb.lblInfo.Text = "Location to Store GP Report";
                 fb.txtPath.Text = AdDomain.BackupPath;
                 fb.ShowDialog();
+                fb.Dispose();
                 // Every export writes the same file name, so a later export to the same folder
                 // replaces the earlier one.
                 string filename = @"\FileName.html";

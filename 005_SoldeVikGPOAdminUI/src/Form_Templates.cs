@@ -157,6 +157,7 @@ namespace SoldeVik.GPOAdmin_UI
                 report.lblName.Text = template["Gpo Name"].ToString();
                 report.fillBrowser();
                 report.ShowDialog(this);
+                report.Dispose();
             }
         }
 
@@ -178,6 +179,7 @@ namespace SoldeVik.GPOAdmin_UI
                 FormCreateGPO createGpo = new FormCreateGPO(_Parent.ALLGPOS);
                 createGpo.cmbTemplates.SelectedIndex = dtTemplates.Rows.IndexOf(template) + 1;
                 createGpo.ShowDialog(this);
+                createGpo.Dispose();
             }
         }
     }

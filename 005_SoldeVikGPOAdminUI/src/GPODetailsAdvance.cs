@@ -245,6 +245,7 @@ namespace SoldeVik.GPOAdmin_UI
                     browser.lblInfo.Text = "Location to Store GPO Report";
                     browser.txtPath.Text = AdDomain.BackupPath + AppConstants.ReportsFolderName;
                     browser.ShowDialog();
+                    browser.Dispose();
                     // pathSelected is true only when a folder was confirmed in the dialog. Otherwise
                     // nothing is written.
                     if (browser.pathSelected)
@@ -284,6 +285,7 @@ namespace SoldeVik.GPOAdmin_UI
             browser.txtPath.Text = AdDomain.BackupPath;
             browser.lblInfo.Text = "Location to Store GP Report";
             browser.ShowDialog();
+            browser.Dispose();
             // The file name is built from the GPO name, with a leading backslash to join it to the
             // chosen folder path. For example, "C:\Reports" plus "Default.html" gives
             // "C:\Reports\Default.html".

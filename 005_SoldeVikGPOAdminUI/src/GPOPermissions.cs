@@ -71,11 +71,13 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnSelect_Click(object sender, EventArgs e)
         {
-            FormAdObjectPicker picker = new FormAdObjectPicker(AppConstants.PICKER_TYPES.USERGROUPS, false);
-            if (picker.ShowDialog() == DialogResult.OK)
+            using (FormAdObjectPicker picker = new FormAdObjectPicker(AppConstants.PICKER_TYPES.USERGROUPS, false))
             {
-                pickedObjects = new Dictionary<string, string>(picker.SelectedObjects);
-                txtObjects.Text = string.Join("; ", pickedObjects.Keys);
+                if (picker.ShowDialog() == DialogResult.OK)
+                {
+                    pickedObjects = new Dictionary<string, string>(picker.SelectedObjects);
+                    txtObjects.Text = string.Join("; ", pickedObjects.Keys);
+                }
             }
         }
 

@@ -41,13 +41,15 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            FormAdObjectPicker picker = new FormAdObjectPicker(new List<string> { "computer" }, false);
-            if (picker.ShowDialog() == DialogResult.OK)
+            using (FormAdObjectPicker picker = new FormAdObjectPicker(new List<string> { "computer" }, false))
             {
-                foreach (string name in picker.SelectedObjects.Keys)
+                if (picker.ShowDialog() == DialogResult.OK)
                 {
-                    if (dtComputers.Select("Computer='" + name.Replace("'", "''") + "'").Length == 0)
-                        dtComputers.Rows.Add(name, "");
+                    foreach (string name in picker.SelectedObjects.Keys)
+                    {
+                        if (dtComputers.Select("Computer='" + name.Replace("'", "''") + "'").Length == 0)
+                            dtComputers.Rows.Add(name, "");
+                    }
                 }
             }
         }

@@ -95,6 +95,7 @@ namespace SoldeVik.GPOAdmin_UI
                 report.lblName.Text = _Parent.MasterGridSelectedGPOName;
                 report.fillBrowser();
                 report.ShowDialog(this);
+                report.Dispose();
             }
         }
 

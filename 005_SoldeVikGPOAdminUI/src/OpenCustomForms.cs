@@ -34,9 +34,9 @@ namespace SoldeVik.GPOAdmin_UI
                 {
                     #region "VIEW ACTIONS"
                     case AppConstants.ContextMenuItemAction.View:
+                        using (Report r = new Report())
                         {
                             string htmlText = string.Empty;
-                            Report r = new Report();
                             if (actionParameter.FormType == AppConstants.FormType.DeleteForm)
                             {
                                 // In the backup view, the report is built from the backup whose ID
@@ -73,8 +73,8 @@ namespace SoldeVik.GPOAdmin_UI
                     #endregion
                     #region "WIZARDS"
                     case AppConstants.ContextMenuItemAction.Link:
+                        using (GPOLink gpoLink = new GPOLink(gridselItems))
                         {
-                            GPOLink gpoLink = new GPOLink(gridselItems);
                             gpoLink.ShowDialog();
                         }
                         break;
@@ -273,14 +273,14 @@ namespace SoldeVik.GPOAdmin_UI
 
                     #region "TOOLS ACTIONS"    
                     case AppConstants.ContextMenuItemAction.Properties:
+                        using (Form_Properties frmGPOProperties = new Form_Properties(gridselItems))
                         {
-                            Form_Properties frmGPOProperties = new Form_Properties(gridselItems);
                             frmGPOProperties.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Import:
+                        using (Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT))
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT);
                             // Form_Import can dispose itself during construction. Showing a
                             // disposed form would throw, so that case is skipped.
                             if (!fMigration.IsDisposed)
@@ -290,8 +290,8 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Paste:
+                        using (Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT))
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
@@ -309,8 +309,8 @@ namespace SoldeVik.GPOAdmin_UI
                         break;
                     case AppConstants.ContextMenuItemAction.RestoreAllFromBackup:
                     case AppConstants.ContextMenuItemAction.RestoreFromBackup:
+                        using (Form_Import fMigration = new Form_Import(gridselItems, action == AppConstants.ContextMenuItemAction.RestoreFromBackup ? AppConstants.FORM_TYPES.RESTOREFROMBACKUP : AppConstants.FORM_TYPES.RESTOREALLFROMBACKUP))
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, action == AppConstants.ContextMenuItemAction.RestoreFromBackup ? AppConstants.FORM_TYPES.RESTOREFROMBACKUP : AppConstants.FORM_TYPES.RESTOREALLFROMBACKUP);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
@@ -318,8 +318,8 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Copy:
+                        using (Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT))
                         {
-                            Form_Import fMigration = new Form_Import(gridselItems, AppConstants.FORM_TYPES.IMPORT);
                             if (!fMigration.IsDisposed)
                             {
                                 fMigration.ShowDialog();
@@ -327,20 +327,20 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.WMIFILTER:
+                        using (FormFilters filters = new FormFilters(AppConstants.FORM_TYPES.WMIFILTER, gridselItems))
                         {
-                            FormFilters filters = new FormFilters(AppConstants.FORM_TYPES.WMIFILTER, gridselItems);
                             filters.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.SECURITYFILTER:
+                        using (FormSecurityFilter securityFilter = new FormSecurityFilter(gridselItems))
                         {
-                            FormSecurityFilter securityFilter = new FormSecurityFilter(gridselItems);
                             securityFilter.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.SHOWHISTORY:
+                        using (History history = new History(gridselItems, true))
                         {
-                            History history = new History(gridselItems, true);
                             if (!history.IsDisposed)
                             {
                                 history.Activate();
@@ -349,15 +349,15 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ADDCOMMENTS:
+                        using (FormGpoComments gpocomments = new FormGpoComments(gridselItems))
                         {
-                            FormGpoComments gpocomments = new FormGpoComments(gridselItems);
                             gpocomments.ShowDialog();
                             isLoadBack = AppConstants.LOADING.Partial;
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.CREATEGPO:
+                        using (FormCreateGPO creategpo = new FormCreateGPO(gridselItems.ALLGPOS))
                         {
-                            FormCreateGPO creategpo = new FormCreateGPO(gridselItems.ALLGPOS);
                             creategpo.ShowDialog();
                             if (actionParameter.isWfAdmin)
                             {
@@ -366,8 +366,8 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.TEMPLATES:
+                        using (Form_Templates template = new Form_Templates(gridselItems))
                         {
-                            Form_Templates template = new Form_Templates(gridselItems);
                             // Non-admins get the denial message instead of the dialog, even though
                             // the form has already been constructed.
                             if (!actionParameter.isWfAdmin)
@@ -382,8 +382,8 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.CREATETEMPLATE:
+                        using (Form_Templates template = new Form_Templates(gridselItems))
                         {
-                            Form_Templates template = new Form_Templates(gridselItems);
                             template.ShowDialog();
                             isLoadBack = AppConstants.LOADING.Partial;
                         }
@@ -411,15 +411,15 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ScheduleBackup:
+                        using (Form_Backup bkp = new Form_Backup(gridselItems))
                         {
-                            Form_Backup bkp = new Form_Backup(gridselItems);
                             bkp.rdnScheduleBkp.Checked = true;
                             bkp.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Connect:
+                        using (Form_Domain_Credentials credentialsForm = new Form_Domain_Credentials())
                         {
-                            Form_Domain_Credentials credentialsForm = new Form_Domain_Credentials();
                             credentialsForm.ShowDialog();
 
                             // The namespace is rebound only when new credentials were submitted.
@@ -430,14 +430,14 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.WorkFlow:
+                        using (FormWFConfiguration configuration = new FormWFConfiguration())
                         {
-                            FormWFConfiguration configuration = new FormWFConfiguration();
                             configuration.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ConfigureWorkFlow:
+                        using (FormWFConfiguration configuration = new FormWFConfiguration())
                         {
-                            FormWFConfiguration configuration = new FormWFConfiguration();
                             configuration.ShowDialog();
                             if (configuration.isSubmitted)
                             {
@@ -449,14 +449,14 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.About:
+                        using (FormAbout form_About = new FormAbout())
                         {
-                            FormAbout form_About = new FormAbout();
                             form_About.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Rename:
+                        using (Form_Rename frmrename = new Form_Rename(gridselItems, gridselItems.ALLGPOS))
                         {
-                            Form_Rename frmrename = new Form_Rename(gridselItems, gridselItems.ALLGPOS);
                             frmrename.ShowDialog();
                             if (frmrename.Edited)
                             {
@@ -465,14 +465,14 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Replication:
+                        using (Replication replication = new Replication())
                         {
-                            Replication replication = new Replication();
                             replication.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.BackupAllGPOs:
+                        using (FolderBrowser folder = new FolderBrowser())
                         {
-                            FolderBrowser folder = new FolderBrowser();
                             folder.lblInfo.Text = "Location to Store All Backups";
                             folder.txtPath.Text = actionParameter.Domain.BackupPath;
                             folder.ShowDialog();
@@ -513,6 +513,7 @@ namespace SoldeVik.GPOAdmin_UI
                                 folder.lblInfo.Text = "Location to Store GPO Report";
                                 folder.txtPath.Text = actionParameter.Domain.BackupPath;
                                 folder.ShowDialog();
+                                folder.Dispose();
                                 if (folder.pathSelected)
                                 {
                                     string message = GpoADDL.downloadGPOReport(actionParameter.Domain, gridselItems.MasterGridSelectedID, folder.path, AppConstants.FileType.HTML);
@@ -536,6 +537,7 @@ namespace SoldeVik.GPOAdmin_UI
                             folder.lblInfo.Text = "Location to Store All GPO Reports";
                             folder.txtPath.Text = storedPath;
                             folder.ShowDialog();
+                            folder.Dispose();
                             if (folder.pathSelected)
                             {
                                 if (MessageBox.Show("Proceed Getting All GPO Reports?", "Alert", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
@@ -557,22 +559,22 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Permissions:
+                        using (GPOPermissions perm = new GPOPermissions(gridselItems))
                         {
-                            GPOPermissions perm = new GPOPermissions(gridselItems);
                             perm.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.GrantPermissiononAllGPOs:
+                        using (GPOPermissions perm = new GPOPermissions(gridselItems))
                         {
-                            GPOPermissions perm = new GPOPermissions(gridselItems);
                             perm.chkApplyAll.Checked = true;
                             perm.chkApplyAll.Enabled = false;
                             perm.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Delegation:
+                        using (Delegation del = new Delegation())
                         {
-                            Delegation del = new Delegation();
                             del.ShowDialog();
                         }
                         break;
@@ -582,14 +584,14 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.AdvanceSearch:
+                        using (AdvanceSearch search = new AdvanceSearch())
                         {
-                            AdvanceSearch search = new AdvanceSearch();
                             search.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ShowReports:
+                        using (FormReportsOP reports = new FormReportsOP())
                         {
-                            FormReportsOP reports = new FormReportsOP();
                             reports.ShowDialog();
                         }
                         break;
@@ -648,6 +650,7 @@ namespace SoldeVik.GPOAdmin_UI
                                         }
                                         
                                         schedule.ShowDialog();
+                                        schedule.Dispose();
                                         isLoadBack = AppConstants.LOADING.Partial;
                                     }
                                 }
@@ -664,39 +667,39 @@ namespace SoldeVik.GPOAdmin_UI
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.ExportMigrationData:
+                        using (CreateXMLEnvironment createEnv = new CreateXMLEnvironment())
                         {
-                            CreateXMLEnvironment createEnv = new CreateXMLEnvironment();
                             createEnv.ShowDialog();
                         }
                         break;
 
                     case AppConstants.ContextMenuItemAction.ImportMigrationData:
+                        using (CreateEnvironmentFromXML createEnv = new CreateEnvironmentFromXML())
                         {
-                            CreateEnvironmentFromXML createEnv = new CreateEnvironmentFromXML();
                             createEnv.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.RSOPCompare:
+                        using (FrmRSOP rsop = new FrmRSOP())
                         {
-                            FrmRSOP rsop = new FrmRSOP();
                             rsop.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.Comparer:
+                        using (HtmlCompare hc = new HtmlCompare())
                         {
-                            HtmlCompare hc = new HtmlCompare();
                             hc.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.RSOP:
+                        using (GPRSOP grs = new GPRSOP())
                         {
-                            GPRSOP grs = new GPRSOP();
                             grs.ShowDialog();
                         }
                         break;
                     case AppConstants.ContextMenuItemAction.GPUpdate:
+                        using (GPUpdate gu = new GPUpdate())
                         {
-                            GPUpdate gu = new GPUpdate();
                             gu.ShowDialog();
                         }
                         break;

@@ -114,6 +114,7 @@ namespace SoldeVik.GPOAdmin_UI
                 FolderBrowser fb = new FolderBrowser();
                 fb.lblInfo.Text = "Location to Store GP Report";
                 fb.ShowDialog();
+                fb.Dispose();
                 if (fb.pathSelected)
                 {
                     File.WriteAllText(fb.path + "\\" + lblName.Text + ".html", htmlText);

@@ -51,16 +51,18 @@ namespace SoldeVik.GPOAdmin_UI
 
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            FormAdObjectPicker picker = new FormAdObjectPicker(AppConstants.PICKER_TYPES.USERS, false);
-            if (picker.ShowDialog() != DialogResult.OK)
-                return;
-            Dictionary<string, string> users = new Dictionary<string, string>();
-            foreach (string path in picker.lstSelectedPaths)
+            using (FormAdObjectPicker picker = new FormAdObjectPicker(AppConstants.PICKER_TYPES.USERS, false))
             {
-                foreach (DataRow dr in picker.dtObjects.Select("PATH='" + path.Replace("'", "''") + "'"))
-                    users[dr["Name"].ToString()] = dr["DN"].ToString();
+                if (picker.ShowDialog() != DialogResult.OK)
+                    return;
+                Dictionary<string, string> users = new Dictionary<string, string>();
+                foreach (string path in picker.lstSelectedPaths)
+                {
+                    foreach (DataRow dr in picker.dtObjects.Select("PATH='" + path.Replace("'", "''") + "'"))
+                        users[dr["Name"].ToString()] = dr["DN"].ToString();
+                }
+                MessageBox.Show(AddMembers(users), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            MessageBox.Show(AddMembers(users), "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void btnRemove_Click(object sender, EventArgs e)

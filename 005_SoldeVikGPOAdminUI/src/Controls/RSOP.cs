@@ -32,6 +32,12 @@ namespace SoldeVik.GPOAdmin_UI.Controls
             // sync is hooked as each page completes.
             webBrowser1.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser_DocumentCompleted);
             webBrowser2.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(webBrowser_DocumentCompleted);
+            // The shared pickers go with the control, and so with the window that holds it.
+            Disposed += (s, e) =>
+            {
+                if (frmUserPicker != null) frmUserPicker.Dispose();
+                if (frmComputerPicker != null) frmComputerPicker.Dispose();
+            };
         }
         ~RSOP()
         {
